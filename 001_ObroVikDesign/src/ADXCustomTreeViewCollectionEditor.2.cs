@@ -1,0 +1,305 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+
+namespace ObroVik.Design
+{
+	[ClassInterface(ClassInterfaceType.None)]
+	internal class DesignerEvents_SinkHelper : ObroVik.MSO.IAldaLixEvents, IDisposable
+	{
+		private bool disposed = false;
+		private IConnectionPoint m_oConnectionPoint = null;
+		private int m_Cookie = 0;
+		private ADXCustomTreeViewCollectionEditor.ADXCustomCollectionForm form;
+
+		public DesignerEvents_SinkHelper(ADXCustomTreeViewCollectionEditor.ADXCustomCollectionForm form)
+		{
+			this.form = form;
+		}
+
+		~DesignerEvents_SinkHelper()
+		{
+			Dispose();
+		}
+
+		public void Dispose()
+		{
+			// The finalizer also calls Dispose, so the flag keeps the release to a single call.
+			if (!disposed)
+			{
+				disposed = true;
+				if (m_oConnectionPoint != null)
+					Marshal.ReleaseComObject(m_oConnectionPoint);
+			}
+			GC.SuppressFinalize(this);
+		}
+
+		internal bool ConnectTo(object control)
+		{
+			// A sink is advised at most once. RemoveConnection resets the cookie to 0, which
+			// allows reconnecting.
+			if (m_Cookie != 0)
+				return false;
+
+			lock(this)
+			{
+				try
+				{
+					if (control != null)
+					{
+						Guid guidDesignerEvents =  typeof(ObroVik.MSO.IAldaLixEvents).GUID;
+
+						IConnectionPointContainer cpCont = control as IConnectionPointContainer;
+						if (cpCont != null)
+						{
+							cpCont.FindConnectionPoint(ref guidDesignerEvents, out m_oConnectionPoint);
+							
+							if (m_oConnectionPoint != null)
+								m_oConnectionPoint.Advise(this, out m_Cookie);
+							cpCont = null;
+						}
+					}
+				}
+				catch
+				{
+					return false;
+				}
+			}
+			// Succeeds only if Advise returned a positive cookie. A null control, a control
+			// without IConnectionPointContainer, or any COM exception yields false.
+			return (m_Cookie > 0);
+		}
+
+		internal void RemoveConnection()
+		{
+			lock(this)
+			{
+				try
+				{
+					if (m_Cookie != 0 && m_oConnectionPoint != null)
+					{
+						try
+						{
+							// Unadvise and release errors are swallowed so the finally block
+							// always clears the cookie and the reference.
+							m_oConnectionPoint.Unadvise(m_Cookie);
+							Marshal.ReleaseComObject(m_oConnectionPoint);
+						}
+						catch
+						{}
+					}
+				}
+				finally
+				{
+					m_Cookie = 0;
+					m_oConnectionPoint = null;
+				}
+			}
+		}
+
+		void ObroVik.MSO.IAldaLixEvents.OnBarResize(int Width, int Height)
+		{
+			form.DoBarResize(Width, Height);
+		}
+
+		void ObroVik.MSO.IAldaLixEvents.OnControlSelect(string ControlID)
+		{
+			form.DoControlSelect(ControlID);
+		}
+	}
+
+	[ComVisible(false)]
+	public class ADXCommandBarCollectionEditor : ADXCustomTreeViewCollectionEditor
+	{
+		public ADXCommandBarCollectionEditor(Type type): base(type)
+		{
+			base.types = new Type[]{typeof(ObroVik.MSO.ADXCommandBarControl)};		
+		}
+		protected override ADXCustomCollectionForm CreateCollectionForm()
+		{
+			return new ADXCommandBarEditorForm(this);
+		}
+	}
+	[ComVisible(false)]
+	public class ADXMainMenuCollectionEditor : ADXCustomTreeViewCollectionEditor
+	{
+		public ADXMainMenuCollectionEditor(Type type): base(type)
+		{
+			base.types = new Type[]{typeof(ObroVik.MSO.ADXCommandBarControl)};
+		}
+		protected override ADXCustomCollectionForm CreateCollectionForm()
+		{
+			return new ADXMainMenuEditorForm(this);
+		}
+	}
+	[ComVisible(false)]
+	public class ADXContextMenuCollectionEditor : ADXCustomTreeViewCollectionEditor
+	{
+		public ADXContextMenuCollectionEditor(Type type): base(type)
+		{
+			base.types = new Type[]{typeof(ObroVik.MSO.ADXCommandBarControl)};
+		}
+		protected override ADXCustomCollectionForm CreateCollectionForm()
+		{
+			return new ADXContextMenuEditorForm(this);
+		}
+	}
+	[ComVisible(false)]
+	public class ADXRibbonCollectionEditor : ADXCustomTreeViewCollectionEditor
+	{
+		public ADXRibbonCollectionEditor(Type type): base(type)
+		{
+			base.types = new Type[]{typeof(ObroVik.MSO.ADXRibbonTab)};
+		}
+		protected override ADXCustomCollectionForm CreateCollectionForm()
+		{
+			return new ADXRibbonEditorForm(this);
+		}
+	}
+	[ComVisible(false)]
+	public class ADXRibbonBackstageCollectionEditor : ADXCustomTreeViewCollectionEditor
+	{
+		public ADXRibbonBackstageCollectionEditor(Type type): base(type)
+		{
+			base.types = new Type[]{typeof(ObroVik.MSO.ADXBackstageView)};
+		}
+		protected override ADXCustomCollectionForm CreateCollectionForm()
+		{
+			return new ADXRibbonBackstageEditorForm(this);
+		}
+	}
+
+	#region ADXMainMenuEditor
+	[ComVisible(false)]
+	public class ADXMainMenuEditor : UITypeEditor
+	{
+		private IWindowsFormsEditorService edSvc;
+		private ListBox listBox;
+
+		public ADXMainMenuEditor() : base()
+		{}
+
+		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+		{
+			if (context != null && provider != null)
+			{
+				try
+				{
+					ObroVik.MSO.ADXOfficeHostApp supportedApp = 0;
+					PropertyDescriptor property = TypeDescriptor.GetProperties(context.Instance)["SupportedApp"];
+					if (property != null)
+					{
+						supportedApp = (ObroVik.MSO.ADXOfficeHostApp)property.GetValue(context.Instance);
+					}
+
+					// The list box is created once and reused by later edits. MouseUp closes the
+					// drop-down, so a single click commits the choice.
+					if (listBox == null)
+					{
+						listBox = new ListBox();
+						listBox.MouseUp += new MouseEventHandler(listBox_MouseUp);
+						listBox.BorderStyle = BorderStyle.None;
+						listBox.Height = 10;
+					}
+
+					// With SupportedApp missing or 0, the items from the previous edit stay. An
+					// app not listed in the switch leaves the list empty.
+					if (supportedApp != 0 && listBox != null)
+					{
+						listBox.BeginUpdate();
+						listBox.Items.Clear();
+
+						switch (supportedApp)
+						{
+							case ObroVik.MSO.ADXOfficeHostApp.ohaExcel:
+							listBox.Items.Add("Worksheet Menu Bar");
+							listBox.Items.Add("Chart Menu Bar");
+							// Heights are fixed per item count: 30 for one item, 40 for two, 80
+							// for Visio's five.
+							listBox.Height = 40;
+							break;
+							case ObroVik.MSO.ADXOfficeHostApp.ohaWord:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaOutlook:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaAccess:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaMsProject:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaFrontPage:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaMapPoint:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaPublisher:
+							case ObroVik.MSO.ADXOfficeHostApp.ohaInfoPath:
+							listBox.Items.Add("Menu Bar");
+							listBox.Height = 30;
+							break;
+							case ObroVik.MSO.ADXOfficeHostApp.ohaPowerPoint:
+							listBox.Items.Add("Menu Bar");
+							listBox.Items.Add("Menu Bar (Slide Show)");
+							listBox.Height = 40;
+							break;
+							case ObroVik.MSO.ADXOfficeHostApp.ohaVisio:
+							listBox.Items.Add("Menu Bar");
+							listBox.Items.Add("Stencil Menu Bar");
+							listBox.Items.Add("ShapeSheet Menu Bar");
+							listBox.Items.Add("Icon Editor Menu Bar");
+							listBox.Items.Add("Print Preview Menu Bar");
+							listBox.Height = 80;
+							break;
+						}
+						listBox.EndUpdate();
+					}
+
+					edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+					if (edSvc != null)
+					{
+						string currentValue = (string)value;
+						if (currentValue != string.Empty && currentValue != null)
+						{
+							// FindString returns the first item that begins with the trimmed text,
+							// ignoring case. For PowerPoint, "Menu Bar" matches index 0, not the
+							// Slide Show entry.
+							int index = listBox.FindString(currentValue.Trim());
+							if (index > -1)
+							{
+								listBox.SelectedIndex = index;
+							}
+						}
+						edSvc.DropDownControl(listBox);
+						// The value is replaced only when an item is selected. Otherwise the
+						// incoming value is returned.
+						if (listBox.SelectedIndex != -1)
+						{
+							value = (string)listBox.SelectedItem;
+						}
+					}
+				}
+				catch(Exception exc)
+				{
+					// Errors are reported in a message box instead of propagating, and the
+					// unchanged value is returned.
+					MessageBox.Show(exc.Message, exc.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+			}
+			return value;
+		}
+		private void listBox_MouseUp(object sender, MouseEventArgs e)
+		{
+			// edSvc is assigned in EditValue before DropDownControl, so it is set whenever the
+			// list is shown.
+			edSvc.CloseDropDown();
+		}
+		public override UITypeEditorEditStyle GetEditStyle(
+			ITypeDescriptorContext context)
+		{
+			if (context != null && context.Instance != null)
+			{
+				return UITypeEditorEditStyle.DropDown;
+			}
+			return base.GetEditStyle(context);
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+
+namespace ObroVik.Design.BstgDesigner
+{
+  /// <summary>
+  /// Word is 0, so an unset value reads as Word.
+  /// </summary>
+  [ComVisible(false)]
+  public enum BstgOfficeApplicationStyleEnum {
+    Word = 0,
+    Outlook = 1,
+    Excel = 2,
+    Access = 3,
+    PowerPoint = 4,
+    Publisher = 5,
+    InfoPath = 6,
+    OneNote = 7,
+    Project = 8,
+  }
+}

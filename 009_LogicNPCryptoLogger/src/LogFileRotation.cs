@@ -1,0 +1,29 @@
+namespace LogicNP.CryptoLogger
+{
+	/// <summary>
+	/// Represents different log file rotation types for file rotation.
+	/// </summary>
+	public enum LogFileRotation
+	{
+		/// <summary>
+		/// Disable log file rotation.
+		/// </summary>
+		None = 0,
+		/// <summary>
+		/// Every minute rotation type.
+		/// </summary>
+		EveryMinute = 1,
+		/// <summary>
+		/// Every hour rotation type.
+		/// </summary>
+		EveryHour = 2,
+		/// <summary>
+		/// Every day rotation type.
+		/// </summary>
+		EveryDay = 3,
+		/// <summary>
+		/// Every month rotation type.
+		/// </summary>
+		EveryMonth = 4
+	}
+}
