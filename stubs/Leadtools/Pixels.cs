@@ -95,17 +95,47 @@ namespace Leadtools
                 Argb[i] = map(Argb[i]);
         }
 
-        /// <summary>Every pixel taken from the source point <paramref name="source"/> gives for it.</summary>
-        public Pixels Warp(Func<int, int, PointF> source, int fill)
+        /// <summary>Mean of the (2 * radius + 1) square around each pixel, through running sums.</summary>
+        public Pixels BoxBlur(int radius)
         {
-            Pixels result = new Pixels(Width, Height);
-            for (int y = 0; y < Height; y++)
-                for (int x = 0; x < Width; x++)
+            Pixels across = new Pixels(Width, Height), result = new Pixels(Width, Height);
+            for (int pass = 0; pass < 2; pass++)
+            {
+                Pixels from = pass == 0 ? this : across, to = pass == 0 ? across : result;
+                int lines = pass == 0 ? Height : Width, length = pass == 0 ? Width : Height;
+                for (int line = 0; line < lines; line++)
                 {
-                    PointF s = source(x, y);
-                    result[x, y] = Sample(s.X, s.Y, fill);
+                    int[] sum = new int[4];
+                    Func<int, int> at = i => pass == 0 ? from.Clamped(i, line) : from.Clamped(line, i);
+                    for (int i = -radius - 1; i < radius; i++)
+                        Add(sum, at(i), 1);
+                    for (int i = 0; i < length; i++)
+                    {
+                        Add(sum, at(i + radius), 1);
+                        Add(sum, at(i - radius - 1), -1);
+                        int n = 2 * radius + 1, c = (sum[0] / n << 24) | (sum[1] / n << 16) | (sum[2] / n << 8) | sum[3] / n;
+                        if (pass == 0) to[i, line] = c; else to[line, i] = c;
+                    }
                 }
+            }
             return result;
+        }
+
+        private static void Add(int[] sum, int c, int sign)
+        {
+            sum[0] += A(c) * sign;
+            sum[1] += R(c) * sign;
+            sum[2] += G(c) * sign;
+            sum[3] += B(c) * sign;
+        }
+
+        /// <summary>The 3x3 kernel (row by row) applied to the grey levels around (x, y).</summary>
+        public double Convolve(int x, int y, int[] kernel)
+        {
+            double sum = 0;
+            for (int i = 0; i < 9; i++)
+                sum += kernel[i] * Gray(Clamped(x + i % 3 - 1, y + i / 3 - 1));
+            return sum;
         }
 
         public static int A(int c) { return (c >> 24) & 255; }
