@@ -571,7 +571,7 @@ namespace N3DTEXTLib{
         {
             // Runs the finalization cleanup directly, and the next line stops the finalizer from
             // running it a second time later.
-            Finalize();
+            Cleanup();
             System.GC.SuppressFinalize(this);
         }
     }

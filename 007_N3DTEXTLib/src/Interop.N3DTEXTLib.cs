@@ -65,11 +65,11 @@ namespace N3DTEXTLib
 
         /// <summary>
         /// The delegate declares effect as out, so a subscribed handler must assign it and that
-        /// value replaces what the control passed in; with no handler the control's value is left
-        /// unchanged.
+        /// value goes back to the control; with no handler it is deNone.
         /// </summary>
-        public void OnDragOver(int dataType, object data, int keyState, int x, int y, ref DropEffect effect)
+        public void OnDragOver(int dataType, object data, int keyState, int x, int y, out DropEffect effect)
         {
+            effect = DropEffect.deNone;
             if (m_OnDragOverDelegate != null)
             {
                 m_OnDragOverDelegate(dataType, data, keyState, x, y, out effect);
@@ -78,11 +78,11 @@ namespace N3DTEXTLib
 
         /// <summary>
         /// As with OnDragOver, a subscribed handler must assign handled through the out parameter,
-        /// and that value goes back to the control; with no handler it keeps the value the control
-        /// passed.
+        /// and that value goes back to the control; with no handler it is false.
         /// </summary>
-        public void OnDrop(int dataType, object data, int keyState, int x, int y, ref bool handled)
+        public void OnDrop(int dataType, object data, int keyState, int x, int y, out bool handled)
         {
+            handled = false;
             if (m_OnDropDelegate != null)
             {
                 m_OnDropDelegate(dataType, data, keyState, x, y, out handled);
@@ -327,7 +327,16 @@ namespace N3DTEXTLib
         gsDiagonalUp = 2,
         gsDiagonalDown = 3,
         gsFromCorner = 4,
-        gsFromCenter = 5
+        gsFromCenter = 5,
+        fegsHorizontal = 0,
+        msoGradientHorizontal = 0,
+        FEGradientStyle_Linear = 0,
+        FEGradientStyle_RectCorner = 4,
+        FEGradientStyle_Radial = 5,
+        FEGradientStyle_RadialInOut = 6,
+        FEGradientStyle_RadialOutIn = 7,
+        FEGradientStyle_RectInOut = 8,
+        fegsGRADIENT = 9
     }
 
     public enum FEGradientVariant
@@ -335,7 +344,17 @@ namespace N3DTEXTLib
         gvVariant1 = 0,
         gvVariant2 = 1,
         gvVariant3 = 2,
-        gvVariant4 = 3
+        gvVariant4 = 3,
+        FEGradientVariant_0 = 0,
+        FEGradientVariant_1 = 1,
+        FEGradientVariant_2 = 2,
+        FEGradientVariant_3 = 3,
+        msoGradientVariant1 = 0,
+        msoGradientVariant2 = 1,
+        msoGradientVariant3 = 2,
+        msoGradientVariant4 = 3,
+        fegvVariant2 = 1,
+        fegvRADIAL_CENTERED = 4
     }
 
     public enum FELayout
@@ -409,7 +428,103 @@ namespace N3DTEXTLib
         ptSmallCheckerBoard = 44,
         ptLargeCheckerBoard = 45,
         ptOutlinedDiamond = 46,
-        ptSolidDiamond = 47
+        ptSolidDiamond = 47,
+        msoPattern5Percent = 0,
+        msoPattern10Percent = 1,
+        msoPattern20Percent = 2,
+        msoPattern25Percent = 3,
+        msoPattern30Percent = 4,
+        msoPattern40Percent = 5,
+        msoPattern50Percent = 6,
+        msoPattern60Percent = 7,
+        msoPattern70Percent = 8,
+        msoPattern75Percent = 9,
+        msoPattern80Percent = 10,
+        msoPattern90Percent = 11,
+        msoPatternLightDownwardDiagonal = 12,
+        msoPatternLightUpwardDiagonal = 13,
+        msoPatternDarkDownwardDiagonal = 14,
+        msoPatternDarkUpwardDiagonal = 15,
+        msoPatternWideDownwardDiagonal = 16,
+        msoPatternWideUpwardDiagonal = 17,
+        msoPatternLightVertical = 18,
+        msoPatternLightHorizontal = 19,
+        msoPatternNarrowVertical = 20,
+        msoPatternNarrowHorizontal = 21,
+        msoPatternDarkVertical = 22,
+        msoPatternDarkHorizontal = 23,
+        msoPatternDashedDownwardDiagonal = 24,
+        msoPatternDashedUpwardDiagonal = 25,
+        msoPatternDashedHorizontal = 26,
+        msoPatternDashedVertical = 27,
+        msoPatternSmallConfetti = 28,
+        msoPatternLargeConfetti = 29,
+        msoPatternZigZag = 30,
+        msoPatternWave = 31,
+        msoPatternDiagonalBrick = 32,
+        msoPatternHorizontalBrick = 33,
+        msoPatternWeave = 34,
+        msoPatternPlaid = 35,
+        msoPatternDivot = 36,
+        msoPatternDottedGrid = 37,
+        msoPatternDottedDiamond = 38,
+        msoPatternShingle = 39,
+        msoPatternTrellis = 40,
+        msoPatternSphere = 41,
+        msoPatternHorizontal = 48,
+        msoPatternVertical = 49,
+        msoPatternCross = 50,
+        msoPatternDiagonalCross = 51,
+        msoPatternForwardDiagonal = 52,
+        msoPatternBackwardDiagonal = 53,
+        teFePatternBigCircle = 54,
+        teFePatternCampFire = 55,
+        teFePatternConfetti = 56,
+        teFePatternConfetti2 = 57,
+        teFePatternConfetti3 = 58,
+        teFePatternDiagonalMesh = 59,
+        teFePatternDitherDownLight = 60,
+        teFePatternDotDiamondLight = 61,
+        teFePatternFillDiamond = 62,
+        teFePatternHalftone = 63,
+        teFePatternHorizontalCube = 64,
+        teFePatternHorizontalMarquee = 65,
+        teFePatternHorizontalMesh = 66,
+        teFePatternLeaves = 67,
+        teFePatternLifesaver = 68,
+        teFePatternLifesaver2 = 69,
+        teFePatternMaze = 70,
+        teFePatternMaze2 = 71,
+        teFePatternNarDownDiagonalLight = 72,
+        teFePatternNarHorizontalLight = 73,
+        teFePatternNarVerticalLight = 74,
+        teFePatternPie = 75,
+        teFePatternPie2 = 76,
+        teFePatternPillow = 77,
+        teFePatternPillow2 = 78,
+        teFePatternPlaid = 79,
+        teFePatternPlaid2 = 80,
+        teFePatternPointFill = 81,
+        teFePatternRain = 82,
+        teFePatternRock = 83,
+        teFePatternScribble = 84,
+        teFePatternShineric = 85,
+        teFePatternShingles = 86,
+        teFePatternSlantDownLight = 87,
+        teFePatternSlantUpLight = 88,
+        teFePatternSmallDots = 89,
+        teFePatternTarget = 90,
+        teFePatternVerticalMarquee = 91,
+        teFePatternVerticalMesh = 92,
+        teFePatternVerticalSmallGridLight = 93,
+        teFePatternViolet = 94,
+        teFePatternWave = 95,
+        teFePatternWave2 = 96,
+        teFePatternWave3 = 97,
+        teFePatternWeave = 98,
+        teFePatternWeave2 = 99,
+        teFePatternWeave3 = 100,
+        teFePatternWood = 101
     }
 
     public enum FEType
@@ -419,7 +534,11 @@ namespace N3DTEXTLib
         fetImage = 2,
         fetAnimation = 3,
         fetPattern = 4,
-        fetAdvancedGradient = 5
+        fetAdvancedGradient = 5,
+        FE_Flat = 0,
+        msoFillGradient = 1,
+        msoFillPatterned = 4,
+        teFeTypeFillPattern = 4
     }
 
     /// <summary>

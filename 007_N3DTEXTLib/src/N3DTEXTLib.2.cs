@@ -163,13 +163,65 @@ namespace N3DTEXTLib
         gsFire2 = 20,
         gsFog2 = 0x16,
         gsMahagony1 = 0x17,
-        gsWhiteOnRed = 2
+        gsWhiteOnRed = 2,
+        PAGradientSchemeButton = 25,
+        PAGradientSchemeDarkBlueLaser = 26,
+        PAGradientSchemeDarkGreenLaser = 27,
+        PAGradientSchemeDarkRedBlueLaser = 28,
+        PAGradientSchemeDarkTealPinkLaser = 29,
+        PAGradientSchemeExtremeDarkTeal = 30,
+        PAGradientSchemeGlaringDarks = 31,
+        PAGradientSchemeGlaringLight = 32,
+        PAGradientSchemeLightBlue = 33,
+        PAGradientSchemeLightDots = 34,
+        PAGradientSchemeLightGrape = 35,
+        PAGradientSchemeLightHearts = 36,
+        PAGradientSchemeLightNeonGreen = 37,
+        PAGradientSchemeLightOrange = 38,
+        PAGradientSchemeLightPeach = 39,
+        PAGradientSchemeLightPeanuts = 40,
+        PAGradientSchemeLightPink = 41,
+        PAGradientSchemeLightRed = 42,
+        PAGradientSchemeLightShards = 43,
+        PAGradientSchemeLightSmear = 44,
+        PAGradientSchemeLightYellow = 45,
+        PAGradientSchemeNeonGreenLight = 46,
+        PAGradientSchemeNeonRedLight = 47,
+        PAGradientSchemeUniqueLightMix = 48,
+        pagsScheme11 = 49,
+        pathDark_1 = 50,
+        pathDark_2 = 51,
+        pathDark_3 = 52,
+        pathLight_1 = 53,
+        pathLight_2 = 54,
+        pathLight_3 = 55,
+        pathLight_4 = 56,
+        pathLight_5 = 57,
+        pathLight_6 = 58,
+        pathLight_7 = 59,
+        pathLight_8 = 60,
+        pathLight_9 = 61,
+        pathPreset_Akebono = 62,
+        pathPreset_Calm_Water = 63,
+        pathPreset_Fire = 64,
+        pathPreset_Gold = 65,
+        pathPreset_Maket_Fire = 66,
+        pathPreset_Marble = 67,
+        pathPreset_Mirror = 68,
+        pathPreset_Nightfall = 69,
+        pathPreset_Parchment = 70,
+        pathPreset_Peacock = 71,
+        pathPreset_Twilight = 72,
+        pathPreset_Underwater = 73,
+        pgsTRI_LIGHTNING = 74
     }
 
     public enum PTProjectionType
     {
         ptPerspective,
-        ptOrthogonal
+        ptOrthogonal,
+        PTProjectionType_Depth,
+        PTProjectionType_XYDepth
     }
 
     public enum PaperOrientation
@@ -197,7 +249,17 @@ namespace N3DTEXTLib
         pp3DHorizontalRight,
         pp3DTop,
         pp3DTopHorizontalLeft,
-        pp3DTopHorizontalRight
+        pp3DTopHorizontalRight,
+        PredefinedProjection_Perspective,
+        PredefinedProjection_ArchTop,
+        PredefinedProjection_ArchTopBack,
+        PredefinedProjection_ArchDown,
+        PredefinedProjection_AnimateColor,
+        PredefinedProjection_Flag,
+        PredefinedProjection_MultiDirection,
+        PredefinedProjection_TwirlCylinder,
+        PredefinedProjection_TwirlCone,
+        PredefinedProjection_Twist
     }
 
     /// <summary>

@@ -265,6 +265,7 @@ namespace N3DTEXTLib
         lsSpotGreen = 6,
         lsSpotBlue = 7,
         lsArena = 8,
+        LightScheme30 = 30,
     }
 
     public enum LineStyle : int
@@ -314,6 +315,11 @@ namespace N3DTEXTLib
         mdTrackBall = 1,
         mdZoom = 2,
         mdOffset = 3,
+        Select = 0,
+        mdmRotate = 1,
+        Rotate = 1,
+        Zoom = 2,
+        Pan = 3,
     }
 
     /// <summary>
