@@ -71,15 +71,29 @@ namespace Leadtools.ImageProcessing
             return result;
         }
 
-        /// <summary>Every pixel sampled from the source point <paramref name="map"/> gives for it (outside: the fill colour).</summary>
-        internal Pixels Warp(Pixels source, Func<int, int, PointF> map, RasterColor fill)
+        /// <summary>
+        /// Every pixel sampled from the source point <paramref name="map"/> gives for it; a point
+        /// outside gives the fill colour, keeps the pixel as it was, or wraps round.
+        /// </summary>
+        internal Pixels Warp(Pixels source, Func<int, int, PointF> map, RasterColor fill, WarpEdge edge = WarpEdge.Fill)
         {
             return PerPixel(source, (x, y) =>
             {
                 PointF s = map(x, y);
+                if (edge == WarpEdge.Wrap)
+                    s = new PointF(((s.X % source.Width) + source.Width) % source.Width, ((s.Y % source.Height) + source.Height) % source.Height);
+                else if (edge == WarpEdge.Keep && !source.Inside((int)Math.Round(s.X), (int)Math.Round(s.Y)))
+                    return source[x, y];
                 return source.Sample(s.X, s.Y, fill.Argb);
             });
         }
+    }
+
+    internal enum WarpEdge
+    {
+        Fill,
+        Keep,
+        Wrap
     }
 
     public class CloneCommand : RasterCommand
