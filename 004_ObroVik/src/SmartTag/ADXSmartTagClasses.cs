@@ -198,25 +198,6 @@ namespace ObroVik.SmartTag
 		IF_TYPE_RUN		= 32			 //  run
 	}
 
-	/// <summary>
-	/// One bit per host so several hosts can be combined in one value.
-	/// </summary>
-	[Flags]
-	internal enum ADXOfficeHostApp
-	{
-		ohaUnknown = 0x0000,
-		ohaExcel = 0x0001,
-		ohaWord = 0x0002,
-		ohaOutlook = 0x0004,
-		ohaPowerPoint = 0x0008,
-		ohaAccess = 0x0010,
-		ohaProject = 0x0020,
-		ohaFrontPage = 0x0040,
-		ohaMapPoint = 0x0080,
-		ohaVisio = 0x0100,
-		ohaPublisher = 0x0200,
-		ohaInfoPath = 0x0400
-	}
 	#endregion
 
 	[ComVisible(false)]

@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using ObroVik.Projects.Common;
+using OBDELIXTargetRegistryHive = ObroVik.Projects.Common.ADXTargetRegistryHive;
+using OBDELIXExceptionManager = ObroVik.Projects.Common.ADXExceptionManager;
 
 namespace ObroVik.SmartTag
 {
@@ -363,7 +365,7 @@ namespace ObroVik.SmartTag
 								typeName = i.BaseType.Name;
 								// Only the immediate base type's name is checked, so only direct
 								// subclasses qualify.
-								if (Utilities.IndexOfOBDELIXString(typeName, "OBDELIXClickOnceModule") >= 0)
+								if (Utilities.IndexOfADXString(typeName, "OBDELIXClickOnceModule") >= 0)
 								{
 									mi = types[j].BaseType.GetMethod("DoClickOnceAction",
 										BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.IgnoreCase | BindingFlags.NonPublic);
@@ -431,7 +433,7 @@ namespace ObroVik.SmartTag
 			AppDomain domain = null;
 			try
 			{
-				if (Utilities.CompareOBDELIXStrings(dllType, "assembly"))
+				if (Utilities.CompareADXStrings(dllType, "assembly"))
 				{
 					domain = AppDomain.CurrentDomain;
 					domain.AssemblyResolve += new ResolveEventHandler(AssemblyResolveEventHandler);
@@ -465,7 +467,7 @@ namespace ObroVik.SmartTag
 						}
 					} while (needSwapPlatformTry);
 				}
-				else if (Utilities.CompareOBDELIXStrings(dllType, "dll"))
+				else if (Utilities.CompareADXStrings(dllType, "dll"))
 				{
 				}
 			}

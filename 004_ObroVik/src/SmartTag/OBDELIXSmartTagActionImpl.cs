@@ -6,6 +6,14 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ObroVik.Projects.Common;
+using OBDELIXSmartTagModule = ObroVik.SmartTag.ADXSmartTagModule;
+using OBDELIXSmartTagGlobal = ObroVik.SmartTag.ADXSmartTagGlobal;
+using OBDELIXSmartTag = ObroVik.SmartTag.ADXSmartTag;
+using OBDELIXSmartTagAction = ObroVik.SmartTag.ADXSmartTagAction;
+using OBDELIXSmartTagActionEventArgs = ObroVik.SmartTag.ADXSmartTagActionEventArgs;
+using OBDELIXExternalException = ObroVik.SmartTag.ADXExternalException;
+using OBDELIXRegistry = ObroVik.Projects.Common.ADXRegistry;
+using OBDELIXRegistryKey = ObroVik.Projects.Common.ADXRegistryKey;
 
 namespace ObroVik.SmartTag
 {
@@ -16,7 +24,7 @@ namespace ObroVik.SmartTag
 	/// </summary>
 	[Guid("C8EEF694-E009-49ec-ADCD-A47EBDF1803F")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class OBDELIXSmartTagActionImpl: 
+	public class ADXSmartTagActionImpl: 
 				ISmartTagAction, ISmartTagAction2, 
 				IDisposable
 	{
@@ -30,7 +38,7 @@ namespace ObroVik.SmartTag
 		/// instances reuse it. If creation fails, the error is shown, module stays null and
 		/// smartTags is never created.
 		/// </summary>
-		public OBDELIXSmartTagActionImpl(Type moduleType)
+		public ADXSmartTagActionImpl(Type moduleType)
 		{
 			if (OBDELIXSmartTagGlobal.SmartTagModule == null)
 			{
@@ -67,7 +75,7 @@ namespace ObroVik.SmartTag
 		/// <summary>
 		/// Finalization goes through Dispose; the disposed flag turns any second call into a no-op.
 		/// </summary>
-		~OBDELIXSmartTagActionImpl() { Dispose(); }
+		~ADXSmartTagActionImpl() { Dispose(); }
 
 		public void Dispose()
 		{
@@ -130,7 +138,7 @@ namespace ObroVik.SmartTag
 			try{
 				foreach (Attribute atr in t.GetCustomAttributes(false))
 				{
-					if (Utilities.CompareOBDELIXStrings(atr.GetType().FullName, "System.Runtime.InteropServices.GuidAttribute"))
+					if (Utilities.CompareADXStrings(atr.GetType().FullName, "System.Runtime.InteropServices.GuidAttribute"))
 					{
 						gType = (atr as System.Runtime.InteropServices.GuidAttribute).Value;
 						break;
@@ -311,7 +319,7 @@ namespace ObroVik.SmartTag
 				{
 					// Full tag name is NamespaceURI + "#" + OBDELIXTag. The verb methods match
 					// smartTagName against exactly this form.
-					return module.NamespaceURI + "#" + tag.OBDELIXTag;
+					return module.NamespaceURI + "#" + tag.ADXTag;
 				}
 			}
 			return null;
@@ -327,7 +335,7 @@ namespace ObroVik.SmartTag
 			for (int i = 1; i <= smartTags.Count; i++)
 			{
 				OBDELIXSmartTag tag = smartTags[i] as OBDELIXSmartTag;
-				if (smartTagName == module.NamespaceURI + "#" + tag.OBDELIXTag)
+				if (smartTagName == module.NamespaceURI + "#" + tag.ADXTag)
 				{
 					try
 					{
@@ -365,7 +373,7 @@ namespace ObroVik.SmartTag
 			for (int i = 1; i <= smartTags.Count; i++)
 			{
 				OBDELIXSmartTag tag = smartTags[i] as OBDELIXSmartTag;
-				if (smartTagName == module.NamespaceURI + "#" + tag.OBDELIXTag)
+				if (smartTagName == module.NamespaceURI + "#" + tag.ADXTag)
 				{
 					// The verb ID encodes tag key * 100 + 1-based verb index: tag 2, verb 3 gives
 					// 203. IDs stay distinct only while a tag has fewer than 100 verbs. The ID
@@ -466,7 +474,7 @@ namespace ObroVik.SmartTag
 				{
 					if (tag.Actions[j].VerbID == verbID)
 					{
-						return tag.Actions[j].OBDELIXTag;
+						return tag.Actions[j].ADXTag;
 					}
 				}
 			}

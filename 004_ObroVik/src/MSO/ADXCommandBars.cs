@@ -1,0 +1,214 @@
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using Office = Microsoft.Office.Core;
+
+namespace ObroVik.MSO
+{
+	/// <summary>The controls of a command bar or popup, in the order they are shown.</summary>
+	public class ADXBaseControlCollection : Collection<ADXCommandBarControl>
+	{
+	}
+
+	public class ADXCommandBarControlCollection : ADXBaseControlCollection
+	{
+	}
+
+	public class ADXCommandBarPopupControlCollection : ADXBaseControlCollection
+	{
+	}
+
+	/// <summary>
+	/// A control on one of the module's command bars. Once the bar is built in the host, a changed
+	/// Caption, Visible or Enabled goes to the host's control too.
+	/// </summary>
+	[ToolboxItem(false), DesignTimeVisible(false)]
+	public abstract class ADXCommandBarControl : Component
+	{
+		private string caption = string.Empty;
+		private bool visible = true;
+		private bool enabled = true;
+
+		protected ADXCommandBarControl()
+		{
+			ControlTag = string.Empty;
+		}
+
+		protected ADXCommandBarControl(IContainer container) : this()
+		{
+			container.Add(this);
+		}
+
+		public string Caption
+		{
+			get { return caption; }
+			set
+			{
+				caption = value ?? string.Empty;
+				if (HostControl != null) HostControl.Caption = caption;
+			}
+		}
+
+		/// <summary>Tells the control apart from others in the host.</summary>
+		public string ControlTag { get; set; }
+
+		[DefaultValue(true)]
+		public bool Visible
+		{
+			get { return visible; }
+			set
+			{
+				visible = value;
+				if (HostControl != null) HostControl.Visible = value;
+			}
+		}
+
+		[DefaultValue(true)]
+		public bool Enabled
+		{
+			get { return enabled; }
+			set
+			{
+				enabled = value;
+				if (HostControl != null) HostControl.Enabled = value;
+			}
+		}
+
+		/// <summary>A temporary control is not kept by the host after it closes.</summary>
+		public bool Temporary { get; set; }
+		/// <summary>Raised whenever the control is changed, so that a host that keeps controls rebuilds it.</summary>
+		public int UpdateCounter { get; set; }
+
+		/// <summary>The host's control built for this one, or null.</summary>
+		internal Office.CommandBarControl HostControl { get; private set; }
+
+		internal virtual void Attach(Office.CommandBarControl host)
+		{
+			HostControl = host;
+			host.Caption = caption;
+			host.Tag = ControlTag;
+			host.Visible = visible;
+			host.Enabled = enabled;
+		}
+
+		internal virtual void Detach()
+		{
+			HostControl = null;
+		}
+	}
+
+	public class ADXCommandBarButton : ADXCommandBarControl
+	{
+		public ADXCommandBarButton() { }
+		public ADXCommandBarButton(IContainer container) : base(container) { }
+
+		public ADXMsoButtonStyle Style { get; set; }
+		public Color ImageTransparentColor { get; set; }
+
+		/// <summary>Raised when the user clicks the button in the host.</summary>
+		public event ADXClick_EventHandler Click;
+
+		internal override void Attach(Office.CommandBarControl host)
+		{
+			base.Attach(host);
+			Office.CommandBarButton button = host as Office.CommandBarButton;
+			if (button != null)
+			{
+				button.Style = (Office.MsoButtonStyle)(int)Style;
+				button.Click += OnHostClick;
+			}
+		}
+
+		internal override void Detach()
+		{
+			Office.CommandBarButton button = HostControl as Office.CommandBarButton;
+			if (button != null)
+				button.Click -= OnHostClick;
+			base.Detach();
+		}
+
+		private void OnHostClick(Office.CommandBarButton ctrl, ref bool cancelDefault)
+		{
+			if (Click != null)
+				Click(this);
+		}
+	}
+
+	/// <summary>A menu item that opens its own controls.</summary>
+	public class ADXCommandBarPopup : ADXCommandBarControl
+	{
+		private readonly ADXCommandBarPopupControlCollection controls = new ADXCommandBarPopupControlCollection();
+
+		public ADXCommandBarPopup() { }
+		public ADXCommandBarPopup(IContainer container) : base(container) { }
+
+		public ADXCommandBarPopupControlCollection Controls
+		{
+			get { return controls; }
+		}
+
+		internal override void Detach()
+		{
+			foreach (ADXCommandBarControl c in controls)
+				c.Detach();
+			base.Detach();
+		}
+	}
+
+	/// <summary>A toolbar the module adds to the host when the host has no ribbon.</summary>
+	[ToolboxItem(false), DesignTimeVisible(false)]
+	public class ADXCommandBar : Component
+	{
+		private readonly ADXCommandBarControlCollection controls = new ADXCommandBarControlCollection();
+
+		public ADXCommandBar()
+		{
+			CommandBarName = string.Empty;
+			CommandBarTag = string.Empty;
+			Visible = true;
+		}
+
+		public ADXCommandBar(IContainer container) : this()
+		{
+			container.Add(this);
+		}
+
+		public string CommandBarName { get; set; }
+		public string CommandBarTag { get; set; }
+		public ADXCommandBarControlCollection Controls { get { return controls; } }
+		public ADXOfficeHostApp SupportedApps { get; set; }
+		[DefaultValue(true)]
+		public bool Visible { get; set; }
+		public bool Temporary { get; set; }
+		public int UpdateCounter { get; set; }
+
+		/// <summary>The host's bar the controls were added to, or null.</summary>
+		internal Office.CommandBar HostBar { get; set; }
+
+		internal void Detach()
+		{
+			foreach (ADXCommandBarControl c in controls)
+				c.Detach();
+			HostBar = null;
+		}
+	}
+
+	/// <summary>Items the module adds to the host's main menu bar.</summary>
+	public class ADXMainMenu : ADXCommandBar
+	{
+		public ADXMainMenu() { }
+		public ADXMainMenu(IContainer container) : base(container) { }
+
+		/// <summary>The one host whose menu this is.</summary>
+		public ADXOfficeHostApp SupportedApp { get; set; }
+	}
+
+	/// <summary>A toolbar of Outlook's item windows; other hosts don't show it.</summary>
+	public class ADXOlInspectorCommandBar : ADXCommandBar
+	{
+		public ADXOlInspectorCommandBar() { }
+		public ADXOlInspectorCommandBar(IContainer container) : base(container) { }
+	}
+}
