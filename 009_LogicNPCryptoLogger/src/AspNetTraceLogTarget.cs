@@ -23,13 +23,13 @@ namespace LogicNP.CryptoLogger
 				if (HttpContext.Current.Trace.IsEnabled)
 				{
 					// Warn and higher use Trace.Warn, so they are highlighted in the trace output.
-					if (le.Level >= LogEntryLevel.Warn)
+					if (le.Level >= LogEntryLevel.Warning)
 					{
-						HttpContext.Current.Trace.Warn(le.Category, FormatLogEntryAsText(le));
+						HttpContext.Current.Trace.Warn(le.SessionName, FormatLogEntryAsText(le));
 					}
 					else
 					{
-						HttpContext.Current.Trace.Write(le.Category, FormatLogEntryAsText(le));
+						HttpContext.Current.Trace.Write(le.SessionName, FormatLogEntryAsText(le));
 					}
 				}
 			}

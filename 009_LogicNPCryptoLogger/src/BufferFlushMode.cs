@@ -27,5 +27,9 @@ namespace LogicNP.CryptoLogger
 		/// All: OnSizeCrossed | OnLevelCrossed | OnTargetClosed.
 		/// </summary>
 		All = 7,
+		/// <summary>
+		/// Flush is triggered when the buffer is full: the same as OnSizeCrossed.
+		/// </summary>
+		OnBufferFull = OnSizeCrossed,
 	}
 }

@@ -39,7 +39,7 @@ namespace LogicNP.CryptoLogger
 		{
 			base.SaveSettings(targetNode);
 
-			XmlAttribute attribute = Internal.XmlSettings.WriteSetting(targetNode, Internal.StringTable.ReadString(5653), writeToError);
+			XmlAttribute attribute = Internal.XmlSettings.AddXmlAttribute(targetNode, Internal.StringTable.ReadString(5653), writeToError);
 		}
 
 		public override void LoadSettings(System.Xml.XmlNode targetNode)
@@ -47,7 +47,7 @@ namespace LogicNP.CryptoLogger
 			base.LoadSettings(targetNode);
 
 			// An absent attribute keeps the current value.
-			writeToError = Internal.XmlSettings.ReadSetting(targetNode, Internal.StringTable.ReadString(5653), writeToError);
+			writeToError = Internal.XmlSettings.GetXmlAttribute(targetNode, Internal.StringTable.ReadString(5653), writeToError);
 		}
 	}
 }

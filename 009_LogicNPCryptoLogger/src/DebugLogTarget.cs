@@ -32,7 +32,7 @@ namespace LogicNP.CryptoLogger
 		{
 			base.SaveSettings(targetNode);
 
-			XmlAttribute attribute = Internal.XmlSettings.WriteSetting(targetNode, Internal.StringTable.ReadString(5630), AlwaysFlush);
+			XmlAttribute attribute = Internal.XmlSettings.AddXmlAttribute(targetNode, Internal.StringTable.ReadString(5630), AlwaysFlush);
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ namespace LogicNP.CryptoLogger
 		{
 			base.LoadSettings(targetNode);
 
-			alwaysFlush = Internal.XmlSettings.ReadSetting(targetNode, Internal.StringTable.ReadString(5630), alwaysFlush);
+			alwaysFlush = Internal.XmlSettings.GetXmlAttribute(targetNode, Internal.StringTable.ReadString(5630), alwaysFlush);
 		}
 	}
 }

@@ -37,15 +37,15 @@ namespace LogicNP.CryptoLogger
 		public override void SaveSettings(XmlNode targetNode)
 		{
 			base.SaveSettings(targetNode);
-			XmlSettings.SetAttribute(targetNode, "sourceName", sourceName);
-			XmlSettings.SetAttribute(targetNode, "logName", logName);
+			XmlSettings.AddXmlAttribute(targetNode, "sourceName", sourceName);
+			XmlSettings.AddXmlAttribute(targetNode, "logName", logName);
 		}
 
 		public override void LoadSettings(XmlNode targetNode)
 		{
 			base.LoadSettings(targetNode);
-			sourceName = XmlSettings.GetAttribute(targetNode, "sourceName", sourceName);
-			logName = XmlSettings.GetAttribute(targetNode, "logName", logName);
+			sourceName = XmlSettings.GetXmlAttribute(targetNode, "sourceName", sourceName);
+			logName = XmlSettings.GetXmlAttribute(targetNode, "logName", logName);
 		}
 
 		protected internal override bool Open()

@@ -28,7 +28,7 @@ namespace LogicNP.CryptoLogger
         /// </summary>
         public ListDataBase() { EntryStream = new MemoryStream(); }
 
-        static byte[] separatorBytes = Encoding.UTF8.GetBytes(XmlSettings.ListSeparator);
+        static byte[] separatorBytes = Encoding.UTF8.GetBytes(XmlSettings.BacktickReplacement);
         static byte[] emptyMarkerBytes = Encoding.UTF8.GetBytes(StringTable.ReadString(8739));
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace LogicNP.CryptoLogger
             }
             else if (a.Length == 1 && a == StringTable.ReadString(8739)) a = StringTable.ReadString(8742);
 
-            a = XmlSettings.Quote(a);
+            a = XmlSettings.Encode(a);
             int neededLength = Encoding.UTF8.GetByteCount(a);
             // Grows the buffer to at least double its size. For example, a 300-byte item with a
             // 200-byte buffer gets 400 bytes, and a 1000-byte item gets exactly 1000.

@@ -20,6 +20,7 @@ namespace LogicNP.CryptoLogger {
     internal string HostNameValue;
     internal int ThreadIdValue;
     internal int ProcessIdValue;
+    internal Logger logger;
 
     internal LogEntry() {
     }

@@ -46,12 +46,12 @@ namespace LogicNP.CryptoLogger
 		/// </summary>
 		internal virtual string ToText(LogEntry le)
 		{
-			return XmlSettings.TStringToString(le.Title);
+			return XmlSettings.DisplayString(le.Title);
 		}
 
 		internal virtual string ToLabeledText(LogEntry le)
 		{
-			return XmlSettings.TStringToString(le.Title);
+			return XmlSettings.DisplayString(le.Title);
 		}
 
 		internal virtual string ToFormattedText(LogEntry le, string stringFormat)
@@ -146,17 +146,17 @@ namespace LogicNP.CryptoLogger.Internal
 
 		internal override string ToText(LogicNP.CryptoLogger.LogEntry le)
 		{
-			return XmlSettings.TStringToString(Value);
+			return XmlSettings.DisplayString(Value);
 		}
 
 		internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry le)
 		{			
-			return XmlSettings.TStringToString(le.Title);
+			return XmlSettings.DisplayString(le.Title);
 		}
 
 		internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry le, string stringFormat)
 		{
-			return XmlSettings.TStringToString(Value);
+			return XmlSettings.DisplayString(Value);
 		}
 	}
 
@@ -179,9 +179,9 @@ namespace LogicNP.CryptoLogger.Internal
 		{
 			string[] line = new string[3];
 
-			line[0] = XmlSettings.TStringToString(le.Title);
+			line[0] = XmlSettings.DisplayString(le.Title);
 			line[1] = StringTable.ReadString(8687);
-			line[2] = XmlSettings.TStringToString(Value);
+			line[2] = XmlSettings.DisplayString(Value);
 
 			return string.Concat(line);
 		}
@@ -231,7 +231,7 @@ namespace LogicNP.CryptoLogger.Internal
 		{
 			string[] line = new string[3];
 
-			line[0] = XmlSettings.TStringToString(le.Title);
+			line[0] = XmlSettings.DisplayString(le.Title);
 			line[1] = StringTable.ReadString(8687);
 			line[2] = _data.ToString();
 
@@ -298,7 +298,7 @@ namespace LogicNP.CryptoLogger.Internal
 		{
 			string[] line = new string[3];
 
-			line[0] = XmlSettings.TStringToString(le.Title);
+			line[0] = XmlSettings.DisplayString(le.Title);
 			line[1] = StringTable.ReadString(8687);
 			line[2] = _data.ToString();
 
@@ -361,7 +361,7 @@ namespace LogicNP.CryptoLogger.Internal
 		{
 			string[] line = new string[3];
 
-			line[0] = XmlSettings.TStringToString(le.Title);
+			line[0] = XmlSettings.DisplayString(le.Title);
 			line[1] = StringTable.ReadString(8687);
 			line[2] = _data.ToString();
 

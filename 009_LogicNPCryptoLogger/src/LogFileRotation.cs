@@ -24,6 +24,15 @@ namespace LogicNP.CryptoLogger
 		/// <summary>
 		/// Every month rotation type.
 		/// </summary>
-		EveryMonth = 4
+		EveryMonth = 4,
+		/// <summary>
+		/// Size rotation with no size limit (0000 KB): one file without a date part.
+		/// </summary>
+		MaxFileSize0000KB = 5,
+		/// <summary>
+		/// Size rotation: a new numbered file once the file passes 15000 KB, unless MaxFileSize
+		/// sets another limit.
+		/// </summary>
+		MaxFileSize15000KB = 6
 	}
 }

@@ -48,7 +48,7 @@ namespace LogicNP.CryptoLogger
 			bool res = IsMatch(logEntry);
 			// Exclude mode inverts the match result, so the same filter can either keep or drop
 			// what it matches.
-			if(matchMode == MatchMode.Exclude)
+			if(matchMode == MatchMode.Invert)
 				return !res;
 			
 			return res;
@@ -85,8 +85,8 @@ namespace LogicNP.CryptoLogger
 				filterType = type.AssemblyQualifiedName;
 			}
 	
-			XmlAttribute attr1 = XmlSettings.HelperCreateXmlAttribute(filterNode, "type", filterType);
-			XmlAttribute attr2 = XmlSettings.HelperCreateXmlAttribute(filterNode, "matchmode", matchMode);
+			XmlAttribute attr1 = XmlSettings.AddXmlAttribute(filterNode, "type", filterType);
+			XmlAttribute attr2 = XmlSettings.AddXmlAttribute(filterNode, "matchmode", matchMode);
 		}
 		
 		/// <summary>
@@ -95,7 +95,7 @@ namespace LogicNP.CryptoLogger
 		/// <param name="filterNode">node to read from</param>
 		public virtual void LoadSettings(XmlNode filterNode)
 		{
-			matchMode = XmlSettings.HelperGetXmlAttribute<MatchMode>(filterNode, "matchmode", matchMode);
+			matchMode = XmlSettings.GetXmlEnumAttribute<MatchMode>(filterNode, "matchmode", matchMode);
 		}
 		
 		internal LogFilter Clone()
@@ -151,7 +151,7 @@ namespace LogicNP.CryptoLogger
 		{
 			base.SaveSettings (filterNode);
 			
-			XmlAttribute attr = XmlSettings.HelperCreateXmlAttribute(filterNode, "types", XmlSettings.ConcatArrayToString(messageTypes.Keys));
+			XmlAttribute attr = XmlSettings.AddXmlAttribute(filterNode, "types", XmlSettings.JoinToString(messageTypes.Keys));
 		}
 		
 		/// <summary>
@@ -162,9 +162,9 @@ namespace LogicNP.CryptoLogger
 		{
 			base.LoadSettings (filterNode);
 			
-			string s = XmlSettings.HelperGetXmlAttribute(filterNode, "types", String.Empty);
+			string s = XmlSettings.GetXmlAttribute(filterNode, "types", String.Empty);
 
-			string[] values = XmlSettings.HelperSplitString(s);
+			string[] values = XmlSettings.SplitCsv(s);
 			
 			// Loading replaces the whole set. Names that fail to parse are skipped, so an empty or
 			// missing attribute leaves a filter that matches no type.
@@ -280,8 +280,8 @@ namespace LogicNP.CryptoLogger
 		{
 			base.SaveSettings (filterNode);
 			
-			XmlAttribute attr1 = XmlSettings.HelperCreateXmlAttribute(filterNode, "minlevel", minLevel);
-			XmlAttribute attr2 = XmlSettings.HelperCreateXmlAttribute(filterNode, "maxlevel", maxLevel);
+			XmlAttribute attr1 = XmlSettings.AddXmlAttribute(filterNode, "minlevel", minLevel);
+			XmlAttribute attr2 = XmlSettings.AddXmlAttribute(filterNode, "maxlevel", maxLevel);
 		}
 		
 		/// <summary>
@@ -291,8 +291,8 @@ namespace LogicNP.CryptoLogger
 		public override void LoadSettings(XmlNode filterNode)
 		{
 			base.LoadSettings (filterNode);
-			minLevel = XmlSettings.HelperGetXmlAttribute<LogEntryLevel>(filterNode, "minlevel", minLevel);
-			maxLevel = XmlSettings.HelperGetXmlAttribute<LogEntryLevel>(filterNode, "maxlevel", maxLevel);
+			minLevel = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(filterNode, "minlevel", minLevel);
+			maxLevel = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(filterNode, "maxlevel", maxLevel);
 		}
 
 		/// <summary>
@@ -379,8 +379,8 @@ namespace LogicNP.CryptoLogger
 
 			// Times are stored as tick counts under the "minlevel" and "maxlevel" attribute names,
 			// and loading reads the same names, so both sides have to change together.
-			XmlAttribute attr1 = XmlSettings.HelperCreateXmlAttribute(filterNode, "minlevel", startTime.Ticks.ToString());
-			XmlAttribute attr2 = XmlSettings.HelperCreateXmlAttribute(filterNode, "maxlevel", endTime.Ticks.ToString());
+			XmlAttribute attr1 = XmlSettings.AddXmlAttribute(filterNode, "minlevel", startTime.Ticks.ToString());
+			XmlAttribute attr2 = XmlSettings.AddXmlAttribute(filterNode, "maxlevel", endTime.Ticks.ToString());
 		}
 		
 		/// <summary>
@@ -392,8 +392,8 @@ namespace LogicNP.CryptoLogger
 			base.LoadSettings (filterNode);
 			// A missing attribute falls back to the default bound, not to the value held before
 			// loading.
-			startTime = new DateTime(XmlSettings.HelperGetXmlAttribute(filterNode, "minlevel", MIN_TIME.Ticks));
-			endTime = new DateTime(XmlSettings.HelperGetXmlAttribute(filterNode, "maxlevel", MAX_TIME.Ticks));
+			startTime = new DateTime(XmlSettings.GetXmlAttribute(filterNode, "minlevel", MIN_TIME.Ticks));
+			endTime = new DateTime(XmlSettings.GetXmlAttribute(filterNode, "maxlevel", MAX_TIME.Ticks));
 		}
 
 		/// <summary>
@@ -475,10 +475,10 @@ namespace LogicNP.CryptoLogger
 		public override void SaveSettings(XmlNode filterNode)
 		{
 			base.SaveSettings (filterNode);
-			XmlNode child1 = XmlSettings.HelperCreateXmlNodeElement(filterNode, "filter1");
+			XmlNode child1 = XmlSettings.AddXmlElement(filterNode, "filter1");
 			// Both children have to be set before saving; a null child throws here.
 			filter1.SaveSettings(child1);
-			XmlNode child2 = XmlSettings.HelperCreateXmlNodeElement(filterNode, "filter2");
+			XmlNode child2 = XmlSettings.AddXmlElement(filterNode, "filter2");
 			filter2.SaveSettings(child2);
 		}
 		
@@ -567,9 +567,9 @@ namespace LogicNP.CryptoLogger
 		public override void SaveSettings(XmlNode filterNode)
 		{
 			base.SaveSettings (filterNode);
-			XmlNode child1 = XmlSettings.HelperCreateXmlNodeElement(filterNode, "filter1");
+			XmlNode child1 = XmlSettings.AddXmlElement(filterNode, "filter1");
 			filter1.SaveSettings(child1);
-			XmlNode child2 = XmlSettings.HelperCreateXmlNodeElement(filterNode, "filter2");
+			XmlNode child2 = XmlSettings.AddXmlElement(filterNode, "filter2");
 			filter2.SaveSettings(child2);
 		}
 		

@@ -363,7 +363,7 @@ namespace LogicNP.CryptoLogger
 		{
 			// Entries below the target level are ignored and do not set started. Only the first
 			// accepted entry locks the configuration setters.
-			if (logEntry.level >= level)
+			if (logEntry.LevelValue >= level)
 			{
 				started = true;
 
@@ -466,7 +466,7 @@ namespace LogicNP.CryptoLogger
 				}
 				if (ShouldFlushOnLevel())
 				{
-					if (logEntry.level >= bufferFlushLevel)
+					if (logEntry.LevelValue >= bufferFlushLevel)
 					{
 						LogTargetBufferProcessing();
 					}
@@ -708,23 +708,23 @@ namespace LogicNP.CryptoLogger
 			else
 				typeName = type.AssemblyQualifiedName;
 
-			XmlSettings.AddAttribute(targetNode, "type", typeName);
-			XmlSettings.AddAttribute(targetNode, "Async", async);
-			XmlSettings.AddAttribute(targetNode, "AsyncBufferMax", AsyncMaxBufferSize);
-			XmlSettings.AddAttribute(targetNode, "AsyncFlushOnClose", asyncFlushOnClose);
-			XmlSettings.AddAttribute(targetNode, "AsyncThrottle", asyncThrottle);
+			XmlSettings.AddXmlAttribute(targetNode, "type", typeName);
+			XmlSettings.AddXmlAttribute(targetNode, "Async", async);
+			XmlSettings.AddXmlAttribute(targetNode, "AsyncBufferMax", AsyncMaxBufferSize);
+			XmlSettings.AddXmlAttribute(targetNode, "AsyncFlushOnClose", asyncFlushOnClose);
+			XmlSettings.AddXmlAttribute(targetNode, "AsyncThrottle", asyncThrottle);
 
-			XmlSettings.AddAttribute(targetNode, "BufferFlushLevel", bufferFlushLevel);
-			XmlSettings.AddAttribute(targetNode, "BufferFlushMode", bufferFlushMode);
-			XmlSettings.AddAttribute(targetNode, "BufferMax", MaxBufferSize);
-			XmlSettings.AddAttribute(targetNode, "KeepOpenAfterBufferFlush", keepOpenAfterBufferFlush);
-			XmlSettings.AddAttribute(targetNode, "Level", level);
+			XmlSettings.AddXmlAttribute(targetNode, "BufferFlushLevel", bufferFlushLevel);
+			XmlSettings.AddXmlAttribute(targetNode, "BufferFlushMode", bufferFlushMode);
+			XmlSettings.AddXmlAttribute(targetNode, "BufferMax", MaxBufferSize);
+			XmlSettings.AddXmlAttribute(targetNode, "KeepOpenAfterBufferFlush", keepOpenAfterBufferFlush);
+			XmlSettings.AddXmlAttribute(targetNode, "Level", level);
 
-			XmlSettings.AddAttribute(targetNode, "Reconnect", reconnect);		
-			XmlSettings.AddAttribute(targetNode, "ReconnectInterval", reconnectInterval);
-			XmlSettings.AddAttribute(targetNode, "UseBuffer", useBuffer);
-			XmlSettings.AddAttribute(targetNode, "Encoding", textEncoding); 
-			XmlSettings.AddAttribute(targetNode, "Pattern", textPattern);
+			XmlSettings.AddXmlAttribute(targetNode, "Reconnect", reconnect);		
+			XmlSettings.AddXmlAttribute(targetNode, "ReconnectInterval", reconnectInterval);
+			XmlSettings.AddXmlAttribute(targetNode, "UseBuffer", useBuffer);
+			XmlSettings.AddXmlAttribute(targetNode, "Encoding", textEncoding); 
+			XmlSettings.AddXmlAttribute(targetNode, "Pattern", textPattern);
 		}
 
 		/// <summary>
@@ -734,25 +734,25 @@ namespace LogicNP.CryptoLogger
 		/// <param name="targetNode">The node to load from.</param>
 		public virtual void LoadSettings(XmlNode targetNode)
 		{
-			async = XmlSettings.GetAttribute(targetNode, "Async", async);
+			async = XmlSettings.GetXmlAttribute(targetNode, "Async", async);
 			// The two buffer sizes are set through their properties, so loading after the target
 			// has started raises an error for them. The other values are written straight to their
 			// fields.
-			AsyncMaxBufferSize = XmlSettings.GetAttribute(targetNode, "AsyncBufferMax", AsyncMaxBufferSize);
-			asyncFlushOnClose = XmlSettings.GetAttribute(targetNode, "AsyncFlushOnClose", asyncFlushOnClose);
-			asyncThrottle = XmlSettings.GetAttribute(targetNode, "AsyncThrottle", asyncThrottle);
+			AsyncMaxBufferSize = XmlSettings.GetXmlAttribute(targetNode, "AsyncBufferMax", AsyncMaxBufferSize);
+			asyncFlushOnClose = XmlSettings.GetXmlAttribute(targetNode, "AsyncFlushOnClose", asyncFlushOnClose);
+			asyncThrottle = XmlSettings.GetXmlAttribute(targetNode, "AsyncThrottle", asyncThrottle);
 
-			bufferFlushLevel = XmlSettings.GetAttribute<LogEntryLevel>(targetNode, "BufferFlushLevel", bufferFlushLevel);
-			bufferFlushMode = XmlSettings.GetAttribute<BufferFlushMode>(targetNode, "BufferFlushMode", bufferFlushMode);
-			MaxBufferSize = XmlSettings.GetAttribute(targetNode, "BufferMax", MaxBufferSize);
-			keepOpenAfterBufferFlush = XmlSettings.GetAttribute(targetNode, "KeepOpenAfterBufferFlush", keepOpenAfterBufferFlush);
-			level = XmlSettings.GetAttribute<LogEntryLevel>(targetNode, "Level", level);
+			bufferFlushLevel = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(targetNode, "BufferFlushLevel", bufferFlushLevel);
+			bufferFlushMode = XmlSettings.GetXmlEnumAttribute<BufferFlushMode>(targetNode, "BufferFlushMode", bufferFlushMode);
+			MaxBufferSize = XmlSettings.GetXmlAttribute(targetNode, "BufferMax", MaxBufferSize);
+			keepOpenAfterBufferFlush = XmlSettings.GetXmlAttribute(targetNode, "KeepOpenAfterBufferFlush", keepOpenAfterBufferFlush);
+			level = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(targetNode, "Level", level);
 
-			reconnect = XmlSettings.GetAttribute(targetNode, "Reconnect", reconnect);					
-			reconnectInterval = XmlSettings.GetAttribute(targetNode, "ReconnectInterval", reconnectInterval);
-			useBuffer = XmlSettings.GetAttribute(targetNode, "UseBuffer", useBuffer);
-			textEncoding = XmlSettings.GetAttribute<TextEncoding>(targetNode, "Encoding", textEncoding);
-			textPattern = XmlSettings.GetAttribute(targetNode, "Pattern", textPattern);
+			reconnect = XmlSettings.GetXmlAttribute(targetNode, "Reconnect", reconnect);					
+			reconnectInterval = XmlSettings.GetXmlAttribute(targetNode, "ReconnectInterval", reconnectInterval);
+			useBuffer = XmlSettings.GetXmlAttribute(targetNode, "UseBuffer", useBuffer);
+			textEncoding = XmlSettings.GetXmlEnumAttribute<TextEncoding>(targetNode, "Encoding", textEncoding);
+			textPattern = XmlSettings.GetXmlAttribute(targetNode, "Pattern", textPattern);
 		}
 
 
@@ -823,7 +823,7 @@ namespace LogicNP.CryptoLogger
 			// The shared stream is rewound, not cleared. Bytes from a longer earlier entry stay
 			// beyond Position, so only Position marks the end of the current entry.
 			memoryStream.Position = 0;
-			le.AppendToByteArray(binaryWriter);
+			le.WriteTo(binaryWriter);
 			return memoryStream;
 		}
 

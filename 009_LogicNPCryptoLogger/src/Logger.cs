@@ -358,9 +358,10 @@ namespace LogicNP.CryptoLogger
 		{
 			try
 			{
-				entry.appName = this.resolvedAppName;
-				entry.hostName = this.hostName;
-				entry.processId = this.processId;
+				entry.AppNameValue = this.resolvedAppName;
+				entry.HostNameValue = this.hostName;
+				entry.ProcessIdValue = this.processId;
+				entry.logger = this;
 
 				bool filtered;
 				LogFilter filter;
@@ -614,12 +615,12 @@ namespace LogicNP.CryptoLogger
 		{
 			XmlNode node = doc.DocumentElement;
 	          
-			this.AppName = XmlSettings.GetValue(node, "appName", this.appName);
-			this.defaultSessionDefaultLevel = XmlSettings.GetValue<LogEntryLevel>(node, "defaultSessionDefaultLevel", this.defaultSessionDefaultLevel);
-			this.defaultSessionEnabled = XmlSettings.GetValue(node, "defaultSessionEnabled", this.defaultSessionEnabled);
-			this.defaultSessionLevel = XmlSettings.GetValue<LogEntryLevel>(node, "defaultSessionLevel", this.defaultSessionLevel);
-			this.level = XmlSettings.GetValue<LogEntryLevel>(node, "level", this.level);
-			this.enabled = XmlSettings.GetValue(node, "enabled", this.enabled);
+			this.AppName = XmlSettings.GetXmlAttribute(node, "appName", this.appName);
+			this.defaultSessionDefaultLevel = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(node, "defaultSessionDefaultLevel", this.defaultSessionDefaultLevel);
+			this.defaultSessionEnabled = XmlSettings.GetXmlAttribute(node, "defaultSessionEnabled", this.defaultSessionEnabled);
+			this.defaultSessionLevel = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(node, "defaultSessionLevel", this.defaultSessionLevel);
+			this.level = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(node, "level", this.level);
+			this.enabled = XmlSettings.GetXmlAttribute(node, "enabled", this.enabled);
 	
 			this.LoadXmlTargets(doc);
 			this.LoadXmlFilters(doc);
@@ -634,7 +635,7 @@ namespace LogicNP.CryptoLogger
 			
 			foreach (XmlNode node in doc.SelectNodes("logger/sessions/session"))
 		  	{
-				string name = XmlSettings.GetValue(node, "name", (string)null);
+				string name = XmlSettings.GetXmlAttribute(node, "Name", (string)null);
 				if (name != null)
 				{
 					Session session = this.GetSession(name);
@@ -654,15 +655,14 @@ namespace LogicNP.CryptoLogger
   			this.Targets.Clear();
 		   	foreach (XmlNode node in doc.SelectNodes("logger/targets/target"))
 		   	{
-				string type = XmlSettings.GetValue(node, "type", (string)null);
+				string type = XmlSettings.GetXmlAttribute(node, "type", (string)null);
 				if (type != null)
 				{
-					// Target types are resolved with Type.GetType as written, unlike filters,
-					// which go through CreateInstance and may use a short name.
-					Type targetType = Type.GetType(type, false);
-					if (targetType != null)
+					// Target types go through CreateInstance like filters, so the short names
+					// SaveSettings writes for this assembly's targets load back.
+					LogTarget target = CreateInstance(type) as LogTarget;
+					if (target != null)
 					{
-						LogTarget target = Activator.CreateInstance(targetType) as LogTarget;
 						target.LoadSettings(node);
 						this.targets.Add(target);
 					}
@@ -685,7 +685,7 @@ namespace LogicNP.CryptoLogger
 		
 		internal static LogFilter CreateFilter(XmlNode node)
 	   	{
-			string type = XmlSettings.GetValue(node, "type", (string)null);
+			string type = XmlSettings.GetXmlAttribute(node, "type", (string)null);
 			LogFilter filter = CreateInstance(type) as LogFilter;
 			if (filter != null)
 			{
@@ -725,20 +725,20 @@ namespace LogicNP.CryptoLogger
 			XmlNode node = document.CreateElement("logger");
 			XmlNode loggerNode = document.AppendChild(node);
 
-			XmlAttribute a1 = XmlSettings.CreateAttribute(node, "appName", this.appName);
-			XmlAttribute a2 = XmlSettings.CreateAttribute(node, "defaultSessionDefaultLevel", (object)this.defaultSessionDefaultLevel);
-			XmlAttribute a3 = XmlSettings.CreateAttribute(node, "defaultSessionEnabled", (object)this.defaultSessionEnabled);
-			XmlAttribute a4 = XmlSettings.CreateAttribute(node, "defaultSessionLevel", (object)this.defaultSessionLevel);
-			XmlAttribute a5 = XmlSettings.CreateAttribute(node, "level", (object)this.level);
-			XmlAttribute a6 = XmlSettings.CreateAttribute(node, "enabled", (object)this.enabled);
+			XmlAttribute a1 = XmlSettings.AddXmlAttribute(node, "appName", this.appName);
+			XmlAttribute a2 = XmlSettings.AddXmlAttribute(node, "defaultSessionDefaultLevel", (object)this.defaultSessionDefaultLevel);
+			XmlAttribute a3 = XmlSettings.AddXmlAttribute(node, "defaultSessionEnabled", (object)this.defaultSessionEnabled);
+			XmlAttribute a4 = XmlSettings.AddXmlAttribute(node, "defaultSessionLevel", (object)this.defaultSessionLevel);
+			XmlAttribute a5 = XmlSettings.AddXmlAttribute(node, "level", (object)this.level);
+			XmlAttribute a6 = XmlSettings.AddXmlAttribute(node, "enabled", (object)this.enabled);
 
-			XmlNode targetsNode = XmlSettings.CreateNode(node, "targets");
+			XmlNode targetsNode = XmlSettings.AddXmlElement(node, "targets");
 			this.GenerateXmlTargets(targetsNode);
 			
-			XmlNode filtersNode = XmlSettings.CreateNode(node, "filters");
+			XmlNode filtersNode = XmlSettings.AddXmlElement(node, "filters");
 			this.GenerateXmlFilters(filtersNode);			
 			
-			XmlNode sessionsNode = XmlSettings.CreateNode(node, "sessions");
+			XmlNode sessionsNode = XmlSettings.AddXmlElement(node, "sessions");
 			this.GenerateXmlSessions(sessionsNode);
 
 			return document;
@@ -748,7 +748,7 @@ namespace LogicNP.CryptoLogger
 		{
 			foreach (Session session in this.sessions.Values)
 			{
-				XmlNode sessionNode = XmlSettings.CreateNode(node, "session");
+				XmlNode sessionNode = XmlSettings.AddXmlElement(node, "session");
 				session.WriteSettings(sessionNode);
 			}
 		}
@@ -757,7 +757,7 @@ namespace LogicNP.CryptoLogger
 		{
 			foreach (LogTarget target in this.targets)
 			{
-				XmlNode targetNode = XmlSettings.CreateNode(node, "target");
+				XmlNode targetNode = XmlSettings.AddXmlElement(node, "target");
 				target.SaveSettings(targetNode);
 			}
 		}
@@ -766,7 +766,7 @@ namespace LogicNP.CryptoLogger
 		{
 			foreach (LogFilter filter in this.filters)
 			{
-				XmlNode filterNode = XmlSettings.CreateNode(node, "filter");
+				XmlNode filterNode = XmlSettings.AddXmlElement(node, "filter");
 				filter.SaveSettings(filterNode);
 			}
 		}
@@ -796,6 +796,15 @@ namespace LogicNP.CryptoLogger
 			}
 		}
 		
+		/// <summary>
+		/// Gives the value of a placeholder added with AddPlaceHolder, for the custom column of a
+		/// target's text pattern; an unknown name comes back as %name%.
+		/// </summary>
+		internal string ResolveCustomPlaceHolder(LogEntry entry, string name)
+		{
+			return this.ResolvePlaceHolders("%" + name + "%");
+		}
+
 		internal string ResolvePlaceHolders(string text)
 		{
 			string retValue;

@@ -12,6 +12,10 @@ namespace LogicNP.CryptoLogger
 		/// <summary>
 		/// Logs content in text format.
 		/// </summary>
-		Text
+		Text,
+		/// <summary>
+		/// Logs content in text format: the same as Text.
+		/// </summary>
+		Normal = Text
 	}
 }

@@ -35,7 +35,7 @@ namespace LogicNP.CryptoLogger
 				// are refused and reported to the logger instead.
 				if(started)
 				{
-					logger.HandleError(new Exception("Cannot assign while target is open"));
+					logger.RaiseError(new Exception("Cannot assign while target is open"));
 					return;
 				}
 				pipeName = value;
@@ -53,7 +53,7 @@ namespace LogicNP.CryptoLogger
 			{
 				if(started)
 				{
-					logger.HandleError(new Exception("Cannot assign while target is open"));
+					logger.RaiseError(new Exception("Cannot assign while target is open"));
 					return;
 				}
 				serverName = value;
@@ -88,8 +88,8 @@ namespace LogicNP.CryptoLogger
 		public override void SaveSettings(System.Xml.XmlNode targetNode)
 		{
 			base.SaveSettings(targetNode);
-			XmlSettings.SetAttribute(targetNode, "pipeName", pipeName);
-			XmlSettings.SetAttribute(targetNode, "server", serverName);
+			XmlSettings.AddXmlAttribute(targetNode, "pipeName", pipeName);
+			XmlSettings.AddXmlAttribute(targetNode, "server", serverName);
 		}
 
 		public override void LoadSettings(System.Xml.XmlNode targetNode)
@@ -97,8 +97,8 @@ namespace LogicNP.CryptoLogger
 			base.LoadSettings(targetNode);
 			// Missing attributes keep the current values, so defaults survive loading partial
 			// settings.
-			pipeName = XmlSettings.GetAttribute(targetNode, "pipeName", pipeName);
-			serverName = XmlSettings.GetAttribute(targetNode, "server", serverName);
+			pipeName = XmlSettings.GetXmlAttribute(targetNode, "pipeName", pipeName);
+			serverName = XmlSettings.GetXmlAttribute(targetNode, "server", serverName);
 		}
 	}
 }

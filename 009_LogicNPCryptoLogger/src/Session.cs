@@ -98,7 +98,7 @@ namespace LogicNP.CryptoLogger
                 if (!this.IsLoggingEnabled(level)) return;
 
                 // A null table is replaced by empty data, so an entry is still written.
-                LogEntry entry = new LogEntry(title, level, LogEntryType.TableData, td != null ? td : LogEntryData.Empty);
+                LogEntry entry = new LogEntry(title, level, LogEntryType.Table, td != null ? td : LogEntryData.Empty);
                 this.WriteEntry(entry);
             }
             catch (Exception ex)
@@ -901,7 +901,7 @@ namespace LogicNP.CryptoLogger
             try
             {
                 // This logs only whether the reference is non-null, never the object's contents.
-                LogEntry entry = new LogEntry(instanceName, level, LogEntryType.IsAssigned, new BoolEntry(instance != null ? true : false));
+                LogEntry entry = new LogEntry(instanceName, level, LogEntryType.Assigned, new BoolEntry(instance != null ? true : false));
                 this.WriteEntry(entry);
             }
             catch (Exception ex)
@@ -921,7 +921,7 @@ namespace LogicNP.CryptoLogger
 
             try
             {
-                LogEntry entry = new LogEntry(string.Format(instanceNameFormat, args), level, LogEntryType.IsAssigned, new BoolEntry(instance != null ? true : false));
+                LogEntry entry = new LogEntry(string.Format(instanceNameFormat, args), level, LogEntryType.Assigned, new BoolEntry(instance != null ? true : false));
                 this.WriteEntry(entry);
             }
             catch (Exception ex)
@@ -1325,7 +1325,7 @@ namespace LogicNP.CryptoLogger
             {
                 // A null properties object is replaced by empty data, so the call still logs its
                 // name.
-                LogEntry entry = new LogEntry(name, level, LogEntryType.LogPropertiesData, properties != null ? properties : LogEntryData.Empty);
+                LogEntry entry = new LogEntry(name, level, LogEntryType.Properties, properties != null ? properties : LogEntryData.Empty);
                 this.WriteEntry(entry);
             }
             catch (Exception ex)
@@ -1457,11 +1457,11 @@ namespace LogicNP.CryptoLogger
         /// </summary>
         internal void WriteEntry(LogEntry entry)
         {
-            entry.Session = this.LoggerName;
-            entry.LogDateTime = DateTime.Now;
+            entry.SessionNameValue = this.LoggerName;
+            entry.TimeStampValue = DateTime.Now;
             // This records the managed id of the thread calling the Log method, not of any Thread
             // object being logged.
-            entry.ThreadId = Thread.CurrentThread.ManagedThreadId;
+            entry.ThreadIdValue = Thread.CurrentThread.ManagedThreadId;
             // Exceptions from the Logger are not caught here. Each public caller wraps this call
             // and reports failures through LogInternalError.
             Owner.WriteEntry(entry);
@@ -1515,7 +1515,7 @@ namespace LogicNP.CryptoLogger
             {
                 // A null StackTrace still produces an entry, with placeholder text instead of
                 // frames.
-                this.WriteEntry(title, level, LogEntryType.StackTrace, new StringEntryData(stackTrace != null ? stackTrace.ToString() : "StackTrace is not available."));
+                this.WriteEntry(title, level, LogEntryType.Text, new StringEntryData(stackTrace != null ? stackTrace.ToString() : "StackTrace is not available."));
             }
             catch (Exception ex)
             {
@@ -1954,10 +1954,10 @@ namespace LogicNP.CryptoLogger
         /// </summary>
         internal void WriteSettings(XmlNode configNode)
         {
-            XmlAttribute name = XmlSettings.CreateAttribute(configNode, "Name", LoggerName);
-            XmlAttribute enabled = XmlSettings.CreateAttribute(configNode, "Enabled", EnabledFlag);
-            XmlAttribute level = XmlSettings.CreateAttribute(configNode, "Level", LevelValue);
-            XmlAttribute defLevel = XmlSettings.CreateAttribute(configNode, "DefaultLevel", DefaultLevelValue);
+            XmlAttribute name = XmlSettings.AddXmlAttribute(configNode, "Name", LoggerName);
+            XmlAttribute enabled = XmlSettings.AddXmlAttribute(configNode, "Enabled", EnabledFlag);
+            XmlAttribute level = XmlSettings.AddXmlAttribute(configNode, "Level", LevelValue);
+            XmlAttribute defLevel = XmlSettings.AddXmlAttribute(configNode, "DefaultLevel", DefaultLevelValue);
         }
 
         /// <summary>
@@ -1966,9 +1966,9 @@ namespace LogicNP.CryptoLogger
         /// </summary>
         internal void ReadSettings(XmlNode configNode)
         {
-            EnabledFlag = XmlSettings.GetAttributeValue<bool>(configNode, "Enabled", EnabledFlag);
-            LevelValue = XmlSettings.GetAttributeValue<LogEntryLevel>(configNode, "Level", LevelValue);
-            DefaultLevelValue = XmlSettings.GetAttributeValue<LogEntryLevel>(configNode, "DefaultLevel", DefaultLevelValue);
+            EnabledFlag = XmlSettings.GetXmlAttribute(configNode, "Enabled", EnabledFlag);
+            LevelValue = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(configNode, "Level", LevelValue);
+            DefaultLevelValue = XmlSettings.GetXmlEnumAttribute<LogEntryLevel>(configNode, "DefaultLevel", DefaultLevelValue);
         }
     }
 }

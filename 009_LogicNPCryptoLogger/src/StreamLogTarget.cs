@@ -107,14 +107,14 @@ namespace LogicNP.CryptoLogger
                         base.LoadSettings(targetNode);
 
                         // The current value serves as the default when the attribute is absent.
-                        FormatSetting = Internal.XmlSettings.ReadSetting<OutputFormat>(targetNode, Internal.StringTable.ReadString(5605), FormatSetting);
+                        FormatSetting = Internal.XmlSettings.GetXmlEnumAttribute<OutputFormat>(targetNode, Internal.StringTable.ReadString(5605), FormatSetting);
                 }
 
                 public override void SaveSettings(System.Xml.XmlNode targetNode)
                 {
                         base.SaveSettings(targetNode);
 
-                        XmlAttribute attribute = Internal.XmlSettings.WriteSetting(targetNode, Internal.StringTable.ReadString(5605), FormatSetting);
+                        XmlAttribute attribute = Internal.XmlSettings.AddXmlAttribute(targetNode, Internal.StringTable.ReadString(5605), FormatSetting);
                 }
         }
 }

@@ -32,7 +32,7 @@ namespace LogicNP.CryptoLogger {
         // Host and port can only change before the target has started. A later change is reported
         // to the logger and ignored.
         if(this.started) {
-          logger.ReportError(new Exception(StringTable.ReadString(5849)));
+          logger.RaiseError(new Exception(StringTable.ReadString(5849)));
         } else {
           this.HostNameValue = value;
         }
@@ -44,7 +44,7 @@ namespace LogicNP.CryptoLogger {
         return this.PortValue;
       } set {
         if(this.started) {
-          logger.ReportError(new Exception(StringTable.ReadString(6211)));
+          logger.RaiseError(new Exception(StringTable.ReadString(6211)));
         } else {
           this.PortValue = value;
         }

@@ -40,7 +40,7 @@ namespace LogicNP.CryptoLogger
 		{
 			base.SaveSettings(targetNode);
 
-			XmlAttribute attribute = Internal.XmlSettings.WriteSetting(targetNode, Internal.StringTable.ReadString(5630), AlwaysFlush);
+			XmlAttribute attribute = Internal.XmlSettings.AddXmlAttribute(targetNode, Internal.StringTable.ReadString(5630), AlwaysFlush);
 		}
 
 		public override void LoadSettings(System.Xml.XmlNode targetNode)
@@ -48,7 +48,7 @@ namespace LogicNP.CryptoLogger
 			base.LoadSettings(targetNode);
 
 			// The current value is the default when the setting is missing.
-			alwaysFlush = Internal.XmlSettings.ReadSetting(targetNode, Internal.StringTable.ReadString(5630), alwaysFlush);
+			alwaysFlush = Internal.XmlSettings.GetXmlAttribute(targetNode, Internal.StringTable.ReadString(5630), alwaysFlush);
 		}
 	}
 }

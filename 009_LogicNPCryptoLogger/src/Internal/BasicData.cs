@@ -21,7 +21,7 @@ namespace LogicNP.CryptoLogger.Internal
         /// </summary>
         internal override void FromBytes(byte[] a) { value = BitConverter.ToChar(a, 0); }
         public override string ToString() { return value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return value.ToString(); }
     }
@@ -39,7 +39,7 @@ namespace LogicNP.CryptoLogger.Internal
         internal override int ByteCount() { return 1; }
         internal override void FromBytes(byte[] a) { Value = BitConverter.ToBoolean(a, 0); }
         public override string ToString() { return Value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + Value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + Value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return Value.ToString(); }
     }
@@ -55,7 +55,7 @@ namespace LogicNP.CryptoLogger.Internal
         /// Only the labeled form differs; ToText still goes through this override, so plain text
         /// also shows the alternate wording.
         /// </summary>
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8694) + (Value ? StringTable.ReadString(8699) : StringTable.ReadString(5221)); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8694) + (Value ? StringTable.ReadString(8699) : StringTable.ReadString(5221)); }
     }
 
     class DoubleEntry : LogicNP.CryptoLogger.LogEntryData
@@ -72,7 +72,7 @@ namespace LogicNP.CryptoLogger.Internal
         /// default format or the caller's format string.
         /// </summary>
         public override string ToString() { return value.ToString(StringTable.ReadString(8716)); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         /// <summary>
         /// A null or empty format falls back to the default ToString, so callers can pass either to
@@ -94,7 +94,7 @@ namespace LogicNP.CryptoLogger.Internal
         internal override int ByteCount() { return 4; }
         internal override void FromBytes(byte[] a) { value = BitConverter.ToSingle(a, 0); }
         public override string ToString() { return value.ToString(StringTable.ReadString(8716)); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return string.IsNullOrEmpty(b) ? value.ToString() : value.ToString(b); }
     }
@@ -109,7 +109,7 @@ namespace LogicNP.CryptoLogger.Internal
         internal override int ByteCount() { return 8; }
         internal override void FromBytes(byte[] a) { value = BitConverter.ToInt64(a, 0); }
         public override string ToString() { return value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return string.IsNullOrEmpty(b) ? value.ToString() : value.ToString(b); }
     }
@@ -124,7 +124,7 @@ namespace LogicNP.CryptoLogger.Internal
         internal override int ByteCount() { return 8; }
         internal override void FromBytes(byte[] a) { value = BitConverter.ToUInt64(a, 0); }
         public override string ToString() { return value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return string.IsNullOrEmpty(b) ? value.ToString() : value.ToString(b); }
     }
@@ -139,7 +139,7 @@ namespace LogicNP.CryptoLogger.Internal
         internal override int ByteCount() { return 4; }
         internal override void FromBytes(byte[] a) { value = BitConverter.ToUInt32(a, 0); }
         public override string ToString() { return value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return string.IsNullOrEmpty(b) ? value.ToString() : value.ToString(b); }
     }
@@ -154,7 +154,7 @@ namespace LogicNP.CryptoLogger.Internal
         internal override int ByteCount() { return 2; }
         internal override void FromBytes(byte[] a) { value = BitConverter.ToUInt16(a, 0); }
         public override string ToString() { return value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return string.IsNullOrEmpty(b) ? value.ToString() : value.ToString(b); }
     }
@@ -177,7 +177,7 @@ namespace LogicNP.CryptoLogger.Internal
         /// </summary>
         internal override void FromBytes(byte[] a) { value = new DateTime(BitConverter.ToInt64(a, 0)); }
         public override string ToString() { return value.ToString(); }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(8687) + value.ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(8687) + value.ToString(); }
         internal override string ToText(LogicNP.CryptoLogger.LogEntry a) { return ToLabeledText(a); }
         internal override string ToFormattedText(LogicNP.CryptoLogger.LogEntry a, string b) { return string.IsNullOrEmpty(b) ? value.ToString() : value.ToString(b); }
     }
@@ -221,6 +221,6 @@ namespace LogicNP.CryptoLogger.Internal
                 StringTable.ReadString(5687) :
                 StringTable.ReadString(8719) + value.Length.ToString() + StringTable.ReadString(8736);
         }
-        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.FormatLabel(a.Name) + StringTable.ReadString(5715) + ToString(); }
+        internal override string ToLabeledText(LogicNP.CryptoLogger.LogEntry a) { return XmlSettings.DisplayString(a.Title) + StringTable.ReadString(5715) + ToString(); }
     }
 }

@@ -95,7 +95,7 @@ namespace LogicNP.CryptoLogger.Internal
 		/// runs, so name holds the converted expression, not the wildcard text.
 		/// </summary>
 		internal WildcardMatcher(bool ignoreCase, string pattern)
-			: base(ignoreCase, XmlSettings.WildcardToRegex(pattern))
+			: base(ignoreCase, XmlSettings.EscapeWildcards(pattern))
 		{
 		}
 	}
@@ -161,7 +161,7 @@ namespace LogicNP.CryptoLogger
 			_spatterns = new TargetBase[_patterns.Length];
 			for(int i=0; i<_patterns.Length; ++i)
 			{
-				if(_type == PatternType.Equal)
+				if(_type == PatternType.ExactMatch)
 				{
 					_spatterns[i] = new ExactMatcher(_ignoreCase, _patterns[i]);
 				}
@@ -169,7 +169,7 @@ namespace LogicNP.CryptoLogger
 				{
 					_spatterns[i] = new ContainsMatcher(_ignoreCase, _patterns[i]);
 				}
-				else if(_type == PatternType.RegEx)
+				else if(_type == PatternType.Regex)
 				{
 					_spatterns[i] = new RegexMatcher(_ignoreCase, _patterns[i]);
 				}
@@ -234,11 +234,11 @@ namespace LogicNP.CryptoLogger
 			base.SaveSettings(filterNode);
 
 			//save patterns type and ignore case
-			XmlAttribute patternTypeAttribute = XmlSettings.AddAttribute(filterNode, StringTable.ReadString(8370), _type);
-			XmlAttribute ignoreCaseAttribute = XmlSettings.AddAttribute(filterNode, StringTable.ReadString(8393), _ignoreCase);
+			XmlAttribute patternTypeAttribute = XmlSettings.AddXmlAttribute(filterNode, StringTable.ReadString(8370), _type);
+			XmlAttribute ignoreCaseAttribute = XmlSettings.AddXmlAttribute(filterNode, StringTable.ReadString(8393), _ignoreCase);
 			
 			//Save Patterns			
-			XmlAttribute patternsAttribute = XmlSettings.AddAttribute(filterNode, StringTable.ReadString(8414), XmlSettings.StringArrayToString(_patterns));
+			XmlAttribute patternsAttribute = XmlSettings.AddXmlAttribute(filterNode, StringTable.ReadString(8414), XmlSettings.JoinToString(_patterns));
 		}
 
 		/// <summary>
@@ -252,12 +252,12 @@ namespace LogicNP.CryptoLogger
 			
 			// The type and case fields are set first so that the Patterns setter below builds
 			// matchers with the loaded values and not the previous ones.
-			string patterns = XmlSettings.ReadAttribute(filterNode, StringTable.ReadString(8414), string.Empty);
-			_type = XmlSettings.ReadAttribute<PatternType>(filterNode, StringTable.ReadString(8370), _type);
-			_ignoreCase = XmlSettings.ReadAttribute(filterNode, StringTable.ReadString(8393), _ignoreCase);
+			string patterns = XmlSettings.GetXmlAttribute(filterNode, StringTable.ReadString(8414), string.Empty);
+			_type = XmlSettings.GetXmlEnumAttribute<PatternType>(filterNode, StringTable.ReadString(8370), _type);
+			_ignoreCase = XmlSettings.GetXmlAttribute(filterNode, StringTable.ReadString(8393), _ignoreCase);
 			// Missing type or case attributes keep the current values, and a missing pattern
 			// attribute loads as an empty list.
-			Patterns = XmlSettings.StringToStringArray(patterns);
+			Patterns = XmlSettings.SplitCsv(patterns);
 		}
 
 		internal override void CopyFrom(LogFilter logFilter)
@@ -304,7 +304,7 @@ namespace LogicNP.CryptoLogger
 		public override bool IsMatch(LogEntry le)
 		{			
 			// Each subclass only chooses which entry field is passed to the shared pattern match.
-			return IsMatch(le.SessionID);
+			return IsMatch(le.SessionName);
 		}		
 	}
 
@@ -450,7 +450,7 @@ namespace LogicNP.CryptoLogger
 			base.SaveSettings(filterNode); 
        		
 			//Save patterns
-			XmlAttribute patternsAttribute = XmlSettings.AddAttribute(filterNode, StringTable.ReadString(8468), XmlSettings.IntArrayToString(_threadIDs));
+			XmlAttribute patternsAttribute = XmlSettings.AddXmlAttribute(filterNode, StringTable.ReadString(8468), XmlSettings.JoinToString(_threadIDs));
 		}
 
 		/// <summary>
@@ -462,8 +462,8 @@ namespace LogicNP.CryptoLogger
 			//Load properties
 			base.LoadSettings(filterNode);
 			
-			string patterns = XmlSettings.ReadAttribute(filterNode, StringTable.ReadString(8468), string.Empty);
-			string[] sPatterns = XmlSettings.StringToStringArray(patterns);
+			string patterns = XmlSettings.GetXmlAttribute(filterNode, StringTable.ReadString(8468), string.Empty);
+			string[] sPatterns = XmlSettings.SplitCsv(patterns);
 			List<int> iPatterns = new List<int>();
 			foreach(string sPattern in sPatterns)
 			{
@@ -560,7 +560,7 @@ namespace LogicNP.CryptoLogger
 			base.SaveSettings(filterNode); 
        		
 			//Save patterns
-			XmlAttribute patternsAttribute = XmlSettings.AddAttribute(filterNode, StringTable.ReadString(8526), XmlSettings.IntArrayToString(_processIDs));
+			XmlAttribute patternsAttribute = XmlSettings.AddXmlAttribute(filterNode, StringTable.ReadString(8526), XmlSettings.JoinToString(_processIDs));
 		}
 
 		/// <summary>
@@ -573,8 +573,8 @@ namespace LogicNP.CryptoLogger
 			base.LoadSettings(filterNode);
 			
 			// A missing attribute leads to an empty ID list, so the loaded filter matches nothing.
-			string patterns = XmlSettings.ReadAttribute(filterNode, StringTable.ReadString(8526), string.Empty);
-			string[] sPatterns = XmlSettings.StringToStringArray(patterns);
+			string patterns = XmlSettings.GetXmlAttribute(filterNode, StringTable.ReadString(8526), string.Empty);
+			string[] sPatterns = XmlSettings.SplitCsv(patterns);
 			List<int> iPatterns = new List<int>();
 			foreach(string sPattern in sPatterns)
 			{

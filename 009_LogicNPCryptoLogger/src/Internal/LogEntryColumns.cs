@@ -35,11 +35,11 @@ namespace LogicNP.CryptoLogger.Internal
 	    }
 		string GetAppName(string a)
 		{
-			return entry.appName;
+			return entry.AppNameValue;
 		}
 		string GetHostName(string a)
 		{
-			return entry.hostName;
+			return entry.HostNameValue;
 		}
 		string GetTime(string a)
 		{
@@ -47,38 +47,38 @@ namespace LogicNP.CryptoLogger.Internal
 			// format string, e.g. "HH:mm:ss".
 			if(string.IsNullOrEmpty(a)) 
 			{
-				return entry.timeStamp.ToString();
+				return entry.TimeStampValue.ToString();
 			}
-			return entry.timeStamp.ToString(a);
+			return entry.TimeStampValue.ToString(a);
 		}
 		string GetSessionName(string a)
 		{
-			return entry.sessionName;
+			return entry.SessionNameValue;
 		}
 		string GetLevel(string a)
 		{
-			return entry.level.ToString();
+			return entry.LevelValue.ToString();
 		}
 		string GetLevelUpper(string a)
 		{
 			// ToUpper follows the current culture.
-			return entry.level.ToString().ToUpper();
+			return entry.LevelValue.ToString().ToUpper();
 		}
 		string GetMessage(string a)
 		{
-			return entry.message;
+			return entry.ToString();
 		}
 		string GetThreadId(string a)
 		{
-			return entry.threadId.ToString ();
+			return entry.ThreadIdValue.ToString ();
 		}
 		string GetProcessId(string a)
 		{
-			return entry.processId.ToString();
+			return entry.ProcessIdValue.ToString();
 		}
 		string GetEntryType(string a)
 		{
-			return entry.entryType.ToString ();
+			return entry.TypeValue.ToString ();
 		}
 
 	    /// <summary>

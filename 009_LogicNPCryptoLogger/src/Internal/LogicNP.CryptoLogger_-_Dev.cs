@@ -74,7 +74,7 @@ namespace LogicNP.CryptoLogger
 				if (!started)
 					BaseFileNameValue = value; 
 				else
-					logger.ThrowFrozenException(new Exception("BaseFileName property can only be set before the target is added to the Log instance."));
+					logger.RaiseError(new Exception("BaseFileName property can only be set before the target is added to the Log instance."));
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace LogicNP.CryptoLogger
 				if (!started)
 					AppendValue = value; 
 				else
-					logger.ThrowFrozenException(new Exception("Append property can only be set before the target is added to the Log instance."));
+					logger.RaiseError(new Exception("Append property can only be set before the target is added to the Log instance."));
 			}
 		}
 		
@@ -104,7 +104,7 @@ namespace LogicNP.CryptoLogger
 				if (!started)
 					MaxFileSizeValue = value; 
 				else
-					logger.ThrowFrozenException(new Exception("MaxFileSize property can only be set before the target is added to the Log instance."));
+					logger.RaiseError(new Exception("MaxFileSize property can only be set before the target is added to the Log instance."));
 			}
 		}
 		
@@ -119,7 +119,7 @@ namespace LogicNP.CryptoLogger
 				if (!started)
 					RotationValue = value; 
 				else
-					logger.ThrowFrozenException(new Exception("LogFileRotation property can only be set before the target is added to the Log instance."));
+					logger.RaiseError(new Exception("LogFileRotation property can only be set before the target is added to the Log instance."));
 			}
 		}
 		
@@ -139,7 +139,7 @@ namespace LogicNP.CryptoLogger
 				if (string.IsNullOrEmpty(PasswordValue))
 				{
 					FileInfo fileInfo = new FileInfo(fileName);
-					if (fileInfo.Length < MaxFileSizeValue)
+					if (fileInfo.Length < GetMaxFileSize())
 						return fileName;
 				}
 				index++;
@@ -229,10 +229,10 @@ namespace LogicNP.CryptoLogger
 				baseName = baseName.Substring(0, baseName.Length - FileExtension.Length);
 			else
 				FileExtension = ".log";
-			string fileName = logger.ExpandVariables(baseName);
+			string fileName = logger.ResolvePlaceHolders(baseName);
 			// The period is recorded from the same UtcNow that named the file. This keeps the name
 			// and the rotation check in agreement.
-			if (RotationValue != LogFileRotation.Never)
+			if (GetDateFormat(RotationValue).Length != 0)
 			{
 				DateTime now = DateTime.UtcNow;
 				string dateText = now.ToString(GetDateFormat(RotationValue));
@@ -242,13 +242,24 @@ namespace LogicNP.CryptoLogger
 				LastRotationPeriod = GetRotationPeriod(now);
 			}
 			// Without a size limit the name carries no numeric index.
-			if (MaxFileSizeValue <= 0)
+			if (GetMaxFileSize() <= 0)
 				fileName += FileExtension;
 			else
 				fileName = GetUniqueFileName(fileName);
 			return fileName;
 		}
 		
+		/// <summary>
+		/// The size limit in bytes: MaxFileSize when set, else the limit that a MaxFileSize…KB
+		/// rotation names.
+		/// </summary>
+		private long GetMaxFileSize()
+		{
+			if (MaxFileSizeValue == 0 && RotationValue == LogFileRotation.MaxFileSize15000KB)
+				return 15000L * 1024;
+			return MaxFileSizeValue;
+		}
+
 		public string GetCurrentFileName()
 		{
 			return currentFileName;
@@ -265,7 +276,7 @@ namespace LogicNP.CryptoLogger
 				if (!started)
 					PasswordValue = value;
 				else
-					logger.ThrowFrozenException(new Exception("Password property can only be set before the target is added to the Log instance."));
+					logger.RaiseError(new Exception("Password property can only be set before the target is added to the Log instance."));
 			}
 		}
 		
@@ -292,13 +303,13 @@ namespace LogicNP.CryptoLogger
 			if (string.IsNullOrEmpty(currentFileName))
 				currentFileName = CreateFileName();
 			byte[] key = null;
-			string password = logger.ExpandVariables(PasswordValue);
+			string password = logger.ResolvePlaceHolders(PasswordValue);
 			// Append mode is used only without a password. An encrypted file is always recreated,
 			// because a new CBC stream cannot carry on from ciphertext that is already on disk.
 			FileOutput = new FileStream (currentFileName, AppendValue && string.IsNullOrEmpty(password) ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.Read);
 			if (!string.IsNullOrEmpty(password))
 			{
-				key = XmlSettings.ComputeHash(password);
+				key = XmlSettings.ComputeMd5(password);
 				EncryptionStream = CreateEncryptionStream(FileOutput, key);
 				OutputStream = EncryptionStream;
 			}
@@ -324,7 +335,7 @@ namespace LogicNP.CryptoLogger
 				FileOutput.Write(headerId, 0, headerId.Length);
 				if (EncryptionStream != null)
 				{
-					byte[] keyHash = XmlSettings.ComputeHash(key);
+					byte[] keyHash = XmlSettings.ComputeMd5(key);
 					FileOutput.Write(keyHash, 0, keyHash.Length);
 				}
 				FileHeader header = new FileHeader();
@@ -366,7 +377,7 @@ namespace LogicNP.CryptoLogger
 
 		internal void RotateIfNeeded()
 		{
-			if (RotationValue != LogFileRotation.Never)
+			if (RotationValue != LogFileRotation.None)
 			{
 				long period = GetRotationPeriod(DateTime.UtcNow);
 				if (LastRotationPeriod != period)
@@ -378,11 +389,11 @@ namespace LogicNP.CryptoLogger
 			// The size check reads Position on the raw FileStream. For encrypted output this is
 			// ciphertext bytes, and a rotation caused by the period check has already returned
 			// before this point.
-			if (MaxFileSizeValue != 0)
+			if (GetMaxFileSize() != 0)
 			{
 				// Rotation happens after the write that crosses the limit, so a file can end up
 				// larger than MaxFileSizeValue by one entry.
-				if (FileOutput.Position > MaxFileSizeValue)
+				if (FileOutput.Position > GetMaxFileSize())
 					StartNewFile();
 			}
 		}
@@ -414,23 +425,23 @@ namespace LogicNP.CryptoLogger
 		public override void SaveSettings(XmlNode targetNode)
 		{
 			base.SaveSettings(targetNode);
-			XmlSettings.SetAttribute(targetNode, "b0d9a1d42f62c470350879bdf9e3f9cfe", (object)AppendValue);
-			XmlSettings.SetAttribute(targetNode, "bd7d37c0f943e6c04853d26434360dcaf", (object)RotationValue);
-			XmlSettings.SetAttribute(targetNode, "bbc89a40bd279b3b461113e30c55283f8", BaseFileNameValue);
-			XmlSettings.SetAttribute(targetNode, "b533b8f7f0e0c285ffb403f53e990b961", (object)MaxFileSizeValue);
-			XmlSettings.SetAttribute(targetNode, "bdf248504bcc9d4c352c9ac0d184af142", PasswordValue);
-			XmlSettings.SetAttribute(targetNode, "ac1f48dbd870cd3751b9b0d0b94fcc9ad", (object)OutputFormatValue);
+			XmlSettings.AddXmlAttribute(targetNode, "b0d9a1d42f62c470350879bdf9e3f9cfe", (object)AppendValue);
+			XmlSettings.AddXmlAttribute(targetNode, "bd7d37c0f943e6c04853d26434360dcaf", (object)RotationValue);
+			XmlSettings.AddXmlAttribute(targetNode, "bbc89a40bd279b3b461113e30c55283f8", BaseFileNameValue);
+			XmlSettings.AddXmlAttribute(targetNode, "b533b8f7f0e0c285ffb403f53e990b961", (object)MaxFileSizeValue);
+			XmlSettings.AddXmlAttribute(targetNode, "bdf248504bcc9d4c352c9ac0d184af142", PasswordValue);
+			XmlSettings.AddXmlAttribute(targetNode, "ac1f48dbd870cd3751b9b0d0b94fcc9ad", (object)OutputFormatValue);
 		}
 
 		public override void LoadSettings(XmlNode targetNode)
 		{
 			base.LoadSettings(targetNode);
-			AppendValue = XmlSettings.GetAttribute(targetNode, "b0d9a1d42f62c470350879bdf9e3f9cfe", AppendValue);
-			RotationValue = XmlSettings.GetAttribute<LogFileRotation>(targetNode, "bd7d37c0f943e6c04853d26434360dcaf", RotationValue);
-			BaseFileNameValue = XmlSettings.GetAttribute(targetNode, "bbc89a40bd279b3b461113e30c55283f8", BaseFileNameValue);
-			MaxFileSizeValue = XmlSettings.GetAttribute(targetNode, "b533b8f7f0e0c285ffb403f53e990b961", MaxFileSizeValue);
-			PasswordValue = XmlSettings.GetAttribute(targetNode, "bdf248504bcc9d4c352c9ac0d184af142", PasswordValue);
-			OutputFormatValue = XmlSettings.GetAttribute<OutputFormat>(targetNode, "ac1f48dbd870cd3751b9b0d0b94fcc9ad", OutputFormatValue);
+			AppendValue = XmlSettings.GetXmlAttribute(targetNode, "b0d9a1d42f62c470350879bdf9e3f9cfe", AppendValue);
+			RotationValue = XmlSettings.GetXmlEnumAttribute<LogFileRotation>(targetNode, "bd7d37c0f943e6c04853d26434360dcaf", RotationValue);
+			BaseFileNameValue = XmlSettings.GetXmlAttribute(targetNode, "bbc89a40bd279b3b461113e30c55283f8", BaseFileNameValue);
+			MaxFileSizeValue = XmlSettings.GetXmlAttribute(targetNode, "b533b8f7f0e0c285ffb403f53e990b961", MaxFileSizeValue);
+			PasswordValue = XmlSettings.GetXmlAttribute(targetNode, "bdf248504bcc9d4c352c9ac0d184af142", PasswordValue);
+			OutputFormatValue = XmlSettings.GetXmlEnumAttribute<OutputFormat>(targetNode, "ac1f48dbd870cd3751b9b0d0b94fcc9ad", OutputFormatValue);
 		}
 
 		public OutputFormat OutputFormat
@@ -444,7 +455,7 @@ namespace LogicNP.CryptoLogger
 				if (!started)
 					OutputFormatValue = value;
 				else
-					logger.ThrowFrozenException(new Exception("OutputFormat property can only be set before the target is added to the Log instance."));
+					logger.RaiseError(new Exception("OutputFormat property can only be set before the target is added to the Log instance."));
 			}
 		}
 	}
@@ -498,9 +509,9 @@ namespace LogicNP.CryptoLogger.Internal
 				tail.Next = node;
 				tail = node;
 			}
-			// TotalSize adds up entry.Size() values. Dequeue subtracts the same amount, so the
+			// TotalSize adds up entry.GetSize() values. Dequeue subtracts the same amount, so the
 			// total stays in step with what is queued.
-			TotalSize += entry.Size();
+			TotalSize += entry.GetSize();
 			Count++;
 		}
 		
@@ -534,7 +545,7 @@ namespace LogicNP.CryptoLogger.Internal
 			head = head.Next;
 			if (head == null) 
 				tail = null;
-			TotalSize -= entry.Size();
+			TotalSize -= entry.GetSize();
 			Count--;
 			return entry;
 		}

@@ -36,8 +36,8 @@ namespace LogicNP.CryptoLogger.Internal
 
 			// Both server and pipe name go through the logger's variable expansion; with server
 			// "." and name "x" the path is \\.\pipe\x.
-			innerFileName = @"\\" + logTarget.logger.ExpandVariables(logTarget.serverName)
-				+ @"\pipe\" + logTarget.logger.ExpandVariables(logTarget.pipeName);
+			innerFileName = @"\\" + logTarget.logger.ResolvePlaceHolders(logTarget.serverName)
+				+ @"\pipe\" + logTarget.logger.ResolvePlaceHolders(logTarget.pipeName);
 
 			// The pipe must already exist (OpenExisting), is opened without sharing and in
 			// overlapped mode, so the listener has to be running first.

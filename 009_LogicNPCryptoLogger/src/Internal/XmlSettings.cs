@@ -50,9 +50,14 @@ namespace LogicNP.CryptoLogger.Internal {
     }
 
     /// <summary>
-    /// Replace is called directly on data, so a null argument throws here.
+    /// Replace is called directly on data, so a null argument throws here. An empty
+    /// BacktickReplacement (a string table without strings) leaves nothing to replace.
     /// </summary>
     internal static string Encode(string data) {
+      if(BacktickReplacement.Length == 0) {
+        return data;
+      }
+
       return data.Replace(BacktickReplacement, TildeReplacement);
     }
 
@@ -100,11 +105,12 @@ namespace LogicNP.CryptoLogger.Internal {
     }
 
     /// <summary>
-    /// A null value writes no attribute and returns null. The setting is then simply absent, and
-    /// the matching GetXmlAttribute falls back to its default.
+    /// A null value, or an empty name (a string table without strings), writes no attribute and
+    /// returns null. The setting is then simply absent, and the matching GetXmlAttribute falls
+    /// back to its default.
     /// </summary>
     internal static System.Xml.XmlAttribute AddXmlAttribute(System.Xml.XmlNode node, string name, object val) {
-      if(val == null) {
+      if(val == null || name.Length == 0) {
         return null;
       }
 
