@@ -90,6 +90,21 @@ namespace Microsoft.Office.Core
 		}
 	}
 
+	/// <summary>A ribbon control as the host passes it to an add-in's callbacks.</summary>
+	public class RibbonControl : IRibbonControl
+	{
+		public RibbonControl(string id, object context = null, string tag = null)
+		{
+			Id = id;
+			Context = context;
+			Tag = tag ?? string.Empty;
+		}
+
+		public string Id { get; private set; }
+		public object Context { get; private set; }
+		public string Tag { get; private set; }
+	}
+
 	/// <summary>The host's ribbon as an add-in sees it: it keeps the invalidations it was asked for.</summary>
 	public class RibbonUI : IRibbonUI
 	{
@@ -163,7 +178,9 @@ namespace Microsoft.Office.Core
 			if (ribbon != null && owner.HasRibbon)
 				RibbonXml = ribbon.GetCustomUI(owner.RibbonId);
 			ext.OnAddInsUpdate(ref custom);
-			ext.OnStartupComplete(ref custom);
+			// Office calls OnStartupComplete only on add-ins it connects while it starts.
+			if (mode == ext_ConnectMode.ext_cm_Startup)
+				ext.OnStartupComplete(ref custom);
 			if (!string.IsNullOrEmpty(RibbonXml))
 				LoadRibbon(addin);
 		}

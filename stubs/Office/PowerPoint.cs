@@ -30,6 +30,13 @@ namespace Microsoft.Office.Interop.PowerPoint
 		ppViewMasterThumbnails = 12
 	}
 
+	public enum PpWindowState
+	{
+		ppWindowNormal = 1,
+		ppWindowMinimized = 2,
+		ppWindowMaximized = 3
+	}
+
 	public enum PpSelectionType
 	{
 		ppSelectionNone = 0,
@@ -54,6 +61,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 		DocumentWindow ActiveWindow { get; }
 		CommandBars CommandBars { get; }
 		COMAddIns COMAddIns { get; }
+		PpWindowState WindowState { get; set; }
 		void Quit();
 	}
 
@@ -84,6 +92,8 @@ namespace Microsoft.Office.Interop.PowerPoint
 		public DocumentWindows Windows { get { return windows; } }
 		public CommandBars CommandBars { get { return commandBars; } }
 		public COMAddIns COMAddIns { get { return comAddIns; } }
+		/// <summary>The state of the application's main window.</summary>
+		public PpWindowState WindowState { get; set; } = PpWindowState.ppWindowNormal;
 		/// <summary>The factory the host hands to add-ins for their custom task panes; it keeps every pane.</summary>
 		public CTPFactory TaskPaneFactory { get { return taskPaneFactory; } }
 
