@@ -124,6 +124,14 @@ namespace ObroVik.RTD
       return true;
     }
 
+    private static bool HasWildcard(ADXRTDTopic topic)
+    {
+      for (int i = 0; i < topic.ParamCount; i++)
+        if (topic[i] == "*")
+          return true;
+      return false;
+    }
+
     private ADXRTDTopic FindConnected(int topicID)
     {
       foreach (ADXRTDTopic t in ConnectedTopics())
@@ -158,8 +166,9 @@ namespace ObroVik.RTD
     }
 
     /// <summary>
-    /// Connects a formula to the first enabled topic whose strings match. A topic already in use
-    /// by another formula serves the new one through a copy with the formula's strings. The value
+    /// Connects a formula to the first enabled topic whose strings match. A topic with "*" strings,
+    /// or already in use by another formula, serves it through a copy with the formula's own
+    /// strings, so that RefreshData handlers see what the formula asked for. The value
     /// shown until the first refresh is the topic's DefaultValue, or the one Excel stored when
     /// UseStoredValue is set. An unmatched formula gets #N/A.
     /// </summary>
@@ -173,7 +182,7 @@ namespace ObroVik.RTD
         if (!topic.Enabled || !Matches(topic, strings))
           continue;
         ADXRTDTopic served = topic;
-        if (topic.TopicID >= 0)
+        if (topic.TopicID >= 0 || HasWildcard(topic))
         {
           served = (ADXRTDTopic)topic.Clone();
           for (int i = 0; i < strings.Length; i++)
