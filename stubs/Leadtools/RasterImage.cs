@@ -95,7 +95,8 @@ namespace Leadtools
         public RasterImage(Image image)
         {
             Bitmap copy = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
-            copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
             using (Graphics g = Graphics.FromImage(copy))
             {
                 g.CompositingMode = CompositingMode.SourceCopy;
@@ -194,6 +195,12 @@ namespace Leadtools
         {
             MakeRegionEmpty();
             region = shape;
+        }
+
+        /// <summary>The region (image coordinates), or null; the viewer shows it.</summary>
+        internal Region Region
+        {
+            get { return region; }
         }
 
         /// <summary>The rectangles that make up the region, or null when the image has none.</summary>

@@ -41,11 +41,6 @@ namespace Leadtools.ImageProcessing.Color
         Master
     }
 
-    public class ColorPreviewEventArgs : EventArgs
-    {
-        public System.Drawing.Color Color { get; set; }
-    }
-
     /// <summary>Shared helpers of the colour commands: lookup tables, HSL and histograms.</summary>
     internal static class ColorMath
     {
