@@ -201,14 +201,24 @@ namespace Microsoft.Office.Core
 			}
 		}
 
+		private CommandBar Find(string name)
+		{
+			foreach (CommandBar bar in bars)
+				if (string.Equals(bar.Name, name, StringComparison.OrdinalIgnoreCase))
+					return bar;
+			return null;
+		}
+
 		public CommandBar ActiveMenuBar { get { return bars[0]; } }
 
 		public CommandBar Add(object Name, object Position, object MenuBar, object Temporary)
 		{
-			string name = Name as string ?? "Custom " + bars.Count;
-			foreach (CommandBar bar in bars)
-				if (string.Equals(bar.Name, name, StringComparison.OrdinalIgnoreCase))
-					throw new ArgumentException("A command bar named '" + name + "' exists already.");
+			// A bar given no name is named by the host.
+			string name = Name as string;
+			for (int n = bars.Count; string.IsNullOrEmpty(name) || (Name as string != name && Find(name) != null); n++)
+				name = "Custom " + n;
+			if (Find(name) != null)
+				throw new ArgumentException("A command bar named '" + name + "' exists already.");
 			MsoBarPosition pos = Position is MsoBarPosition ? (MsoBarPosition)Position : MsoBarPosition.msoBarFloating;
 			CommandBar created = new CommandBar(this, name, pos, Temporary is bool && (bool)Temporary);
 			bars.Add(created);
