@@ -300,17 +300,9 @@ namespace Aurigma.GraphicsMill
         /// <summary>Draws this picture, scaled to width x height, onto the destination at (x, y).</summary>
         public void Draw(Bitmap destination, int x, int y, int width, int height, CombineMode combineMode, float opacity, TInterpolation interpolationMode)
         {
-            Pixels src = Width == width && Height == height ? Pixels : Scale(Pixels, width, height, interpolationMode);
-            Pixels dst = destination.Pixels.Clone();
-            for (int j = 0; j < height; j++)
-                for (int i = 0; i < width; i++)
-                {
-                    int dx = x + i, dy = y + j;
-                    if (dx < 0 || dy < 0 || dx >= dst.Width || dy >= dst.Height) continue;
-                    int d = dst.Argb[dy * dst.Width + dx];
-                    dst.Argb[dy * dst.Width + dx] = Combine(d, src.Argb[j * src.Width + i], combineMode, opacity);
-                }
-            destination.SetPixels(dst);
+            Pixels src = Width == width && Height == height ? Pixels : Scale(Pixels, width, height, interpolationMode), dst = destination.Pixels;
+            destination.SetPixels(Pixels.Build(dst.Width, dst.Height, (i, j) =>
+                i < x || j < y || i >= x + width || j >= y + height ? dst[i, j] : Combine(dst[i, j], src[i - x, j - y], combineMode, opacity)));
         }
 
         /// <summary>Paints this picture into a rectangle of a GDI+ surface with the given opacity.</summary>
@@ -453,10 +445,9 @@ namespace Aurigma.GraphicsMill
         private readonly Bitmap _bitmap;
         internal BitmapChannels(Bitmap bitmap) { _bitmap = bitmap; }
 
-        /// <summary>Adds an alpha channel of the given opacity (0 transparent, 1 opaque).</summary>
+        /// <summary>Gives the bitmap an alpha channel of the given opacity (0 transparent, 1 opaque).</summary>
         public void AddAlpha(float alpha)
         {
-            if (_bitmap.HasAlpha) throw new InvalidOperationException("The bitmap already has an alpha channel.");
             int a = Pixels.ClampByte(alpha * 255) << 24;
             _bitmap.SetPixels(_bitmap.Pixels.Clone().Map(c => a | (c & 0xFFFFFF)), _bitmap.IsGrayScale ? PixelFormat.Format16bppAGrayScale : PixelFormat.Format32bppArgb);
         }

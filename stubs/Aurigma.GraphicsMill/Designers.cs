@@ -425,7 +425,10 @@ namespace Aurigma.GraphicsMill.WinControls
             if (!dragged)
                 using (System.Drawing.Bitmap scratch = new System.Drawing.Bitmap(1, 1))
                 using (Graphics g = Graphics.FromImage(scratch))
-                    area = new RectangleF(start, g.MeasureString(text, font));
+                {
+                    SizeF size = g.MeasureString(text, font);
+                    area = new RectangleF(start, new SizeF(size.Width * 1.25f + font.Size, size.Height));
+                }
             TextVObject o = new TextVObject(text, font, area);
             if (Brush != null) o.Brush = (Brush)Brush.Clone();
             return o;

@@ -90,17 +90,26 @@ namespace Aurigma.GraphicsMill
             return result;
         }
 
-        /// <summary>Builds a picture of the given size, each pixel read from the source position the map gives.</summary>
-        public Pixels Warp(int width, int height, Func<int, int, PointF> map, bool smooth, int background)
+        /// <summary>Builds a picture of the given size from a function of each pixel's position (progress reported per row).</summary>
+        public static Pixels Build(int width, int height, Func<int, int, int> pixel, Action<int, int> progress = null)
         {
             Pixels result = new Pixels(width, height);
             for (int y = 0; y < result.Height; y++)
-                for (int x = 0; x < result.Width; x++)
-                {
-                    PointF s = map(x, y);
-                    result.Argb[y * result.Width + x] = Sample(s.X, s.Y, smooth, background);
-                }
+            {
+                for (int x = 0; x < result.Width; x++) result.Argb[y * result.Width + x] = pixel(x, y);
+                if (progress != null) progress(y + 1, result.Height);
+            }
             return result;
+        }
+
+        /// <summary>Builds a picture of the given size, each pixel read from the source position the map gives.</summary>
+        public Pixels Warp(int width, int height, Func<int, int, PointF> map, bool smooth, int background)
+        {
+            return Build(width, height, (x, y) =>
+            {
+                PointF s = map(x, y);
+                return Sample(s.X, s.Y, smooth, background);
+            });
         }
 
         /// <summary>Replaces every pixel by what the function makes of it.</summary>
@@ -127,21 +136,17 @@ namespace Aurigma.GraphicsMill
         /// <summary>One-dimensional convolution of every channel along rows or columns (separable filters).</summary>
         public Pixels Convolve(float[] kernel, bool horizontal)
         {
-            Pixels result = new Pixels(Width, Height);
             int half = kernel.Length / 2;
-            float[] sum = new float[4];
-            for (int y = 0; y < Height; y++)
-                for (int x = 0; x < Width; x++)
+            return Build(Width, Height, (x, y) =>
+            {
+                float a = 0, r = 0, g = 0, b = 0;
+                for (int k = 0; k < kernel.Length; k++)
                 {
-                    Array.Clear(sum, 0, 4);
-                    for (int k = 0; k < kernel.Length; k++)
-                    {
-                        int c = horizontal ? this[x + k - half, y] : this[x, y + k - half];
-                        for (int ch = 0; ch < 4; ch++) sum[ch] += Ch(c, ch * 8) * kernel[k];
-                    }
-                    result.Argb[y * Width + x] = Pack(sum[3], sum[2], sum[1], sum[0]);
+                    int c = horizontal ? this[x + k - half, y] : this[x, y + k - half];
+                    a += A(c) * kernel[k]; r += R(c) * kernel[k]; g += G(c) * kernel[k]; b += B(c) * kernel[k];
                 }
-            return result;
+                return Pack(a, r, g, b);
+            });
         }
 
         /// <summary>Gaussian blur with the given radius (separable).</summary>

@@ -205,14 +205,11 @@ namespace Aurigma.GraphicsMill.Transforms
         internal override Pixels Apply(Pixels p, Bitmap bitmap)
         {
             int dx = (int)Math.Round(Math.Cos(Radians(Angle)) * Height), dy = (int)Math.Round(-Math.Sin(Radians(Angle)) * Height);
-            Pixels result = new Pixels(p.Width, p.Height);
-            for (int y = 0; y < p.Height; y++)
-                for (int x = 0; x < p.Width; x++)
-                {
-                    float v = 128 + (Pixels.Luminance(p[x - dx, y - dy]) - Pixels.Luminance(p[x + dx, y + dy])) * Amount / 50f;
-                    result.Argb[y * p.Width + x] = Pixels.Pack(Pixels.A(p[x, y]), v, v, v);
-                }
-            return result;
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                float v = 128 + (Pixels.Luminance(p[x - dx, y - dy]) - Pixels.Luminance(p[x + dx, y + dy])) * Amount / 50f;
+                return Pixels.Pack(Pixels.A(p[x, y]), v, v, v);
+            });
         }
     }
 
@@ -226,27 +223,24 @@ namespace Aurigma.GraphicsMill.Transforms
             string name = Mode.ToString();
             float strength = name[name.Length - (name.EndsWith("b") ? 2 : 1)] - '0';
             bool laplace = name.EndsWith("b"), contour = name.StartsWith("Contour");
-            Pixels result = new Pixels(p.Width, p.Height);
-            for (int y = 0; y < p.Height; y++)
-                for (int x = 0; x < p.Width; x++)
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                float[] e = new float[3];
+                for (int ch = 0; ch < 3; ch++)
                 {
-                    float[] e = new float[3];
-                    for (int ch = 0; ch < 3; ch++)
+                    Func<int, int, int> v = (i, j) => Pixels.Ch(p[x + i, y + j], ch * 8);
+                    if (laplace) e[ch] = Math.Abs(8 * v(0, 0) - v(-1, -1) - v(0, -1) - v(1, -1) - v(-1, 0) - v(1, 0) - v(-1, 1) - v(0, 1) - v(1, 1));
+                    else
                     {
-                        Func<int, int, int> v = (i, j) => Pixels.Ch(p[x + i, y + j], ch * 8);
-                        if (laplace) e[ch] = Math.Abs(8 * v(0, 0) - v(-1, -1) - v(0, -1) - v(1, -1) - v(-1, 0) - v(1, 0) - v(-1, 1) - v(0, 1) - v(1, 1));
-                        else
-                        {
-                            int gx = v(1, -1) + 2 * v(1, 0) + v(1, 1) - v(-1, -1) - 2 * v(-1, 0) - v(-1, 1);
-                            int gy = v(-1, 1) + 2 * v(0, 1) + v(1, 1) - v(-1, -1) - 2 * v(0, -1) - v(1, -1);
-                            e[ch] = (float)Math.Sqrt(gx * gx + gy * gy) / 4;
-                        }
-                        e[ch] = Math.Min(255, e[ch] * strength);
-                        if (contour) e[ch] = 255 - e[ch];
+                        int gx = v(1, -1) + 2 * v(1, 0) + v(1, 1) - v(-1, -1) - 2 * v(-1, 0) - v(-1, 1);
+                        int gy = v(-1, 1) + 2 * v(0, 1) + v(1, 1) - v(-1, -1) - 2 * v(0, -1) - v(1, -1);
+                        e[ch] = (float)Math.Sqrt(gx * gx + gy * gy) / 4;
                     }
-                    result.Argb[y * p.Width + x] = Pixels.Pack(Pixels.A(p[x, y]), e[2], e[1], e[0]);
+                    e[ch] = Math.Min(255, e[ch] * strength);
+                    if (contour) e[ch] = 255 - e[ch];
                 }
-            return result;
+                return Pixels.Pack(Pixels.A(p[x, y]), e[2], e[1], e[0]);
+            });
         }
     }
 
@@ -571,20 +565,20 @@ namespace Aurigma.GraphicsMill.Transforms
         /// <summary>Fills every cell with the average colour of its pixels.</summary>
         internal override Pixels Apply(Pixels p, Bitmap bitmap)
         {
-            int cw = Math.Max(1, (int)Math.Round(CellWidth)), ch = Math.Max(1, (int)Math.Round(CellHeight));
-            for (int top = 0; top < p.Height; top += ch)
-                for (int left = 0; left < p.Width; left += cw)
-                {
-                    long[] sum = new long[4];
-                    int count = 0, bottom = Math.Min(top + ch, p.Height), right = Math.Min(left + cw, p.Width);
-                    for (int y = top; y < bottom; y++)
-                        for (int x = left; x < right; x++, count++)
-                            for (int k = 0; k < 4; k++) sum[k] += Pixels.Ch(p.Argb[y * p.Width + x], k * 8);
-                    int average = Pixels.Pack(sum[3] / (float)count, sum[2] / (float)count, sum[1] / (float)count, sum[0] / (float)count);
-                    for (int y = top; y < bottom; y++)
-                        for (int x = left; x < right; x++) p.Argb[y * p.Width + x] = average;
-                }
-            return p;
+            int cw = Math.Max(1, (int)Math.Round(CellWidth)), ch = Math.Max(1, (int)Math.Round(CellHeight)), cols = (p.Width + cw - 1) / cw;
+            long[,] sums = new long[cols * ((p.Height + ch - 1) / ch), 5];
+            for (int i = 0; i < p.Argb.Length; i++)
+            {
+                int cell = i / p.Width / ch * cols + i % p.Width / cw;
+                for (int k = 0; k < 4; k++) sums[cell, k] += Pixels.Ch(p.Argb[i], k * 8);
+                sums[cell, 4]++;
+            }
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                int cell = y / ch * cols + x / cw;
+                float n = sums[cell, 4];
+                return Pixels.Pack(sums[cell, 3] / n, sums[cell, 2] / n, sums[cell, 1] / n, sums[cell, 0] / n);
+            });
         }
     }
 
@@ -606,21 +600,17 @@ namespace Aurigma.GraphicsMill.Transforms
             bool right = Corner == Direction.UpRight || Corner == Direction.DownRight || Corner == Direction.Right;
             bool bottom = Corner == Direction.DownLeft || Corner == Direction.DownRight || Corner == Direction.Down;
             float w = Math.Max(1, Width), h = Math.Max(1, Height), len2 = w * w + h * h;
-            for (int y = 0; y < p.Height; y++)
-                for (int x = 0; x < p.Width; x++)
-                {
-                    float u = right ? p.Width - 1 - x : x, v = bottom ? p.Height - 1 - y : y;
-                    float side = u / w + v / h - 1;
-                    if (side < 0) { p.Argb[y * p.Width + x] = BackgroundColor.Argb; continue; }
-                    // Mirror (u, v) over the fold line u/w + v/h = 1.
-                    float d = (u * h + v * w - w * h) / len2 * 2;
-                    float mu = u - d * h, mv = v - d * w;
-                    if (mu < 0 || mv < 0 || mu / w + mv / h >= 1) continue;
-                    float shade = 0.55f + 0.45f * (Orientation == Orientation.Horizontal ? mu / w : mv / h);
-                    int c = CurlColor.Argb;
-                    p.Argb[y * p.Width + x] = Pixels.Pack(255, Pixels.R(c) * shade, Pixels.G(c) * shade, Pixels.B(c) * shade);
-                }
-            return p;
+            int c = CurlColor.Argb;
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                float u = right ? p.Width - 1 - x : x, v = bottom ? p.Height - 1 - y : y;
+                if (u / w + v / h < 1) return BackgroundColor.Argb;
+                // Mirror (u, v) over the fold line u/w + v/h = 1.
+                float d = (u * h + v * w - w * h) / len2 * 2, mu = u - d * h, mv = v - d * w;
+                if (mu < 0 || mv < 0 || mu / w + mv / h >= 1) return p[x, y];
+                float shade = 0.55f + 0.45f * (Orientation == Orientation.Horizontal ? mu / w : mv / h);
+                return Pixels.Pack(255, Pixels.R(c) * shade, Pixels.G(c) * shade, Pixels.B(c) * shade);
+            });
         }
     }
 
@@ -638,23 +628,17 @@ namespace Aurigma.GraphicsMill.Transforms
         internal override Pixels Apply(Pixels p, Bitmap bitmap)
         {
             Random random = new Random(Seed);
-            Pixels result = p.Clone();
-            for (int y = 0; y < p.Height; y++)
-                for (int x = 0; x < p.Width; x++)
-                {
-                    int edge = Math.Min(Math.Min(x, p.Width - 1 - x), Math.Min(y, p.Height - 1 - y));
-                    if (FrameWidth > 0 && edge >= FrameWidth) continue;
-                    int c = p[x + random.Next(-Amount, Amount + 1), y + random.Next(-Amount, Amount + 1)];
-                    if (FrameWidth > 0)
-                    {
-                        float depth = 1 - edge / (float)FrameWidth;
-                        if (FadeType == FadeType.Emboss)
-                            c = Pixels.Lerp(c, x + y < p.Width - x + p.Height - y ? unchecked((int)0xFFFFFFFF) : unchecked((int)0xFF000000), 0.35f * depth);
-                        else if (random.NextDouble() < depth) c = BackgroundColor.Argb;
-                    }
-                    result.Argb[y * p.Width + x] = c;
-                }
-            return result;
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                int edge = Math.Min(Math.Min(x, p.Width - 1 - x), Math.Min(y, p.Height - 1 - y));
+                if (FrameWidth > 0 && edge >= FrameWidth) return p[x, y];
+                int c = p[x + random.Next(-Amount, Amount + 1), y + random.Next(-Amount, Amount + 1)];
+                if (FrameWidth <= 0) return c;
+                float depth = 1 - edge / (float)FrameWidth;
+                if (FadeType == FadeType.Emboss)
+                    return Pixels.Lerp(c, x + y < p.Width - x + p.Height - y ? unchecked((int)0xFFFFFFFF) : unchecked((int)0xFF000000), 0.35f * depth);
+                return random.NextDouble() < depth ? BackgroundColor.Argb : c;
+            });
         }
     }
 
@@ -670,24 +654,11 @@ namespace Aurigma.GraphicsMill.Transforms
 
         internal override Pixels Apply(Pixels p, Bitmap bitmap)
         {
-            int m = EnlargeToFit ? Radius : 0, w = p.Width + 2 * m, h = p.Height + 2 * m;
-            Pixels placed = new Pixels(w, h);
-            for (int y = 0; y < p.Height; y++) Array.Copy(p.Argb, y * p.Width, placed.Argb, (y + m) * w + m, p.Width);
-            Pixels halo = new Pixels(w, h);
-            for (int i = 0; i < placed.Argb.Length; i++) halo.Argb[i] = placed.Argb[i] & unchecked((int)0xFF000000);
-            halo = halo.Gaussian(Radius);
-            int glow = GlowColor.ToArgb() & 0xFFFFFF;
-            for (int y = 0; y < h; y++)
-            {
-                for (int x = 0; x < w; x++)
-                {
-                    int i = y * w + x;
-                    int shine = glow | (Pixels.ClampByte(Pixels.A(halo.Argb[i]) * Intensity / 50f) << 24);
-                    placed.Argb[i] = Pixels.Over(shine, placed.Argb[i], 1);
-                }
-                Report(y + 1, h);
-            }
-            return placed;
+            int m = EnlargeToFit ? Radius : 0, glow = GlowColor.ToArgb() & 0xFFFFFF;
+            Pixels placed = Pixels.Build(p.Width + 2 * m, p.Height + 2 * m, (x, y) => x < m || y < m || x >= p.Width + m || y >= p.Height + m ? 0 : p[x - m, y - m]);
+            Pixels halo = placed.Clone().Map(c => c & unchecked((int)0xFF000000)).Gaussian(Radius);
+            return Pixels.Build(placed.Width, placed.Height, (x, y) =>
+                Pixels.Over(glow | (Pixels.ClampByte(Pixels.A(halo[x, y]) * Intensity / 50f) << 24), placed[x, y], 1), Report);
         }
 
         internal override PixelFormat ResultFormat(Bitmap bitmap) { return bitmap.IsGrayScale ? PixelFormat.Format16bppAGrayScale : PixelFormat.Format32bppArgb; }
@@ -709,21 +680,18 @@ namespace Aurigma.GraphicsMill.Transforms
             int bw = Math.Abs(BorderWidth);
             if (bw == 0) return p;
             string lit = Direction.ToString();
-            for (int y = 0; y < p.Height; y++)
-                for (int x = 0; x < p.Width; x++)
-                {
-                    int[] distance = { x, p.Width - 1 - x, y, p.Height - 1 - y };
-                    string[] sides = { "Left", "Right", "Up", "Down" };
-                    int nearest = 0;
-                    for (int s = 1; s < 4; s++) if (distance[s] < distance[nearest]) nearest = s;
-                    if (distance[nearest] >= bw) continue;
-                    bool light = lit.Contains(sides[nearest]) || (lit == "Horizontal" && nearest < 2) || (lit == "Vertical" && nearest >= 2);
-                    if (BorderWidth < 0) light = !light;
-                    float weight = FadeType == FadeType.Out ? 0.7f * (1 - distance[nearest] / (float)bw) : 0.5f;
-                    int i = y * p.Width + x;
-                    p.Argb[i] = (p.Argb[i] & unchecked((int)0xFF000000)) | (Pixels.Lerp(p.Argb[i], (light ? LightColor : ShadowColor).ToArgb(), weight) & 0xFFFFFF);
-                }
-            return p;
+            string[] sides = { "Left", "Right", "Up", "Down" };
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                int[] distance = { x, p.Width - 1 - x, y, p.Height - 1 - y };
+                int nearest = 0;
+                for (int s = 1; s < 4; s++) if (distance[s] < distance[nearest]) nearest = s;
+                int c = p[x, y];
+                if (distance[nearest] >= bw) return c;
+                bool light = lit.Contains(sides[nearest]) || (lit == "Horizontal" && nearest < 2) || (lit == "Vertical" && nearest >= 2);
+                float weight = FadeType == FadeType.Out ? 0.7f * (1 - distance[nearest] / (float)bw) : 0.5f;
+                return (c & unchecked((int)0xFF000000)) | (Pixels.Lerp(c, (light != BorderWidth < 0 ? LightColor : ShadowColor).ToArgb(), weight) & 0xFFFFFF);
+            });
         }
     }
 
@@ -745,23 +713,20 @@ namespace Aurigma.GraphicsMill.Transforms
             int ox = (int)(cellW * HorizontalIntersection / 100f), oy = (int)(cellH * VerticalIntersection / 100f);
             int tileW = (int)Math.Ceiling(cellW) + ox, tileH = (int)Math.Ceiling(cellH) + oy;
             Pixels tile = Bitmap.Scale(p, tileW, tileH, InterpolationMode.HighQuality);
-            Pixels result = p.Clone();
-            for (int row = 0; row < rows; row++)
-                for (int col = 0; col < cols; col++)
-                {
-                    int left = (int)(col * cellW) - ox / 2, top = (int)(row * cellH) - oy / 2;
-                    for (int y = 0; y < tileH; y++)
-                        for (int x = 0; x < tileW; x++)
-                        {
-                            int dx = left + x, dy = top + y;
-                            if (dx < 0 || dy < 0 || dx >= p.Width || dy >= p.Height) continue;
-                            float weight = 1;
-                            if (FadeType == FadeType.BottomLeft)
-                                weight = Math.Min(ox > 0 ? Math.Min(1, (tileW - 1 - x) / (float)ox) : 1, oy > 0 ? Math.Min(1, y / (float)oy) : 1);
-                            result.Argb[dy * p.Width + dx] = Pixels.Lerp(result.Argb[dy * p.Width + dx], tile.Argb[y * tileW + x], weight);
-                        }
-                }
-            return result;
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                int c = p[x, y];
+                for (int row = 0; row < rows; row++)
+                    for (int col = 0; col < cols; col++)
+                    {
+                        int tx = x - ((int)(col * cellW) - ox / 2), ty = y - ((int)(row * cellH) - oy / 2);
+                        if (tx < 0 || ty < 0 || tx >= tileW || ty >= tileH) continue;
+                        float weight = FadeType != FadeType.BottomLeft ? 1
+                            : Math.Min(ox > 0 ? Math.Min(1, (tileW - 1 - tx) / (float)ox) : 1, oy > 0 ? Math.Min(1, ty / (float)oy) : 1);
+                        c = Pixels.Lerp(c, tile[tx, ty], weight);
+                    }
+                return c;
+            });
         }
     }
 
@@ -787,14 +752,12 @@ namespace Aurigma.GraphicsMill.Transforms
             Pixels src = SourceBitmap.Pixels;
             RectangleF s = SourceRectangle.IsEmpty ? new RectangleF(0, 0, src.Width, src.Height) : SourceRectangle, d = DestinationRectangle;
             Pixels mask = _mask == null ? null : _mask.Pixels;
-            for (int y = Math.Max(0, (int)d.Top); y < Math.Min(p.Height, (int)Math.Ceiling(d.Bottom)); y++)
-                for (int x = Math.Max(0, (int)d.Left); x < Math.Min(p.Width, (int)Math.Ceiling(d.Right)); x++)
-                {
-                    int c = src.Sample(s.X + (x - d.X) * s.Width / d.Width, s.Y + (y - d.Y) * s.Height / d.Height, true, 0);
-                    float weight = mask == null ? 1 : Pixels.Luminance(mask[x, y]) / 255f;
-                    p.Argb[y * p.Width + x] = Bitmap.Combine(p.Argb[y * p.Width + x], c, CombineMode, weight);
-                }
-            return p;
+            return Pixels.Build(p.Width, p.Height, (x, y) =>
+            {
+                if (!d.Contains(x, y)) return p[x, y];
+                int c = src.Sample(s.X + (x - d.X) * s.Width / d.Width, s.Y + (y - d.Y) * s.Height / d.Height, true, 0);
+                return Bitmap.Combine(p[x, y], c, CombineMode, mask == null ? 1 : Pixels.Luminance(mask[x, y]) / 255f);
+            });
         }
     }
 }

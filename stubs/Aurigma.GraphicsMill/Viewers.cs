@@ -361,7 +361,8 @@ namespace Aurigma.GraphicsMill.WinControls
             {
                 double ratio = Ratio > 0 ? Ratio : _startRectangle.Height > 0 ? (double)_startRectangle.Width / _startRectangle.Height : 1;
                 int height = (int)Math.Round(n.Width / ratio);
-                n = new Rectangle(n.X, top > bottom || (_drag == 0 || _drag == 1) && _drag != 9 ? n.Bottom - height : n.Y, n.Width, height);
+                bool keepBottom = _drag == 9 ? p.Y < _start.Y : _drag == 0 || _drag == 1;
+                n = new Rectangle(n.X, keepBottom ? n.Bottom - height : n.Y, n.Width, height);
             }
             Rectangle = n;
         }
