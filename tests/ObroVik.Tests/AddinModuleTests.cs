@@ -42,6 +42,7 @@ namespace ObroVik.Tests
 			ADXCommandBar bar = new ADXCommandBar(GetContainer()) { CommandBarName = "Studio bar", SupportedApps = ADXOfficeHostApp.ohaPowerPoint, Temporary = true };
 			BarButton = new ADXCommandBarButton(GetContainer()) { Caption = "Launch", ControlTag = "launch" };
 			bar.Controls.Add(BarButton);
+			TaskPanes.Add(new ADXTaskPane { ControlProgID = "System.Windows.Forms.UserControl", Title = "Pane", Visible = false, SupportedApps = ADXOfficeHostApp.ohaPowerPoint });
 			AddinName = "Test add-in";
 			SupportedApps = ADXOfficeHostApp.ohaPowerPoint;
 			AddinInitialize += (s, e) => Events.Add("Initialize");
@@ -75,12 +76,20 @@ namespace ObroVik.Tests
 			module.OnConnection(app, ext_ConnectMode.ext_cm_Startup, null, ref custom);
 			Assert.Same(app, module.HostApplication);
 			Assert.Equal(ADXOfficeHostApp.ohaPowerPoint, module.HostType);
+			module.CTPFactoryAvailable(app.TaskPaneFactory);
 			module.OnAddInsUpdate(ref custom);
 			module.OnStartupComplete(ref custom);
+			// The task pane was asked of the host's factory, and follows the module's pane.
+			CustomTaskPane pane = Assert.Single(app.TaskPaneFactory.Panes);
+			Assert.IsType<System.Windows.Forms.UserControl>(pane.ContentControl);
+			Assert.False(pane.Visible);
+			module.TaskPanes[0].Visible = true;
+			Assert.True(pane.Visible);
 			module.OnBeginShutdown(ref custom);
 			module.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
 			Assert.Equal(new[] { "Initialize", "StartupComplete", "BeginShutdown", "Finalize" }, module.Events);
 			Assert.Null(module.HostApplication);
+			Assert.Empty(app.TaskPaneFactory.Panes);
 
 			// A host that connects the add-in after its own start sends no OnStartupComplete.
 			TestModule late = new TestModule();
