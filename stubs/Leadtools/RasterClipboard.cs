@@ -9,7 +9,6 @@ namespace Leadtools
     [Flags]
     public enum RasterClipboardCopyFlags
     {
-        None = 0,
         Empty = 1,
         Dib = 2,
         Palette = 4,

@@ -13,8 +13,7 @@ namespace Leadtools
     {
         None = 0,
         Data = 1,
-        Size = 2,
-        Region = 4
+        Size = 2
     }
 
     public enum RasterImageFormat
@@ -95,8 +94,7 @@ namespace Leadtools
         public RasterImage(Image image)
         {
             Bitmap copy = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
-            if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
-                copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            SetResolution(copy, image);
             using (Graphics g = Graphics.FromImage(copy))
             {
                 g.CompositingMode = CompositingMode.SourceCopy;
@@ -108,8 +106,16 @@ namespace Leadtools
 
         internal RasterImage(Bitmap argb, int bitsPerPixel)
         {
+            SetResolution(argb, argb);
             bitmap = argb;
             this.bitsPerPixel = bitsPerPixel;
+        }
+
+        /// <summary>Gives the bitmap the resolution of <paramref name="from"/>, or 96 dpi where that has none (files without one, new bitmaps under Mono).</summary>
+        private static void SetResolution(Bitmap bitmap, Image from)
+        {
+            bool known = from.HorizontalResolution > 0 && from.VerticalResolution > 0;
+            bitmap.SetResolution(known ? from.HorizontalResolution : 96, known ? from.VerticalResolution : 96);
         }
 
         /// <summary>
@@ -268,7 +274,7 @@ namespace Leadtools
 
         private void Replace(Bitmap replacement)
         {
-            replacement.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
+            SetResolution(replacement, bitmap);
             bitmap.Dispose();
             bitmap = replacement;
         }

@@ -140,7 +140,7 @@ namespace Leadtools.ImageProcessing.Effects
 
         internal override Pixels Process(Pixels source)
         {
-            int radius = Math.Max(1, dimension / 2), step = 1 + radius / 6;
+            int radius = Math.Max(1, dimension / 2), step = 1 + radius / 4;
             return PerPixel(source, (x, y) =>
             {
                 int[] count = new int[16], r = new int[16], g = new int[16], b = new int[16];

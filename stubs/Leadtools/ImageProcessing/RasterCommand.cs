@@ -12,7 +12,7 @@ namespace Leadtools.ImageProcessing
 
     public class RasterCommandProgressEventArgs : EventArgs
     {
-        public RasterCommandProgressEventArgs(int percent)
+        internal RasterCommandProgressEventArgs(int percent)
         {
             Percent = percent;
         }

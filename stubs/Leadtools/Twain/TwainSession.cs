@@ -15,7 +15,6 @@ namespace Leadtools.Twain
     [Flags]
     public enum TwainUserInterfaceFlags
     {
-        None = 0,
         Show = 1,
         Modal = 2
     }
@@ -23,8 +22,7 @@ namespace Leadtools.Twain
     public enum TwainTransferMechanism
     {
         Native = 0,
-        File = 1,
-        Memory = 2
+        File = 1
     }
 
     public enum TwainCapabilityType

@@ -286,7 +286,7 @@ namespace Leadtools.ImageProcessing.SpecialEffects
             for (int i = 0; i <= 8; i++)
             {
                 PointF p = at(i);
-                int c = source.Sample(p.X, p.Y, own);
+                int c = source.Clamped((int)Math.Round(p.X), (int)Math.Round(p.Y));
                 r += Pixels.R(c);
                 g += Pixels.G(c);
                 b += Pixels.B(c);

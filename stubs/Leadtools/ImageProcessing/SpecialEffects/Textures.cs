@@ -339,7 +339,7 @@ namespace Leadtools.ImageProcessing.SpecialEffects
 
         internal override Pixels Process(Pixels source)
         {
-            int radius = Math.Max(1, dimension / 2), step = 1 + radius / 6;
+            int radius = Math.Max(1, dimension / 2), step = 1 + radius / 4;
             return PerPixel(source, (x, y) =>
             {
                 int best = source[x, y];
