@@ -52,6 +52,7 @@ namespace Leadtools.WinForms
         }
     }
 
+    /// <summary>The list's items; the selected-items list (no owner) leaves its items' owner as it is.</summary>
     public class RasterImageListItemCollection : IEnumerable<RasterImageListItem>
     {
         private readonly List<RasterImageListItem> items = new List<RasterImageListItem>();
@@ -75,20 +76,23 @@ namespace Leadtools.WinForms
         public void Add(RasterImageListItem item)
         {
             items.Add(item);
-            item.Owner = owner;
+            if (owner != null)
+                item.Owner = owner;
             Changed();
         }
 
         public void Remove(RasterImageListItem item)
         {
             items.Remove(item);
-            item.Owner = null;
+            if (owner != null)
+                item.Owner = null;
             Changed();
         }
 
         public void Clear()
         {
-            items.ForEach(i => i.Owner = null);
+            if (owner != null)
+                items.ForEach(i => i.Owner = null);
             items.Clear();
             Changed();
         }

@@ -174,7 +174,10 @@ namespace Leadtools.WinForms
             FloaterPosition = bounds.Location;
         }
 
-        /// <summary>Draws the floater into the image at its position; with useFloaterShape clear floater pixels leave the image as it is.</summary>
+        /// <summary>
+        /// Draws the floater into the image at its position (the image's region goes, so the whole
+        /// floater lands); with useFloaterShape clear floater pixels leave the image as it is.
+        /// </summary>
         public void CombineFloater(bool useFloaterShape, CombineFastCommandFlags flags)
         {
             if (image == null || floaterImage == null)
