@@ -46,7 +46,7 @@ namespace LogicNP.CryptoLogger
 		internal bool EvaluateMatch(LogEntry logEntry)
 		{
 			bool res = IsMatch(logEntry);
-			// Exclude mode inverts the match result, so the same filter can either keep or drop
+			// Invert mode inverts the match result, so the same filter can either keep or drop
 			// what it matches.
 			if(matchMode == MatchMode.Invert)
 				return !res;

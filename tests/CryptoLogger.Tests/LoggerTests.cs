@@ -24,6 +24,7 @@ namespace CryptoLogger.Tests
                 main.LogException(new InvalidOperationException("broken"));
                 main.LogCollection("items", new ArrayList { "a", "b" });
                 using (main.EnterMethod("Work"))
+                using (main.EnterThread("worker"))
                     logger.GetSession("Other").LogBool("flag", true);
             }
 
@@ -36,7 +37,9 @@ namespace CryptoLogger.Tests
                 "Error Exception [Main] broken = System.InvalidOperationException: broken",
                 "Debug List [Main] items = ab",
                 "Debug EnterMethod [Main] Work",
+                "Debug EnterThread [Main] worker",
                 "Debug Bool [Other] flag = True",
+                "Debug LeaveThread [Main] worker",
                 "Debug LeaveMethod [Main] Work",
             }, Support.Entries(memory));
             Assert.Empty(errors);
@@ -62,6 +65,8 @@ namespace CryptoLogger.Tests
                 main.Enabled = false;
                 main.LogFatal("session disabled");
                 main.Enabled = true;
+                using (main.ChangeLevel(LogEntryLevel.Fatal))
+                    main.LogError("below the changed level");
                 main.Level = LogEntryLevel.Error;
                 main.LogWarning("below the session level");
                 main.LogError("passes");

@@ -153,7 +153,7 @@ namespace LogicNP.CryptoLogger
 		}
 
 		/// <summary>
-		/// Builds one matcher per pattern. Any type other than Equal, Contains or RegEx falls
+		/// Builds one matcher per pattern. Any type other than ExactMatch, Contains or Regex falls
 		/// through to wildcard matching.
 		/// </summary>
 		private void BuildStringPatterns()
