@@ -21,10 +21,10 @@ namespace Support
         /// </summary>
         private AdjustmentPreset[] presets = new AdjustmentPreset[]
         {
-            new AdjustmentPreset(AdjustmentKind.Hue, StringResourceTable.Get(36095), StringResourceTable.Get(20938), 0, false, -360, 360, 1),
-            new AdjustmentPreset(AdjustmentKind.Intensity, StringResourceTable.Get(204004), StringResourceTable.Get(36055), 0, true, -100, 100, 1),
-            new AdjustmentPreset(AdjustmentKind.Saturation, StringResourceTable.Get(204037), StringResourceTable.Get(204072), 0, false, -8, 100, 1),
-            new AdjustmentPreset(AdjustmentKind.Contrast, StringResourceTable.Get(204085), StringResourceTable.Get(30583), 0, true, -100, 100, 1)
+            new AdjustmentPreset(AdjustmentKind.Hue, StringResourceTable.ReadInternedString(36095), StringResourceTable.ReadInternedString(20938), 0, false, -360, 360, 1),
+            new AdjustmentPreset(AdjustmentKind.Intensity, StringResourceTable.ReadInternedString(204004), StringResourceTable.ReadInternedString(36055), 0, true, -100, 100, 1),
+            new AdjustmentPreset(AdjustmentKind.Saturation, StringResourceTable.ReadInternedString(204037), StringResourceTable.ReadInternedString(204072), 0, false, -8, 100, 1),
+            new AdjustmentPreset(AdjustmentKind.Contrast, StringResourceTable.ReadInternedString(204085), StringResourceTable.ReadInternedString(30583), 0, true, -100, 100, 1)
         };
 
         public AdjustmentPanel()

@@ -89,6 +89,29 @@ namespace Support {
                 }
             }
 
+        private static System.Windows.Forms.Control capturedPanel;
+
+        /// <summary>
+        /// Captures the mouse for the histogram panel with the given window handle, so it keeps
+        /// getting moves, and the readouts can be cleared, once the cursor leaves it.
+        /// </summary>
+        public static void HistogramHeight(int handle) {
+            capturedPanel = System.Windows.Forms.Control.FromHandle(new IntPtr(handle));
+            if (capturedPanel != null) {
+                capturedPanel.Capture = true;
+                }
+            }
+
+        /// <summary>
+        /// Releases the capture taken by HistogramHeight.
+        /// </summary>
+        public static void LabelAccessor() {
+            if (capturedPanel != null) {
+                capturedPanel.Capture = false;
+                capturedPanel = null;
+                }
+            }
+
         /// <summary>
         /// Returns true only when int.Parse accepts the value.
         /// </summary>

@@ -90,7 +90,7 @@ namespace Support
 				AssemblyName assemblyName = assembly.GetName();
 				// When this type sits in an assembly with a different name, the method returns
 				// true without any token or signature check.
-				if( assemblyName.Name != StringResourceTable.Get(213148) )
+				if( assemblyName.Name != StringResourceTable.ReadInternedString(213148) )
 				{
 					return true;
 				}
@@ -232,7 +232,7 @@ namespace Support
 			// cached status.
 			if( CurrentStatus == LogicNP.CryptoLicensing.LicenseStatus.NotValidated )
 			{
-				LogicNP.CryptoLicensing.LicenseStatus status = Validate();
+				Validate();
 			}
 		}
 
@@ -269,7 +269,9 @@ namespace Support
 
 		internal LicenseKeyStore CreateServiceClient()
 		{
-			return new LicenseKeyStore(this);
+			LicenseKeyStore store = new LicenseKeyStore(this);
+			store.EnsureLoaded();
+			return store;
 		}
 
 		private void TryOnlineActivation()
@@ -282,9 +284,9 @@ namespace Support
 			{
 				string [] names = new string[]
 				{
-					StringResourceTable.Get(213195),
-					StringResourceTable.Get(213218),
-					StringResourceTable.Get(213253)
+					StringResourceTable.ReadInternedString(213195),
+					StringResourceTable.ReadInternedString(213218),
+					StringResourceTable.ReadInternedString(213253)
 				};
 				string [] values = new string[]
 				{
@@ -292,7 +294,7 @@ namespace Support
 					Convert.ToBase64String(GetClientData()),
 					MachineId 
 				};
-				string response = PostRequest(StringResourceTable.Get(213286), names, values);
+				string response = PostRequest(StringResourceTable.ReadInternedString(213286), names, values);
 				if( !ImageLoader.IsNullOrEmpty(response) )
 				{
 					response = DecodeResponse(response);
@@ -329,9 +331,9 @@ namespace Support
 		{
 			string [] names = new string[]
 			{
-				StringResourceTable.Get(213195),
-				StringResourceTable.Get(213218),
-				StringResourceTable.Get(213253)
+				StringResourceTable.ReadInternedString(213195),
+				StringResourceTable.ReadInternedString(213218),
+				StringResourceTable.ReadInternedString(213253)
 			};
 			string [] values = new string[]
 			{
@@ -339,7 +341,7 @@ namespace Support
 				Convert.ToBase64String(GetClientData()),
 				MachineId 
 			};
-			string response = PostRequest(StringResourceTable.Get(213286), names, values);
+			string response = PostRequest(StringResourceTable.ReadInternedString(213286), names, values);
 			if( !ImageLoader.IsNullOrEmpty(response) )
 			{
 				response = DecodeResponse(response);
@@ -367,9 +369,9 @@ namespace Support
 			{
 				string [] names = new string[]
 				{
-					StringResourceTable.Get(213195),
-					StringResourceTable.Get(213218),
-					StringResourceTable.Get(213253)
+					StringResourceTable.ReadInternedString(213195),
+					StringResourceTable.ReadInternedString(213218),
+					StringResourceTable.ReadInternedString(213253)
 				};
 				string [] values = new string[]
 				{
@@ -377,7 +379,7 @@ namespace Support
 					Convert.ToBase64String(GetClientData()),
 					MachineId 
 				};
-				string response = PostRequest(StringResourceTable.Get(213303), names, values);
+				string response = PostRequest(StringResourceTable.ReadInternedString(213303), names, values);
 				if( !ImageLoader.IsNullOrEmpty(response) )
 				{
 					response = DecodeResponse(response);
@@ -416,9 +418,9 @@ namespace Support
 				}
 				string [] names = new string[]
 				{
-					StringResourceTable.Get(213195),
-					StringResourceTable.Get(213218),
-					StringResourceTable.Get(213253)
+					StringResourceTable.ReadInternedString(213195),
+					StringResourceTable.ReadInternedString(213218),
+					StringResourceTable.ReadInternedString(213253)
 				};
 				string [] values = new string[]
 				{
@@ -428,7 +430,7 @@ namespace Support
 				};
 				// The response is not used, and every failure is swallowed, so reporting never
 				// affects the caller.
-				string response = PostRequest(StringResourceTable.Get(142172), names, values);
+				string response = PostRequest(StringResourceTable.ReadInternedString(142172), names, values);
 			}
 			catch{}
 			return;
@@ -450,10 +452,10 @@ namespace Support
 				}
 				string [] names = new string[]
 				{
-					StringResourceTable.Get(213334),
-					StringResourceTable.Get(213218),
-					StringResourceTable.Get(213347),
-					StringResourceTable.Get(213253)
+					StringResourceTable.ReadInternedString(213334),
+					StringResourceTable.ReadInternedString(213218),
+					StringResourceTable.ReadInternedString(213347),
+					StringResourceTable.ReadInternedString(213253)
 				};
 				string [] values = new string[]
 				{
@@ -462,7 +464,7 @@ namespace Support
 					EncodeValue(userData),
 					MachineId
 				};
-				string response = PostRequest(StringResourceTable.Get(213364), names, values);
+				string response = PostRequest(StringResourceTable.ReadInternedString(213364), names, values);
 				response = DecodeResponse(response);
 				// A null or empty reply counts as a failure, as does any exception thrown on the
 				// way.
@@ -487,13 +489,13 @@ namespace Support
 			// With no server URL set, this throws instead of building a request.
 			if( ServerUrl == null || ServerUrl.Length == 0 )
 			{
-				throw new InvalidOperationException(StringResourceTable.Get(213393));
+				throw new InvalidOperationException(StringResourceTable.ReadInternedString(213393));
 			}
 			string url = ImageLoader.CombineUrl(ServerUrl, method);
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 			ConfigureRequest(request);
-			request.Method = StringResourceTable.Get(213529);
-			request.ContentType = StringResourceTable.Get(213538);
+			request.Method = StringResourceTable.ReadInternedString(213529);
+			request.ContentType = StringResourceTable.ReadInternedString(213538);
 			string postData = ImageLoader.BuildPostData(names, values);
 			byte [] data = System.Text.Encoding.ASCII.GetBytes(postData);
 			request.ContentLength = (long)data.Length;
@@ -519,7 +521,7 @@ namespace Support
 				 result = document.DocumentElement.InnerText;
 			  } catch {
 					// Any parse failure is replaced with one generic exception.
-					throw new Exception(StringResourceTable.Get(213605));
+					throw new Exception(StringResourceTable.ReadInternedString(213605));
 			  }
 			}
 
@@ -539,7 +541,7 @@ namespace Support
 				// Setting this property is allowed only after the checker is configured.
 				if( !IsConfigured )
 				{
-					throw new InvalidOperationException(StringResourceTable.Get(212522));
+					throw new InvalidOperationException(StringResourceTable.ReadInternedString(212522));
 				}
 				if( value )
 				{

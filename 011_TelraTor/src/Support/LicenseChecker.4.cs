@@ -15,13 +15,13 @@ namespace Support
         {
             try
             {
-                string[] names = new string[]{StringTable.ReadInternedString(213195), StringTable.ReadInternedString(213218), StringTable.ReadInternedString(213253)};
-                string[] values = new string[]{EncodeKey(ProductKey), Convert.ToBase64String(GetMachineCode()), MachineId};
-                string response = PostRequest(StringTable.ReadInternedString(214482), names, values);
-                if (!TextHelper.IsNullOrEmpty(response))
+                string[] names = new string[]{StringResourceTable.ReadInternedString(213195), StringResourceTable.ReadInternedString(213218), StringResourceTable.ReadInternedString(213253)};
+                string[] values = new string[]{EncodeValue(ProductKey), Convert.ToBase64String(GetClientData()), MachineId};
+                string response = PostRequest(StringResourceTable.ReadInternedString(214482), names, values);
+                if (!ImageLoader.IsNullOrEmpty(response))
                 {
                     response = DecodeResponse(response);
-                    if (!TextHelper.IsNullOrEmpty(response))
+                    if (!ImageLoader.IsNullOrEmpty(response))
                     {
                         bool result = bool.Parse(response);
                         return result;
@@ -43,13 +43,13 @@ namespace Support
         {
             try
             {
-                string[] names = new string[]{StringTable.ReadInternedString(213195), StringTable.ReadInternedString(213218), StringTable.ReadInternedString(213253)};
-                string[] values = new string[]{EncodeKey(ProductKey), Convert.ToBase64String(GetMachineCode()), MachineId};
-                string response = PostRequest(StringTable.ReadInternedString(214509), names, values);
-                if (!TextHelper.IsNullOrEmpty(response))
+                string[] names = new string[]{StringResourceTable.ReadInternedString(213195), StringResourceTable.ReadInternedString(213218), StringResourceTable.ReadInternedString(213253)};
+                string[] values = new string[]{EncodeValue(ProductKey), Convert.ToBase64String(GetClientData()), MachineId};
+                string response = PostRequest(StringResourceTable.ReadInternedString(214509), names, values);
+                if (!ImageLoader.IsNullOrEmpty(response))
                 {
                     response = DecodeResponse(response);
-                    if (!TextHelper.IsNullOrEmpty(response))
+                    if (!ImageLoader.IsNullOrEmpty(response))
                     {
                         bool result = bool.Parse(response);
                         return result;
@@ -71,13 +71,13 @@ namespace Support
         {
             try
             {
-                string[] names = new string[]{StringTable.ReadInternedString(213253)};
+                string[] names = new string[]{StringResourceTable.ReadInternedString(213253)};
                 string[] values = new string[]{MachineId};
-                string response = PostRequest(StringTable.ReadInternedString(214538), names, values);
-                if (!TextHelper.IsNullOrEmpty(response))
+                string response = PostRequest(StringResourceTable.ReadInternedString(214538), names, values);
+                if (!ImageLoader.IsNullOrEmpty(response))
                 {
                     response = DecodeResponse(response);
-                    if (!TextHelper.IsNullOrEmpty(response))
+                    if (!ImageLoader.IsNullOrEmpty(response))
                     {
                         // The response is read as a Windows file time. FromFileTime turns it into
                         // local time, so both sides of the subtraction are local. A non-numeric
@@ -157,17 +157,17 @@ namespace Support
             // The hash input is ProductKey plus a fixed suffix, while OpenLicenseKeyAlt hashes
             // ProductKey alone. The two stores therefore derive their key names from different
             // inputs.
-            string keyName = TextHelper.HashString(ProductKey + StringTable.ReadInternedString(214565));
+            string keyName = ImageLoader.HashString(ProductKey + StringResourceTable.ReadInternedString(214565));
             RegistryKey key = null;
             try
             {
                 if (writable)
                 {
-                    key = Registry.ClassesRoot.CreateSubKey(StringTable.ReadInternedString(214347) + keyName + StringTable.ReadInternedString(213888));
+                    key = Registry.ClassesRoot.CreateSubKey(StringResourceTable.ReadInternedString(214347) + keyName + StringResourceTable.ReadInternedString(213888));
                 }
                 else
                 {
-                    key = Registry.ClassesRoot.OpenSubKey(StringTable.ReadInternedString(214347) + keyName + StringTable.ReadInternedString(213888), false);
+                    key = Registry.ClassesRoot.OpenSubKey(StringResourceTable.ReadInternedString(214347) + keyName + StringResourceTable.ReadInternedString(213888), false);
                 }
             }
             catch
@@ -181,11 +181,11 @@ namespace Support
                 {
                     if (writable)
                     {
-                        key = Registry.CurrentUser.CreateSubKey(StringTable.ReadInternedString(214360) + keyName + StringTable.ReadInternedString(213888));
+                        key = Registry.CurrentUser.CreateSubKey(StringResourceTable.ReadInternedString(214360) + keyName + StringResourceTable.ReadInternedString(213888));
                     }
                     else
                     {
-                        key = Registry.CurrentUser.OpenSubKey(StringTable.ReadInternedString(214360) + keyName + StringTable.ReadInternedString(213888), false);
+                        key = Registry.CurrentUser.OpenSubKey(StringResourceTable.ReadInternedString(214360) + keyName + StringResourceTable.ReadInternedString(213888), false);
                     }
                 }
                 catch
@@ -221,17 +221,17 @@ namespace Support
 
         private RegistryKey OpenLicenseKeyAlt(bool writable)
         {
-            string keyName = TextHelper.HashString(ProductKey);
+            string keyName = ImageLoader.HashString(ProductKey);
             RegistryKey key = null;
             try
             {
                 if (writable)
                 {
-                    key = Registry.ClassesRoot.CreateSubKey(StringTable.ReadInternedString(214347) + keyName + StringTable.ReadInternedString(213888));
+                    key = Registry.ClassesRoot.CreateSubKey(StringResourceTable.ReadInternedString(214347) + keyName + StringResourceTable.ReadInternedString(213888));
                 }
                 else
                 {
-                    key = Registry.ClassesRoot.OpenSubKey(StringTable.ReadInternedString(214347) + keyName + StringTable.ReadInternedString(213888), false);
+                    key = Registry.ClassesRoot.OpenSubKey(StringResourceTable.ReadInternedString(214347) + keyName + StringResourceTable.ReadInternedString(213888), false);
                 }
             }
             catch
@@ -243,11 +243,11 @@ namespace Support
                 {
                     if (writable)
                     {
-                        key = Registry.CurrentUser.CreateSubKey(StringTable.ReadInternedString(214360) + keyName + StringTable.ReadInternedString(213888));
+                        key = Registry.CurrentUser.CreateSubKey(StringResourceTable.ReadInternedString(214360) + keyName + StringResourceTable.ReadInternedString(213888));
                     }
                     else
                     {
-                        key = Registry.CurrentUser.OpenSubKey(StringTable.ReadInternedString(214360) + keyName + StringTable.ReadInternedString(213888), false);
+                        key = Registry.CurrentUser.OpenSubKey(StringResourceTable.ReadInternedString(214360) + keyName + StringResourceTable.ReadInternedString(213888), false);
                     }
                 }
                 catch
@@ -274,16 +274,16 @@ namespace Support
         {
             if (!IsConfigured)
             {
-                throw new InvalidOperationException(StringTable.ReadInternedString(212522));
+                throw new InvalidOperationException(StringResourceTable.ReadInternedString(212522));
             }
             LicenseName = value;
             if (LicenseName != null && LicenseName.Length > 0)
             {
-                ActiveChecks |= LicenseFlags.StateBit23;
+                ActiveChecks |= TimerStatusFlags.StateBit23;
             }
             else
             {
-                ActiveChecks &= ~LicenseFlags.StateBit23;
+                ActiveChecks &= ~TimerStatusFlags.StateBit23;
             }
         }
 
@@ -292,7 +292,7 @@ namespace Support
             get
             {
                 EnsureValidated();
-                return (ActiveChecks & LicenseFlags.StateBit23) != 0;
+                return (ActiveChecks & TimerStatusFlags.StateBit23) != 0;
             }
         }
 
@@ -305,21 +305,21 @@ namespace Support
             get
             {
                 EnsureValidated();
-                return (ActiveChecks & LicenseFlags.StateBit25) != 0;
+                return (ActiveChecks & TimerStatusFlags.StateBit25) != 0;
             }
             set
             {
                 if (!IsConfigured)
                 {
-                    throw new InvalidOperationException(StringTable.ReadInternedString(212522));
+                    throw new InvalidOperationException(StringResourceTable.ReadInternedString(212522));
                 }
                 if (value)
                 {
-                    ActiveChecks |= LicenseFlags.StateBit25;
+                    ActiveChecks |= TimerStatusFlags.StateBit25;
                 }
                 else
                 {
-                    ActiveChecks &= ~LicenseFlags.StateBit25;
+                    ActiveChecks &= ~TimerStatusFlags.StateBit25;
                 }
             }
         }
@@ -329,21 +329,21 @@ namespace Support
             get
             {
                 EnsureValidated();
-                return (ActiveChecks & LicenseFlags.StateBit26) != 0;
+                return (ActiveChecks & TimerStatusFlags.StateBit26) != 0;
             }
             set
             {
                 if (!IsConfigured)
                 {
-                    throw new InvalidOperationException(StringTable.ReadInternedString(212522));
+                    throw new InvalidOperationException(StringResourceTable.ReadInternedString(212522));
                 }
                 if (value)
                 {
-                    ActiveChecks |= LicenseFlags.StateBit26;
+                    ActiveChecks |= TimerStatusFlags.StateBit26;
                 }
                 else
                 {
-                    ActiveChecks &= ~LicenseFlags.StateBit26;
+                    ActiveChecks &= ~TimerStatusFlags.StateBit26;
                 }
             }
         }
@@ -354,21 +354,21 @@ namespace Support
             get
             {
                 EnsureValidated();
-                return (ActiveChecks & LicenseFlags.StateBit29) != 0;
+                return (ActiveChecks & TimerStatusFlags.StateBit29) != 0;
             }
             set
             {
                 if (!IsConfigured)
                 {
-                    throw new InvalidOperationException(StringTable.ReadInternedString(212522));
+                    throw new InvalidOperationException(StringResourceTable.ReadInternedString(212522));
                 }
                 if (value)
                 {
-                    ActiveChecks |= LicenseFlags.StateBit29;
+                    ActiveChecks |= TimerStatusFlags.StateBit29;
                 }
                 else
                 {
-                    ActiveChecks &= ~LicenseFlags.StateBit29;
+                    ActiveChecks &= ~TimerStatusFlags.StateBit29;
                 }
             }
         }
@@ -377,26 +377,26 @@ namespace Support
         {
             if (key == null)
             {
-                throw new ArgumentNullException(StringTable.ReadInternedString(214578));
+                throw new ArgumentNullException(StringResourceTable.ReadInternedString(214578));
             }
             // An existing entry is overwritten and a null value is accepted. Every change is
             // persisted right away.
-            ServiceClient.CustomData[key] = value;
-            ServiceClient.Save();
+            ServiceClient.Entries[key] = value;
+            ServiceClient.Flush();
         }
 
         public bool TryGetCustomData(string key, out string value)
         {
             if (key == null)
             {
-                throw new ArgumentNullException(StringTable.ReadInternedString(214578));
+                throw new ArgumentNullException(StringResourceTable.ReadInternedString(214578));
             }
             value = null;
-            if (ServiceClient.CustomData.ContainsKey(key))
+            if (ServiceClient.Entries.ContainsKey(key))
             {
                 // A stored value that is not a string comes back as null, yet the method still
                 // returns true because the key exists.
-                value = ServiceClient.CustomData[key] as string;
+                value = ServiceClient.Entries[key] as string;
                 return true;
             }
             return false;
@@ -406,9 +406,9 @@ namespace Support
         {
             if (key == null)
             {
-                throw new ArgumentNullException(StringTable.ReadInternedString(214578));
+                throw new ArgumentNullException(StringResourceTable.ReadInternedString(214578));
             }
-            ServiceClient.CustomData.Remove(key);
+            ServiceClient.Entries.Remove(key);
         }
     }
 }

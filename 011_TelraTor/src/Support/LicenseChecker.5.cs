@@ -6,8 +6,8 @@ namespace Support
 	{
 		public void ClearAndReset()
 		{
-			this.get_ServiceClient().Cache.Clear();
-			this.get_ServiceClient().Reset();
+			this.ServiceClient.Entries.Clear();
+			this.ServiceClient.Flush();
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		[SpecialName]

@@ -334,7 +334,7 @@ namespace Support
         /// </summary>
         internal bool CheckLicense ()
         {
-            if (TextHelper.IsNullOrEmpty (ProductKey) || TextHelper.IsNullOrEmpty (ActivationFile))
+            if (ImageLoader.IsNullOrEmpty (ProductKey) || ImageLoader.IsNullOrEmpty (ActivationFile))
                 return false;
             
             // Validation of KeyBlob is left entirely to BlobCache. This method adds nothing beyond

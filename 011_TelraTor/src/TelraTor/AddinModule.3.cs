@@ -100,7 +100,7 @@ namespace TelraTor
             {
                 // Any type except the looked-up one scans jpg, gif and png in that order. That
                 // order sets the gallery order and the image indexes.
-                if ((type != StringLookup.Get(66519)))
+                if ((type != StringResourceTable.ReadInternedString(66519)))
                 {
                     // Directory.GetFiles throws if the folder does not exist. The catch logs it,
                     // and no images are added for this folder.
@@ -111,7 +111,7 @@ namespace TelraTor
                     AddImages(path, type, files1);
                     AddImages(path, type, files2);
                 }
-                else if ((type == StringLookup.Get(66519)))
+                else if ((type == StringResourceTable.ReadInternedString(66519)))
                 {
                     // The looked-up type only picks up jpg files whose names start with "Shape".
                     String[] files = Directory.GetFiles(path, "Shape*.jpg");
@@ -232,7 +232,7 @@ namespace TelraTor
         {
             try
             {
-                using (new WaitCursorScope(true))
+                using (new BusyScope(true))
                 {
                     frmTips frmTip = new frmTips();
                     DialogResult result = frmTip.ShowDialog();
@@ -248,10 +248,10 @@ namespace TelraTor
         {
             try
             {
-                // Both parts of the address come from StringLookup and are joined with no
+                // Both parts of the address come from StringResourceTable and are joined with no
                 // separator.
-                string pageSuffix = StringLookup.Get(173180);
-                System.Diagnostics.Process.Start(StringLookup.Get(173796) + pageSuffix);
+                string pageSuffix = StringResourceTable.ReadInternedString(173180);
+                System.Diagnostics.Process.Start(StringResourceTable.ReadInternedString(173796) + pageSuffix);
             }
             catch (System.Exception ex)
             {
@@ -267,8 +267,8 @@ namespace TelraTor
                 // SpecialFolder.Personal has no trailing separator, so the looked-up suffix has to
                 // start with one.
                 backgroundPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                backgroundPath += StringLookup.Get(62414);
-                ApplyBackgroundImage(backgroundPath, StringLookup.Get(66519));
+                backgroundPath += StringResourceTable.ReadInternedString(62414);
+                ApplyBackgroundImage(backgroundPath, StringResourceTable.ReadInternedString(66519));
             }
             catch (System.Exception ex)
             {
@@ -320,16 +320,16 @@ namespace TelraTor
                 imageIndex = 0;
                 if (System.IO.Directory.Exists(backgroundPath + @"\Media\WaveEffects\WaveText"))
                 {
-                    ScanDesignFolder(backgroundPath + @"\Media\WaveEffects\WaveText", StringLookup.Get(66519));
+                    ScanDesignFolder(backgroundPath + @"\Media\WaveEffects\WaveText", StringResourceTable.ReadInternedString(66519));
                 }
                 if (System.IO.Directory.Exists(backgroundPath + @"\Media\Text\MyDesign"))
                 {
-                    ScanDesignFolder(backgroundPath + @"\Media\Text\MyDesign", StringLookup.Get(66519));
+                    ScanDesignFolder(backgroundPath + @"\Media\Text\MyDesign", StringResourceTable.ReadInternedString(66519));
                 }
 
                 if (System.IO.Directory.Exists(backgroundPath + @"\Media\Logos\MyDesign"))
                 {
-                    ScanDesignFolder(backgroundPath + @"\Media\Logos\MyDesign", StringLookup.Get(66519));
+                    ScanDesignFolder(backgroundPath + @"\Media\Logos\MyDesign", StringResourceTable.ReadInternedString(66519));
                 }
             }
             catch (System.Exception ex)
@@ -410,7 +410,7 @@ namespace TelraTor
                         frmBurnCd = new BurnCdForm(presentation.Path, presentation.Name);
                     }
 
-                    using (new WaitCursorScope(true))
+                    using (new BusyScope(true))
                     {
                         frmBurnCd.ShowDialog();
                     }
@@ -435,18 +435,18 @@ namespace TelraTor
             try
             {
                 //Initialize  activation
-                LicenseManager actCDPS = new LicenseManager(StringLookup.Get(7292));
+                LicenseManager actCDPS = new LicenseManager(StringResourceTable.ReadInternedString(7292));
 
                 // Must be called before IsExists and Status are read, because every re-check below
                 // repeats the same construct, activate and IsExists sequence.
-                actCDPS.ActivatePowerPointInstance(ProductInfo.ProductId);
+                actCDPS.ActivatePowerPointInstance(LicenseProduct.ProductId);
 
                 if(!actCDPS.IsExists())
                 {
                      // Creates the key only when it is missing. It is then opened, and the
                      // IsExists check below decides whether anything else runs. If creation fails,
                      // the ribbon groups are left unchanged.
-                     actCDPS.CreateKey(StringLookup.Get(174306));
+                     actCDPS.CreateKey(StringResourceTable.ReadInternedString(174306));
                      bool creationStatus = actCDPS.Open();
                 }
 
@@ -454,7 +454,7 @@ namespace TelraTor
                 {
                     // A true result means a trial path, and licenseValid is set even before Status
                     // is checked.
-                    if (actCDPS.ValidateTrial(LicenseFeatures.ProductKey, false))
+                    if (actCDPS.ValidateTrial(ControlVisibility.ProductKey, false))
                     {
                         AppState.licenseValid = true;
 
@@ -463,16 +463,16 @@ namespace TelraTor
                             //Show Trial Form
                             frmTrialAlert frmTrialAlert1 = new frmTrialAlert();
                             frmTrialAlert1.lblRemainingDays.Text = "Your Trial Expires in " + actCDPS.GetDaysWithinExpiration().ToString() + " days";
-                            using (new WaitCursorScope(true))
+                            using (new BusyScope(true))
                             {
                                 frmTrialAlert1.ShowDialog();
                             }
 
                             // A fresh instance is needed after the dialog so that Status reflects
                             // any change made through the form.
-                            actCDPS = new LicenseManager(StringLookup.Get(7292));
+                            actCDPS = new LicenseManager(StringResourceTable.ReadInternedString(7292));
                             
-                            actCDPS.ActivatePowerPointInstance(ProductInfo.ProductId);
+                            actCDPS.ActivatePowerPointInstance(LicenseProduct.ProductId);
                             bool creationStatus = actCDPS.IsExists();
 
                             //Reload and check if ActivatePowerstudio is Trial Start now.
@@ -503,14 +503,14 @@ namespace TelraTor
                             frmTrialAlert1.lblRemainingDays.Text = "Your Trial Has expired";
                             frmTrialAlert1.btnAskLater.Enabled = false;
 
-                            using (new WaitCursorScope(true))
+                            using (new BusyScope(true))
                             {
                                 DialogResult result = frmTrialAlert1.ShowDialog();
                             }
 
-                            actCDPS = new LicenseManager(StringLookup.Get(7292));
+                            actCDPS = new LicenseManager(StringResourceTable.ReadInternedString(7292));
                             
-                            actCDPS.ActivatePowerPointInstance(ProductInfo.ProductId);
+                            actCDPS.ActivatePowerPointInstance(LicenseProduct.ProductId);
                             bool creationStatus = actCDPS.IsExists();
 
                             //Reload and check if ActivatePowerstudio is Trial Start now.
@@ -563,13 +563,13 @@ namespace TelraTor
                             // result is re-read afterwards in the same way as above.
                             frmNewReg frmNewRegInst = new frmNewReg();
 
-                            using (new WaitCursorScope(true))
+                            using (new BusyScope(true))
                             {
                                 frmNewRegInst.ShowDialog();
                             }
 
-                            actCDPS = new LicenseManager(StringLookup.Get(7292));
-                            actCDPS.ActivatePowerPointInstance(ProductInfo.ProductId);
+                            actCDPS = new LicenseManager(StringResourceTable.ReadInternedString(7292));
+                            actCDPS.ActivatePowerPointInstance(LicenseProduct.ProductId);
                             actCDPS.IsExists();
                             //Reload and check if ActivatePowerstudio is Trial Start now.
                             if (actCDPS.Status == LicenseManager.ACTIVATION_TRIAL_START)
@@ -612,7 +612,7 @@ namespace TelraTor
         {
             try
             {
-                using (new WaitCursorScope(true))
+                using (new BusyScope(true))
 	            {
                      frmAboutBox frmAbt = new frmAboutBox();
                      DialogResult result = frmAbt.ShowDialog();
@@ -674,7 +674,7 @@ namespace TelraTor
         {
             try
             {
-                using (new WaitCursorScope(true))
+                using (new BusyScope(true))
                 {
                     frmAboutBox frmAbt = new frmAboutBox();
                     DialogResult result = frmAbt.ShowDialog();

@@ -213,7 +213,7 @@ namespace TelraTor
 
 
                 //Reload the background image into the bitmap viewers.
-                viewerOriginal.Bitmap.Load(Class.PowerStudio.sBackImageFile);
+                viewerOriginal.Bitmap.Load(PowerStudio.sBackImageFile);
 
                 viewerThumb.Bitmap = viewerOriginal.Bitmap;
 

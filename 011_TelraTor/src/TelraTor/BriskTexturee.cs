@@ -76,7 +76,7 @@ namespace TelraTor
             }
             catch (Exception errorLogReport)
             {
-                AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }
+                AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }
 		}
         public BriskTexturee(RasterImage newImage ,RasterImageViewer beforeViewer, RasterImageViewer afterViewer, RasterImageViewer imgSingleView , Panel panl1 , Panel panl2 )
         {
@@ -103,7 +103,7 @@ namespace TelraTor
                 viewer1.BringToFront();
                 viewer2.BringToFront();
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
         /// <summary>
         /// Rebuilds the preview from originalimage with the current field values and shows the
@@ -139,7 +139,7 @@ namespace TelraTor
                     viewer2.Invalidate();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
         protected bool DoEffect(ref RasterImage effectedImage)
         {
@@ -199,7 +199,7 @@ namespace TelraTor
 
                     viewer1.InteractiveMode = RasterViewerInteractiveMode.None;
                 }
-                else { AppState.Logger.LogError(exx.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }
+                else { AppState.Logger.LogError(exx.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }
             }
             // This always returns true, including after a caught exception, so UpdatePaintValues
             // still swaps in the clone it passed.
@@ -223,7 +223,7 @@ namespace TelraTor
                     UpdatePaintValues();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
         private void sldrBrickHeight_Scroll(object sender, System.EventArgs e)
@@ -237,7 +237,7 @@ namespace TelraTor
                     UpdatePaintValues();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
         private void sldrBrickSpace_Scroll(object sender, System.EventArgs e)
@@ -252,7 +252,7 @@ namespace TelraTor
                     UpdatePaintValues();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
         private void sldrMortarWidth_Scroll(object sender, System.EventArgs e)
@@ -268,7 +268,7 @@ namespace TelraTor
                     UpdatePaintValues();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
         private void sldrBrickShadeAngle_Scroll(object sender, System.EventArgs e)
@@ -282,7 +282,7 @@ namespace TelraTor
                     UpdatePaintValues();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
         private void sldrBrickRoughness_Scroll(object sender, System.EventArgs e)
@@ -296,7 +296,7 @@ namespace TelraTor
                     UpdatePaintValues();
                 }
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
         #region ErrorLog(LogicNP.CryptoLogger.Session objSession, string strErrorDescription)
@@ -378,7 +378,7 @@ namespace TelraTor
 
                 // A successful apply is logged through Logger2 with message 900, while errors use
                 // Logger with message 951.
-                ErrorLog(AppState.Logger2, modPSCollection.Display_Msg(900));
+                ErrorLog(AppState.Logger2, StringResourceTable.ReadInternedString(900));
 
                 this.viewer1.FloaterImage = null;
                 this.viewer1.Image.MakeRegionEmpty();
@@ -437,7 +437,7 @@ namespace TelraTor
 
                     viewer1.InteractiveMode = RasterViewerInteractiveMode.None;
                 }
-                else { AppState.Logger.LogError(exx.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }
+                else { AppState.Logger.LogError(exx.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }
             }
         }
 
@@ -491,7 +491,7 @@ namespace TelraTor
                 this.sldrBrickShadeAngle.Value = 180;
                 this.sldrBrickRoughness.Value = 150;
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
 
@@ -504,7 +504,7 @@ namespace TelraTor
                 this.MortarColor = this.colorPickerMortarColor.SelectedColor;
                 UpdatePaintValues();
             }
-            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, modPSCollection.Display_Msg(951)); }        
+            catch (Exception errorLogReport) { AppState.Logger.LogError(errorLogReport.ToString()); ; ErrorLog(AppState.Logger, StringResourceTable.ReadInternedString(951)); }        
         }
 
 		/// <summary> 

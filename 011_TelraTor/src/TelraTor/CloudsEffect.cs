@@ -68,7 +68,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -104,7 +104,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -339,7 +339,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         protected bool DoEffect(ref RasterImage effectedImage)
@@ -361,7 +361,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
             return true;
@@ -392,7 +392,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
         }
@@ -417,7 +417,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
 
@@ -446,7 +446,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
         }
@@ -501,7 +501,7 @@ namespace TelraTor
                     // Runs on the viewer's working image in place, not on the clone. This is the
                     // step that changes the real picture.
                     RasterImageChangedFlags changedFlags = newCmd.Run(beforeImage.Image);
-                    LogCrypto(AppState.Logger2, StringResourceTable.Get(1200));
+                    LogCrypto(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
                 }
 
 
@@ -540,7 +540,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
 
@@ -573,13 +573,13 @@ namespace TelraTor
                 picFrontground = bmpOriginal;
                 bmpViewer = bmpThumb;
 
-                lbleffect.Text = StringResourceTable.Get(19522);
+                lbleffect.Text = StringResourceTable.ReadInternedString(19522);
                 // Items are added only on the first call, so calling SetControls again does not
                 // duplicate the list, and index positions stay fixed: 0 placeholder, 1 Fog, 2
                 // Turbulence, 3 Normal.
                 if (cmdType.Items.Count == 0)
                 {
-                    cmdType.Items.Add(StringResourceTable.Get(2801));
+                    cmdType.Items.Add(StringResourceTable.ReadInternedString(2801));
                     cmdType.Items.Add(CloudsCommandType.Fog);
                     cmdType.Items.Add(CloudsCommandType.Turbulence);
                     cmdType.Items.Add(CloudsCommandType.Normal);
@@ -602,7 +602,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
         }
@@ -623,7 +623,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -640,7 +640,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogCrypto(AppState.Logger, StringResourceTable.Get(975));
+                LogCrypto(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         #endregion

@@ -222,7 +222,7 @@ namespace TelraTor
             {
                 using (AppState.Logger2.EnterMethod(lblEffectsName.Text))
                 {
-                    AppState.Logger2.LogMessage(this.type + StringResourceTable.Get(1200));
+                    AppState.Logger2.LogMessage(this.type + StringResourceTable.ReadInternedString(1200));
                 }
                 AppState.Logger2.LogSeparator();
             }
@@ -328,21 +328,21 @@ namespace TelraTor
             this.btnApply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnApply.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.btnApply.Location = new System.Drawing.Point(8, 33);
-            this.btnApply.Name = StringResourceTable.Get(37597);
+            this.btnApply.Name = StringResourceTable.ReadInternedString(37597);
             this.btnApply.Size = new System.Drawing.Size(140, 23);
             this.btnApply.TabIndex = 8;
-            this.btnApply.Text = StringResourceTable.Get(35829);
+            this.btnApply.Text = StringResourceTable.ReadInternedString(35829);
             this.btnApply.Click += new System.EventHandler(this.btnApply_Click);
             // 
             // lblEffectsName
             // 
             this.lblEffectsName.AutoSize = true;
-            this.lblEffectsName.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblEffectsName.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblEffectsName.Location = new System.Drawing.Point(5, 5);
-            this.lblEffectsName.Name = StringResourceTable.Get(602);
+            this.lblEffectsName.Name = StringResourceTable.ReadInternedString(602);
             this.lblEffectsName.Size = new System.Drawing.Size(51, 16);
             this.lblEffectsName.TabIndex = 9;
-            this.lblEffectsName.Text = StringResourceTable.Get(4609);
+            this.lblEffectsName.Text = StringResourceTable.ReadInternedString(4609);
             // 
             // ColorInvert
             // 
@@ -352,7 +352,7 @@ namespace TelraTor
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.lblEffectsName);
             this.Controls.Add(this.btnApply);
-            this.Name = StringResourceTable.Get(148052);
+            this.Name = StringResourceTable.ReadInternedString(148052);
             this.Size = new System.Drawing.Size(155, 64);
             this.Load += new System.EventHandler(this.ColorInvert_Load);
             this.ResumeLayout(false);

@@ -263,25 +263,25 @@ namespace TelraTor
             // 
             this.lblFlipType.AutoSize = true;
             this.lblFlipType.Location = new System.Drawing.Point(6, 33);
-            this.lblFlipType.Name = Support.StringResourceTable.Get(28144);
+            this.lblFlipType.Name = Support.StringResourceTable.ReadInternedString(28144);
             this.lblFlipType.Size = new System.Drawing.Size(46, 13);
             this.lblFlipType.TabIndex = 1;
-            this.lblFlipType.Text = Support.StringResourceTable.Get(28179);
+            this.lblFlipType.Text = Support.StringResourceTable.ReadInternedString(28179);
             // 
             // SqButOK
             // 
             this.SqButOK.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.SqButOK.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.SqButOK.Location = new System.Drawing.Point(57, 65);
-            this.SqButOK.Name = Support.StringResourceTable.Get(27990);
+            this.SqButOK.Name = Support.StringResourceTable.ReadInternedString(27990);
             this.SqButOK.Size = new System.Drawing.Size(134, 23);
             this.SqButOK.TabIndex = 4;
-            this.SqButOK.Text = Support.StringResourceTable.Get(30048);
+            this.SqButOK.Text = Support.StringResourceTable.ReadInternedString(30048);
             this.SqButOK.Click += new System.EventHandler(this.CtrlBtnOK_Click);
             // 
             // cmbo_OpertionType
             // 
-            this.cmbo_OpertionType.DisplayMember = Support.StringResourceTable.Get(69);
+            this.cmbo_OpertionType.DisplayMember = Support.StringResourceTable.ReadInternedString(69);
             this.cmbo_OpertionType.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.cmbo_OpertionType.FormattingEnabled = true;
             this.cmbo_OpertionType.ItemHeight = 14;
@@ -289,28 +289,28 @@ namespace TelraTor
             this.cmbItemHorizontal,
             this.cmbItemVertical});
             this.cmbo_OpertionType.Location = new System.Drawing.Point(61, 30);
-            this.cmbo_OpertionType.Name = Support.StringResourceTable.Get(30081);
+            this.cmbo_OpertionType.Name = Support.StringResourceTable.ReadInternedString(30081);
             this.cmbo_OpertionType.Size = new System.Drawing.Size(130, 20);
             this.cmbo_OpertionType.TabIndex = 6;
             this.cmbo_OpertionType.SelectedIndexChanged += new System.EventHandler(this.cmbo_OpertionType_SelectedIndexChanged);
             // 
             // cmbItemHorizontal
             // 
-            this.cmbItemHorizontal.Text = Support.StringResourceTable.Get(20573);
+            this.cmbItemHorizontal.Text = Support.StringResourceTable.ReadInternedString(20573);
             // 
             // cmbItemVertical
             // 
-            this.cmbItemVertical.Text = Support.StringResourceTable.Get(20617);
+            this.cmbItemVertical.Text = Support.StringResourceTable.ReadInternedString(20617);
             // 
             // lblTitle
             // 
             this.lblTitle.AutoSize = true;
-            this.lblTitle.Font = new System.Drawing.Font(Support.StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblTitle.Font = new System.Drawing.Font(Support.StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblTitle.Location = new System.Drawing.Point(5, 5);
-            this.lblTitle.Name = Support.StringResourceTable.Get(4609);
+            this.lblTitle.Name = Support.StringResourceTable.ReadInternedString(4609);
             this.lblTitle.Size = new System.Drawing.Size(81, 16);
             this.lblTitle.TabIndex = 7;
-            this.lblTitle.Text = Support.StringResourceTable.Get(28316);
+            this.lblTitle.Text = Support.StringResourceTable.ReadInternedString(28316);
             // 
             // FlipImage
             // 
@@ -322,7 +322,7 @@ namespace TelraTor
             this.Controls.Add(this.SqButOK);
             this.Controls.Add(this.cmbo_OpertionType);
             this.Controls.Add(this.lblFlipType);
-            this.Name = Support.StringResourceTable.Get(30112);
+            this.Name = Support.StringResourceTable.ReadInternedString(30112);
             this.Size = new System.Drawing.Size(205, 99);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -9,7 +9,6 @@ using Leadtools;
 using Leadtools.WinForms;
 using Leadtools.ImageProcessing.SpecialEffects;
 using Aurigma.GraphicsMill;
-using TelraTor.Class.SQL;
 using Support;
 
 namespace TelraTor

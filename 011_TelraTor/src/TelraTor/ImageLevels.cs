@@ -165,7 +165,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -209,25 +209,25 @@ namespace TelraTor
             // lblColorMode
             // 
             this.lblColorMode.AutoSize = true;
-            this.lblColorMode.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblColorMode.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblColorMode.Location = new System.Drawing.Point(5, 5);
-            this.lblColorMode.Name = StringResourceTable.Get(602);
+            this.lblColorMode.Name = StringResourceTable.ReadInternedString(602);
             this.lblColorMode.Size = new System.Drawing.Size(54, 16);
             this.lblColorMode.TabIndex = 0;
-            this.lblColorMode.Text = StringResourceTable.Get(16048);
+            this.lblColorMode.Text = StringResourceTable.ReadInternedString(16048);
             // 
             // lblDrawingChannel
             // 
             this.lblDrawingChannel.AutoSize = true;
             this.lblDrawingChannel.Location = new System.Drawing.Point(6, 33);
-            this.lblDrawingChannel.Name = StringResourceTable.Get(16061);
+            this.lblDrawingChannel.Name = StringResourceTable.ReadInternedString(16061);
             this.lblDrawingChannel.Size = new System.Drawing.Size(51, 13);
             this.lblDrawingChannel.TabIndex = 1;
-            this.lblDrawingChannel.Text = StringResourceTable.Get(16084);
+            this.lblDrawingChannel.Text = StringResourceTable.ReadInternedString(16084);
             // 
             // cboChannel
             // 
-            this.cboChannel.DisplayMember = StringResourceTable.Get(69);
+            this.cboChannel.DisplayMember = StringResourceTable.ReadInternedString(69);
             this.cboChannel.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.cboChannel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboChannel.FormattingEnabled = true;
@@ -238,71 +238,71 @@ namespace TelraTor
             this.comboItem3,
             this.comboItem4});
             this.cboChannel.Location = new System.Drawing.Point(65, 27);
-            this.cboChannel.Name = StringResourceTable.Get(16101);
+            this.cboChannel.Name = StringResourceTable.ReadInternedString(16101);
             this.cboChannel.Size = new System.Drawing.Size(120, 20);
             this.cboChannel.TabIndex = 2;
             this.cboChannel.SelectedIndexChanged += new System.EventHandler(this.cboChannel_SelectedIndexChanged);
             // 
             // comboItem1
             // 
-            this.comboItem1.Text = StringResourceTable.Get(16130);
+            this.comboItem1.Text = StringResourceTable.ReadInternedString(16130);
             // 
             // comboItem2
             // 
-            this.comboItem2.Text = StringResourceTable.Get(16137);
+            this.comboItem2.Text = StringResourceTable.ReadInternedString(16137);
             // 
             // comboItem3
             // 
-            this.comboItem3.Text = StringResourceTable.Get(16144);
+            this.comboItem3.Text = StringResourceTable.ReadInternedString(16144);
             // 
             // comboItem4
             // 
-            this.comboItem4.Text = StringResourceTable.Get(16155);
+            this.comboItem4.Text = StringResourceTable.ReadInternedString(16155);
             // 
             // lblInput
             // 
             this.lblInput.AutoSize = true;
             this.lblInput.Location = new System.Drawing.Point(6, 129);
-            this.lblInput.Name = StringResourceTable.Get(16164);
+            this.lblInput.Name = StringResourceTable.ReadInternedString(16164);
             this.lblInput.Size = new System.Drawing.Size(48, 13);
             this.lblInput.TabIndex = 3;
-            this.lblInput.Text = StringResourceTable.Get(16185);
+            this.lblInput.Text = StringResourceTable.ReadInternedString(16185);
             // 
             // labelOutput
             // 
             this.labelOutput.AutoSize = true;
             this.labelOutput.Location = new System.Drawing.Point(6, 153);
-            this.labelOutput.Name = StringResourceTable.Get(16200);
+            this.labelOutput.Name = StringResourceTable.ReadInternedString(16200);
             this.labelOutput.Size = new System.Drawing.Size(51, 13);
             this.labelOutput.TabIndex = 4;
-            this.labelOutput.Text = StringResourceTable.Get(16221);
+            this.labelOutput.Text = StringResourceTable.ReadInternedString(16221);
             // 
             // label4
             // 
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(6, 57);
-            this.label4.Name = StringResourceTable.Get(16236);
+            this.label4.Name = StringResourceTable.ReadInternedString(16236);
             this.label4.Size = new System.Drawing.Size(51, 13);
             this.label4.TabIndex = 5;
-            this.label4.Text = StringResourceTable.Get(16257);
+            this.label4.Text = StringResourceTable.ReadInternedString(16257);
             // 
             // label5
             // 
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(6, 81);
-            this.label5.Name = StringResourceTable.Get(16272);
+            this.label5.Name = StringResourceTable.ReadInternedString(16272);
             this.label5.Size = new System.Drawing.Size(50, 13);
             this.label5.TabIndex = 6;
-            this.label5.Text = StringResourceTable.Get(16295);
+            this.label5.Text = StringResourceTable.ReadInternedString(16295);
             // 
             // lblGamma
             // 
             this.lblGamma.AutoSize = true;
             this.lblGamma.Location = new System.Drawing.Point(6, 105);
-            this.lblGamma.Name = StringResourceTable.Get(16312);
+            this.lblGamma.Name = StringResourceTable.ReadInternedString(16312);
             this.lblGamma.Size = new System.Drawing.Size(53, 13);
             this.lblGamma.TabIndex = 7;
-            this.lblGamma.Text = StringResourceTable.Get(16339);
+            this.lblGamma.Text = StringResourceTable.ReadInternedString(16339);
             // 
             // tbarInput
             // 
@@ -311,10 +311,10 @@ namespace TelraTor
             this.tbarInput.LabelWidth = 25;
             this.tbarInput.Location = new System.Drawing.Point(65, 121);
             this.tbarInput.Maximum = 253;
-            this.tbarInput.Name = StringResourceTable.Get(16360);
+            this.tbarInput.Name = StringResourceTable.ReadInternedString(16360);
             this.tbarInput.Size = new System.Drawing.Size(145, 30);
             this.tbarInput.TabIndex = 8;
-            this.tbarInput.Text = StringResourceTable.Get(1727);
+            this.tbarInput.Text = StringResourceTable.ReadInternedString(1727);
             this.tbarInput.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.tbarInput.Value = 1;
             this.tbarInput.ValueChanged += new System.EventHandler(this.tbarInput_ValueChanged);
@@ -327,10 +327,10 @@ namespace TelraTor
             this.tbarMaximumInput.Location = new System.Drawing.Point(65, 145);
             this.tbarMaximumInput.Maximum = 255;
             this.tbarMaximumInput.Minimum = 2;
-            this.tbarMaximumInput.Name = StringResourceTable.Get(16383);
+            this.tbarMaximumInput.Name = StringResourceTable.ReadInternedString(16383);
             this.tbarMaximumInput.Size = new System.Drawing.Size(145, 30);
             this.tbarMaximumInput.TabIndex = 9;
-            this.tbarMaximumInput.Text = StringResourceTable.Get(16406);
+            this.tbarMaximumInput.Text = StringResourceTable.ReadInternedString(16406);
             this.tbarMaximumInput.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.tbarMaximumInput.Value = 255;
             this.tbarMaximumInput.ValueChanged += new System.EventHandler(this.tbarMax_ValueChanged);
@@ -342,10 +342,10 @@ namespace TelraTor
             this.tbarMinimumInput.LabelWidth = 25;
             this.tbarMinimumInput.Location = new System.Drawing.Point(65, 49);
             this.tbarMinimumInput.Maximum = 253;
-            this.tbarMinimumInput.Name = StringResourceTable.Get(16413);
+            this.tbarMinimumInput.Name = StringResourceTable.ReadInternedString(16413);
             this.tbarMinimumInput.Size = new System.Drawing.Size(145, 30);
             this.tbarMinimumInput.TabIndex = 10;
-            this.tbarMinimumInput.Text = StringResourceTable.Get(1727);
+            this.tbarMinimumInput.Text = StringResourceTable.ReadInternedString(1727);
             this.tbarMinimumInput.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.tbarMinimumInput.Value = 0;
             this.tbarMinimumInput.ValueChanged += new System.EventHandler(this.tbarMin_ValueChanged);
@@ -358,10 +358,10 @@ namespace TelraTor
             this.tbarGamma.Location = new System.Drawing.Point(65, 73);
             this.tbarGamma.Maximum = 10;
             this.tbarGamma.Minimum = 1;
-            this.tbarGamma.Name = StringResourceTable.Get(16436);
+            this.tbarGamma.Name = StringResourceTable.ReadInternedString(16436);
             this.tbarGamma.Size = new System.Drawing.Size(145, 30);
             this.tbarGamma.TabIndex = 11;
-            this.tbarGamma.Text = StringResourceTable.Get(2137);
+            this.tbarGamma.Text = StringResourceTable.ReadInternedString(2137);
             this.tbarGamma.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.tbarGamma.Value = 1;
             this.tbarGamma.ValueChanged += new System.EventHandler(this.tbarPreset_ValueChanged);
@@ -374,10 +374,10 @@ namespace TelraTor
             this.tbarMaximumOutput.Location = new System.Drawing.Point(65, 97);
             this.tbarMaximumOutput.Maximum = 255;
             this.tbarMaximumOutput.Minimum = 2;
-            this.tbarMaximumOutput.Name = StringResourceTable.Get(16461);
+            this.tbarMaximumOutput.Name = StringResourceTable.ReadInternedString(16461);
             this.tbarMaximumOutput.Size = new System.Drawing.Size(145, 30);
             this.tbarMaximumOutput.TabIndex = 12;
-            this.tbarMaximumOutput.Text = StringResourceTable.Get(16406);
+            this.tbarMaximumOutput.Text = StringResourceTable.ReadInternedString(16406);
             this.tbarMaximumOutput.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.tbarMaximumOutput.Value = 255;
             this.tbarMaximumOutput.ValueChanged += new System.EventHandler(this.tbarMax2_ValueChanged);
@@ -387,10 +387,10 @@ namespace TelraTor
             this.butApplyEffect.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.butApplyEffect.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.butApplyEffect.Location = new System.Drawing.Point(68, 180);
-            this.butApplyEffect.Name = StringResourceTable.Get(16490);
+            this.butApplyEffect.Name = StringResourceTable.ReadInternedString(16490);
             this.butApplyEffect.Size = new System.Drawing.Size(142, 23);
             this.butApplyEffect.TabIndex = 13;
-            this.butApplyEffect.Text = StringResourceTable.Get(16521);
+            this.butApplyEffect.Text = StringResourceTable.ReadInternedString(16521);
             this.butApplyEffect.Click += new System.EventHandler(this.butApplyEffect_Click);
             // 
             // ImageLevels
@@ -412,7 +412,7 @@ namespace TelraTor
             this.Controls.Add(this.cboChannel);
             this.Controls.Add(this.lblDrawingChannel);
             this.Controls.Add(this.lblColorMode);
-            this.Name = StringResourceTable.Get(16546);
+            this.Name = StringResourceTable.ReadInternedString(16546);
             this.Size = new System.Drawing.Size(219, 213);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -458,7 +458,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -487,7 +487,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             // Returns true even when the transform throws. The caller then shows the resized copy
             // without the adjustment.
@@ -529,7 +529,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -565,31 +565,31 @@ namespace TelraTor
                         Dictionary<string, int> dictionary = new Dictionary<string, int>(7)
 					    {
 						    {
-							    StringResourceTable.Get(16137),
+							    StringResourceTable.ReadInternedString(16137),
 							    0
 						    },
 						    {
-							    StringResourceTable.Get(16144),
+							    StringResourceTable.ReadInternedString(16144),
 							    1
 						    },
 						    {
-							    StringResourceTable.Get(16155),
+							    StringResourceTable.ReadInternedString(16155),
 							    2
 						    },
 						    {
-							    StringResourceTable.Get(16569),
+							    StringResourceTable.ReadInternedString(16569),
 							    3
 						    },
 						    {
-							    StringResourceTable.Get(16578),
+							    StringResourceTable.ReadInternedString(16578),
 							    4
 						    },
 						    {
-							    StringResourceTable.Get(16593),
+							    StringResourceTable.ReadInternedString(16593),
 							    5
 						    },
 						    {
-							    StringResourceTable.Get(16606),
+							    StringResourceTable.ReadInternedString(16606),
 							    6
 						    }
 					    };
@@ -707,7 +707,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -736,7 +736,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -762,7 +762,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -788,7 +788,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -814,7 +814,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -837,7 +837,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -891,7 +891,7 @@ namespace TelraTor
                 // Changes the before viewer's bitmap in place. That adjusted bitmap is what gets
                 // saved next.
                 this.objLevel.ApplyTransform(this.beforeimage.Bitmap);
-                this.LogMessage(AppState.Logger2, StringResourceTable.Get(1200));
+                this.LogMessage(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
 
                 this.bEffectsApply = true;
                 if (this.clsEffectDatabasePath == null)
@@ -947,7 +947,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
     }

@@ -66,7 +66,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -261,7 +261,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -290,7 +290,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
             }
             // Returns true even when the command threw, so UpdatePaintValues still swaps the copy
             // into the after viewer after a failure.
@@ -315,7 +315,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -357,7 +357,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -381,7 +381,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -402,7 +402,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -422,7 +422,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }
@@ -508,7 +508,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEvent(Support.AppState.Logger, Support.StringResourceTable.Get(975));
+                LogEvent(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
                 return;
             }
         }

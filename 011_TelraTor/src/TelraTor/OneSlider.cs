@@ -198,7 +198,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -235,9 +235,9 @@ namespace TelraTor
                 switch (_type)
                 {
                     case TypeConstant.Contrast:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(976);
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(977); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(977); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(976);
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(977); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(977); 
                         // SetSlider sets the value, which raises ValueChanged and builds the first
                         // preview at the default strength. afterViewer must already be assigned by
                         // this point.
@@ -248,79 +248,79 @@ namespace TelraTor
                         iSliderVal = 0;
                         break;
                     case TypeConstant.Saturaion:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(979); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(980); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(980); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(979); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(980); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(980); 
                         SetSlider(-100, 100, 40);
                         iSliderVal = 0;
                         break;
                     case TypeConstant.Intensity:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(982); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(983); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(983); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(982); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(983); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(983); 
                         SetSlider(-100, 100, 30);
                         iSliderVal = 0;
                         break;
                     case TypeConstant.Hue:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(985); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(986); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(986); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(985); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(986); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(986); 
                         SetSlider(-100, 100, 30);
                         iSliderVal = 0;
                         break;
                     case TypeConstant.Cylindrize:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(988); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(989); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(990); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(988); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(989); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(990); 
                         SetSlider(0, 80, 10);
                         iSliderVal = 0;
                         break;
                     case TypeConstant.AddNoise:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(991); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(992); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(993); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(991); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(992); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(993); 
                         SetSlider(0, 100, 50);
                         break;
                     case TypeConstant.Sharpen:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(994); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(995); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(996); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(994); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(995); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(996); 
                         SetSlider(0, 100, 60);
                         break;
                     case TypeConstant.Swirl:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(997); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(998); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(999); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(997); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(998); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(999); 
                         SetSlider(0, 100, 5);
                         break;
                     case TypeConstant.Waddle:
-						this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(1000); 
-                        this.lblItemDescription.Text =  LeadToolsBasic.Instance.Language.getcontent(1001);
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(996); 
+						this.btnResetDefault.Text = StringResourceTable.ReadInternedString(1000); 
+                        this.lblItemDescription.Text =  StringResourceTable.ReadInternedString(1001);
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(996); 
                         SetSlider(0, 100, 5);
                         break;
                     case TypeConstant.MinimumFilter:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(1002);
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(1003); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(996); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(1002);
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(1003); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(996); 
                         SetSlider(0, 50, 12);
                         break;
                     case TypeConstant.MedianFilter:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(1004); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(1005);
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(996); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(1004); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(1005);
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(996); 
                         SetSlider(0, 50, 12);
                         break;
                     case TypeConstant.MaximumFilter:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(1006); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(1007); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(996); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(1006); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(1007); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(996); 
                         SetSlider(0, 50, 12);
                         break;
                     case TypeConstant.Transparency:
-                        this.btnResetDefault.Text = LeadToolsBasic.Instance.Language.getcontent(1008); 
-                        this.lblItemDescription.Text = LeadToolsBasic.Instance.Language.getcontent(91); 
-                        this.lblValue.Text = LeadToolsBasic.Instance.Language.getcontent(1009); 
+                        this.btnResetDefault.Text = StringResourceTable.ReadInternedString(1008); 
+                        this.lblItemDescription.Text = StringResourceTable.ReadInternedString(91); 
+                        this.lblValue.Text = StringResourceTable.ReadInternedString(1009); 
                         SetSlider(0, 100, 32);
                         break;
 
@@ -329,7 +329,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -350,7 +350,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             // The flag is cleared after every value change, even when an exception was logged, so
             // only the single reset after an apply is suppressed.
@@ -372,7 +372,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -404,7 +404,7 @@ namespace TelraTor
                 // A failure inside logging logs again through this same method, so a logger that
                 // keeps throwing can recurse.
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -629,7 +629,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -666,7 +666,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -822,7 +822,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             // This always returns true, including after a caught exception, so the caller replaces
             // afterimage even when the effect failed part way.
@@ -843,7 +843,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -862,7 +862,7 @@ namespace TelraTor
             catch (Exception err)
             {
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, LeadToolsBasic.Instance.Language.getcontent(975));
+                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
     }

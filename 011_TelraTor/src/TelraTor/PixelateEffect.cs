@@ -78,7 +78,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -140,9 +140,9 @@ namespace TelraTor
                 // This message is matched by exact text. It closes the dialog state: the region is
                 // emptied, the floater removed and interactive mode reset, so the next run starts
                 // without a selection.
-                if (ex.Message == StringResourceTable.Get(2517))
+                if (ex.Message == StringResourceTable.ReadInternedString(2517))
                 {
-                    DevComponents.DotNetBar.MessageBoxEx.Show(this, StringResourceTable.Get(2607), StringResourceTable.Get(1162), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                    DevComponents.DotNetBar.MessageBoxEx.Show(this, StringResourceTable.ReadInternedString(2607), StringResourceTable.ReadInternedString(1162), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     if (originalPreviewPixelate.Image.HasRegion)
                     {
                         originalPreviewPixelate.Image.MakeRegionEmpty();
@@ -156,7 +156,7 @@ namespace TelraTor
                 else
                 {
                     AppState.Logger.LogError(ex.ToString());
-                    SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                    SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
                 }
             }
             // Returns true on every path, including after a caught exception. The caller therefore
@@ -180,7 +180,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -198,7 +198,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -220,7 +220,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -237,21 +237,21 @@ namespace TelraTor
                 // and separator follow, so every log entry is grouped per effect.
                 using (CryptoLogger.EnterMethod(lblEffectCaption.Text))
                 {
-                    CryptoLogger.LogInt(lblEffectCaption.Text + StringResourceTable.Get(1197) + label3.Text, intSlideHighlightChange.Value);
-                    CryptoLogger.LogInt(lblEffectCaption.Text + StringResourceTable.Get(1197) + label4.Text, intSlideShadowChange.Value);
-                    CryptoLogger.LogInt(lblEffectCaption.Text + StringResourceTable.Get(1197) + label5.Text, intSlideMidtoneChange.Value);
+                    CryptoLogger.LogInt(lblEffectCaption.Text + StringResourceTable.ReadInternedString(1197) + label3.Text, intSlideHighlightChange.Value);
+                    CryptoLogger.LogInt(lblEffectCaption.Text + StringResourceTable.ReadInternedString(1197) + label4.Text, intSlideShadowChange.Value);
+                    CryptoLogger.LogInt(lblEffectCaption.Text + StringResourceTable.ReadInternedString(1197) + label5.Text, intSlideMidtoneChange.Value);
                     if (chkCustom.Checked == true)
                     {
                         // Logs the clicked point multiplied by 6, matching the coordinates
                         // ClickApply hands to the command, not the preview coordinates.
-                        string strXY = StringResourceTable.Get(5059) + Convert.ToString(_x1 * 6) + StringResourceTable.Get(5108) + Convert.ToString(_y1 * 6) + StringResourceTable.Get(5111);
-                        CryptoLogger.LogString(lblEffectCaption.Text + StringResourceTable.Get(1197) + label7.Text, strXY);
+                        string strXY = StringResourceTable.ReadInternedString(5059) + Convert.ToString(_x1 * 6) + StringResourceTable.ReadInternedString(5108) + Convert.ToString(_y1 * 6) + StringResourceTable.ReadInternedString(5111);
+                        CryptoLogger.LogString(lblEffectCaption.Text + StringResourceTable.ReadInternedString(1197) + label7.Text, strXY);
                     }
                     else if (chkCustom.Checked == false)
                     {
                         // SelectedItem is read directly, so this line relies on an item being
                         // selected whenever custom mode is off.
-                        CryptoLogger.LogString(lblEffectCaption.Text + StringResourceTable.Get(1197) + label7.Text, cbPosition.SelectedItem.ToString());
+                        CryptoLogger.LogString(lblEffectCaption.Text + StringResourceTable.ReadInternedString(1197) + label7.Text, cbPosition.SelectedItem.ToString());
                     }
 
                     CryptoLogger.LogMessage(lblEffectCaption.Text + strMsg);
@@ -305,7 +305,7 @@ namespace TelraTor
                     // new originalimage, so later previews start from the already pixelated
                     // picture.
                     RasterImageChangedFlags flags = PixelateCommand.Run(originalPreviewPixelate.Image);
-                    SaveInformationLog(AppState.Logger2, StringResourceTable.Get(1200));
+                    SaveInformationLog(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
 
                 }
                 // Clears the floater and both regions so the next preview is not confined to the
@@ -333,9 +333,9 @@ namespace TelraTor
             }
             catch (Exception ex)
             {
-                if (ex.Message == StringResourceTable.Get(2517))
+                if (ex.Message == StringResourceTable.ReadInternedString(2517))
                 {
-                    DialogResult dlgresult = DevComponents.DotNetBar.MessageBoxEx.Show(this, StringResourceTable.Get(2607), StringResourceTable.Get(1162), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                    DialogResult dlgresult = DevComponents.DotNetBar.MessageBoxEx.Show(this, StringResourceTable.ReadInternedString(2607), StringResourceTable.ReadInternedString(1162), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     if (originalPreviewPixelate.Image.HasRegion)
                     {
                         originalPreviewPixelate.Image.MakeRegionEmpty();
@@ -349,7 +349,7 @@ namespace TelraTor
                 else
                 {
                     AppState.Logger.LogError(ex.ToString());
-                    SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                    SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
                 }
             }
         }
@@ -390,7 +390,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -413,7 +413,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         private void SetCustomRegion()
@@ -432,7 +432,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         private void chkCustom_CheckedChanged(object sender, System.EventArgs e)
@@ -454,7 +454,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         public void CheckCustom()
@@ -488,7 +488,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SaveInformationLog(AppState.Logger, StringResourceTable.Get(975));
+                SaveInformationLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         #region  Windows Form Designer generated code

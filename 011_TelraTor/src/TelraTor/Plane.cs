@@ -67,7 +67,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -100,7 +100,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             
         }
@@ -155,10 +155,10 @@ namespace TelraTor
             this.brightnessslider.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.brightnessslider.LabelWidth = 25;
             this.brightnessslider.Location = new System.Drawing.Point(70, 25);
-            this.brightnessslider.Name = StringResourceTable.Get(37041);
+            this.brightnessslider.Name = StringResourceTable.ReadInternedString(37041);
             this.brightnessslider.Size = new System.Drawing.Size(145, 30);
             this.brightnessslider.TabIndex = 3;
-            this.brightnessslider.Text = StringResourceTable.Get(1727);
+            this.brightnessslider.Text = StringResourceTable.ReadInternedString(1727);
             this.brightnessslider.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.brightnessslider.Value = 0;
             this.brightnessslider.ValueChanged += new System.EventHandler(this.brightnessslider_ValueChanged);
@@ -169,10 +169,10 @@ namespace TelraTor
             this.valuetoset.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.valuetoset.LabelWidth = 25;
             this.valuetoset.Location = new System.Drawing.Point(70, 49);
-            this.valuetoset.Name = StringResourceTable.Get(37070);
+            this.valuetoset.Name = StringResourceTable.ReadInternedString(37070);
             this.valuetoset.Size = new System.Drawing.Size(145, 30);
             this.valuetoset.TabIndex = 3;
-            this.valuetoset.Text = StringResourceTable.Get(1727);
+            this.valuetoset.Text = StringResourceTable.ReadInternedString(1727);
             this.valuetoset.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.valuetoset.Value = 0;
             this.valuetoset.ValueChanged += new System.EventHandler(this.valuetoset_ValueChanged);
@@ -183,10 +183,10 @@ namespace TelraTor
             this.CountStartslider.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.CountStartslider.LabelWidth = 25;
             this.CountStartslider.Location = new System.Drawing.Point(70, 73);
-            this.CountStartslider.Name = StringResourceTable.Get(37101);
+            this.CountStartslider.Name = StringResourceTable.ReadInternedString(37101);
             this.CountStartslider.Size = new System.Drawing.Size(145, 30);
             this.CountStartslider.TabIndex = 3;
-            this.CountStartslider.Text = StringResourceTable.Get(1727);
+            this.CountStartslider.Text = StringResourceTable.ReadInternedString(1727);
             this.CountStartslider.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.CountStartslider.Value = 0;
             this.CountStartslider.ValueChanged += new System.EventHandler(this.CountStartslider_ValueChanged);
@@ -197,10 +197,10 @@ namespace TelraTor
             this.stretchslider.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.stretchslider.LabelWidth = 25;
             this.stretchslider.Location = new System.Drawing.Point(70, 97);
-            this.stretchslider.Name = StringResourceTable.Get(37128);
+            this.stretchslider.Name = StringResourceTable.ReadInternedString(37128);
             this.stretchslider.Size = new System.Drawing.Size(145, 30);
             this.stretchslider.TabIndex = 3;
-            this.stretchslider.Text = StringResourceTable.Get(1727);
+            this.stretchslider.Text = StringResourceTable.ReadInternedString(1727);
             this.stretchslider.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.stretchslider.Value = 0;
             this.stretchslider.ValueChanged += new System.EventHandler(this.stretchslider_ValueChanged);
@@ -211,79 +211,79 @@ namespace TelraTor
             this.direction1button.BackColor = System.Drawing.SystemColors.Control;
             this.direction1button.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.direction1button.Location = new System.Drawing.Point(70, 234);
-            this.direction1button.Name = StringResourceTable.Get(37151);
+            this.direction1button.Name = StringResourceTable.ReadInternedString(37151);
             this.direction1button.Size = new System.Drawing.Size(134, 23);
             this.direction1button.TabIndex = 5;
-            this.direction1button.Text = StringResourceTable.Get(37194);
+            this.direction1button.Text = StringResourceTable.ReadInternedString(37194);
             this.direction1button.Click += new System.EventHandler(this.Next_Click);
             // 
             // titleLabel
             // 
             this.titleLabel.AutoSize = true;
-            this.titleLabel.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.titleLabel.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.titleLabel.Location = new System.Drawing.Point(5, 5);
-            this.titleLabel.Name = StringResourceTable.Get(602);
+            this.titleLabel.Name = StringResourceTable.ReadInternedString(602);
             this.titleLabel.Size = new System.Drawing.Size(48, 16);
             this.titleLabel.TabIndex = 6;
-            this.titleLabel.Text = StringResourceTable.Get(37217);
+            this.titleLabel.Text = StringResourceTable.ReadInternedString(37217);
             // 
             // brightnessLabel
             // 
             this.brightnessLabel.AutoSize = true;
             this.brightnessLabel.Location = new System.Drawing.Point(6, 33);
-            this.brightnessLabel.Name = StringResourceTable.Get(37228);
+            this.brightnessLabel.Name = StringResourceTable.ReadInternedString(37228);
             this.brightnessLabel.Size = new System.Drawing.Size(56, 13);
             this.brightnessLabel.TabIndex = 7;
-            this.brightnessLabel.Text = StringResourceTable.Get(36055);
+            this.brightnessLabel.Text = StringResourceTable.ReadInternedString(36055);
             // 
             // startBrightLabel
             // 
             this.startBrightLabel.AutoSize = true;
             this.startBrightLabel.Location = new System.Drawing.Point(6, 57);
-            this.startBrightLabel.Name = StringResourceTable.Get(37255);
+            this.startBrightLabel.Name = StringResourceTable.ReadInternedString(37255);
             this.startBrightLabel.Size = new System.Drawing.Size(59, 13);
             this.startBrightLabel.TabIndex = 8;
-            this.startBrightLabel.Text = StringResourceTable.Get(37284);
+            this.startBrightLabel.Text = StringResourceTable.ReadInternedString(37284);
             // 
             // endBrightLabel
             // 
             this.endBrightLabel.AutoSize = true;
             this.endBrightLabel.Location = new System.Drawing.Point(6, 81);
-            this.endBrightLabel.Name = StringResourceTable.Get(37309);
+            this.endBrightLabel.Name = StringResourceTable.ReadInternedString(37309);
             this.endBrightLabel.Size = new System.Drawing.Size(56, 13);
             this.endBrightLabel.TabIndex = 9;
-            this.endBrightLabel.Text = StringResourceTable.Get(37334);
+            this.endBrightLabel.Text = StringResourceTable.ReadInternedString(37334);
             // 
             // stretchLabel
             // 
             this.stretchLabel.AutoSize = true;
             this.stretchLabel.Location = new System.Drawing.Point(6, 105);
-            this.stretchLabel.Name = StringResourceTable.Get(37355);
+            this.stretchLabel.Name = StringResourceTable.ReadInternedString(37355);
             this.stretchLabel.Size = new System.Drawing.Size(41, 13);
             this.stretchLabel.TabIndex = 10;
-            this.stretchLabel.Text = StringResourceTable.Get(871);
+            this.stretchLabel.Text = StringResourceTable.ReadInternedString(871);
             // 
             // removeTextLabel
             // 
             this.removeTextLabel.AutoSize = true;
             this.removeTextLabel.Location = new System.Drawing.Point(6, 153);
-            this.removeTextLabel.Name = StringResourceTable.Get(37376);
+            this.removeTextLabel.Name = StringResourceTable.ReadInternedString(37376);
             this.removeTextLabel.Size = new System.Drawing.Size(61, 13);
             this.removeTextLabel.TabIndex = 11;
-            this.removeTextLabel.Text = StringResourceTable.Get(37405);
+            this.removeTextLabel.Text = StringResourceTable.ReadInternedString(37405);
             // 
             // PositionLabel
             // 
             this.PositionLabel.AutoSize = true;
             this.PositionLabel.Location = new System.Drawing.Point(6, 177);
-            this.PositionLabel.Name = StringResourceTable.Get(4934);
+            this.PositionLabel.Name = StringResourceTable.ReadInternedString(4934);
             this.PositionLabel.Size = new System.Drawing.Size(44, 13);
             this.PositionLabel.TabIndex = 13;
-            this.PositionLabel.Text = StringResourceTable.Get(4957);
+            this.PositionLabel.Text = StringResourceTable.ReadInternedString(4957);
             // 
             // directioncombo
             // 
-            this.directioncombo.DisplayMember = StringResourceTable.Get(69);
+            this.directioncombo.DisplayMember = StringResourceTable.ReadInternedString(69);
             this.directioncombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.directioncombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.directioncombo.FormattingEnabled = true;
@@ -295,47 +295,47 @@ namespace TelraTor
             this.bottomRightItem,
             this.centerItem});
             this.directioncombo.Location = new System.Drawing.Point(70, 178);
-            this.directioncombo.Name = StringResourceTable.Get(4808);
+            this.directioncombo.Name = StringResourceTable.ReadInternedString(4808);
             this.directioncombo.Size = new System.Drawing.Size(120, 18);
             this.directioncombo.TabIndex = 14;
             this.directioncombo.SelectedIndexChanged += new System.EventHandler(this.directioncombo_SelectedIndexChanged);
             // 
             // topLeftItem
             // 
-            this.topLeftItem.Text = StringResourceTable.Get(4837);
+            this.topLeftItem.Text = StringResourceTable.ReadInternedString(4837);
             // 
             // topRightItem
             // 
-            this.topRightItem.Text = StringResourceTable.Get(4854);
+            this.topRightItem.Text = StringResourceTable.ReadInternedString(4854);
             // 
             // bottomLeftItem
             // 
-            this.bottomLeftItem.Text = StringResourceTable.Get(4873);
+            this.bottomLeftItem.Text = StringResourceTable.ReadInternedString(4873);
             // 
             // bottomRightItem
             // 
-            this.bottomRightItem.Text = StringResourceTable.Get(4896);
+            this.bottomRightItem.Text = StringResourceTable.ReadInternedString(4896);
             // 
             // centerItem
             // 
-            this.centerItem.Text = StringResourceTable.Get(4921);
+            this.centerItem.Text = StringResourceTable.ReadInternedString(4921);
             // 
             // fliptlabel
             // 
             this.fliptlabel.AutoSize = true;
             this.fliptlabel.Location = new System.Drawing.Point(6, 129);
-            this.fliptlabel.Name = StringResourceTable.Get(18530);
+            this.fliptlabel.Name = StringResourceTable.ReadInternedString(18530);
             this.fliptlabel.Size = new System.Drawing.Size(46, 13);
             this.fliptlabel.TabIndex = 15;
-            this.fliptlabel.Text = StringResourceTable.Get(18555);
+            this.fliptlabel.Text = StringResourceTable.ReadInternedString(18555);
             // 
             // t1color
             // 
             this.t1color.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.t1color.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.t1color.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.Get(28829))));
+            this.t1color.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.ReadInternedString(28829))));
             this.t1color.Location = new System.Drawing.Point(70, 124);
-            this.t1color.Name = StringResourceTable.Get(28872);
+            this.t1color.Name = StringResourceTable.ReadInternedString(28872);
             this.t1color.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.t1color.Size = new System.Drawing.Size(37, 23);
             this.t1color.TabIndex = 16;
@@ -345,9 +345,9 @@ namespace TelraTor
             // 
             this.t2color.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.t2color.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.t2color.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.Get(37430))));
+            this.t2color.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.ReadInternedString(37430))));
             this.t2color.Location = new System.Drawing.Point(70, 150);
-            this.t2color.Name = StringResourceTable.Get(37477);
+            this.t2color.Name = StringResourceTable.ReadInternedString(37477);
             this.t2color.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.t2color.Size = new System.Drawing.Size(37, 23);
             this.t2color.TabIndex = 17;
@@ -358,10 +358,10 @@ namespace TelraTor
             this.checkBox1.BackColor = System.Drawing.Color.White;
             this.checkBox1.FocusCuesEnabled = false;
             this.checkBox1.Location = new System.Drawing.Point(70, 201);
-            this.checkBox1.Name = StringResourceTable.Get(4974);
+            this.checkBox1.Name = StringResourceTable.ReadInternedString(4974);
             this.checkBox1.Size = new System.Drawing.Size(120, 23);
             this.checkBox1.TabIndex = 18;
-            this.checkBox1.Text = StringResourceTable.Get(4999);
+            this.checkBox1.Text = StringResourceTable.ReadInternedString(4999);
             this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
             // Plane
@@ -387,7 +387,7 @@ namespace TelraTor
             this.Controls.Add(this.CountStartslider);
             this.Controls.Add(this.valuetoset);
             this.Controls.Add(this.brightnessslider);
-            this.Name = StringResourceTable.Get(37217);
+            this.Name = StringResourceTable.ReadInternedString(37217);
             this.Size = new System.Drawing.Size(220, 264);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -469,7 +469,7 @@ namespace TelraTor
 
                 AppState.Logger.LogError(esg.ToString());
 
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -556,7 +556,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             return true;
         }
@@ -579,7 +579,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -599,7 +599,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -620,7 +620,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -648,7 +648,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         #endregion
@@ -667,24 +667,24 @@ namespace TelraTor
                 // apply or one error produces one grouped log entry.
                 using (objError.EnterMethod(titleLabel.Text))
                 {
-                    objError.LogInt(titleLabel.Text + StringResourceTable.Get(1197) + brightnessLabel.Text, brightnessslider.Value);
-                    objError.LogInt(titleLabel.Text + StringResourceTable.Get(1197) + startBrightLabel.Text, valuetoset.Value);
-                    objError.LogInt(titleLabel.Text + StringResourceTable.Get(1197) + endBrightLabel.Text, CountStartslider.Value);
-                    objError.LogInt(titleLabel.Text + StringResourceTable.Get(1197) + stretchLabel.Text, stretchslider.Value);
-                    objError.LogString(titleLabel.Text + StringResourceTable.Get(1197) + fliptlabel.Text , t1color.SelectedColor.ToString());
-                    objError.LogString(titleLabel.Text + StringResourceTable.Get(1197) + removeTextLabel.Text, t2color.SelectedColor.ToString());
+                    objError.LogInt(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + brightnessLabel.Text, brightnessslider.Value);
+                    objError.LogInt(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + startBrightLabel.Text, valuetoset.Value);
+                    objError.LogInt(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + endBrightLabel.Text, CountStartslider.Value);
+                    objError.LogInt(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + stretchLabel.Text, stretchslider.Value);
+                    objError.LogString(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + fliptlabel.Text , t1color.SelectedColor.ToString());
+                    objError.LogString(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + removeTextLabel.Text, t2color.SelectedColor.ToString());
                     if (checkBox1.Checked)
                     {
                         // Logs the clicked point with the same multiplication by 6 that Next_Click
                         // applies, so the log matches the applied position.
-                        objError.LogString(titleLabel.Text + StringResourceTable.Get(1197) + PositionLabel.Text, StringResourceTable.Get(5059) + ClickX * 6 + StringResourceTable.Get(5108) + ClickY * 6 + StringResourceTable.Get(5111));
+                        objError.LogString(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + PositionLabel.Text, StringResourceTable.ReadInternedString(5059) + ClickX * 6 + StringResourceTable.ReadInternedString(5108) + ClickY * 6 + StringResourceTable.ReadInternedString(5111));
                     }
                     else if (!checkBox1.Checked)
                     {
                         // SelectedItem must be set before this runs. SetControls selects index 4,
                         // and without a selection this line throws and only the outer catch logs
                         // it.
-                        objError.LogString(titleLabel.Text + StringResourceTable.Get(1197) + PositionLabel.Text, directioncombo.SelectedItem.ToString());
+                        objError.LogString(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + PositionLabel.Text, directioncombo.SelectedItem.ToString());
                     }
                     objError.LogMessage(titleLabel.Text + sMessage);
                 }
@@ -763,7 +763,7 @@ namespace TelraTor
                     planeCmd.Stretch = iStretch * (viewerintialImg.Image.Height / viewerAftereImg.Image.Height);
                     planeCmd.ZValue = 0;
                     RasterImageChangedFlags retFlags = planeCmd.Run(viewerintialImg.Image);
-                    LogMessage(AppState.Logger2, StringResourceTable.Get(1200));
+                    LogMessage(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
 
                 }
                 // Clears the floater and both regions after applying, so the next preview uses the
@@ -812,7 +812,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
         }
@@ -861,7 +861,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -874,7 +874,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -887,7 +887,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -900,7 +900,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -917,7 +917,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -941,7 +941,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
         }
@@ -962,7 +962,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -985,7 +985,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -1024,7 +1024,7 @@ namespace TelraTor
             catch (Exception esg)
             {
                 AppState.Logger.LogError(esg.ToString());
-                LogMessage(AppState.Logger, StringResourceTable.Get(975));
+                LogMessage(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 

@@ -64,7 +64,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         public Plasma(RasterImage newImage, RasterImageViewer beforeViewer, RasterImageViewer afterViewer, RasterImageViewer imgSingleView, System.Windows.Forms.Panel panl1, System.Windows.Forms.Panel panl2)
@@ -95,7 +95,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -142,7 +142,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -166,7 +166,7 @@ namespace TelraTor
             catch (Exception er)
             {
                 AppState.Logger.LogError(er.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             // This returns true even after a failure, so UpdatePaintValues still swaps in the
             // clone, which may not have the effect applied.
@@ -191,7 +191,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -210,7 +210,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -231,7 +231,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -250,7 +250,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -269,12 +269,12 @@ namespace TelraTor
             {
                 using (log.EnterMethod(this.lblSelected.Text))
                 {
-                    log.LogInt(this.lblSelected.Text + StringResourceTable.Get(1197) + lblLevel1.Text, sliderColourAmount.Value);
-                    log.LogInt(this.lblSelected.Text + StringResourceTable.Get(1197) + lblLevel2.Text, sliderSize.Value);
-                    log.LogInt(this.lblSelected.Text + StringResourceTable.Get(1197) + lblLevel3.Text, sliderOpacity.Value);
+                    log.LogInt(this.lblSelected.Text + StringResourceTable.ReadInternedString(1197) + lblLevel1.Text, sliderColourAmount.Value);
+                    log.LogInt(this.lblSelected.Text + StringResourceTable.ReadInternedString(1197) + lblLevel2.Text, sliderSize.Value);
+                    log.LogInt(this.lblSelected.Text + StringResourceTable.ReadInternedString(1197) + lblLevel3.Text, sliderOpacity.Value);
                     // SelectedItem is read without a null check. If nothing is selected this
                     // throws, and the catch below handles it.
-                    log.LogString(this.lblSelected.Text + StringResourceTable.Get(1197) + lblLevel4.Text, cboEffectType.SelectedItem.ToString());
+                    log.LogString(this.lblSelected.Text + StringResourceTable.ReadInternedString(1197) + lblLevel4.Text, cboEffectType.SelectedItem.ToString());
                     log.LogMessage(this.lblSelected.Text + sCall);
                 }
                 log.LogSeparator();//Adding seperator   
@@ -312,7 +312,7 @@ namespace TelraTor
                 // has. The preview runs on a clone resized to match it.
                 RasterImageChangedFlags rc = effect.Run(imgBefore.Image);
 
-                logCall(AppState.Logger2, StringResourceTable.Get(1200));
+                logCall(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
 
                 //Resetting Values  
                 imgBefore.FloaterImage = null;
@@ -352,7 +352,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -386,7 +386,7 @@ namespace TelraTor
                 this.cboEffectType.Items.Clear();
                 if (cboEffectType.Items.Count == 0)
                 {
-                    cboEffectType.Items.Add(StringResourceTable.Get(2801));
+                    cboEffectType.Items.Add(StringResourceTable.ReadInternedString(2801));
                     // These are raw PlasmaCommandFlags values. The list holds two entries equal to
                     // 0, and index 4 (value 2) is the default chosen in SetControls.
                     cboEffectType.Items.Add((PlasmaCommandFlags)4);
@@ -421,7 +421,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                logCall(AppState.Logger, StringResourceTable.Get(975));
+                logCall(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -457,10 +457,10 @@ namespace TelraTor
             this.sliderColourAmount.LabelWidth = 25;
             this.sliderColourAmount.Location = new System.Drawing.Point(81, 25);
             this.sliderColourAmount.Maximum = 255;
-            this.sliderColourAmount.Name = StringResourceTable.Get(2920);
+            this.sliderColourAmount.Name = StringResourceTable.ReadInternedString(2920);
             this.sliderColourAmount.Size = new System.Drawing.Size(145, 30);
             this.sliderColourAmount.TabIndex = 2;
-            this.sliderColourAmount.Text = StringResourceTable.Get(1727);
+            this.sliderColourAmount.Text = StringResourceTable.ReadInternedString(1727);
             this.sliderColourAmount.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sliderColourAmount.Value = 0;
             this.sliderColourAmount.ValueChanged += new System.EventHandler(this.SliderColorAmount_ValueChanged);
@@ -473,10 +473,10 @@ namespace TelraTor
             this.sliderSize.Location = new System.Drawing.Point(81, 49);
             this.sliderSize.Maximum = 200;
             this.sliderSize.Minimum = 1;
-            this.sliderSize.Name = StringResourceTable.Get(2951);
+            this.sliderSize.Name = StringResourceTable.ReadInternedString(2951);
             this.sliderSize.Size = new System.Drawing.Size(145, 30);
             this.sliderSize.TabIndex = 2;
-            this.sliderSize.Text = StringResourceTable.Get(2137);
+            this.sliderSize.Text = StringResourceTable.ReadInternedString(2137);
             this.sliderSize.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sliderSize.Value = 1;
             this.sliderSize.ValueChanged += new System.EventHandler(this.SliderSize_ValueChanged);
@@ -488,23 +488,23 @@ namespace TelraTor
             this.sliderOpacity.LabelWidth = 25;
             this.sliderOpacity.Location = new System.Drawing.Point(81, 73);
             this.sliderOpacity.Minimum = 1;
-            this.sliderOpacity.Name = StringResourceTable.Get(2968);
+            this.sliderOpacity.Name = StringResourceTable.ReadInternedString(2968);
             this.sliderOpacity.Size = new System.Drawing.Size(145, 30);
             this.sliderOpacity.TabIndex = 2;
-            this.sliderOpacity.Text = StringResourceTable.Get(2137);
+            this.sliderOpacity.Text = StringResourceTable.ReadInternedString(2137);
             this.sliderOpacity.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sliderOpacity.Value = 1;
             this.sliderOpacity.ValueChanged += new System.EventHandler(this.sliderOpacity_ValueChanged);
             // 
             // cboEffectType
             // 
-            this.cboEffectType.DisplayMember = StringResourceTable.Get(69);
+            this.cboEffectType.DisplayMember = StringResourceTable.ReadInternedString(69);
             this.cboEffectType.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.cboEffectType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboEffectType.FormattingEnabled = true;
             this.cboEffectType.ItemHeight = 12;
             this.cboEffectType.Location = new System.Drawing.Point(81, 105);
-            this.cboEffectType.Name = StringResourceTable.Get(2991);
+            this.cboEffectType.Name = StringResourceTable.ReadInternedString(2991);
             this.cboEffectType.Size = new System.Drawing.Size(120, 18);
             this.cboEffectType.TabIndex = 3;
             this.cboEffectType.SelectedIndexChanged += new System.EventHandler(this.cboSizeType_SelectedIndexChanged);
@@ -514,57 +514,57 @@ namespace TelraTor
             this.cmdApply.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.cmdApply.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.cmdApply.Location = new System.Drawing.Point(88, 140);
-            this.cmdApply.Name = StringResourceTable.Get(3022);
+            this.cmdApply.Name = StringResourceTable.ReadInternedString(3022);
             this.cmdApply.Size = new System.Drawing.Size(134, 23);
             this.cmdApply.TabIndex = 4;
-            this.cmdApply.Text = StringResourceTable.Get(3057);
+            this.cmdApply.Text = StringResourceTable.ReadInternedString(3057);
             this.cmdApply.Click += new System.EventHandler(this.cmdApply_Click);
             // 
             // lblSelected
             // 
             this.lblSelected.AutoSize = true;
-            this.lblSelected.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblSelected.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblSelected.Location = new System.Drawing.Point(5, 5);
-            this.lblSelected.Name = StringResourceTable.Get(602);
+            this.lblSelected.Name = StringResourceTable.ReadInternedString(602);
             this.lblSelected.Size = new System.Drawing.Size(60, 16);
             this.lblSelected.TabIndex = 5;
-            this.lblSelected.Text = StringResourceTable.Get(3082);
+            this.lblSelected.Text = StringResourceTable.ReadInternedString(3082);
             // 
             // lblLevel1
             // 
             this.lblLevel1.AutoSize = true;
             this.lblLevel1.Location = new System.Drawing.Point(6, 33);
-            this.lblLevel1.Name = StringResourceTable.Get(3095);
+            this.lblLevel1.Name = StringResourceTable.ReadInternedString(3095);
             this.lblLevel1.Size = new System.Drawing.Size(70, 13);
             this.lblLevel1.TabIndex = 6;
-            this.lblLevel1.Text = StringResourceTable.Get(3124);
+            this.lblLevel1.Text = StringResourceTable.ReadInternedString(3124);
             // 
             // lblLevel2
             // 
             this.lblLevel2.AutoSize = true;
             this.lblLevel2.Location = new System.Drawing.Point(6, 57);
-            this.lblLevel2.Name = StringResourceTable.Get(3149);
+            this.lblLevel2.Name = StringResourceTable.ReadInternedString(3149);
             this.lblLevel2.Size = new System.Drawing.Size(27, 13);
             this.lblLevel2.TabIndex = 7;
-            this.lblLevel2.Text = StringResourceTable.Get(3164);
+            this.lblLevel2.Text = StringResourceTable.ReadInternedString(3164);
             // 
             // lblLevel3
             // 
             this.lblLevel3.AutoSize = true;
             this.lblLevel3.Location = new System.Drawing.Point(6, 81);
-            this.lblLevel3.Name = StringResourceTable.Get(3173);
+            this.lblLevel3.Name = StringResourceTable.ReadInternedString(3173);
             this.lblLevel3.Size = new System.Drawing.Size(43, 13);
             this.lblLevel3.TabIndex = 8;
-            this.lblLevel3.Text = StringResourceTable.Get(3194);
+            this.lblLevel3.Text = StringResourceTable.ReadInternedString(3194);
             // 
             // lblLevel4
             // 
             this.lblLevel4.AutoSize = true;
             this.lblLevel4.Location = new System.Drawing.Point(6, 105);
-            this.lblLevel4.Name = StringResourceTable.Get(3209);
+            this.lblLevel4.Name = StringResourceTable.ReadInternedString(3209);
             this.lblLevel4.Size = new System.Drawing.Size(68, 13);
             this.lblLevel4.TabIndex = 9;
-            this.lblLevel4.Text = StringResourceTable.Get(3240);
+            this.lblLevel4.Text = StringResourceTable.ReadInternedString(3240);
             // 
             // Plasma
             // 
@@ -582,7 +582,7 @@ namespace TelraTor
             this.Controls.Add(this.sliderOpacity);
             this.Controls.Add(this.sliderSize);
             this.Controls.Add(this.sliderColourAmount);
-            this.Name = StringResourceTable.Get(3082);
+            this.Name = StringResourceTable.ReadInternedString(3082);
             this.Size = new System.Drawing.Size(232, 171);
             this.ResumeLayout(false);
             this.PerformLayout();

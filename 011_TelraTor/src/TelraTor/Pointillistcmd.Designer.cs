@@ -68,7 +68,7 @@ namespace TelraTor
 			catch(Exception ex) 
 			{
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
 			}//End Try
 
 		}//End Sub New
@@ -118,7 +118,7 @@ namespace TelraTor
 			catch(Exception ex) 
 			{
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
 			}//End Try
 
 		}//End Sub New
@@ -256,7 +256,7 @@ namespace TelraTor
             catch(Exception ex)
             {
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
             }
         }
 
@@ -318,7 +318,7 @@ namespace TelraTor
 			catch(Exception ex) 
 			{
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
 			}//End Try
 
 		}//End UpdatePaintValues
@@ -347,7 +347,7 @@ namespace TelraTor
 			catch(Exception ex) 
 			{
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
             }//End Try
 
 
@@ -424,7 +424,7 @@ namespace TelraTor
 			catch(Exception ex)
 			{
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
 			}//End Try
 
 		}//End label14_SelectedColorChanged
@@ -447,7 +447,7 @@ namespace TelraTor
 						     case typeConstants.Pointillist:
 						     Leadtools.ImageProcessing.SpecialEffects.PointillistCommand pointill = new Leadtools.ImageProcessing.SpecialEffects.PointillistCommand(this.iSize*(this._beforeViewer.Image.Height/this._afterViewer.Image.Height),new Leadtools.RasterColor(this._pcolor),Leadtools.ImageProcessing.SpecialEffects.PointillistCommandFlags.UseBorder | Leadtools.ImageProcessing.SpecialEffects.PointillistCommandFlags.UseBackgroundColor );
 						     Leadtools.RasterImageChangedFlags changed = pointill.Run(this._beforeViewer.Image);
-						     cAddinOrUserLog(Support.AppState.Logger2, MyImageFiles.cSM(8765));
+						     cAddinOrUserLog(Support.AppState.Logger2, Support.StringResourceTable.ReadInternedString(8765));
 
 						     break;
 
@@ -483,7 +483,7 @@ namespace TelraTor
 			catch(Exception ex) 
 			{
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
 			}//End Try
 
 		}//End ruApply_Click
@@ -564,7 +564,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 Support.AppState.Logger.LogError(ex.ToString());
-                cAddinOrUserLog(Support.AppState.Logger, MyImageFiles.cSM(8764));
+                cAddinOrUserLog(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(8764));
             }
         }
 	}

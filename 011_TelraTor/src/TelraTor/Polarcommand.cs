@@ -71,7 +71,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
 
 
         }
@@ -108,7 +108,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
         }
 
     }
@@ -150,7 +150,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
 
         }
     }
@@ -173,7 +173,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
 
         }
         return true;
@@ -205,7 +205,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
         }
 
     }
@@ -221,8 +221,8 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             // is logged.
             using (session.EnterMethod(lblTitle.Text))
             {
-                session.LogString(lblTitle.Text + StringResourceTable.Get(1197) + lblColor.Text, clbVpicker.SelectedColor.ToString());
-                session.LogString(lblTitle.Text + StringResourceTable.Get(1197) + lblType.Text, cmbBlindType.SelectedItem.ToString());
+                session.LogString(lblTitle.Text + StringResourceTable.ReadInternedString(1197) + lblColor.Text, clbVpicker.SelectedColor.ToString());
+                session.LogString(lblTitle.Text + StringResourceTable.ReadInternedString(1197) + lblType.Text, cmbBlindType.SelectedItem.ToString());
                 session.LogMessage(lblTitle.Text + message);
             }
             session.LogSeparator();
@@ -284,7 +284,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
 
 
         }
@@ -337,7 +337,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
 
 
         }
@@ -357,7 +357,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
             AppState.Logger.LogError(ex.ToString());
             //New Session added to record logs.
             Session session = AppState.Logger;
-            PowerStudioLog(session, StringResourceTable.Get(975));
+            PowerStudioLog(session, StringResourceTable.ReadInternedString(975));
 
         }
     }
@@ -389,21 +389,21 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
         this.btnApply.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
         this.btnApply.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
         this.btnApply.Location = new System.Drawing.Point(58, 89);
-        this.btnApply.Name = StringResourceTable.Get(25870);
+        this.btnApply.Name = StringResourceTable.ReadInternedString(25870);
         this.btnApply.Size = new System.Drawing.Size(130, 23);
         this.btnApply.TabIndex = 3;
-        this.btnApply.Text = StringResourceTable.Get(25901);
+        this.btnApply.Text = StringResourceTable.ReadInternedString(25901);
         this.btnApply.Click += new System.EventHandler(this.cmdPreview_Click);
         // 
         // cmbBlindType
         // 
-        this.cmbBlindType.DisplayMember = StringResourceTable.Get(69);
+        this.cmbBlindType.DisplayMember = StringResourceTable.ReadInternedString(69);
         this.cmbBlindType.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
         this.cmbBlindType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.cmbBlindType.FormattingEnabled = true;
         this.cmbBlindType.ItemHeight = 14;
         this.cmbBlindType.Location = new System.Drawing.Point(58, 54);
-        this.cmbBlindType.Name = StringResourceTable.Get(18420);
+        this.cmbBlindType.Name = StringResourceTable.ReadInternedString(18420);
         this.cmbBlindType.Size = new System.Drawing.Size(130, 20);
         this.cmbBlindType.TabIndex = 2;
         this.cmbBlindType.SelectedIndexChanged += new System.EventHandler(this.cmbBlindType_SelectedIndexChanged);
@@ -411,38 +411,38 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
         // lblTitle
         // 
         this.lblTitle.AutoSize = true;
-        this.lblTitle.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.lblTitle.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.lblTitle.Location = new System.Drawing.Point(5, 5);
-        this.lblTitle.Name = StringResourceTable.Get(602);
+        this.lblTitle.Name = StringResourceTable.ReadInternedString(602);
         this.lblTitle.Size = new System.Drawing.Size(45, 16);
         this.lblTitle.TabIndex = 4;
-        this.lblTitle.Text = StringResourceTable.Get(25938);
+        this.lblTitle.Text = StringResourceTable.ReadInternedString(25938);
         // 
         // lblColor
         // 
         this.lblColor.AutoSize = true;
         this.lblColor.Location = new System.Drawing.Point(6, 33);
-        this.lblColor.Name = StringResourceTable.Get(18530);
+        this.lblColor.Name = StringResourceTable.ReadInternedString(18530);
         this.lblColor.Size = new System.Drawing.Size(46, 13);
         this.lblColor.TabIndex = 5;
-        this.lblColor.Text = StringResourceTable.Get(18555);
+        this.lblColor.Text = StringResourceTable.ReadInternedString(18555);
         // 
         // lblType
         // 
         this.lblType.AutoSize = true;
         this.lblType.Location = new System.Drawing.Point(6, 57);
-        this.lblType.Name = StringResourceTable.Get(25949);
+        this.lblType.Name = StringResourceTable.ReadInternedString(25949);
         this.lblType.Size = new System.Drawing.Size(36, 13);
         this.lblType.TabIndex = 6;
-        this.lblType.Text = StringResourceTable.Get(25966);
+        this.lblType.Text = StringResourceTable.ReadInternedString(25966);
         // 
         // clbVpicker
         // 
         this.clbVpicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
         this.clbVpicker.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-        this.clbVpicker.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.Get(18576))));
+        this.clbVpicker.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.ReadInternedString(18576))));
         this.clbVpicker.Location = new System.Drawing.Point(58, 25);
-        this.clbVpicker.Name = StringResourceTable.Get(18619);
+        this.clbVpicker.Name = StringResourceTable.ReadInternedString(18619);
         this.clbVpicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
         this.clbVpicker.Size = new System.Drawing.Size(37, 23);
         this.clbVpicker.TabIndex = 7;
@@ -460,7 +460,7 @@ private DevComponents.DotNetBar.ColorPickerButton clbVpicker;
         this.Controls.Add(this.lblTitle);
         this.Controls.Add(this.btnApply);
         this.Controls.Add(this.cmbBlindType);
-        this.Name = StringResourceTable.Get(25977);
+        this.Name = StringResourceTable.ReadInternedString(25977);
         this.Size = new System.Drawing.Size(193, 117);
         this.ResumeLayout(false);
         this.PerformLayout();

@@ -56,7 +56,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(43905) + this.psviewer._n3dText.TextFont.Name.ToString());
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(43905) + this.psviewer._n3dText.TextFont.Name.ToString());
         }
       }
       catch (Exception)
@@ -119,7 +119,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(43956));
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(43956));
         }
       }
       catch (Exception ex)   
@@ -147,7 +147,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(44031));
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(44031));
         }
       }
       catch (Exception ex)
@@ -175,7 +175,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(44110));
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(44110));
         }
       }
       catch (Exception ex)
@@ -203,7 +203,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(44179));
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(44179));
         }
       }
       catch (Exception ex)
@@ -319,7 +319,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(44252) + this.AdjustSliderTwo.Value.ToString());
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(44252) + this.AdjustSliderTwo.Value.ToString());
         }
       }
       catch (Exception ex)
@@ -345,7 +345,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(44323) + this.ListSlider.Value.ToString());
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(44323) + this.ListSlider.Value.ToString());
         }
       }
       catch (Exception ex)
@@ -370,7 +370,7 @@ namespace TelraTor
 
         if (AppState.IsDebugMode)
         {
-          AppState.DebugLog.LogMessage(StringResourceTable.Get(44390) + this.AdjustSliderOne.Value.ToString());
+          AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(44390) + this.AdjustSliderOne.Value.ToString());
         }
       }
       catch (Exception ex)
@@ -388,7 +388,7 @@ namespace TelraTor
     {
       // The tab name is taken from the string resources before ThreeDTextActive runs, so that
       // method sees the new name.
-      this.tabname = StringResourceTable.Get(23599);
+      this.tabname = StringResourceTable.ReadInternedString(23599);
       this.ThreeDTextActive();
     }  // ActivateTextTab()
 
@@ -399,7 +399,7 @@ namespace TelraTor
     /// <param name="e">The events</param>
     private void ActivateAlternateTextTab(object sender, System.EventArgs e)
     {
-      this.tabname = StringResourceTable.Get(39700);
+      this.tabname = StringResourceTable.ReadInternedString(39700);
       this.ThreeDTextActive();
     } // ActivateAlternateTextTab()
 
@@ -458,7 +458,7 @@ namespace TelraTor
             // piece between the two separators. The length check only requires more than one
             // entry, so a tag with a single '\r' or '\n' gives two entries and index 2 throws; the
             // catch below then logs it and the label keeps its previous text.
-            curtag = TagArray[0] + StringResourceTable.Get(1197) + TagArray[2];
+            curtag = TagArray[0] + StringResourceTable.ReadInternedString(1197) + TagArray[2];
           }
         }
 
@@ -500,7 +500,7 @@ namespace TelraTor
           {     
             ResetViewerState();
             ToolsliderOnlyOne toolsliderOnlyOne = new ToolsliderOnlyOne();
-            toolsliderOnlyOne.SetControls(ToolsliderOnlyOne.TypeConstants.Dry, this.psviewer.rstrOriginalViewer.Image, this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer, StringResourceTable.Get(44447), 
+            toolsliderOnlyOne.SetControls(ToolsliderOnlyOne.TypeConstants.Dry, this.psviewer.rstrOriginalViewer.Image, this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer, StringResourceTable.ReadInternedString(44447), 
                progressBarItem1, this.ToolBar);
             
             this.ShowToolControl(toolsliderOnlyOne);
@@ -831,7 +831,7 @@ namespace TelraTor
       {
         // Mouse enter shows one fixed resource string and mouse leave shows another, instead of
         // clearing the label the way ClearItemText does.
-        this.ZoomLabel.Text = StringResourceTable.Get(44470);     
+        this.ZoomLabel.Text = StringResourceTable.ReadInternedString(44470);     
       }
       catch (Exception ex)
       {
@@ -848,7 +848,7 @@ namespace TelraTor
     {
       try
       {
-        this.ZoomLabel.Text = StringResourceTable.Get(44509);        
+        this.ZoomLabel.Text = StringResourceTable.ReadInternedString(44509);        
       }
       catch (Exception ex)
       {

@@ -343,7 +343,7 @@ namespace TelraTor
                 {
                     errorReporter = new ErrorReporter();
                 }
-                errorReporter.ShowApplicationErrorForm(ex2.Message, "Slide Background", this.Name);
+                errorReporter.ShowError(ex2.Message, "Slide Background", this.Name);
                 AppState.SessionHost.MainSession.LogError(ex2.ToString());
             }
         }
@@ -442,7 +442,7 @@ namespace TelraTor
                 {
                     errorReporter = new ErrorReporter();
                 }
-                errorReporter.ShowApplicationErrorForm(ex2.Message, "Slide Background", this.Name);
+                errorReporter.ShowError(ex2.Message, "Slide Background", this.Name);
                 AppState.SessionHost.MainSession.LogError(ex2.ToString());
             }
         }
@@ -519,7 +519,7 @@ namespace TelraTor
                 {
                     errorReporter = new ErrorReporter();
                 }
-                errorReporter.ShowApplicationErrorForm(ex2.Message, "Slide Background", this.Name);
+                errorReporter.ShowError(ex2.Message, "Slide Background", this.Name);
                 AppState.SessionHost.MainSession.LogError(ex2.ToString());
             }
         }

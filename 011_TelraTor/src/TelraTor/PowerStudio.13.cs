@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using System.Drawing;
-using ActionPowerStudioAddin;
 using Leadtools.Codecs;
 using Leadtools;
 using TelraTor.Class;
@@ -21,7 +20,6 @@ using LogicNP.CryptoLogger;
 using System.Data.OleDb;
 using Microsoft.Win32;
 using N3DTEXTLib;
-using ActionPowerStudio.Controls;
 using Support;
 
 namespace TelraTor
@@ -112,7 +110,7 @@ namespace TelraTor
                 {
                     errorReporter = new ErrorReporter();
                 }
-                errorReporter.LogException(ex.Message, this.GetType().ToString(), base.Name);
+                errorReporter.Report(ex.Message, this.GetType().ToString(), base.Name);
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
             }
         }
@@ -249,7 +247,7 @@ namespace TelraTor
                 }
                 // The log uses a fixed source name here rather than the type name used in
                 // ApplySlideBackground.
-                errorReporter.LogException(ex.Message, "ribPowerStudio.CtlSlideBG_Click", base.Name);
+                errorReporter.Report(ex.Message, "ribPowerStudio.CtlSlideBG_Click", base.Name);
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
 
             }
@@ -507,7 +505,7 @@ namespace TelraTor
                 {
                     errorReporter = new ErrorReporter();
                 }
-                errorReporter.LogException(ex.Message, "ribPowerStudio.CtlApply_Click", base.Name);
+                errorReporter.Report(ex.Message, "ribPowerStudio.CtlApply_Click", base.Name);
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
             }
         }

@@ -55,7 +55,7 @@ namespace TelraTor
                 // The error reporter is created on first use and reused afterwards.
                 if (errorReporter == null)
                     errorReporter = new ErrorReporter();
-                errorReporter.ReportError(er.Message, StringResourceTable.ReadInternedString(47965), Name);
+                errorReporter.Report(er.Message, StringResourceTable.ReadInternedString(47965), Name);
                 AppState.SessionHost.MainSession.LogError(er.ToString());
             }
         }
@@ -93,7 +93,7 @@ namespace TelraTor
             {
                 if (errorReporter == null)
                     errorReporter = new ErrorReporter();
-                errorReporter.ReportError(er.Message, StringResourceTable.ReadInternedString(48036), Name);
+                errorReporter.Report(er.Message, StringResourceTable.ReadInternedString(48036), Name);
                 AppState.SessionHost.MainSession.LogError(er.ToString());
             }
         }
@@ -257,7 +257,7 @@ namespace TelraTor
             {
                 if (errorReporter == null)
                     errorReporter = new ErrorReporter();
-                errorReporter.ReportError(er.Message, StringResourceTable.ReadInternedString(48938), Name);
+                errorReporter.Report(er.Message, StringResourceTable.ReadInternedString(48938), Name);
                 AppState.SessionHost.MainSession.LogError(er.ToString());
             }
         }

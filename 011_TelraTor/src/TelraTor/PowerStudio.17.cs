@@ -13,39 +13,24 @@ using System.Management;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using ObroVik.MSO;
-using Microsoft.VisualBasic.PowerPacks.Printing.Compatibility.VB6;
 using Microsoft.Win32;
 using LogicNP.CryptoLogger;
 using System.Diagnostics.CodeAnalysis;
 using Leadtools;
-using Leadtools.Controls;
-using Leadtools.Annotations.Engine;
-using Leadtools.Annotations.Designer;
-using Leadtools.Annotations;
 using Leadtools.WinForms;
 using Leadtools.Codecs;
-using Leadtools.Plugin;
 using Aurigma.GraphicsMill;
 using Aurigma.GraphicsMill.Codecs;
 using Aurigma.GraphicsMill.Transforms;
 using Aurigma.GraphicsMill.AdvancedDrawing;
 using Aurigma.GraphicsMill.WinControls;
 using N3DTEXTLib;
-using LCore.Controls.AwsStorage;
-using ActionPowerStudio.Helpers;
 using Aurigma.GraphicsMill.Transforms.Gdip.BitmapFormatConverters;
 using Leadtools.ImageProcessing;
 using Leadtools.ImageProcessing.SpecialEffects;
-using XAct;
 using Leadtools.ImageProcessing.Color;
 using Leadtools.ImageProcessing.Effects;
-using AForge.Imaging.Filters;
-using ColorHelper;
-using NeuQuant;
-using Q5;
-using Q5.Controls;
 using Support;
-using Session = ObroVik.MSO.Session;
 
 namespace TelraTor
 {
@@ -62,24 +47,24 @@ namespace TelraTor
         {
             try
             {
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem1", this.recentItemOne.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc1", this.recentItemOne.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem2", this.recentItemTwo.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc2", this.recentItemTwo.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem3", this.recentItemThree.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc3", this.recentItemThree.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem4", this.imageOpenButton.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc4", this.imageOpenButton.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem5", this.imageSaveButton.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc5", this.imageSaveButton.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem6", this.imageCloseButton.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc6", this.imageCloseButton.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem7", this.effectItemOne.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc7", this.effectItemOne.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem8", this.effectItemTwo.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc8", this.effectItemTwo.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentItem9", this.effectItemThree.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
-                WritePrivateProfileStringA(StringResourceTable.Get(50998), "RecentDesc9", this.effectItemThree.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem1", this.recentItemOne.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc1", this.recentItemOne.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem2", this.recentItemTwo.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc2", this.recentItemTwo.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem3", this.recentItemThree.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc3", this.recentItemThree.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem4", this.imageOpenButton.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc4", this.imageOpenButton.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem5", this.imageSaveButton.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc5", this.imageSaveButton.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem6", this.imageCloseButton.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc6", this.imageCloseButton.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem7", this.effectItemOne.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc7", this.effectItemOne.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem8", this.effectItemTwo.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc8", this.effectItemTwo.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentItem9", this.effectItemThree.Text, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
+                WritePrivateProfileStringA(StringResourceTable.ReadInternedString(50998), "RecentDesc9", this.effectItemThree.Description, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\POWERPHOTOS");
             }
             catch (Exception ex)
             {

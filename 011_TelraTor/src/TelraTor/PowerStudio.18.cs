@@ -218,7 +218,7 @@ using System.Windows.Forms;
                     {
                         errorReporter = new Support.ErrorReporter();
                     }
-                    errorReporter.LogError(ex.Message, Support.StringResourceTable.ReadInternedString(52031), Name);
+                    errorReporter.Report(ex.Message, Support.StringResourceTable.ReadInternedString(52031), Name);
                     Support.AppState.AppErrorLog.LogError(ex.ToString());
                 }
             }

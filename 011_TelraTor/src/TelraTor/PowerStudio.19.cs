@@ -53,7 +53,7 @@ namespace TelraTor
                 }
                 // This line is reached only when no layer row is selected, because the selected
                 // branch always returns.
-                DialogResult result = MessageBoxEx.Show(this, StringResourceTable.Get(52473), "Job Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                DialogResult result = MessageBoxEx.Show(this, StringResourceTable.ReadInternedString(52473), "Job Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -461,7 +461,7 @@ namespace TelraTor
         {
             try
             {
-                tabname = StringResourceTable.Get(40638);
+                tabname = StringResourceTable.ReadInternedString(40638);
                 rbnTab3dText.Checked = true;
                 ThreeDTextActive();
             }
@@ -502,9 +502,9 @@ namespace TelraTor
                 ((IDualImportExport)psviewer._n3dText.ImportExport()).SaveBitmapImage(ref path, true, 50, 50, 24);
 
                 rbnTabImage.Checked = true;
-                tabname = StringResourceTable.Get(40595);
+                tabname = StringResourceTable.ReadInternedString(40595);
                 ThreeDTextActive();
-                currentObjectName = StringResourceTable.Get(52539);
+                currentObjectName = StringResourceTable.ReadInternedString(52539);
 
                 BuilderImageTransparency openForm = new BuilderImageTransparency();
                 // The bitmap is loaded from the temp file just written, so this step depends on
@@ -557,7 +557,7 @@ namespace TelraTor
 
                     if (AppState.IsDebugMode)
                     {
-                        AppState.DebugLog.LogMessage(StringResourceTable.Get(52552));
+                        AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(52552));
                     }
                 }
             }
@@ -601,7 +601,7 @@ namespace TelraTor
 
                 // The file name comes from the string table, under the same temp folder used for
                 // the .pcx import.
-                pathToClothing += StringResourceTable.Get(52655);
+                pathToClothing += StringResourceTable.ReadInternedString(52655);
 
                 Object path = new Object();
                 path = pathToClothing;
@@ -615,16 +615,16 @@ namespace TelraTor
                 imageVObject.Transform.Scale(rsize, ssize);
 
                 rbnTabImage.Checked = true;
-                tabname = StringResourceTable.Get(40595);
+                tabname = StringResourceTable.ReadInternedString(40595);
                 ThreeDTextActive();
-                currentObjectName = StringResourceTable.Get(52539);
+                currentObjectName = StringResourceTable.ReadInternedString(52539);
 
                 ToggleUndoLayer();
                 index = psviewer.MultiLayerbmpViewer.CurrentLayer.VObjects.Add(imageVObject);
 
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(52700));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(52700));
                 }
             }
             catch (Exception ex)
@@ -787,7 +787,7 @@ namespace TelraTor
                         // Try to create the directory.
                         DirectoryInfo di = Directory.CreateDirectory(pathToClothing);
                     }
-                    tabname = StringResourceTable.Get(40595);
+                    tabname = StringResourceTable.ReadInternedString(40595);
                     rbnTabImage.Checked = true;
                     ThreeDTextActive();
                     pathToClothing += "_tmpImgFileStyle" + ".png";
@@ -843,7 +843,7 @@ namespace TelraTor
 
                         if (AppState.IsDebugMode)
                         {
-                            AppState.Logger2.LogMessage(StringResourceTable.Get(52858));
+                            AppState.Logger2.LogMessage(StringResourceTable.ReadInternedString(52858));
                         }
                         #endregion
                     }

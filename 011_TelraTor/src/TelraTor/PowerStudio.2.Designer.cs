@@ -342,7 +342,7 @@ namespace TelraTor
                     psviewer.rstrOriginalViewer.InteractiveMode = Leadtools.WinForms.RasterViewerInteractiveMode.None;
                     psviewer.rstrOriginalViewer.CombineFloater(true, (Leadtools.ImageProcessing.CombineFastCommandFlags)288);
                     psviewer.rstrOriginalViewer.FloaterImage = null;
-                    Support.ViewerImageSynchronizer c = new Support.ViewerImageSynchronizer();
+                    Support.ViewerSynchronizer c = new Support.ViewerSynchronizer();
                     c.RefreshBackgroundPreview(psviewer.bmpViewerOriginal, bitmapViewer, psviewer.rstrOriginalViewer, rasterViewer);
                     UpdateInteractiveModeState(false, false, false);
                 }

@@ -11,7 +11,6 @@ namespace TelraTor
 {
     public sealed partial class PowerStudio : DevComponents.DotNetBar.Office2007RibbonForm
     {
-        private global::Support.ErrorReporter errorReporter;
         private eOffice2007ColorScheme colorScheme = eOffice2007ColorScheme.Black;
         private string skinPath = string.Empty;
         private string layoutName = string.Empty;
@@ -100,7 +99,7 @@ namespace TelraTor
                 {
                     errorReporter = new global::Support.ErrorReporter();
                 }
-                errorReporter.MsgShow(ex.Message, global::Support.StringResourceTable.ReadInternedString(39492), this.Name);
+                errorReporter.ShowError(ex.Message, global::Support.StringResourceTable.ReadInternedString(39492), this.Name);
             }
             return true;
         }

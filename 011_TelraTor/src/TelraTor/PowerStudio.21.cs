@@ -243,7 +243,7 @@ namespace TelraTor
                     // of range.
                     if ((X >= 0 && X <= 255) && (Y >= 0 && Y <= pnlHistogram.Height))
                     {
-                        HistogramHelper.HistogramHeight(pnlHistogram.Handle.ToInt32());
+                        HistogramRenderer.HistogramHeight(pnlHistogram.Handle.ToInt32());
 
                         LabelLevel.Text = X.ToString(nfi);
                         // The cursor X is used directly as the level index, so the panel has to
@@ -273,7 +273,7 @@ namespace TelraTor
                     }
                     else
                     {
-                        HistogramHelper.LabelAccessor();
+                        HistogramRenderer.LabelAccessor();
                         LabelLevel.Text = string.Empty;
                         LabelCount.Text = string.Empty;
                         LabelPercentile.Text = string.Empty;

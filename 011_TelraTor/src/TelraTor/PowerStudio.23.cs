@@ -26,13 +26,13 @@ namespace TelraTor
                 // character.
                 if (value == "Ellipse")
                     CaptureAreaType = ScreenCaptureAreaType.Ellipse;
-                else if (value == StringResourceTable.Get(5254))
+                else if (value == StringResourceTable.ReadInternedString(5254))
                     CaptureAreaType = ScreenCaptureAreaType.Freehand;
-                else if (value == StringResourceTable.Get(5239))
+                else if (value == StringResourceTable.ReadInternedString(5239))
                     CaptureAreaType = ScreenCaptureAreaType.Polygon;
-                else if (value == StringResourceTable.Get(54212))
+                else if (value == StringResourceTable.ReadInternedString(54212))
                     CaptureAreaType = ScreenCaptureAreaType.RoundRectangle;
-                else if (value == StringResourceTable.Get(5191))
+                else if (value == StringResourceTable.ReadInternedString(5191))
                     CaptureAreaType = ScreenCaptureAreaType.Triangle;
                 else
                     CaptureAreaType = ScreenCaptureAreaType.Rectangle;
@@ -53,9 +53,9 @@ namespace TelraTor
                     CaptureLineStyle = ScreenCaptureAreaLineStyle.Dash;
                 else if (value == "DashDot")
                     CaptureLineStyle = ScreenCaptureAreaLineStyle.DashDot;
-                else if (value == StringResourceTable.Get(54265))
+                else if (value == StringResourceTable.ReadInternedString(54265))
                     CaptureLineStyle = ScreenCaptureAreaLineStyle.DashDotDot;
-                else if (value == StringResourceTable.Get(54286))
+                else if (value == StringResourceTable.ReadInternedString(54286))
                     CaptureLineStyle = ScreenCaptureAreaLineStyle.Dot;
                 else
                     CaptureLineStyle = ScreenCaptureAreaLineStyle.Solid;
@@ -72,15 +72,15 @@ namespace TelraTor
         {
             try
             {
-                if (value == StringResourceTable.Get(54293))
+                if (value == StringResourceTable.ReadInternedString(54293))
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.BackwardDiagonal;
-                else if (value == StringResourceTable.Get(54326))
+                else if (value == StringResourceTable.ReadInternedString(54326))
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.Cross;
-                else if (value == StringResourceTable.Get(54337))
+                else if (value == StringResourceTable.ReadInternedString(54337))
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.DiagonalCross;
-                else if (value == StringResourceTable.Get(54364))
+                else if (value == StringResourceTable.ReadInternedString(54364))
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.ForwardDiagonal;
-                else if (value == StringResourceTable.Get(20573))
+                else if (value == StringResourceTable.ReadInternedString(20573))
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.Horizontal;
                 else if (value == "VerticalHatch")
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.Vertical;
@@ -100,7 +100,7 @@ namespace TelraTor
             try
             {
                 IniFile iniFile = new IniFile();
-                FileInfo file = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23757));
+                FileInfo file = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23757));
 
                 if (file.Exists)
                 {
@@ -123,7 +123,7 @@ namespace TelraTor
                     EffectOptions.SetHotkey(ret);
 
                     if (FilterOptions == null)
-                        FilterOptions = new CaptureSettings();
+                        FilterOptions = new CaptureHost();
                     FilterOptions.SetHotkey(ret);
 
                     // A fresh control is created only to pass the hotkey through HotkeyDown; the
@@ -139,7 +139,7 @@ namespace TelraTor
                     EffectOptions.SetHotkey(Keys.F11);
 
                     if (FilterOptions == null)
-                        FilterOptions = new CaptureSettings();
+                        FilterOptions = new CaptureHost();
                     FilterOptions.SetHotkey(Keys.F11);
 
                     CaptureAreaOptionscntrl cntrl = new CaptureAreaOptionscntrl();
@@ -147,30 +147,29 @@ namespace TelraTor
                     AppState.LastHotkeyText = "F11";
                 }
 
-                FileInfo file1 = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649));
+                FileInfo file1 = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649));
                 if (file1.Exists)
                 {
 
                     // The tab index is read from the same settings file before any capture option;
                     // a missing or non-numeric value throws here and leaves every area option at
                     // its prior value.
-                    ListComboBox.SelectedIndex = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(23599), StringResourceTable.Get(23626), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649)).ToString());
+                    ListComboBox.SelectedIndex = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)).ToString());
                     IsCapturing = true;
-                    // The same parsed value is assigned to both CaptureSettings.AreaOptions and
-                    // CaptureHost.AreaOptions so the two stay identical; a value that does not
-                    // convert throws, and the catch below skips every later setting in this block.
-                    CaptureSettings.AreaOptions.AreaType = CaptureHost.AreaOptions.AreaType = ParseAreaType(iniFile.ReadValue(StringResourceTable.Get(49271), "AreaType", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649)));
-                    CaptureSettings.AreaOptions.DrawLineStyle = CaptureHost.AreaOptions.DrawLineStyle = ParseLineStyle(iniFile.ReadValue(StringResourceTable.Get(49271), "DrawLineStyle", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649)));
-                    CaptureSettings.AreaOptions.EllipseHeight = CaptureHost.AreaOptions.EllipseHeight = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "EllipseHeight", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649)));
-                    CaptureSettings.AreaOptions.EllipseWidth = CaptureHost.AreaOptions.EllipseWidth = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "EllipseWidth", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649)));
+                    // The parsed values go to the shared CaptureHost.AreaOptions; a value that does
+                    // not convert throws, and the catch below skips every later setting in this block.
+                    CaptureHost.AreaOptions.AreaType = ParseAreaType(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "AreaType", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)));
+                    CaptureHost.AreaOptions.DrawLineStyle = ParseLineStyle(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "DrawLineStyle", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)));
+                    CaptureHost.AreaOptions.EllipseHeight = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "EllipseHeight", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)));
+                    CaptureHost.AreaOptions.EllipseWidth = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "EllipseWidth", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)));
                     // Colours are stored as signed ARGB integers, so Color.FromArgb(-16777216)
                     // gives opaque black and 0 gives fully transparent black.
-                    CaptureSettings.AreaOptions.DrawLineColor = CaptureHost.AreaOptions.DrawLineColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "DrawLineColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649))));
-                    CaptureSettings.AreaOptions.FillBackgroundColor = CaptureHost.AreaOptions.FillBackgroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "FillBackgroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649))));
-                    CaptureSettings.AreaOptions.FillForegroundColor = CaptureHost.AreaOptions.FillForegroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "FillForegroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649))));
-                    CaptureSettings.AreaOptions.FillPattern = CaptureHost.AreaOptions.FillPattern = ParseFillPattern(iniFile.ReadValue(StringResourceTable.Get(49271), "FillPattern", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649)));
-                    CaptureSettings.AreaOptions.TextBackgroundColor = CaptureHost.AreaOptions.TextBackgroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "TextBackgroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649))));
-                    CaptureSettings.AreaOptions.TextForegroundColor = CaptureHost.AreaOptions.TextForegroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.Get(49271), "TextForegroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23649))));
+                    CaptureHost.AreaOptions.DrawLineColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "DrawLineColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649))));
+                    CaptureHost.AreaOptions.FillBackgroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "FillBackgroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649))));
+                    CaptureHost.AreaOptions.FillForegroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "FillForegroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649))));
+                    CaptureHost.AreaOptions.FillPattern = ParseFillPattern(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "FillPattern", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)));
+                    CaptureHost.AreaOptions.TextBackgroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "TextBackgroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649))));
+                    CaptureHost.AreaOptions.TextForegroundColor = Color.FromArgb(Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(49271), "TextForegroundColor", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649))));
                 }
                 else
                 {
@@ -202,16 +201,14 @@ namespace TelraTor
                     if (EffectOptions == null)
                         EffectOptions = new CaptureHost();
                     if (FilterOptions == null)
-                        FilterOptions = new CaptureSettings();
+                        FilterOptions = new CaptureHost();
                     // The dialog's result replaces CaptureHost.AreaOptions and is then shared with
-                    // CaptureSettings and the area-options control, so all three hold the same
-                    // options.
+                    // the area-options control, so both hold the same options.
                     CaptureHost.AreaOptions = CaptureHost.CaptureEngine.ShowCaptureAreaOptionsDialog(this, ScreenCaptureDialogFlags.None, CaptureHost.AreaOptions, false, null);
-                    CaptureSettings.AreaOptions = CaptureHost.AreaOptions;
                     CaptureAreaOptionscntrl.objAreaOptions = CaptureHost.AreaOptions;
                     if (AppState.IsDebugMode)
                     {
-                        AppState.Logger2.LogMessage(StringResourceTable.Get(54402));
+                        AppState.Logger2.LogMessage(StringResourceTable.ReadInternedString(54402));
                     }
                 }
             }
@@ -230,28 +227,27 @@ namespace TelraTor
                     if (EffectOptions == null)
                         EffectOptions = new CaptureHost();
                     if (FilterOptions == null)
-                        FilterOptions = new CaptureSettings();
+                        FilterOptions = new CaptureHost();
                     // The chosen capture options, including the hotkey, are shared the same way
                     // and the hotkey text is recorded for display.
                     CaptureHost.CaptureOptions = CaptureHost.CaptureEngine.ShowCaptureOptionsDialog(this, ScreenCaptureDialogFlags.None, CaptureHost.CaptureOptions, null);
-                    CaptureSettings.CaptureOptions = CaptureHost.CaptureOptions;
                     CaptureAreaOptionscntrl.options = CaptureHost.CaptureOptions;
                     AppState.LastHotkeyText = CaptureHost.CaptureOptions.Hotkey.ToString();
                     if (AppState.IsDebugMode)
                     {
-                        AppState.Logger2.LogMessage(StringResourceTable.Get(54475));
+                        AppState.Logger2.LogMessage(StringResourceTable.ReadInternedString(54475));
                     }
                 }
 
                 // The folder is created first because creating the hotkey file fails when its
                 // directory is absent.
-                DirectoryInfo dir = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23722));
+                DirectoryInfo dir = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23722));
                 if (!dir.Exists)
                 {
                     dir.Create();
                 }
 
-                TempFileInfo = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.Get(23757));
+                TempFileInfo = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23757));
                 // The old hotkey file is deleted and recreated empty before being written, so it
                 // only ever holds the latest hotkey name, which LoadCaptureOptions reads back.
                 TempFileInfo.Delete();

@@ -279,7 +279,7 @@ namespace TelraTor
 						FillCommand fillcmd = new FillCommand(new RasterColor(System.Drawing.Color.White));
 						fillcmd.Run(psviewer.rstrOriginalViewer.Image);
 
-						ViewerImageSynchronizer LdImage = new ViewerImageSynchronizer();
+						ViewerSynchronizer LdImage = new ViewerSynchronizer();
 						// Refreshes the bitmap previews so they match the cleared raster image.
 						LdImage.RefreshBackgroundPreview(psviewer.bmpViewerOriginal, bitmapViewer, psviewer.rstrOriginalViewer, rasterViewer);
 

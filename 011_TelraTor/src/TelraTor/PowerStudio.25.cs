@@ -90,10 +90,10 @@ namespace TelraTor
                             IniFile objIni = new IniFile();
                             // Convert.ToInt32 throws on a non-numeric value. The catch logs it and
                             // the list stays empty. A count of zero or less skips the loop.
-                            int iTotalTemplate = Convert.ToInt32(objIni.INIRead(strFileName, ConfigurationSettings.AppSettings["TOTALTEMPLATE"], Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + ConfigurationSettings.AppSettings["FOLDER_NAME"]));
+                            int iTotalTemplate = Convert.ToInt32(objIni.ReadValue(strFileName, ConfigurationSettings.AppSettings["TOTALTEMPLATE"], Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + ConfigurationSettings.AppSettings["FOLDER_NAME"]));
                             for (int i = 1; i <= iTotalTemplate; i++)
                             {
-                                string strSubFileName = objIni.INIRead(strFileName, i.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + ConfigurationSettings.AppSettings["FOLDER_NAME"]);
+                                string strSubFileName = objIni.ReadValue(strFileName, i.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + ConfigurationSettings.AppSettings["FOLDER_NAME"]);
                                 ThumbnailRenderer objFile = new ThumbnailRenderer();
                                 // A null bitmap means no thumbnail could be made for that entry.
                                 // It is still listed with a placeholder image only when
@@ -462,7 +462,7 @@ namespace TelraTor
                 if (errorReporter == null)
                     errorReporter = new ErrorReporter();
 
-                errorReporter.WriteErrorLog(ex.Message, "ToolstripClick", this.Name);
+                errorReporter.Report(ex.Message, "ToolstripClick", this.Name);
 
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
             }
@@ -551,7 +551,7 @@ namespace TelraTor
                 if (errorReporter == null)
                     errorReporter = new ErrorReporter();
 
-                errorReporter.WriteErrorLog(ex.Message, "ToolstripClick", this.Name);
+                errorReporter.Report(ex.Message, "ToolstripClick", this.Name);
             }
         }
     }

@@ -179,7 +179,7 @@ namespace TelraTor
                 // and is logged instead.
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(57982));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(57982));
                 }
             }
             catch (Exception exception1)
@@ -195,7 +195,7 @@ namespace TelraTor
                 Apply1080ViewerSize();
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(58118));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(58118));
                 }
             }
             catch (Exception exception1)
@@ -214,7 +214,7 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(58248));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(58248));
                 }
                 // BusyScope wraps the modal dialog and is disposed even if the dialog throws.
                 using (new BusyScope(true))
@@ -234,7 +234,7 @@ namespace TelraTor
                 AppState.IsPaintNeeded = false;
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(58317));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(58317));
                 }
             }
             catch (Exception exception1)
@@ -260,7 +260,7 @@ namespace TelraTor
                     AppState.IsPaintNeeded = false;
                     if (AppState.IsDebugMode)
                     {
-                        AppState.DebugLog.LogMessage(StringResourceTable.Get(58396));
+                        AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(58396));
                     }
                 }
                 else if (!this.ListButtonFive.Checked)
@@ -271,7 +271,7 @@ namespace TelraTor
                     AppState.IsPaintNeeded = false;
                     if (AppState.IsDebugMode)
                     {
-                        AppState.DebugLog.LogMessage(StringResourceTable.Get(58421));
+                        AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(58421));
                     }
                 }
             }
@@ -319,12 +319,12 @@ namespace TelraTor
                     this.ImageHeight = (int) ((((this.ImageHeight - 100) / 100f) * 412f) + 100f);
                 }
                 this.psviewer.rstrOriginalViewer.ScaleFactor = this.ImageHeight / 100f;
-                this.m_vOriginalViewerZoom.Text = this.ImageHeight.ToString() + StringResourceTable.Get(41424);
+                this.m_vOriginalViewerZoom.Text = this.ImageHeight.ToString() + StringResourceTable.ReadInternedString(41424);
                 // ScaleFactor and the label are then set again from the slider value, so the
                 // raster viewer ends at value/100, e.g. 1.5 for 150.
                 this.ImageHeight = this.m_vOriginalViewerZoom.Value;
                 this.psviewer.rstrOriginalViewer.ScaleFactor = this.ImageHeight / 100f;
-                this.m_vOriginalViewerZoom.Text = this.ImageHeight.ToString() + StringResourceTable.Get(41424);
+                this.m_vOriginalViewerZoom.Text = this.ImageHeight.ToString() + StringResourceTable.ReadInternedString(41424);
                 // The cursor is refreshed after the final scale is applied.
                 this.UpdateViewerCursor();
             }
@@ -404,7 +404,7 @@ namespace TelraTor
                 // pattern is cleared.
                 if (this.IsSaving)
                 {
-                    Regex regex = new Regex(StringResourceTable.Get(58444));
+                    Regex regex = new Regex(StringResourceTable.ReadInternedString(58444));
                     if (regex.IsMatch(this.zoomComboBox.Text))
                     {
                         this.zoomComboBox.Text = "";
@@ -472,7 +472,7 @@ namespace TelraTor
                     }
                     else if (this.psviewer.bmpViewerOriginal.Bitmap.IsGrayScale)
                     {
-                        DialogResult result1 = MessageBoxEx.Show(StringResourceTable.Get(58459), StringResourceTable.Get(6746), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        DialogResult result1 = MessageBoxEx.Show(StringResourceTable.ReadInternedString(58459), StringResourceTable.ReadInternedString(6746), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         this.ListButtonNine.Checked = false;
                         this.contentPanel.Controls.Clear();
                         this.mainSplitContainer.Panel2Collapsed = true;
@@ -493,7 +493,7 @@ namespace TelraTor
                 // The browser load runs asynchronously after this.
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.Get(58546));
+                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58546));
                 // The five flags differ for each help page; this page passes true in the last
                 // position.
                 this.m_v_PriorToThreeSliderHardBar(false, false, false, false, true);
@@ -510,14 +510,14 @@ namespace TelraTor
             {
                 // Paths are built by plain concatenation onto the base directory, so the resource
                 // string must carry no leading separator issue of its own.
-                FileInfo info1 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.Get(58627));
+                FileInfo info1 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.ReadInternedString(58627));
                 if (info1.Exists)
                 {
-                    FileInfo info2 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.Get(58627));
+                    FileInfo info2 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.ReadInternedString(58627));
                     if (info2.Exists)
                     {
                         // Process.Start opens the file with its associated shell program.
-                        Process process1 = Process.Start(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.Get(58627));
+                        Process process1 = Process.Start(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.ReadInternedString(58627));
                     }
                 }
             }
@@ -548,7 +548,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.Get(58654));
+                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58654));
                 this.m_v_PriorToThreeSliderHardBar(false, true, false, false, false);
             }
             catch (Exception exception1)
@@ -563,7 +563,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.Get(58711));
+                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58711));
                 this.m_v_PriorToThreeSliderHardBar(false, false, true, false, false);
             }
             catch (Exception exception1)
@@ -582,7 +582,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.Get(58654));
+                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58654));
                 this.ViewButtonSeven.Checked = false;
                 this.ViewButtonNine.Checked = true;
                 this.ViewButtonEight.Checked = false;
@@ -599,7 +599,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.Get(53454));
+                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(53454));
                 this.m_v_PriorToThreeSliderHardBar(false, false, false, true, false);
             }
             catch (Exception exception1)
@@ -614,7 +614,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.Get(58798));
+                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58798));
             }
             catch (Exception exception1)
             {
@@ -628,13 +628,13 @@ namespace TelraTor
             {
                 // The document named by 58853 is started only when both it and the file named by
                 // 58896 exist.
-                FileInfo info1 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.Get(58853));
+                FileInfo info1 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.ReadInternedString(58853));
                 if (info1.Exists)
                 {
-                    info1 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.Get(58896));
+                    info1 = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.ReadInternedString(58896));
                     if (info1.Exists)
                     {
-                        Process process1 = Process.Start(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.Get(58853));
+                        Process process1 = Process.Start(AppDomain.CurrentDomain.BaseDirectory + StringResourceTable.ReadInternedString(58853));
                     }
                 }
             }

@@ -1,4 +1,3 @@
-using ActionPowerStudio.Properties;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -24,31 +23,12 @@ using Aurigma.GraphicsMill.WinControls;
 using System.Linq;
 using ObroVik.MSO;
 using System.Windows;
-using System.Windows.Interop;
-using System.Windows.Media;
 using Microsoft.Win32;
 using DevComponents.DotNetBar.Controls;
-using ActionPowerStudio.AnimateImage;
-using Action.Common;
-using ActionPowerStudio.Common;
-using ActionPowerStudio.Splash;
-using AS.PowerImage;
-using Action.InstallServices;
-using Action.SystemConfig;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using PptPlaceholderType = Microsoft.Office.Interop.PowerPoint.PpPlaceholderType;
-using ShapeSize = PowerAction.Masking.ShapeSize;
-using PowerAction.Masking;
-using ActionPowerStudio.PptUtil;
 using System.Management;
-using PIB.PowerCore;
-using PIB.EntityFramework;
-using PIB.PowerCommon;
-using PIB.PowerAI;
-using PIB.PowerData;
-using PIB.PowerBI;
-using PowerAction.AnimateImage;
 using Support;
 
 namespace TelraTor
@@ -256,7 +236,7 @@ namespace TelraTor
                 if (!directoryInfo.Exists) {
                     directoryInfo.Create();
                 }
-                int n = this.WritePrivateProfileStringA(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), this.ListComboBox.SelectedIndex.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649));
+                int n = WritePrivateProfileStringA(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), this.ListComboBox.SelectedIndex.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649));
             }
             catch (Exception ex) {
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
@@ -328,7 +308,7 @@ namespace TelraTor
                 if (this.errorReporter == null) {
                     this.errorReporter = new ErrorReporter();
                 }
-                this.errorReporter.ReportError(ex.Message, StringResourceTable.ReadInternedString(59994), base.Name);
+                this.errorReporter.Report(ex.Message, StringResourceTable.ReadInternedString(59994), base.Name);
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
             }
         }
@@ -338,8 +318,8 @@ namespace TelraTor
             try {
                 // Stopping happens only when a capture exists and is active, so calling this
                 // repeatedly is harmless.
-                if (CaptureSettings.ActiveCapture != null && CaptureSettings.ActiveCapture.IsCaptureActive) {
-                    CaptureSettings.ActiveCapture.StopCapture();
+                if (CaptureHost.CaptureEngine != null && CaptureHost.CaptureEngine.IsCaptureActive) {
+                    CaptureHost.CaptureEngine.StopCapture();
                 }
             }
             catch (Exception ex) {
@@ -351,7 +331,7 @@ namespace TelraTor
         {
             try {
                 if (this.FilterOptions == null) {
-                    this.FilterOptions = new CaptureSettings();
+                    this.FilterOptions = new CaptureHost();
                 }
                 // The combo index maps in this order: 0 ActiveWindow, 1 FullScreen, 2
                 // SelectedObject, 3 Menu, 4 Rectangle, 5 Ellipse, 6 Triangle, 7 FreeHand.
@@ -360,35 +340,35 @@ namespace TelraTor
                 switch (this.ProgressComboBox.SelectedIndex) {
                     case 0:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.ActiveWindow);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.ActiveWindow);
                         break;
                     case 1:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.FullScreen);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.FullScreen);
                         break;
                     case 2:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.SelectedObject);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.SelectedObject);
                         break;
                     case 3:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.Menu);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.Menu);
                         break;
                     case 4:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.Rectangle);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.Rectangle);
                         break;
                     case 5:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.Ellipse);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.Ellipse);
                         break;
                     case 6:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.Triangle);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.Triangle);
                         break;
                     case 7:
                         this.FilterOptions.SetCaptureButton(this.FlipButton);
-                        this.FilterOptions.StartCapture(CaptureSettings.CaptureMode.FreeHand);
+                        this.FilterOptions.StartCapture(CaptureHost.CaptureMode.FreeHand);
                         break;
                 }
                 // A transparency layer requested earlier is applied only after the capture call.

@@ -6,6 +6,7 @@ using Leadtools.Codecs;
 using Leadtools.Twain;
 using System.IO;
 using Support;
+using LogicNP.CryptoLicensing;
 namespace TelraTor {
     public sealed partial class PowerStudio : Office2007RibbonForm {
         private void InitializeApplication() {
@@ -429,7 +430,7 @@ namespace TelraTor {
 		{
 		errorReporter = new ErrorReporter();
 		}
-        errorReporter.Application_ErrorLogging(ex.Message, StringResourceTable.ReadInternedString(40713), this.Name);
+        errorReporter.Report(ex.Message, StringResourceTable.ReadInternedString(40713), this.Name);
 		AppState.SessionHost.MainSession.LogError(ex.ToString());
 		// After a failure, startup is not retried. Any step after the one that threw is left
 		// undone.

@@ -28,46 +28,6 @@ namespace TelraTor
 
     public sealed partial class PowerStudio : DevComponents.DotNetBar.Office2007RibbonForm
     {
-        public PowerstudioViewers psviewer;        
-        
-        private ScreenCaptureAlert CaptureAlert;
-        private DevComponents.DotNetBar.ButtonItem SaveAsButton;
-        private DevComponents.DotNetBar.GalleryContainer StyleGallery;
-        private DevComponents.DotNetBar.RibbonTabItem rbnTabImage;
-        public DevComponents.DotNetBar.RibbonTabItem rbnTab3dText;
-        private DevComponents.DotNetBar.ExpandablePanel ListExpandablePanelOne;
-        private System.Windows.Forms.ListBox ListBoxOne;
-        private DevComponents.DotNetBar.ExpandablePanel ListExpandablePanelTwo;
-        private System.Windows.Forms.ListBox ListBoxTwo;
-        private DevComponents.DotNetBar.Controls.ComboBoxEx ListComboBox;
-        public DevComponents.DotNetBar.RibbonTabItem rbnTabSlideDesigner;
-        private DevComponents.DotNetBar.ButtonItem ImageButtonTwenty;
-        private DevComponents.DotNetBar.ButtonItem applyAndCloseItem;
-        private DevComponents.DotNetBar.ButtonItem recentItemOne;
-        private DevComponents.DotNetBar.ButtonItem recentItemTwo;
-        private DevComponents.DotNetBar.ButtonItem recentItemThree;
-        private DevComponents.DotNetBar.ButtonItem imageOpenButton;
-        private DevComponents.DotNetBar.ButtonItem imageSaveButton;
-        private DevComponents.DotNetBar.ButtonItem imageCloseButton;
-        private DevComponents.DotNetBar.ButtonItem effectItemOne;
-        private DevComponents.DotNetBar.ButtonItem effectItemTwo;
-        private DevComponents.DotNetBar.ButtonItem effectItemThree;
-        private System.Windows.Forms.SplitContainer mainSplitContainer;
-        private DevComponents.DotNetBar.LabelX primaryLabel;
-        private DevComponents.DotNetBar.LabelX secondaryLabel;
-        private DevComponents.DotNetBar.ExpandablePanel panelThree;
-        private System.Windows.Forms.ListBox folderListBox;
-        private DevComponents.DotNetBar.ButtonItem applyAllItem;
-        private DevComponents.DotNetBar.ExpandablePanel libraryPanel;
-        private System.Windows.Forms.ListBox categoryListBox;
-        private DevComponents.DotNetBar.ButtonItem keepPresentationItem;
-        private DevComponents.DotNetBar.ButtonItem excludeItem;
-        private DevComponents.DotNetBar.ButtonItem applyItem;
-        private System.Windows.Forms.ListBox backgroundSourceList;
-        private string currentFolderPath;
-        private string logoPath;
-        private string secondaryText;
-        private string footerText;
 
         /// <summary>
         /// To Activate 3DText Ribbon

@@ -16,12 +16,6 @@ using Microsoft.Win32;
 #endregion
 #region << Class >>
 using TelraTor.Class;
-using TelraTor.Orders.Common;
-using TelraTor.Orders.Properties;
-using TelraTor.Browser;
-using TelraTor.Render;
-using TelraTor.Printing;
-using TelraTor.Utility;
 using Leadtools.ImageProcessing.Core;
 using Leadtools.WinForms.CommonDialogs.File;
 using N3DTEXTLib;
@@ -58,8 +52,8 @@ namespace TelraTor
 						// The third argument is the settings file path, the same file the
 						// preference writes below go to. Both values are read before anything is
 						// written, so they hold what was saved before this dialog opened.
-						string saveLog = ini.IniReadValue("Log", "SaveLog", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Activation.Upload.Key");
-						string logLocation = ini.IniReadValue("Log", "Log_Location", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Activation.Upload.Key");
+						string saveLog = ini.ReadValue("Log", "SaveLog", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Activation.Upload.Key");
+						string logLocation = ini.ReadValue("Log", "Log_Location", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Activation.Upload.Key");
 
 						// Convert.ToBoolean accepts only "True" or "False", in any case and with
 						// surrounding spaces. Any other value throws, and the outer catch then
@@ -158,7 +152,7 @@ namespace TelraTor
 						IniFile ini;
 						ini = new IniFile();
 						// Debug mode and the active session follow the SaveLog value just written.
-						AppState.IsDebugMode = Convert.ToBoolean(ini.IniReadValue("Log", "SaveLog", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Activation.Upload.Key"));
+						AppState.IsDebugMode = Convert.ToBoolean(ini.ReadValue("Log", "SaveLog", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Activation.Upload.Key"));
 
 						if (AppState.IsDebugMode)
 						{
@@ -387,7 +381,7 @@ namespace TelraTor
 				if (errorReporter == null) { 
 					errorReporter = new ErrorReporter(); 
 				}
-				errorReporter.FrmLogError(ec.Message, "Exception1", this.Name);
+				errorReporter.Report(ec.Message, "Exception1", this.Name);
 				AppState.SessionHost.MainSession.LogError(ec.ToString());
 			}
         }

@@ -345,77 +345,77 @@ namespace TelraTor {
 				// only if the value written there reads back as a boolean.
 				IniFile crd = new IniFile(); 
 				// Add each button whose entry in the section is saved as true
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61446), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61446), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.NewButton);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61475), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61475), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.OpenButton);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61506), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61506), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.SlideButtonFour);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61543), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61543), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.SlideButtonThree);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61582), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61582), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.SaveButton);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61613), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61613), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.ViewButtonSeventeen);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61648), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61648), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.PrintButton);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61681), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61681), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.ProgressButtonFour);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61712), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61712), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.ProgressButtonFive);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61743), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61743), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.PasteButton);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61770), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61770), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.DeleteButton);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61805), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61805), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.SlideButtonOne);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61826), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61826), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.SlideButtonTwo);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61847), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61847), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.AdjustButtonTwo);
 				}
-				if (Convert.ToBoolean(crd.GetValueNew(section, StringResourceTable.ReadInternedString(61862), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
+				if (Convert.ToBoolean(crd.ReadValue(section, StringResourceTable.ReadInternedString(61862), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ StringResourceTable.ReadInternedString(40518))))
 				{
 					this.MainRibbon.AddItemToQuickAccessToolbar(this.AdjustButtonOne);

@@ -6,8 +6,6 @@ using Aurigma.GraphicsMill.WinControls;
 using Aurigma.GraphicsMill.Transforms;
 using Aurigma.GraphicsMill;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Metro;
-using DevComponents.DotNetBar.Metro.ColorTables;
 using TelraTor.Class;
 using Leadtools;
 using Leadtools.Codecs;

@@ -336,7 +336,7 @@ namespace TelraTor
                         if (ActionBackgroundfile.Exists)
                         {
                             IniFile objCreatexml = new IniFile();
-                            string isBackgroupvisiable = objCreatexml.GetValues("AMD/Background", "isVisiable", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ActionMagika Digital\SelraTor Digital Background Demo\PowerStudio.xml").ToString();
+                            string isBackgroupvisiable = objCreatexml.ReadXMLValue("AMD/Background", "isVisiable", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ActionMagika Digital\SelraTor Digital Background Demo\PowerStudio.xml").ToString();
                             // Convert.ToBoolean accepts only "True" or "False", ignoring case. Any
                             // other text throws FormatException, which is logged, and then no
                             // backgrounds load.

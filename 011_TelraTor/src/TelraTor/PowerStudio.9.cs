@@ -284,7 +284,7 @@ namespace TelraTor
                                 // An index outside the combo's range makes SelectedIndex throw.
                                 // Either way the catch logs it and SetCustomizeModeFlags below is
                                 // not reached.
-                                ProgressComboBox.SelectedIndex = Convert.ToInt32(iniFile.configkeyRead(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)).ToString());
+                                ProgressComboBox.SelectedIndex = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)).ToString());
                                 IsCapturing = true;
                             }
 
@@ -653,7 +653,7 @@ namespace TelraTor
                                 // The board-size restore repeats the Image branch but fills
                                 // ListComboBox instead. The same IsCapturing handling and the same
                                 // failure cases apply.
-                                ListComboBox.SelectedIndex = Convert.ToInt32(iniFile.configkeyRead(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)).ToString());
+                                ListComboBox.SelectedIndex = Convert.ToInt32(iniFile.ReadValue(StringResourceTable.ReadInternedString(23599), StringResourceTable.ReadInternedString(23626), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResourceTable.ReadInternedString(23649)).ToString());
                                 IsCapturing = true;
                             }
 

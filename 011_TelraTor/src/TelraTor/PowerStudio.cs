@@ -48,9 +48,9 @@ namespace TelraTor
 		/// </summary>
 		private Support.CaptureHost EffectOptions;
 		/// <summary>
-		/// The name says filter options, but the declared type is Support.CaptureSettings.
+		/// The name says filter options, but the declared type is Support.CaptureHost.
 		/// </summary>
-		private Support.CaptureSettings FilterOptions;
+		private Support.CaptureHost FilterOptions;
 		private bool IsCapturing;
 		/// <summary>
 		/// These three LEADTOOLS enums (area type, line style and fill pattern) describe the

@@ -188,7 +188,7 @@ namespace TelraTor
                 {
                     this.errorReporter = new Support.ErrorReporter();
                 }
-                this.errorReporter.messageBox(exception.Message, "ParentForm_ViewerControl_OnFileOpenException", base.Name);
+                this.errorReporter.ShowError(exception.Message, "ParentForm_ViewerControl_OnFileOpenException", base.Name);
                 Support.AppState.SessionHost.MainSession.LogError(exception.ToString());
             }
         }

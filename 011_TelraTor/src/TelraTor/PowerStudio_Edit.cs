@@ -10,7 +10,6 @@ using ObroVik.MSO;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Win32;
 using DevComponents.DotNetBar;
-using ActionPowerStudio.Properties;
 using Leadtools;
 using Leadtools.Codecs;
 using Leadtools.WinForms;
@@ -26,12 +25,12 @@ namespace TelraTor
                 // Runs only when the layout path equals the Personal folder plus a looked-up
                 // segment plus the layout's own file name, so a save elsewhere adds no thumbnail;
                 // any exception from the comparison or the work below is caught and logged.
-                if (this.layoutName == Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Support.StringLookup.Get(50349) +
+                if (this.layoutName == Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Support.StringResourceTable.ReadInternedString(50349) +
                         this.layoutName.Substring(this.layoutName.LastIndexOf("\\") + 1))
                 {
                     // The rendered bitmap goes to the layout path with a looked-up suffix
                     // appended, so it sits beside the layout file rather than replacing it.
-                    string _SFN4 = this.layoutName + Support.StringLookup.Get(50233);
+                    string _SFN4 = this.layoutName + Support.StringResourceTable.ReadInternedString(50233);
                     
                     object _SFN5 = new object();
                     // SaveBitmapImage takes the file name by reference as an object, so the string
@@ -54,7 +53,7 @@ namespace TelraTor
                     // The Graphics Mill bitmap is cast to a System.Drawing bitmap and copied, so
                     // it can be saved with the framework's own Save.
                     System.Drawing.Bitmap _CWA1 = new Bitmap((System.Drawing.Bitmap)_CBS1);
-                    _CWA1.Save(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Support.StringLookup.Get(50430) + _WS + ".jpg");
+                    _CWA1.Save(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Support.StringResourceTable.ReadInternedString(50430) + _WS + ".jpg");
                     
                     // The list item is added only when this button is checked and the third item
                     // from the end of ListBoxOne is selected, so the thumbnail joins the
@@ -63,7 +62,7 @@ namespace TelraTor
                     {
                         if (backgroundSourceList.SelectedIndex == 0)
                         {
-                            string _SFN = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Support.StringLookup.Get(50430) + _WS + ".jpg";
+                            string _SFN = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Support.StringResourceTable.ReadInternedString(50430) + _WS + ".jpg";
                             RasterImage _SI = rasterCodecs.Load(_SFN);
                             // The list item shows the thumbnail jpg, while its Tag holds the
                             // full-size export path set just below.
@@ -129,13 +128,13 @@ namespace TelraTor
                                     CreateLayeredThumbnail();
                                     if (Support.AppState.IsDebugMode == true)
                                     {
-                                        Support.AppState.DebugLog2.LogMessage(Support.StringLookup.Get(50568) + this.currentLayeredPath);
+                                        Support.AppState.DebugLog2.LogMessage(Support.StringResourceTable.ReadInternedString(50568) + this.currentLayeredPath);
                                     }
                                 }
                             }
                             else if (this.IsPrinting == true)
                             {
-                                DialogResult _RDR = MessageBoxEx.Show(Support.StringLookup.Get(50645),
+                                DialogResult _RDR = MessageBoxEx.Show(Support.StringResourceTable.ReadInternedString(50645),
                                     "Load Image File Or Cancel",
                                     MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Information);
@@ -146,7 +145,7 @@ namespace TelraTor
                                     CreateLayeredThumbnail();
                                     if (Support.AppState.IsDebugMode == true)
                                     {
-                                        Support.AppState.DebugLog2.LogMessage(Support.StringLookup.Get(50568) + this.currentLayeredPath);
+                                        Support.AppState.DebugLog2.LogMessage(Support.StringResourceTable.ReadInternedString(50568) + this.currentLayeredPath);
                                     }
                                 }
                             }
@@ -190,7 +189,7 @@ namespace TelraTor
                                     Support.AppState.IsPaintNeeded = true;
                                     if (Support.AppState.IsDebugMode == true)
                                     {
-                                        Support.AppState.DebugLog.LogMessage(Support.StringLookup.Get(50726) + this.layoutName);
+                                        Support.AppState.DebugLog.LogMessage(Support.StringResourceTable.ReadInternedString(50726) + this.layoutName);
                                     }
                                 }
                             }
@@ -201,7 +200,7 @@ namespace TelraTor
                                 // when the user answers OK.
                                 _OSFN = this.layoutName;
 
-                                DialogResult _RDR = MessageBoxEx.Show(Support.StringLookup.Get(50645),
+                                DialogResult _RDR = MessageBoxEx.Show(Support.StringResourceTable.ReadInternedString(50645),
                                     "Load Image File Or Cancel",
                                     MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Information);
@@ -218,7 +217,7 @@ namespace TelraTor
                                     
                                     if (Support.AppState.IsDebugMode == true)
                                     {
-                                        Support.AppState.DebugLog.LogMessage(Support.StringLookup.Get(50726) + this.layoutName);
+                                        Support.AppState.DebugLog.LogMessage(Support.StringResourceTable.ReadInternedString(50726) + this.layoutName);
                                     }
                                 }
                             }
@@ -239,7 +238,7 @@ namespace TelraTor
                                 // The filter comes from the string lookup, so the formats offered
                                 // here depend on that resource, not on the fixed list used for
                                 // layers.
-                                SaveFileDialog.Filter = Support.StringLookup.Get(1022);
+                                SaveFileDialog.Filter = Support.StringResourceTable.ReadInternedString(1022);
                                 SaveFileDialog.FileName = "";
                                 SaveFileDialog.FilterIndex = 1;
                                 CreateUserDirectories();
@@ -258,13 +257,13 @@ namespace TelraTor
 
                                     if (Support.AppState.IsDebugMode == true)
                                     {
-                                        Support.AppState.Logger2.LogMessage(Support.StringLookup.Get(50791) + this.currentImagePath);
+                                        Support.AppState.Logger2.LogMessage(Support.StringResourceTable.ReadInternedString(50791) + this.currentImagePath);
                                     }
                                 }
                             }
                             else if (this.IsOpeningFile == true)
                             {
-                                DialogResult _RDR = MessageBoxEx.Show(Support.StringLookup.Get(50645),
+                                DialogResult _RDR = MessageBoxEx.Show(Support.StringResourceTable.ReadInternedString(50645),
                                     "Load Image File Or Cancel",
                                     MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Information);
@@ -277,7 +276,7 @@ namespace TelraTor
                                     
                                     if (Support.AppState.IsDebugMode == true)
                                     {
-                                        Support.AppState.Logger2.LogMessage(Support.StringLookup.Get(50791) + this.currentImagePath);
+                                        Support.AppState.Logger2.LogMessage(Support.StringResourceTable.ReadInternedString(50791) + this.currentImagePath);
                                     }
                                 }
                             }
@@ -298,7 +297,7 @@ namespace TelraTor
                 }
                 else
                 {
-                    DevComponents.DotNetBar.MessageBoxEx.Show(Support.StringLookup.Get(50870), Support.StringLookup.Get(6746),
+                    DevComponents.DotNetBar.MessageBoxEx.Show(Support.StringResourceTable.ReadInternedString(50870), Support.StringResourceTable.ReadInternedString(6746),
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
@@ -320,7 +319,7 @@ namespace TelraTor
                 // viewer image.
                 if (rbnTabSlideDesigner.Checked == false && rbnTabImage.Checked == false && rbnTab3dText.Checked == false)
                 {
-                    DevComponents.DotNetBar.MessageBoxEx.Show(Support.StringLookup.Get(50870), Support.StringLookup.Get(6746),
+                    DevComponents.DotNetBar.MessageBoxEx.Show(Support.StringResourceTable.ReadInternedString(50870), Support.StringResourceTable.ReadInternedString(6746),
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -354,7 +353,7 @@ namespace TelraTor
                                 SwapItemTexts(SaveFileDialog.FileName, imageOpenButton, imageSaveButton, imageCloseButton);
                                 if (Support.AppState.IsDebugMode == true)
                                 {
-                                    Support.AppState.DebugLog2.LogMessage(Support.StringLookup.Get(50568) + this.currentLayeredPath);
+                                    Support.AppState.DebugLog2.LogMessage(Support.StringResourceTable.ReadInternedString(50568) + this.currentLayeredPath);
                                 }
                             }
                         }
@@ -387,7 +386,7 @@ namespace TelraTor
                                 Support.AppState.IsPaintNeeded = true;
                                 if (Support.AppState.IsDebugMode == true)
                                 {
-                                    Support.AppState.DebugLog.LogMessage(Support.StringLookup.Get(50726) + this.layoutName);
+                                    Support.AppState.DebugLog.LogMessage(Support.StringResourceTable.ReadInternedString(50726) + this.layoutName);
                                 }
                             }
                         }
@@ -400,7 +399,7 @@ namespace TelraTor
                     {
                         try
                         {
-                            SaveFileDialog.Filter = Support.StringLookup.Get(1022);
+                            SaveFileDialog.Filter = Support.StringResourceTable.ReadInternedString(1022);
                             SaveFileDialog.FilterIndex = 1;
                             SaveFileDialog.InitialDirectory = this.currentPage;
 
@@ -414,7 +413,7 @@ namespace TelraTor
                                 Support.AppState.IsProcessing = true;
                                 if (Support.AppState.IsDebugMode == true)
                                 {
-                                    Support.AppState.Logger2.LogMessage(Support.StringLookup.Get(50791) + this.currentImagePath);
+                                    Support.AppState.Logger2.LogMessage(Support.StringResourceTable.ReadInternedString(50791) + this.currentImagePath);
                                 }
                             }
                         }

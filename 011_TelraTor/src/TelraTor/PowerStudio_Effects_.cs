@@ -6,7 +6,6 @@ using DevComponents.DotNetBar;
 using System.Drawing;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Drawing.Drawing2D;
-using DalvaRen;
 
 
 namespace TelraTor

@@ -721,7 +721,7 @@ namespace TelraTor
                 // The host name comes from the resource table. Any exception from the lookup,
                 // whether a network or resolution error, gives false, so false does not tell
                 // "offline" apart from "name not found".
-                Dns.GetHostByName(Support.StringResourceTable.Get(145305));
+                Dns.GetHostByName(Support.StringResourceTable.ReadInternedString(145305));
                 return true;
             }
             catch (Exception)
@@ -1003,7 +1003,7 @@ namespace TelraTor
             }
             else
             {
-                Messager.ShowInformation(this, Support.StringResourceTable.Get(50870));
+                Messager.ShowInformation(this, Support.StringResourceTable.ReadInternedString(50870));
             }
 
             // The processing flag is set on every path, whether the image was saved, the dialog
@@ -1173,7 +1173,7 @@ namespace TelraTor
             this.printPreviewMenuItem,
             this.menuSeparator2,
             this.auxMenuItem});
-            this._3dtextMenuStrip.Name = Support.StringResourceTable.Get(136696);
+            this._3dtextMenuStrip.Name = Support.StringResourceTable.ReadInternedString(136696);
             this._3dtextMenuStrip.ShowCheckMargin = true;
             this._3dtextMenuStrip.ShowImageMargin = false;
             this._3dtextMenuStrip.Size = new System.Drawing.Size(173, 148);
@@ -1181,48 +1181,48 @@ namespace TelraTor
             // 
             // importExportMenuItem
             // 
-            this.importExportMenuItem.Name = Support.StringResourceTable.Get(145346);
+            this.importExportMenuItem.Name = Support.StringResourceTable.ReadInternedString(145346);
             this.importExportMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.importExportMenuItem.Text = Support.StringResourceTable.Get(145379);
+            this.importExportMenuItem.Text = Support.StringResourceTable.ReadInternedString(145379);
             this.importExportMenuItem.Visible = false;
             this.importExportMenuItem.Click += new System.EventHandler(this.Properties_3d_IMPORTSETTINGS);
             // 
             // backgroundMenuItem
             // 
-            this.backgroundMenuItem.Name = Support.StringResourceTable.Get(145406);
+            this.backgroundMenuItem.Name = Support.StringResourceTable.ReadInternedString(145406);
             this.backgroundMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.backgroundMenuItem.Text = Support.StringResourceTable.Get(145461);
+            this.backgroundMenuItem.Text = Support.StringResourceTable.ReadInternedString(145461);
             this.backgroundMenuItem.Click += new System.EventHandler(this.Properties_3d_Background_Click);
             // 
             // materialMenuItem
             // 
-            this.materialMenuItem.Name = Support.StringResourceTable.Get(145484);
+            this.materialMenuItem.Name = Support.StringResourceTable.ReadInternedString(145484);
             this.materialMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.materialMenuItem.Text = Support.StringResourceTable.Get(145535);
+            this.materialMenuItem.Text = Support.StringResourceTable.ReadInternedString(145535);
             this.materialMenuItem.Click += new System.EventHandler(this.Properties_3D_Material_Click);
             // 
             // mouseResponseMenuItem
             // 
-            this.mouseResponseMenuItem.Name = Support.StringResourceTable.Get(145552);
+            this.mouseResponseMenuItem.Name = Support.StringResourceTable.ReadInternedString(145552);
             this.mouseResponseMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.mouseResponseMenuItem.Text = Support.StringResourceTable.Get(145613);
+            this.mouseResponseMenuItem.Text = Support.StringResourceTable.ReadInternedString(145613);
             this.mouseResponseMenuItem.Click += new System.EventHandler(this.Properties_3d_Mouseresponse_Click);
             // 
             // menuSeparator1
             // 
-            this.menuSeparator1.Name = Support.StringResourceTable.Get(137757);
+            this.menuSeparator1.Name = Support.StringResourceTable.ReadInternedString(137757);
             this.menuSeparator1.Size = new System.Drawing.Size(169, 6);
             // 
             // printPreviewMenuItem
             // 
-            this.printPreviewMenuItem.Name = Support.StringResourceTable.Get(145642);
+            this.printPreviewMenuItem.Name = Support.StringResourceTable.ReadInternedString(145642);
             this.printPreviewMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.printPreviewMenuItem.Text = Support.StringResourceTable.Get(145701);
+            this.printPreviewMenuItem.Text = Support.StringResourceTable.ReadInternedString(145701);
             this.printPreviewMenuItem.Click += new System.EventHandler(this.Printpreview_Click);
             // 
             // menuSeparator2
             // 
-            this.menuSeparator2.Name = Support.StringResourceTable.Get(137974);
+            this.menuSeparator2.Name = Support.StringResourceTable.ReadInternedString(137974);
             this.menuSeparator2.Size = new System.Drawing.Size(169, 6);
             // 
             // auxMenuItem
@@ -1230,22 +1230,22 @@ namespace TelraTor
             this.auxMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.view3dMenuItem,
             this.lightModelMenuItem});
-            this.auxMenuItem.Name = Support.StringResourceTable.Get(145728);
+            this.auxMenuItem.Name = Support.StringResourceTable.ReadInternedString(145728);
             this.auxMenuItem.Size = new System.Drawing.Size(172, 22);
-            this.auxMenuItem.Text = Support.StringResourceTable.Get(145797);
+            this.auxMenuItem.Text = Support.StringResourceTable.ReadInternedString(145797);
             // 
             // view3dMenuItem
             // 
-            this.view3dMenuItem.Name = Support.StringResourceTable.Get(145834);
+            this.view3dMenuItem.Name = Support.StringResourceTable.ReadInternedString(145834);
             this.view3dMenuItem.Size = new System.Drawing.Size(123, 22);
-            this.view3dMenuItem.Text = Support.StringResourceTable.Get(145879);
+            this.view3dMenuItem.Text = Support.StringResourceTable.ReadInternedString(145879);
             this.view3dMenuItem.Click += new System.EventHandler(this.Properties_3d_3DVIEW_Click);
             // 
             // lightModelMenuItem
             // 
-            this.lightModelMenuItem.Name = Support.StringResourceTable.Get(145894);
+            this.lightModelMenuItem.Name = Support.StringResourceTable.ReadInternedString(145894);
             this.lightModelMenuItem.Size = new System.Drawing.Size(123, 22);
-            this.lightModelMenuItem.Text = Support.StringResourceTable.Get(145941);
+            this.lightModelMenuItem.Text = Support.StringResourceTable.ReadInternedString(145941);
             this.lightModelMenuItem.Click += new System.EventHandler(this.Properties_3d_LightModel_Click);
             // 
             // dotNetBarManager
@@ -1263,7 +1263,7 @@ namespace TelraTor
             this.dotNetBarManager.DefinitionName = "";
             this.dotNetBarManager.EnableFullSizeDock = false;
             this.dotNetBarManager.LeftDockSite = this.barLeftDockSite;
-            this.dotNetBarManager.LicenseKey = Support.StringResourceTable.Get(23466);
+            this.dotNetBarManager.LicenseKey = Support.StringResourceTable.ReadInternedString(23466);
             this.dotNetBarManager.ParentForm = null;
             this.dotNetBarManager.ParentUserControl = this;
             this.dotNetBarManager.RightDockSite = this.barRightDockSite;
@@ -1280,7 +1280,7 @@ namespace TelraTor
             this.barBottomDockSite.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.barBottomDockSite.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
             this.barBottomDockSite.Location = new System.Drawing.Point(0, 669);
-            this.barBottomDockSite.Name = Support.StringResourceTable.Get(134352);
+            this.barBottomDockSite.Name = Support.StringResourceTable.ReadInternedString(134352);
             this.barBottomDockSite.Size = new System.Drawing.Size(1128, 0);
             this.barBottomDockSite.TabIndex = 4;
             this.barBottomDockSite.TabStop = false;
@@ -1291,7 +1291,7 @@ namespace TelraTor
             this.barLeftDockSite.Dock = System.Windows.Forms.DockStyle.Left;
             this.barLeftDockSite.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
             this.barLeftDockSite.Location = new System.Drawing.Point(0, 0);
-            this.barLeftDockSite.Name = Support.StringResourceTable.Get(132555);
+            this.barLeftDockSite.Name = Support.StringResourceTable.ReadInternedString(132555);
             this.barLeftDockSite.Size = new System.Drawing.Size(0, 669);
             this.barLeftDockSite.TabIndex = 1;
             this.barLeftDockSite.TabStop = false;
@@ -1304,15 +1304,15 @@ namespace TelraTor
             this.barRightDockSite.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer(new DevComponents.DotNetBar.DocumentBaseContainer[] {
             ((DevComponents.DotNetBar.DocumentBaseContainer)(new DevComponents.DotNetBar.DocumentBarContainer(this.bar3dTextControls, 301, 669)))}, DevComponents.DotNetBar.eOrientation.Horizontal);
             this.barRightDockSite.Location = new System.Drawing.Point(824, 0);
-            this.barRightDockSite.Name = Support.StringResourceTable.Get(134371);
+            this.barRightDockSite.Name = Support.StringResourceTable.ReadInternedString(134371);
             this.barRightDockSite.Size = new System.Drawing.Size(304, 669);
             this.barRightDockSite.TabIndex = 2;
             this.barRightDockSite.TabStop = false;
             // 
             // bar3dTextControls
             // 
-            this.bar3dTextControls.AccessibleDescription = Support.StringResourceTable.Get(145954);
-            this.bar3dTextControls.AccessibleName = Support.StringResourceTable.Get(103016);
+            this.bar3dTextControls.AccessibleDescription = Support.StringResourceTable.ReadInternedString(145954);
+            this.bar3dTextControls.AccessibleName = Support.StringResourceTable.ReadInternedString(103016);
             this.bar3dTextControls.AccessibleRole = System.Windows.Forms.AccessibleRole.ToolBar;
             this.bar3dTextControls.AutoSyncBarCaption = true;
             this.bar3dTextControls.CloseSingleTab = true;
@@ -1323,14 +1323,14 @@ namespace TelraTor
             this.bar3dTextControls.ItemSpacing = 1;
             this.bar3dTextControls.LayoutType = DevComponents.DotNetBar.eLayoutType.DockContainer;
             this.bar3dTextControls.Location = new System.Drawing.Point(3, 0);
-            this.bar3dTextControls.Name = Support.StringResourceTable.Get(146021);
+            this.bar3dTextControls.Name = Support.StringResourceTable.ReadInternedString(146021);
             this.bar3dTextControls.SaveLayoutChanges = false;
             this.bar3dTextControls.Size = new System.Drawing.Size(301, 669);
             this.bar3dTextControls.Stretch = true;
             this.bar3dTextControls.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.bar3dTextControls.TabIndex = 0;
             this.bar3dTextControls.TabStop = false;
-            this.bar3dTextControls.Text = Support.StringResourceTable.Get(43166);
+            this.bar3dTextControls.Text = Support.StringResourceTable.ReadInternedString(43166);
             this.bar3dTextControls.Visible = false;
             this.bar3dTextControls.Resize += new System.EventHandler(this.Pnl3d_Resize);
             // 
@@ -1339,7 +1339,7 @@ namespace TelraTor
             this.panelDockContainer3dControls.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.panelDockContainer3dControls.Controls.Add(this.pnl3dControls);
             this.panelDockContainer3dControls.Location = new System.Drawing.Point(3, 23);
-            this.panelDockContainer3dControls.Name = Support.StringResourceTable.Get(133636);
+            this.panelDockContainer3dControls.Name = Support.StringResourceTable.ReadInternedString(133636);
             this.panelDockContainer3dControls.Size = new System.Drawing.Size(295, 643);
             this.panelDockContainer3dControls.Style.Alignment = System.Drawing.StringAlignment.Center;
             this.panelDockContainer3dControls.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
@@ -1355,7 +1355,7 @@ namespace TelraTor
             this.pnl3dControls.BackColor = System.Drawing.Color.White;
             this.pnl3dControls.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnl3dControls.Location = new System.Drawing.Point(0, 0);
-            this.pnl3dControls.Name = Support.StringResourceTable.Get(146056);
+            this.pnl3dControls.Name = Support.StringResourceTable.ReadInternedString(146056);
             this.pnl3dControls.Size = new System.Drawing.Size(295, 643);
             this.pnl3dControls.TabIndex = 8;
             // 
@@ -1363,15 +1363,15 @@ namespace TelraTor
             // 
             this.dockContainer3dControls.Control = this.panelDockContainer3dControls;
             this.dockContainer3dControls.DefaultFloatingSize = new System.Drawing.Size(300, 400);
-            this.dockContainer3dControls.Name = Support.StringResourceTable.Get(146083);
-            this.dockContainer3dControls.Text = Support.StringResourceTable.Get(43166);
+            this.dockContainer3dControls.Name = Support.StringResourceTable.ReadInternedString(146083);
+            this.dockContainer3dControls.Text = Support.StringResourceTable.ReadInternedString(43166);
             // 
             // toolbarBottomDockSite
             // 
             this.toolbarBottomDockSite.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.toolbarBottomDockSite.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.toolbarBottomDockSite.Location = new System.Drawing.Point(0, 669);
-            this.toolbarBottomDockSite.Name = Support.StringResourceTable.Get(136312);
+            this.toolbarBottomDockSite.Name = Support.StringResourceTable.ReadInternedString(136312);
             this.toolbarBottomDockSite.Size = new System.Drawing.Size(1128, 0);
             this.toolbarBottomDockSite.TabIndex = 8;
             this.toolbarBottomDockSite.TabStop = false;
@@ -1381,7 +1381,7 @@ namespace TelraTor
             this.toolbarLeftDockSite.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.toolbarLeftDockSite.Dock = System.Windows.Forms.DockStyle.Left;
             this.toolbarLeftDockSite.Location = new System.Drawing.Point(0, 0);
-            this.toolbarLeftDockSite.Name = Support.StringResourceTable.Get(136331);
+            this.toolbarLeftDockSite.Name = Support.StringResourceTable.ReadInternedString(136331);
             this.toolbarLeftDockSite.Size = new System.Drawing.Size(0, 669);
             this.toolbarLeftDockSite.TabIndex = 5;
             this.toolbarLeftDockSite.TabStop = false;
@@ -1391,7 +1391,7 @@ namespace TelraTor
             this.toolbarRightDockSite.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.toolbarRightDockSite.Dock = System.Windows.Forms.DockStyle.Right;
             this.toolbarRightDockSite.Location = new System.Drawing.Point(1128, 0);
-            this.toolbarRightDockSite.Name = Support.StringResourceTable.Get(136350);
+            this.toolbarRightDockSite.Name = Support.StringResourceTable.ReadInternedString(136350);
             this.toolbarRightDockSite.Size = new System.Drawing.Size(0, 669);
             this.toolbarRightDockSite.TabIndex = 6;
             this.toolbarRightDockSite.TabStop = false;
@@ -1401,7 +1401,7 @@ namespace TelraTor
             this.toolbarTopDockSite.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.toolbarTopDockSite.Dock = System.Windows.Forms.DockStyle.Top;
             this.toolbarTopDockSite.Location = new System.Drawing.Point(0, 0);
-            this.toolbarTopDockSite.Name = Support.StringResourceTable.Get(136369);
+            this.toolbarTopDockSite.Name = Support.StringResourceTable.ReadInternedString(136369);
             this.toolbarTopDockSite.Size = new System.Drawing.Size(1128, 0);
             this.toolbarTopDockSite.TabIndex = 7;
             this.toolbarTopDockSite.TabStop = false;
@@ -1412,7 +1412,7 @@ namespace TelraTor
             this.barTopDockSite.Dock = System.Windows.Forms.DockStyle.Top;
             this.barTopDockSite.DocumentDockContainer = new DevComponents.DotNetBar.DocumentDockContainer();
             this.barTopDockSite.Location = new System.Drawing.Point(0, 0);
-            this.barTopDockSite.Name = Support.StringResourceTable.Get(136388);
+            this.barTopDockSite.Name = Support.StringResourceTable.ReadInternedString(136388);
             this.barTopDockSite.Size = new System.Drawing.Size(1128, 0);
             this.barTopDockSite.TabIndex = 3;
             this.barTopDockSite.TabStop = false;
@@ -1423,7 +1423,7 @@ namespace TelraTor
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.rstrImgListBackground.BackColor = System.Drawing.Color.White;
-            this.rstrImgListBackground.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.Get(146130))));
+            this.rstrImgListBackground.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.ReadInternedString(146130))));
             this.rstrImgListBackground.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.rstrImgListBackground.ImeMode = System.Windows.Forms.ImeMode.On;
             this.rstrImgListBackground.ItemBackColor = System.Drawing.Color.Black;
@@ -1434,7 +1434,7 @@ namespace TelraTor
             this.rstrImgListBackground.ItemSpacingSize = new System.Drawing.Size(20, 20);
             this.rstrImgListBackground.Location = new System.Drawing.Point(48, 0);
             this.rstrImgListBackground.Margin = new System.Windows.Forms.Padding(0);
-            this.rstrImgListBackground.Name = Support.StringResourceTable.Get(146205);
+            this.rstrImgListBackground.Name = Support.StringResourceTable.ReadInternedString(146205);
             this.rstrImgListBackground.ScrollStyle = Leadtools.WinForms.RasterImageListScrollStyle.Default;
             this.rstrImgListBackground.ShowItemText = false;
             this.rstrImgListBackground.Size = new System.Drawing.Size(728, 670);
@@ -1450,10 +1450,10 @@ namespace TelraTor
             this.lblrstrOrigianalImg.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblrstrOrigianalImg.ForeColor = System.Drawing.Color.White;
             this.lblrstrOrigianalImg.Location = new System.Drawing.Point(0, 0);
-            this.lblrstrOrigianalImg.Name = Support.StringResourceTable.Get(146248);
+            this.lblrstrOrigianalImg.Name = Support.StringResourceTable.ReadInternedString(146248);
             this.lblrstrOrigianalImg.Size = new System.Drawing.Size(824, 23);
             this.lblrstrOrigianalImg.TabIndex = 1;
-            this.lblrstrOrigianalImg.Text = Support.StringResourceTable.Get(146287);
+            this.lblrstrOrigianalImg.Text = Support.StringResourceTable.ReadInternedString(146287);
             // 
             // rstrOriginalViewer
             // 
@@ -1463,7 +1463,7 @@ namespace TelraTor
             this.rstrOriginalViewer.EnableScrollingInterface = true;
             this.rstrOriginalViewer.HorizontalAlignMode = Leadtools.RasterPaintAlignMode.Center;
             this.rstrOriginalViewer.Location = new System.Drawing.Point(0, 23);
-            this.rstrOriginalViewer.Name = Support.StringResourceTable.Get(146328);
+            this.rstrOriginalViewer.Name = Support.StringResourceTable.ReadInternedString(146328);
             this.rstrOriginalViewer.Size = new System.Drawing.Size(824, 646);
             this.rstrOriginalViewer.TabIndex = 0;
             this.rstrOriginalViewer.VerticalAlignMode = Leadtools.RasterPaintAlignMode.Center;
@@ -1479,7 +1479,7 @@ namespace TelraTor
             this.rstrTempImageCopyFavourites.HorizontalAlignMode = Leadtools.RasterPaintAlignMode.Center;
             this.rstrTempImageCopyFavourites.InteractiveMode = Leadtools.WinForms.RasterViewerInteractiveMode.RubberBand;
             this.rstrTempImageCopyFavourites.Location = new System.Drawing.Point(0, 23);
-            this.rstrTempImageCopyFavourites.Name = Support.StringResourceTable.Get(146365);
+            this.rstrTempImageCopyFavourites.Name = Support.StringResourceTable.ReadInternedString(146365);
             this.rstrTempImageCopyFavourites.Size = new System.Drawing.Size(824, 646);
             this.rstrTempImageCopyFavourites.TabIndex = 4;
             this.rstrTempImageCopyFavourites.VerticalAlignMode = Leadtools.RasterPaintAlignMode.Center;
@@ -1492,7 +1492,7 @@ namespace TelraTor
             this.MultiLayerbmpViewer.Location = new System.Drawing.Point(0, 23);
             this.MultiLayerbmpViewer.MaxUndoStepCount = 25;
             this.MultiLayerbmpViewer.MultipleVObjectsTransformationEnabled = true;
-            this.MultiLayerbmpViewer.Name = Support.StringResourceTable.Get(146420);
+            this.MultiLayerbmpViewer.Name = Support.StringResourceTable.ReadInternedString(146420);
             this.MultiLayerbmpViewer.Size = new System.Drawing.Size(824, 646);
             this.MultiLayerbmpViewer.TabIndex = 3;
             this.MultiLayerbmpViewer.UndoRedoEnabled = false;
@@ -1514,7 +1514,7 @@ namespace TelraTor
             this.bmpViewerTempSave.BackColor = System.Drawing.Color.Black;
             this.bmpViewerTempSave.Dock = System.Windows.Forms.DockStyle.Fill;
             this.bmpViewerTempSave.Location = new System.Drawing.Point(0, 23);
-            this.bmpViewerTempSave.Name = Support.StringResourceTable.Get(146459);
+            this.bmpViewerTempSave.Name = Support.StringResourceTable.ReadInternedString(146459);
             this.bmpViewerTempSave.ScrollingPosition = new System.Drawing.Point(0, 0);
             this.bmpViewerTempSave.Size = new System.Drawing.Size(824, 646);
             this.bmpViewerTempSave.TabIndex = 9;
@@ -1533,7 +1533,7 @@ namespace TelraTor
             this.pnl3dText.Controls.Add(this._n3dText);
             this.pnl3dText.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnl3dText.Location = new System.Drawing.Point(0, 23);
-            this.pnl3dText.Name = Support.StringResourceTable.Get(146494);
+            this.pnl3dText.Name = Support.StringResourceTable.ReadInternedString(146494);
             this.pnl3dText.Size = new System.Drawing.Size(824, 646);
             this.pnl3dText.TabIndex = 10;
             // 
@@ -1542,17 +1542,17 @@ namespace TelraTor
             this.pnlLibraryBackgroundRight.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.pnlLibraryBackgroundRight.BackColor = System.Drawing.Color.White;
-            this.pnlLibraryBackgroundRight.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.Get(146513))));
+            this.pnlLibraryBackgroundRight.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.ReadInternedString(146513))));
             this.pnlLibraryBackgroundRight.ContextMenuStrip = this.libraryBackgroundMenuStrip;
             this.pnlLibraryBackgroundRight.Location = new System.Drawing.Point(776, 0);
             this.pnlLibraryBackgroundRight.Margin = new System.Windows.Forms.Padding(0);
-            this.pnlLibraryBackgroundRight.Name = Support.StringResourceTable.Get(146596);
+            this.pnlLibraryBackgroundRight.Name = Support.StringResourceTable.ReadInternedString(146596);
             this.pnlLibraryBackgroundRight.Size = new System.Drawing.Size(48, 646);
             this.pnlLibraryBackgroundRight.TabIndex = 14;
             // 
             // libraryBackgroundMenuStrip
             // 
-            this.libraryBackgroundMenuStrip.Name = Support.StringResourceTable.Get(146647);
+            this.libraryBackgroundMenuStrip.Name = Support.StringResourceTable.ReadInternedString(146647);
             this.libraryBackgroundMenuStrip.Size = new System.Drawing.Size(61, 4);
             // 
             // pnlLibraryBackgroundLeft
@@ -1560,11 +1560,11 @@ namespace TelraTor
             this.pnlLibraryBackgroundLeft.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
                         | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlLibraryBackgroundLeft.BackColor = System.Drawing.Color.White;
-            this.pnlLibraryBackgroundLeft.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.Get(146682))));
+            this.pnlLibraryBackgroundLeft.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.ReadInternedString(146682))));
             this.pnlLibraryBackgroundLeft.ContextMenuStrip = this.libraryBackgroundMenuStrip;
             this.pnlLibraryBackgroundLeft.Location = new System.Drawing.Point(0, 0);
             this.pnlLibraryBackgroundLeft.Margin = new System.Windows.Forms.Padding(0);
-            this.pnlLibraryBackgroundLeft.Name = Support.StringResourceTable.Get(146763);
+            this.pnlLibraryBackgroundLeft.Name = Support.StringResourceTable.ReadInternedString(146763);
             this.pnlLibraryBackgroundLeft.Size = new System.Drawing.Size(48, 646);
             this.pnlLibraryBackgroundLeft.TabIndex = 13;
             // 
@@ -1573,8 +1573,8 @@ namespace TelraTor
             this._n3dText.Enabled = true;
             this._n3dText.Location = new System.Drawing.Point(54, 42);
             this._n3dText.Margin = new System.Windows.Forms.Padding(0);
-            this._n3dText.Name = Support.StringResourceTable.Get(146812);
-            this._n3dText.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject(Support.StringResourceTable.Get(146829))));
+            this._n3dText.Name = Support.StringResourceTable.ReadInternedString(146812);
+            this._n3dText.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject(Support.StringResourceTable.ReadInternedString(146829))));
             this._n3dText.Size = new System.Drawing.Size(153, 89);
             this._n3dText.TabIndex = 12;
             // 
@@ -1583,7 +1583,7 @@ namespace TelraTor
             this.bmpViewerOriginal.BackColor = System.Drawing.Color.Black;
             this.bmpViewerOriginal.Dock = System.Windows.Forms.DockStyle.Fill;
             this.bmpViewerOriginal.Location = new System.Drawing.Point(0, 23);
-            this.bmpViewerOriginal.Name = Support.StringResourceTable.Get(146864);
+            this.bmpViewerOriginal.Name = Support.StringResourceTable.ReadInternedString(146864);
             this.bmpViewerOriginal.ScrollingPosition = new System.Drawing.Point(0, 0);
             this.bmpViewerOriginal.Size = new System.Drawing.Size(824, 646);
             this.bmpViewerOriginal.TabIndex = 12;
@@ -1598,7 +1598,7 @@ namespace TelraTor
             this.webBrowserHelp.Dock = System.Windows.Forms.DockStyle.Fill;
             this.webBrowserHelp.Location = new System.Drawing.Point(0, 23);
             this.webBrowserHelp.MinimumSize = new System.Drawing.Size(20, 20);
-            this.webBrowserHelp.Name = Support.StringResourceTable.Get(146899);
+            this.webBrowserHelp.Name = Support.StringResourceTable.ReadInternedString(146899);
             this.webBrowserHelp.ScriptErrorsSuppressed = true;
             this.webBrowserHelp.Size = new System.Drawing.Size(824, 646);
             this.webBrowserHelp.TabIndex = 13;
@@ -1627,7 +1627,7 @@ namespace TelraTor
             this.Controls.Add(this.toolbarRightDockSite);
             this.Controls.Add(this.toolbarTopDockSite);
             this.Controls.Add(this.toolbarBottomDockSite);
-            this.Name = Support.StringResourceTable.Get(146928);
+            this.Name = Support.StringResourceTable.ReadInternedString(146928);
             this.Size = new System.Drawing.Size(1128, 669);
             this._3dtextMenuStrip.ResumeLayout(false);
             this.barRightDockSite.ResumeLayout(false);

@@ -60,10 +60,10 @@ namespace TelraTor
 			// 
 			this.labelX2.BackColor = Color.Transparent;
 			this.labelX2.Location = new Point(60, 52);
-			this.labelX2.Name = Support.StringResourceTable.Get(1779);
+			this.labelX2.Name = Support.StringResourceTable.ReadInternedString(1779);
 			this.labelX2.Size = new Size(184, 40);
 			this.labelX2.TabIndex = 7;
-			this.labelX2.Text = Support.StringResourceTable.Get(196453);
+			this.labelX2.Text = Support.StringResourceTable.ReadInternedString(196453);
 			this.labelX2.TextLineAlignment = StringAlignment.Near;
 			this.labelX2.WordWrap = true;
 			// 
@@ -71,17 +71,17 @@ namespace TelraTor
 			// 
 			this.labelX1.BackColor = Color.Transparent;
 			this.labelX1.Location = new Point(60, 28);
-			this.labelX1.Name = Support.StringResourceTable.Get(1);
+			this.labelX1.Name = Support.StringResourceTable.ReadInternedString(1);
 			this.labelX1.Size = new Size(184, 16);
 			this.labelX1.TabIndex = 6;
-			this.labelX1.Text = Support.StringResourceTable.Get(196655);
+			this.labelX1.Text = Support.StringResourceTable.ReadInternedString(196655);
 			// 
 			// buttonItem6
 			// 
 			this.buttonItem6.ImagePaddingHorizontal = 8;
 			this.buttonItem6.ItemAlignment = eItemAlignment.Far;
-			this.buttonItem6.Name = Support.StringResourceTable.Get(196724);
-			this.buttonItem6.Text = Support.StringResourceTable.Get(196747);
+			this.buttonItem6.Name = Support.StringResourceTable.ReadInternedString(196724);
+			this.buttonItem6.Text = Support.StringResourceTable.ReadInternedString(196747);
 			this.buttonItem6.Visible = false;
 			// 
 			// bar1
@@ -93,37 +93,37 @@ namespace TelraTor
 				this.buttonItem5,
 				this.buttonItem6});
 			this.bar1.Location = new Point(0, 110);
-			this.bar1.Name = Support.StringResourceTable.Get(103062);
+			this.bar1.Name = Support.StringResourceTable.ReadInternedString(103062);
 			this.bar1.Size = new Size(263, 25);
 			this.bar1.Stretch = true;
 			this.bar1.Style = eDotNetBarStyle.Office2007;
 			this.bar1.TabIndex = 5;
 			this.bar1.TabStop = false;
-			this.bar1.Text = Support.StringResourceTable.Get(103062);
+			this.bar1.Text = Support.StringResourceTable.ReadInternedString(103062);
 			// 
 			// buttonItem4
 			// 
-			this.buttonItem4.Image = (Image)resources.GetObject(Support.StringResourceTable.Get(196768));
+			this.buttonItem4.Image = (Image)resources.GetObject(Support.StringResourceTable.ReadInternedString(196768));
 			this.buttonItem4.ImagePaddingHorizontal = 8;
-			this.buttonItem4.Name = Support.StringResourceTable.Get(103655);
-			this.buttonItem4.Text = Support.StringResourceTable.Get(103655);
+			this.buttonItem4.Name = Support.StringResourceTable.ReadInternedString(103655);
+			this.buttonItem4.Text = Support.StringResourceTable.ReadInternedString(103655);
 			this.buttonItem4.Visible = false;
 			// 
 			// buttonItem5
 			// 
-			this.buttonItem5.Image = (Image)resources.GetObject(Support.StringResourceTable.Get(196803));
+			this.buttonItem5.Image = (Image)resources.GetObject(Support.StringResourceTable.ReadInternedString(196803));
 			this.buttonItem5.ImagePaddingHorizontal = 8;
-			this.buttonItem5.Name = Support.StringResourceTable.Get(62774);
-			this.buttonItem5.Text = Support.StringResourceTable.Get(62774);
+			this.buttonItem5.Name = Support.StringResourceTable.ReadInternedString(62774);
+			this.buttonItem5.Text = Support.StringResourceTable.ReadInternedString(62774);
 			this.buttonItem5.Visible = false;
 			this.buttonItem5.Click += new EventHandler(this.buttonItem5_Click);
 			// 
 			// reflectionImage1
 			// 
 			this.reflectionImage1.BackColor = Color.Transparent;
-			this.reflectionImage1.Image = (Image)resources.GetObject(Support.StringResourceTable.Get(134694));
+			this.reflectionImage1.Image = (Image)resources.GetObject(Support.StringResourceTable.ReadInternedString(134694));
 			this.reflectionImage1.Location = new Point(8, 22);
-			this.reflectionImage1.Name = Support.StringResourceTable.Get(134739);
+			this.reflectionImage1.Name = Support.StringResourceTable.ReadInternedString(134739);
 			this.reflectionImage1.Size = new Size(40, 58);
 			this.reflectionImage1.TabIndex = 4;
 			// 
@@ -140,7 +140,7 @@ namespace TelraTor
 			this.Controls.Add(this.bar1);
 			this.ForeColor = Color.Black;
 			this.Location = new Point(0, 0);
-			this.Name = Support.StringResourceTable.Get(196838);
+			this.Name = Support.StringResourceTable.ReadInternedString(196838);
 			this.ShowCloseButton = false;
 			this.Style = eBallonStyle.Office2007Alert;
 			this.TopMost = true;

@@ -72,7 +72,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
 
         }
@@ -106,7 +106,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -149,7 +149,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -164,7 +164,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             // Returns true even after the shear throws, so the caller still swaps in the clone,
             // which is then shown without the shear.
@@ -194,7 +194,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -211,7 +211,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         /// <summary>
@@ -228,7 +228,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -242,15 +242,15 @@ namespace TelraTor
             {
                 using (eSession.EnterMethod(label1.Text))
                 {
-                    eSession.LogInt(label1.Text + StringResourceTable.Get(1197) + label2.Text, trkSlider.Value);
-                    eSession.LogString(label1.Text + StringResourceTable.Get(1197) + label3.Text, btnColorpicker.SelectedColor.ToString());
+                    eSession.LogInt(label1.Text + StringResourceTable.ReadInternedString(1197) + label2.Text, trkSlider.Value);
+                    eSession.LogString(label1.Text + StringResourceTable.ReadInternedString(1197) + label3.Text, btnColorpicker.SelectedColor.ToString());
                     if (chkhorzntl.Checked)
                     {
-                        eSession.LogString(label1.Text + StringResourceTable.Get(1197) + label4.Text, chkhorzntl.Text);
+                        eSession.LogString(label1.Text + StringResourceTable.ReadInternedString(1197) + label4.Text, chkhorzntl.Text);
                     }
                     else if (chkverticle.Checked)
                     {
-                        eSession.LogString(label1.Text + StringResourceTable.Get(1197) + label4.Text, chkverticle.Text);
+                        eSession.LogString(label1.Text + StringResourceTable.ReadInternedString(1197) + label4.Text, chkverticle.Text);
                     }
                     eSession.LogMessage(label1.Text + ActionName);
                 }
@@ -269,7 +269,7 @@ namespace TelraTor
                 // The shear is applied in place to the image the before-viewer shows, which
                 // becomes the new source below.
                 RasterImageChangedFlags effect = sheareffect.Run(beforeR.Image);
-                LogEffectActions(AppState.Logger2, StringResourceTable.Get(1200));
+                LogEffectActions(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
 
 
                 beforeR.FloaterImage = null;
@@ -302,7 +302,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         /// <summary>
@@ -338,7 +338,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -352,7 +352,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                LogEffectActions(AppState.Logger, StringResourceTable.Get(975));
+                LogEffectActions(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -387,10 +387,10 @@ namespace TelraTor
             this.trkSlider.Location = new Point(59, 25);
             this.trkSlider.Maximum = 45;
             this.trkSlider.Minimum = -45;
-            this.trkSlider.Name = StringResourceTable.Get(28617);
+            this.trkSlider.Name = StringResourceTable.ReadInternedString(28617);
             this.trkSlider.Size = new Size(145, 30);
             this.trkSlider.TabIndex = 5;
-            this.trkSlider.Text = StringResourceTable.Get(1727);
+            this.trkSlider.Text = StringResourceTable.ReadInternedString(1727);
             this.trkSlider.TextColor = Color.FromArgb(64, 64, 64);
             this.trkSlider.Value = 0;
             this.trkSlider.ValueChanged += new EventHandler(this.trkSlider_ValueChanged);
@@ -401,13 +401,13 @@ namespace TelraTor
             this.chkhorzntl.CheckBoxStyle = eCheckBoxStyle.RadioButton;
             this.chkhorzntl.Checked = true;
             this.chkhorzntl.CheckState = CheckState.Checked;
-            this.chkhorzntl.CheckValue = StringResourceTable.Get(3792);
+            this.chkhorzntl.CheckValue = StringResourceTable.ReadInternedString(3792);
             this.chkhorzntl.FocusCuesEnabled = false;
             this.chkhorzntl.Location = new Point(58, 83);
-            this.chkhorzntl.Name = StringResourceTable.Get(28646);
+            this.chkhorzntl.Name = StringResourceTable.ReadInternedString(28646);
             this.chkhorzntl.Size = new Size(71, 15);
             this.chkhorzntl.TabIndex = 7;
-            this.chkhorzntl.Text = StringResourceTable.Get(20573);
+            this.chkhorzntl.Text = StringResourceTable.ReadInternedString(20573);
             this.chkhorzntl.CheckedChanged += new EventHandler(this.BrightnessEffect_SingleValueChanged);
             // 
             // chkverticle
@@ -416,10 +416,10 @@ namespace TelraTor
             this.chkverticle.CheckBoxStyle = eCheckBoxStyle.RadioButton;
             this.chkverticle.FocusCuesEnabled = false;
             this.chkverticle.Location = new Point(138, 83);
-            this.chkverticle.Name = StringResourceTable.Get(28683);
+            this.chkverticle.Name = StringResourceTable.ReadInternedString(28683);
             this.chkverticle.Size = new Size(58, 15);
             this.chkverticle.TabIndex = 8;
-            this.chkverticle.Text = StringResourceTable.Get(20617);
+            this.chkverticle.Text = StringResourceTable.ReadInternedString(20617);
             this.chkverticle.CheckedChanged += new EventHandler(this.chkhorzntl_CheckedChanged);
             // 
             // btnSubmit
@@ -427,56 +427,56 @@ namespace TelraTor
             this.btnSubmit.AccessibleRole = AccessibleRole.PushButton;
             this.btnSubmit.ColorTable = eButtonColor.OrangeWithBackground;
             this.btnSubmit.Location = new Point(66, 117);
-            this.btnSubmit.Name = StringResourceTable.Get(28716);
+            this.btnSubmit.Name = StringResourceTable.ReadInternedString(28716);
             this.btnSubmit.Size = new Size(134, 23);
             this.btnSubmit.TabIndex = 9;
-            this.btnSubmit.Text = StringResourceTable.Get(28753);
+            this.btnSubmit.Text = StringResourceTable.ReadInternedString(28753);
             this.btnSubmit.Click += new EventHandler(this.btnSubmit_Click);
             // 
             // label1
             // 
             this.label1.AutoSize = true;
-            this.label1.Font = new Font(StringResourceTable.Get(561), 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.label1.Font = new Font(StringResourceTable.ReadInternedString(561), 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.label1.Location = new Point(5, 5);
-            this.label1.Name = StringResourceTable.Get(602);
+            this.label1.Name = StringResourceTable.ReadInternedString(602);
             this.label1.Size = new Size(49, 16);
             this.label1.TabIndex = 10;
-            this.label1.Text = StringResourceTable.Get(28776);
+            this.label1.Text = StringResourceTable.ReadInternedString(28776);
             // 
             // label2
             // 
             this.label2.AutoSize = true;
             this.label2.Location = new Point(6, 33);
-            this.label2.Name = StringResourceTable.Get(28787);
+            this.label2.Name = StringResourceTable.ReadInternedString(28787);
             this.label2.Size = new Size(34, 13);
             this.label2.TabIndex = 11;
-            this.label2.Text = StringResourceTable.Get(20938);
+            this.label2.Text = StringResourceTable.ReadInternedString(20938);
             // 
             // label3
             // 
             this.label3.AutoSize = true;
             this.label3.Location = new Point(6, 59);
-            this.label3.Name = StringResourceTable.Get(18530);
+            this.label3.Name = StringResourceTable.ReadInternedString(18530);
             this.label3.Size = new Size(46, 13);
             this.label3.TabIndex = 12;
-            this.label3.Text = StringResourceTable.Get(18555);
+            this.label3.Text = StringResourceTable.ReadInternedString(18555);
             // 
             // label4
             // 
             this.label4.AutoSize = true;
             this.label4.Location = new Point(5, 83);
-            this.label4.Name = StringResourceTable.Get(28804);
+            this.label4.Name = StringResourceTable.ReadInternedString(28804);
             this.label4.Size = new Size(49, 13);
             this.label4.TabIndex = 13;
-            this.label4.Text = StringResourceTable.Get(28179);
+            this.label4.Text = StringResourceTable.ReadInternedString(28179);
             // 
             // btnColorpicker
             // 
             this.btnColorpicker.AccessibleRole = AccessibleRole.PushButton;
             this.btnColorpicker.ColorTable = eButtonColor.OrangeWithBackground;
-            this.btnColorpicker.Image = ((Image)(resources.GetObject(StringResourceTable.Get(28829))));
+            this.btnColorpicker.Image = ((Image)(resources.GetObject(StringResourceTable.ReadInternedString(28829))));
             this.btnColorpicker.Location = new Point(61, 54);
-            this.btnColorpicker.Name = StringResourceTable.Get(28872);
+            this.btnColorpicker.Name = StringResourceTable.ReadInternedString(28872);
             this.btnColorpicker.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);
             this.btnColorpicker.Size = new Size(37, 23);
             this.btnColorpicker.TabIndex = 14;
@@ -497,7 +497,7 @@ namespace TelraTor
             this.Controls.Add(this.chkverticle);
             this.Controls.Add(this.chkhorzntl);
             this.Controls.Add(this.trkSlider);
-            this.Name = StringResourceTable.Get(28903);
+            this.Name = StringResourceTable.ReadInternedString(28903);
             this.Size = new Size(207, 144);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -54,7 +54,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
           
         }
@@ -91,10 +91,10 @@ namespace TelraTor
             btnapply.AccessibleRole = AccessibleRole.PushButton;
             btnapply.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             btnapply.Location = new Point(87, 142);
-            btnapply.Name = StringResourceTable.Get(21564);
+            btnapply.Name = StringResourceTable.ReadInternedString(21564);
             btnapply.Size = new Size(134, 23);
             btnapply.TabIndex = 21;
-            btnapply.Text = StringResourceTable.Get(145099);
+            btnapply.Text = StringResourceTable.ReadInternedString(145099);
             btnapply.Click += new EventHandler(btnapply_Click);
             // 
             // sliderFrameWidth
@@ -105,10 +105,10 @@ namespace TelraTor
             sliderFrameWidth.Location = new Point(76, 73);
             sliderFrameWidth.Maximum = 400;
             sliderFrameWidth.Minimum = 1;
-            sliderFrameWidth.Name = StringResourceTable.Get(145136);
+            sliderFrameWidth.Name = StringResourceTable.ReadInternedString(145136);
             sliderFrameWidth.Size = new Size(145, 30);
             sliderFrameWidth.TabIndex = 19;
-            sliderFrameWidth.Text = StringResourceTable.Get(1727);
+            sliderFrameWidth.Text = StringResourceTable.ReadInternedString(1727);
             sliderFrameWidth.TextColor = Color.FromArgb(64, 64, 64);
             sliderFrameWidth.Value = 1;
             sliderFrameWidth.ValueChanged += new EventHandler(sliderFrameWidth_ValueChanged);
@@ -121,10 +121,10 @@ namespace TelraTor
             sliderAmount.Location = new Point(76, 24);
             sliderAmount.Maximum = 400;
             sliderAmount.Minimum = 1;
-            sliderAmount.Name = StringResourceTable.Get(33973);
+            sliderAmount.Name = StringResourceTable.ReadInternedString(33973);
             sliderAmount.Size = new Size(145, 30);
             sliderAmount.TabIndex = 18;
-            sliderAmount.Text = StringResourceTable.Get(1727);
+            sliderAmount.Text = StringResourceTable.ReadInternedString(1727);
             sliderAmount.TextColor = Color.FromArgb(64, 64, 64);
             sliderAmount.Value = 1;
             sliderAmount.ValueChanged += new EventHandler(sliderAmount_ValueChanged);
@@ -135,10 +135,10 @@ namespace TelraTor
             cb_Spray.Checked = true;
             cb_Spray.CheckState = CheckState.Checked;
             cb_Spray.Location = new Point(76, 57);
-            cb_Spray.Name = StringResourceTable.Get(145165);
+            cb_Spray.Name = StringResourceTable.ReadInternedString(145165);
             cb_Spray.Size = new Size(55, 17);
             cb_Spray.TabIndex = 22;
-            cb_Spray.Text = StringResourceTable.Get(145182);
+            cb_Spray.Text = StringResourceTable.ReadInternedString(145182);
             cb_Spray.UseVisualStyleBackColor = true;
             cb_Spray.CheckedChanged += new EventHandler(cb_Spray_CheckedChanged);
             // 
@@ -148,40 +148,40 @@ namespace TelraTor
             cb_SprayType.Checked = true;
             cb_SprayType.CheckState = CheckState.Checked;
             cb_SprayType.Location = new Point(76, 107);
-            cb_SprayType.Name = StringResourceTable.Get(145193);
+            cb_SprayType.Name = StringResourceTable.ReadInternedString(145193);
             cb_SprayType.Size = new Size(50, 17);
             cb_SprayType.TabIndex = 23;
-            cb_SprayType.Text = StringResourceTable.Get(145208);
+            cb_SprayType.Text = StringResourceTable.ReadInternedString(145208);
             cb_SprayType.UseVisualStyleBackColor = true;
             cb_SprayType.CheckedChanged += new EventHandler(cb_SprayType_CheckedChanged);
             // 
             // lblMain
             // 
             lblMain.AutoSize = true;
-            lblMain.Font = new Font(StringResourceTable.Get(561), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            lblMain.Font = new Font(StringResourceTable.ReadInternedString(561), 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             lblMain.Location = new Point(5, 5);
-            lblMain.Name = StringResourceTable.Get(602);
+            lblMain.Name = StringResourceTable.ReadInternedString(602);
             lblMain.Size = new Size(49, 16);
             lblMain.TabIndex = 24;
-            lblMain.Text = StringResourceTable.Get(145217);
+            lblMain.Text = StringResourceTable.ReadInternedString(145217);
             // 
             // lblAmount
             // 
             lblAmount.AutoSize = true;
             lblAmount.Location = new Point(6, 33);
-            lblAmount.Name = StringResourceTable.Get(33994);
+            lblAmount.Name = StringResourceTable.ReadInternedString(33994);
             lblAmount.Size = new Size(43, 13);
             lblAmount.TabIndex = 25;
-            lblAmount.Text = StringResourceTable.Get(33748);
+            lblAmount.Text = StringResourceTable.ReadInternedString(33748);
             // 
             // lblFrameWidth
             // 
             lblFrameWidth.AutoSize = true;
             lblFrameWidth.Location = new Point(6, 81);
-            lblFrameWidth.Name = StringResourceTable.Get(145228);
+            lblFrameWidth.Name = StringResourceTable.ReadInternedString(145228);
             lblFrameWidth.Size = new Size(67, 13);
             lblFrameWidth.TabIndex = 26;
-            lblFrameWidth.Text = StringResourceTable.Get(145255);
+            lblFrameWidth.Text = StringResourceTable.ReadInternedString(145255);
             // 
             // SprayProperty
             // 
@@ -197,7 +197,7 @@ namespace TelraTor
             Controls.Add(cb_Spray);
             Controls.Add(sliderFrameWidth);
             Controls.Add(sliderAmount);
-            Name = StringResourceTable.Get(145278);
+            Name = StringResourceTable.ReadInternedString(145278);
             Size = new Size(227, 171);
             ResumeLayout(false);
             PerformLayout();
@@ -236,7 +236,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -272,7 +272,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             // This returns true even when the transform throws, so the caller always replaces the
             // preview with the image it passed in, whether or not the effect was applied.
@@ -295,7 +295,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         #endregion
@@ -328,7 +328,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         #endregion
@@ -349,7 +349,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -369,7 +369,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -389,7 +389,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -403,10 +403,10 @@ namespace TelraTor
             {
                 using (sLog.EnterMethod(lblMain.Text))
                 {
-                    sLog.LogInt(lblMain.Text + StringResourceTable.Get(1197) + lblAmount.Text, sliderAmount.Value);
-                    sLog.LogBool(lblMain.Text + StringResourceTable.Get(1197) + cb_Spray.Text, cb_Spray.Checked);
-                    sLog.LogInt(lblMain.Text + StringResourceTable.Get(1197) + lblFrameWidth.Text, sliderFrameWidth.Value);
-                    sLog.LogBool(lblMain.Text + StringResourceTable.Get(1197) + cb_SprayType.Text, cb_SprayType.Checked);
+                    sLog.LogInt(lblMain.Text + StringResourceTable.ReadInternedString(1197) + lblAmount.Text, sliderAmount.Value);
+                    sLog.LogBool(lblMain.Text + StringResourceTable.ReadInternedString(1197) + cb_Spray.Text, cb_Spray.Checked);
+                    sLog.LogInt(lblMain.Text + StringResourceTable.ReadInternedString(1197) + lblFrameWidth.Text, sliderFrameWidth.Value);
+                    sLog.LogBool(lblMain.Text + StringResourceTable.ReadInternedString(1197) + cb_SprayType.Text, cb_SprayType.Checked);
                     sLog.LogMessage(lblMain.Text + ExMessage);
                 }
                 sLog.LogSeparator();
@@ -443,7 +443,7 @@ namespace TelraTor
                     spray.BackgroundColor = Aurigma.GraphicsMill.RgbColor.Gray;
                     spray.ApplyTransform(before.Bitmap);
                 }
-                SprayPropLog(AppState.Logger2, StringResourceTable.Get(1200));
+                SprayPropLog(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
                 originalimage = before.Bitmap;
                 bEffectsApply = true;
                 if (objBrowshFolder == null)
@@ -493,7 +493,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
@@ -516,7 +516,7 @@ namespace TelraTor
             catch (System.Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                SprayPropLog(AppState.Logger, StringResourceTable.Get(975));
+                SprayPropLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
         #endregion

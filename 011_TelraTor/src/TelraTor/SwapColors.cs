@@ -58,7 +58,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
         }
         #region "Constructor"
@@ -96,7 +96,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
         }
         /// <summary>
@@ -134,7 +134,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
         }
         /// <summary>
@@ -169,7 +169,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
             return true;
         }
@@ -225,7 +225,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
         }
         #endregion
@@ -266,7 +266,7 @@ namespace TelraTor
                     run.Run(imageViewerb.Image);
                 }
 
-                RegErrorMessage(Support.AppState.Logger2, T.Get(1200));
+                RegErrorMessage(Support.AppState.Logger2, T.ReadInternedString(1200));
                 imageViewerb.FloaterImage = null;
                 imageViewerb.Image.MakeRegionEmpty();
                 imageViewera.Image.MakeRegionEmpty();
@@ -293,7 +293,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
         }
         #endregion
@@ -306,7 +306,7 @@ namespace TelraTor
             {
                 using (errsession.EnterMethod(lblEffect.Text))
                 {
-                    errsession.LogString(lblEffect.Text + T.Get(1197) + lblSwapCombo.Text,
+                    errsession.LogString(lblEffect.Text + T.ReadInternedString(1197) + lblSwapCombo.Text,
                         Convert.ToString(this.cboSwapColorType.SelectedItem));
                     errsession.LogMessage(lblEffect.Text + Msg);
                 }
@@ -352,38 +352,38 @@ namespace TelraTor
                 cboSwapColorType.Items.Clear();
                 if (type == SwapColors.TypeConstant.SwapColors)
                 {
-                    lblSwapCombo.Text = T.Get(819);
-                    cboSwapColorType.Items.Add(T.Get(149145));
-                    cboSwapColorType.Items.Add(T.Get(149180));
-                    cboSwapColorType.Items.Add(T.Get(149211));
-                    cboSwapColorType.Items.Add(T.Get(149244));
-                    cboSwapColorType.Items.Add(T.Get(149307));
+                    lblSwapCombo.Text = T.ReadInternedString(819);
+                    cboSwapColorType.Items.Add(T.ReadInternedString(149145));
+                    cboSwapColorType.Items.Add(T.ReadInternedString(149180));
+                    cboSwapColorType.Items.Add(T.ReadInternedString(149211));
+                    cboSwapColorType.Items.Add(T.ReadInternedString(149244));
+                    cboSwapColorType.Items.Add(T.ReadInternedString(149307));
                     // Setting a default index above 0 triggers an immediate preview with that
                     // option.
                     cboSwapColorType.SelectedIndex = 2;
-                    btnApply.Text = T.Get(149370);
-                    lblEffect.Text = T.Get(149403);
+                    btnApply.Text = T.ReadInternedString(149370);
+                    lblEffect.Text = T.ReadInternedString(149403);
                 }
                 else if (type == TypeConstant.HistoEqualize)
                 {
-                    lblSwapCombo.Text = T.Get(149424);
+                    lblSwapCombo.Text = T.ReadInternedString(149424);
                     cboSwapColorType.Items.Add(HistogramEqualizeType.Yuv);
                     cboSwapColorType.Items.Add(HistogramEqualizeType.Rgb);
                     cboSwapColorType.Items.Add(HistogramEqualizeType.Gray);
                     cboSwapColorType.SelectedIndex = 2;
-                    lblEffect.Text = T.Get(149447);
-                    btnApply.Text = T.Get(149476);
+                    lblEffect.Text = T.ReadInternedString(149447);
+                    btnApply.Text = T.ReadInternedString(149476);
                 }
                 else if (type == TypeConstant.HalfTone)
                 {
-                    lblSwapCombo.Text = T.Get(819);
+                    lblSwapCombo.Text = T.ReadInternedString(819);
                     cboSwapColorType.Items.Add(HalfToneCommandType.View);
                     cboSwapColorType.Items.Add(HalfToneCommandType.Print);
                     // Index 1 is the second of the two halftone entries, so it is above 0 and a
                     // preview is drawn straight away.
                     cboSwapColorType.SelectedIndex = 1;
-                    btnApply.Text = T.Get(149517);
-                    lblEffect.Text = T.Get(127775);
+                    btnApply.Text = T.ReadInternedString(149517);
+                    lblEffect.Text = T.ReadInternedString(127775);
                 }
                 this.BackColor = Color.White;
                 Refresh();
@@ -391,7 +391,7 @@ namespace TelraTor
             catch (Exception Ex)
             {
                 Support.AppState.Logger.LogError(Ex.ToString());
-                RegErrorMessage(Support.AppState.Logger, T.Get(975));
+                RegErrorMessage(Support.AppState.Logger, T.ReadInternedString(975));
             }
         }
 

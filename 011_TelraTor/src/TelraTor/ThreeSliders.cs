@@ -64,7 +64,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
         }
@@ -84,7 +84,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
         }
@@ -116,7 +116,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
 
@@ -155,7 +155,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
         }
@@ -215,7 +215,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
 
             }
             #endregion
@@ -266,7 +266,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
         }
@@ -314,7 +314,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
 
@@ -356,7 +356,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
 
@@ -373,9 +373,9 @@ namespace TelraTor
             {
                 using (session.EnterMethod(label1.Text))
                 {
-                    session.LogInt(label1.Text + StringResourceTable.Get(1197) + label2.Text, sliderSlider1.Value);
-                    session.LogInt(label1.Text + StringResourceTable.Get(1197) + label3.Text, sliderSlider2.Value);
-                    session.LogInt(label1.Text + StringResourceTable.Get(1197) + label4.Text, sliderSlider3.Value);
+                    session.LogInt(label1.Text + StringResourceTable.ReadInternedString(1197) + label2.Text, sliderSlider1.Value);
+                    session.LogInt(label1.Text + StringResourceTable.ReadInternedString(1197) + label3.Text, sliderSlider2.Value);
+                    session.LogInt(label1.Text + StringResourceTable.ReadInternedString(1197) + label4.Text, sliderSlider3.Value);
                     session.LogMessage(label1.Text + strmessages);
                 }
                 session.LogSeparator();
@@ -440,7 +440,7 @@ namespace TelraTor
                 #region "  Event LogSeparator  "
                 // The settings are written to the second logger after the effect has been applied
                 // to the full image and before it is saved.
-                this.newEvent(AppState.Logger2, StringResourceTable.Get(1200));
+                this.newEvent(AppState.Logger2, StringResourceTable.ReadInternedString(1200));
                 #endregion
 
 
@@ -514,7 +514,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
 
@@ -563,7 +563,7 @@ namespace TelraTor
                 if (this._type == TypeConstants.Emboss)
                 {
                     #region " Emboss Slider "
-                    SetSliderNames(StringResourceTable.Get(33735), StringResourceTable.Get(20938), StringResourceTable.Get(2382), StringResourceTable.Get(33748), StringResourceTable.Get(33761));
+                    SetSliderNames(StringResourceTable.ReadInternedString(33735), StringResourceTable.ReadInternedString(20938), StringResourceTable.ReadInternedString(2382), StringResourceTable.ReadInternedString(33748), StringResourceTable.ReadInternedString(33761));
 
                     sliderSlider1.Maximum = 360;
                     sliderSlider2.Maximum = 150;
@@ -579,7 +579,7 @@ namespace TelraTor
                 if (this._type == TypeConstants.UnsharpMask)
                 {
                     #region "  UnsharpMask Slider"
-                    SetSliderNames(StringResourceTable.Get(33786), StringResourceTable.Get(33748), StringResourceTable.Get(33811), StringResourceTable.Get(33824), StringResourceTable.Get(33843));
+                    SetSliderNames(StringResourceTable.ReadInternedString(33786), StringResourceTable.ReadInternedString(33748), StringResourceTable.ReadInternedString(33811), StringResourceTable.ReadInternedString(33824), StringResourceTable.ReadInternedString(33843));
 
                     // For UnsharpMask, slider 1 maps to Amount (divided by 100), slider 2 to
                     // Radius, and slider 3 to Threshold (divided by 255).
@@ -599,7 +599,7 @@ namespace TelraTor
             catch (Exception exc)
             {
                 AppState.Logger.LogError(exc.ToString());
-                newEvent(AppState.Logger, StringResourceTable.Get(975));
+                newEvent(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
             #endregion
         }
@@ -656,10 +656,10 @@ namespace TelraTor
             this.buttonResetSlider.BackColor = System.Drawing.SystemColors.Control;
             this.buttonResetSlider.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.buttonResetSlider.Location = new System.Drawing.Point(72, 108);
-            this.buttonResetSlider.Name = StringResourceTable.Get(33880);
+            this.buttonResetSlider.Name = StringResourceTable.ReadInternedString(33880);
             this.buttonResetSlider.Size = new System.Drawing.Size(134, 23);
             this.buttonResetSlider.TabIndex = 9;
-            this.buttonResetSlider.Text = StringResourceTable.Get(33761);
+            this.buttonResetSlider.Text = StringResourceTable.ReadInternedString(33761);
             this.buttonResetSlider.Click += new System.EventHandler(this.ButtonResetSlider_Click);
             // 
             // sliderSlider3
@@ -668,10 +668,10 @@ namespace TelraTor
             this.sliderSlider3.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.sliderSlider3.LabelWidth = 25;
             this.sliderSlider3.Location = new System.Drawing.Point(62, 73);
-            this.sliderSlider3.Name = StringResourceTable.Get(33925);
+            this.sliderSlider3.Name = StringResourceTable.ReadInternedString(33925);
             this.sliderSlider3.Size = new System.Drawing.Size(145, 30);
             this.sliderSlider3.TabIndex = 7;
-            this.sliderSlider3.Text = StringResourceTable.Get(1727);
+            this.sliderSlider3.Text = StringResourceTable.ReadInternedString(1727);
             this.sliderSlider3.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sliderSlider3.Value = 0;
             this.sliderSlider3.ValueChanged += new System.EventHandler(this.SliderSlider3OnValueChanged);
@@ -683,10 +683,10 @@ namespace TelraTor
             this.sliderSlider2.LabelWidth = 25;
             this.sliderSlider2.Location = new System.Drawing.Point(62, 49);
             this.sliderSlider2.Minimum = 1;
-            this.sliderSlider2.Name = StringResourceTable.Get(33952);
+            this.sliderSlider2.Name = StringResourceTable.ReadInternedString(33952);
             this.sliderSlider2.Size = new System.Drawing.Size(145, 30);
             this.sliderSlider2.TabIndex = 8;
-            this.sliderSlider2.Text = StringResourceTable.Get(2137);
+            this.sliderSlider2.Text = StringResourceTable.ReadInternedString(2137);
             this.sliderSlider2.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sliderSlider2.Value = 1;
             this.sliderSlider2.ValueChanged += new System.EventHandler(this.SliderSlider2OnValueChanged);
@@ -697,10 +697,10 @@ namespace TelraTor
             this.sliderSlider1.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.sliderSlider1.LabelWidth = 25;
             this.sliderSlider1.Location = new System.Drawing.Point(62, 25);
-            this.sliderSlider1.Name = StringResourceTable.Get(33973);
+            this.sliderSlider1.Name = StringResourceTable.ReadInternedString(33973);
             this.sliderSlider1.Size = new System.Drawing.Size(145, 30);
             this.sliderSlider1.TabIndex = 6;
-            this.sliderSlider1.Text = StringResourceTable.Get(1727);
+            this.sliderSlider1.Text = StringResourceTable.ReadInternedString(1727);
             this.sliderSlider1.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sliderSlider1.Value = 0;
             this.sliderSlider1.ValueChanged += new System.EventHandler(this.SliderSlider1OnValueChanged);
@@ -708,39 +708,39 @@ namespace TelraTor
             // label1
             // 
             this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label1.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label1.Location = new System.Drawing.Point(5, 5);
-            this.label1.Name = StringResourceTable.Get(602);
+            this.label1.Name = StringResourceTable.ReadInternedString(602);
             this.label1.Size = new System.Drawing.Size(64, 16);
             this.label1.TabIndex = 10;
-            this.label1.Text = StringResourceTable.Get(33735);
+            this.label1.Text = StringResourceTable.ReadInternedString(33735);
             // 
             // label2
             // 
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(6, 33);
-            this.label2.Name = StringResourceTable.Get(33994);
+            this.label2.Name = StringResourceTable.ReadInternedString(33994);
             this.label2.Size = new System.Drawing.Size(43, 13);
             this.label2.TabIndex = 11;
-            this.label2.Text = StringResourceTable.Get(33748);
+            this.label2.Text = StringResourceTable.ReadInternedString(33748);
             // 
             // label3
             // 
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(6, 57);
-            this.label3.Name = StringResourceTable.Get(34013);
+            this.label3.Name = StringResourceTable.ReadInternedString(34013);
             this.label3.Size = new System.Drawing.Size(40, 13);
             this.label3.TabIndex = 12;
-            this.label3.Text = StringResourceTable.Get(33811);
+            this.label3.Text = StringResourceTable.ReadInternedString(33811);
             // 
             // label4
             // 
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(6, 81);
-            this.label4.Name = StringResourceTable.Get(34032);
+            this.label4.Name = StringResourceTable.ReadInternedString(34032);
             this.label4.Size = new System.Drawing.Size(54, 13);
             this.label4.TabIndex = 13;
-            this.label4.Text = StringResourceTable.Get(33824);
+            this.label4.Text = StringResourceTable.ReadInternedString(33824);
             // 
             // ThreeSliders
             // 
@@ -755,7 +755,7 @@ namespace TelraTor
             this.Controls.Add(this.sliderSlider3);
             this.Controls.Add(this.sliderSlider2);
             this.Controls.Add(this.sliderSlider1);
-            this.Name = StringResourceTable.Get(34057);
+            this.Name = StringResourceTable.ReadInternedString(34057);
             this.Size = new System.Drawing.Size(213, 137);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -13,7 +13,6 @@ using Aurigma.GraphicsMill;
 using Aurigma.GraphicsMill.WinControls;
 using DevComponents.DotNetBar;
 using LogicNP.CryptoLogger;
-using TelraTor.Resource;
 using Support;
 
 namespace TelraTor
@@ -598,20 +597,20 @@ namespace TelraTor
             if (Type == TypeConstants.Glow)
             {
                 this.lblMyLabel.Text = PowerStudio.MyLabelGlow;
-                this.SetLabels(StringResourceTable.Get(36055), StringResourceTable.Get(4148), StringResourceTable.Get(33824), StringResourceTable.Get(148867));
+                this.SetLabels(StringResourceTable.ReadInternedString(36055), StringResourceTable.ReadInternedString(4148), StringResourceTable.ReadInternedString(33824), StringResourceTable.ReadInternedString(148867));
                 // Glow, wind and ripple give all three sliders one shared range and default.
                 this.SetSlider3Settings(1, 10, 5);
             }
             else if (Type == TypeConstants.Wind)
             {
                 this.lblMyLabel.Text = PowerStudio.MyLabelWind;
-                this.SetLabels(StringResourceTable.Get(4148), StringResourceTable.Get(20938), StringResourceTable.Get(3194), StringResourceTable.Get(148888));
+                this.SetLabels(StringResourceTable.ReadInternedString(4148), StringResourceTable.ReadInternedString(20938), StringResourceTable.ReadInternedString(3194), StringResourceTable.ReadInternedString(148888));
                 this.SetSlider3Settings(1, 100, 30);
             }
             else if (Type == TypeConstants.PicturizeList)
             {
                 this.lblMyLabel.Text = PowerStudio.MyLabelPicturize;
-                this.SetLabels(StringResourceTable.Get(18880), StringResourceTable.Get(144814), StringResourceTable.Get(148909), StringResourceTable.Get(112650));
+                this.SetLabels(StringResourceTable.ReadInternedString(18880), StringResourceTable.ReadInternedString(144814), StringResourceTable.ReadInternedString(148909), StringResourceTable.ReadInternedString(112650));
                 // The values are set before the minimum and maximum here, so each must fit the
                 // range the sliders already have. The maxima follow the size of the preview image,
                 // which caps tile sizes at the preview's height and width.
@@ -627,7 +626,7 @@ namespace TelraTor
             else if (Type == TypeConstants.Ring)
             {
                 this.lblMyLabel.Text = PowerStudio.MyLabelRing;
-                this.SetLabels(StringResourceTable.Get(20938), StringResourceTable.Get(33811), StringResourceTable.Get(148928), StringResourceTable.Get(148949));
+                this.SetLabels(StringResourceTable.ReadInternedString(20938), StringResourceTable.ReadInternedString(33811), StringResourceTable.ReadInternedString(148928), StringResourceTable.ReadInternedString(148949));
                 // Slider 1 ranges from -180 to 180. The effect uses it times 100 as the angle, so
                 // 60 becomes 6000.
                 this.SetSlider1Settings(-180, 180, 60);
@@ -636,7 +635,7 @@ namespace TelraTor
             else if (Type == TypeConstants.Ripple)
             {
                 this.lblMyLabel.Text = PowerStudio.MyLabelRipple;
-                this.SetLabels(StringResourceTable.Get(3336), StringResourceTable.Get(148983), StringResourceTable.Get(3292), StringResourceTable.Get(149006));
+                this.SetLabels(StringResourceTable.ReadInternedString(3336), StringResourceTable.ReadInternedString(148983), StringResourceTable.ReadInternedString(3292), StringResourceTable.ReadInternedString(149006));
                 this.SetSlider3Settings(0, 100, 10);
             }
             }
@@ -676,10 +675,10 @@ namespace TelraTor
             this.sldNumber1.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.sldNumber1.LabelWidth = 27;
             this.sldNumber1.Location = new System.Drawing.Point(70, 25);
-            this.sldNumber1.Name = StringResourceTable.Get(149031);
+            this.sldNumber1.Name = StringResourceTable.ReadInternedString(149031);
             this.sldNumber1.Size = new System.Drawing.Size(145, 30);
             this.sldNumber1.TabIndex = 1;
-            this.sldNumber1.Text = StringResourceTable.Get(1727);
+            this.sldNumber1.Text = StringResourceTable.ReadInternedString(1727);
             this.sldNumber1.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sldNumber1.Value = 0;
             this.sldNumber1.ValueChanged += new System.EventHandler(this.sliderNumber1_ValueChanged);
@@ -688,10 +687,10 @@ namespace TelraTor
             this.sldNumber2.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.sldNumber2.LabelWidth = 27;
             this.sldNumber2.Location = new System.Drawing.Point(70, 49);
-            this.sldNumber2.Name = StringResourceTable.Get(149060);
+            this.sldNumber2.Name = StringResourceTable.ReadInternedString(149060);
             this.sldNumber2.Size = new System.Drawing.Size(145, 30);
             this.sldNumber2.TabIndex = 1;
-            this.sldNumber2.Text = StringResourceTable.Get(1727);
+            this.sldNumber2.Text = StringResourceTable.ReadInternedString(1727);
             this.sldNumber2.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sldNumber2.Value = 0;
             this.sldNumber2.ValueChanged += new System.EventHandler(this.sliderNumber2_ValueChanged);
@@ -700,10 +699,10 @@ namespace TelraTor
             this.sldNumber3.LabelPosition = DevComponents.DotNetBar.eSliderLabelPosition.Right;
             this.sldNumber3.LabelWidth = 27;
             this.sldNumber3.Location = new System.Drawing.Point(70, 73);
-            this.sldNumber3.Name = StringResourceTable.Get(149087);
+            this.sldNumber3.Name = StringResourceTable.ReadInternedString(149087);
             this.sldNumber3.Size = new System.Drawing.Size(145, 30);
             this.sldNumber3.TabIndex = 1;
-            this.sldNumber3.Text = StringResourceTable.Get(1727);
+            this.sldNumber3.Text = StringResourceTable.ReadInternedString(1727);
             this.sldNumber3.TextColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.sldNumber3.Value = 0;
             this.sldNumber3.ValueChanged += new System.EventHandler(this.sliderNumber3_ValueChanged);
@@ -711,39 +710,39 @@ namespace TelraTor
             this.btnApply.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.btnApply.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.btnApply.Location = new System.Drawing.Point(74, 108);
-            this.btnApply.Name = StringResourceTable.Get(33880);
+            this.btnApply.Name = StringResourceTable.ReadInternedString(33880);
             this.btnApply.Size = new System.Drawing.Size(138, 23);
             this.btnApply.TabIndex = 3;
             this.btnApply.Click += new System.EventHandler(this.btnApply_Click);
 
             this.lblMyLabel.AutoSize = true;
-            this.lblMyLabel.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblMyLabel.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblMyLabel.Location = new System.Drawing.Point(5, 5);
-            this.lblMyLabel.Name = StringResourceTable.Get(602);
+            this.lblMyLabel.Name = StringResourceTable.ReadInternedString(602);
             this.lblMyLabel.Size = new System.Drawing.Size(51, 16);
             this.lblMyLabel.TabIndex = 4;
-            this.lblMyLabel.Text = StringResourceTable.Get(4609);
+            this.lblMyLabel.Text = StringResourceTable.ReadInternedString(4609);
 
             this.lblFirst.AutoSize = true;
             this.lblFirst.Location = new System.Drawing.Point(6, 33);
-            this.lblFirst.Name = StringResourceTable.Get(18853);
+            this.lblFirst.Name = StringResourceTable.ReadInternedString(18853);
             this.lblFirst.Size = new System.Drawing.Size(58, 13);
             this.lblFirst.TabIndex = 5;
-            this.lblFirst.Text = StringResourceTable.Get(18880);
+            this.lblFirst.Text = StringResourceTable.ReadInternedString(18880);
 
             this.lblSecond.AutoSize = true;
             this.lblSecond.Location = new System.Drawing.Point(6, 57);
-            this.lblSecond.Name = StringResourceTable.Get(18807);
+            this.lblSecond.Name = StringResourceTable.ReadInternedString(18807);
             this.lblSecond.Size = new System.Drawing.Size(52, 13);
             this.lblSecond.TabIndex = 6;
-            this.lblSecond.Text = StringResourceTable.Get(18832);
+            this.lblSecond.Text = StringResourceTable.ReadInternedString(18832);
 
             this.lblThird.AutoSize = true;
             this.lblThird.Location = new System.Drawing.Point(6, 81);
-            this.lblThird.Name = StringResourceTable.Get(3173);
+            this.lblThird.Name = StringResourceTable.ReadInternedString(3173);
             this.lblThird.Size = new System.Drawing.Size(43, 13);
             this.lblThird.TabIndex = 7;
-            this.lblThird.Text = StringResourceTable.Get(3194);
+            this.lblThird.Text = StringResourceTable.ReadInternedString(3194);
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -757,7 +756,7 @@ namespace TelraTor
             this.Controls.Add(this.sldNumber3);
             this.Controls.Add(this.sldNumber2);
             this.Controls.Add(this.sldNumber1);
-            this.Name = StringResourceTable.Get(149110);
+            this.Name = StringResourceTable.ReadInternedString(149110);
             this.Size = new System.Drawing.Size(220, 139);
             this.ResumeLayout(false);
             this.PerformLayout();

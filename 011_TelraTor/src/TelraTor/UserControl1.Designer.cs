@@ -276,12 +276,12 @@ namespace TelraTor
                             frmTriaDownloadInfo trialInfo = new frmTriaDownloadInfo();
                             if (trialInfo.ShowDialog() == DialogResult.OK)
                             {
-                                string downloadUrl = Support.StringResourceTable.Get(53454);
+                                string downloadUrl = Support.StringResourceTable.ReadInternedString(53454);
                                 System.Diagnostics.Process process = System.Diagnostics.Process.Start(downloadUrl);
                             }
                             return;
                         }
-                        DialogResult download = DevComponents.DotNetBar.MessageBoxEx.Show(this, Support.StringResourceTable.Get(53509), Support.StringResourceTable.Get(6746), MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+                        DialogResult download = DevComponents.DotNetBar.MessageBoxEx.Show(this, Support.StringResourceTable.ReadInternedString(53509), Support.StringResourceTable.ReadInternedString(6746), MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                         if (download == DialogResult.Yes)
                         {
                             selectedRasterLibrary();
@@ -330,7 +330,7 @@ namespace TelraTor
                             }
                             else
                             {
-                                DevComponents.DotNetBar.MessageBoxEx.Show(this, "At least in Powerpoint, there must be a slide", Support.StringResourceTable.Get(6746), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                DevComponents.DotNetBar.MessageBoxEx.Show(this, "At least in Powerpoint, there must be a slide", Support.StringResourceTable.ReadInternedString(6746), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         }
                         else if (pptApplication.ActiveWindow.ActivePane.ViewType == Microsoft.Office.Interop.PowerPoint.PpViewType.ppViewNotesPage)
@@ -344,7 +344,7 @@ namespace TelraTor
                             }
                             else
                             {
-                                DevComponents.DotNetBar.MessageBoxEx.Show(this, "At least in Powerpoint, there must be a slide", Support.StringResourceTable.Get(6746), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                DevComponents.DotNetBar.MessageBoxEx.Show(this, "At least in Powerpoint, there must be a slide", Support.StringResourceTable.ReadInternedString(6746), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         }
                         else if (pptApplication.ActiveWindow.ActivePane.ViewType == Microsoft.Office.Interop.PowerPoint.PpViewType.ppViewMasterThumbnails ||
@@ -461,7 +461,7 @@ namespace TelraTor
                     progress.ShowDialog();
                     return;
                 }
-                DevComponents.DotNetBar.MessageBoxEx.Show(Support.StringResourceTable.Get(61206), Support.StringResourceTable.Get(6746), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                DevComponents.DotNetBar.MessageBoxEx.Show(Support.StringResourceTable.ReadInternedString(61206), Support.StringResourceTable.ReadInternedString(6746), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -472,7 +472,7 @@ namespace TelraTor
                 frmTriaDownloadInfo trialInfo = new frmTriaDownloadInfo();
                 if (trialInfo.ShowDialog() == DialogResult.OK)
                 {
-                    string downloadUrl = Support.StringResourceTable.Get(53454);
+                    string downloadUrl = Support.StringResourceTable.ReadInternedString(53454);
                     System.Diagnostics.Process process = System.Diagnostics.Process.Start(downloadUrl);
                 }
                 return;

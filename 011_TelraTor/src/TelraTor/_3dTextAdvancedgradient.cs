@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using AxN3DTEXTLib;
 using N3DTEXTLib;
-using TelraTor.Support;
-using Messages = TelraTor.Resources.Messages;
+using Support;
+using Messages = TelraTor.Properties.Resources;
 namespace TelraTor
 {
     public sealed partial class _3dTextAdvancedgradient : UserControl

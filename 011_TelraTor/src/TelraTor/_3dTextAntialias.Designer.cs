@@ -9,10 +9,7 @@ namespace TelraTor
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using DevComponents.DotNetBar.Rendering;
-    using DevComponents.DotNetBar.SuperGrid;
-    using DevComponents.DotNetBar.Validator;
     using DevComponents.Editors;
-    using DevComponents.Editors.DateTimeAdv;
    
     /// <summary> 
     /// Antialiasing settings for 3d text

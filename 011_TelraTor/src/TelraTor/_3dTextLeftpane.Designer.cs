@@ -176,7 +176,7 @@ namespace TelraTor
             this.itemContainer19});
             this.itemPanel1.ItemSpacing = 5;
             this.itemPanel1.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-            this.itemPanel1.LicenseKey = StringResourceTable.Get(23466);
+            this.itemPanel1.LicenseKey = StringResourceTable.ReadInternedString(23466);
             this.itemPanel1.Location = new System.Drawing.Point(0, 0);
             this.itemPanel1.Name = "itemPanel1";
             this.itemPanel1.Size = new System.Drawing.Size(249, 408);
@@ -224,8 +224,8 @@ namespace TelraTor
             this.buttonItem31.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem31.Name = "buttonItem31";
             this.buttonItem31.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem31, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(151167), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem31.Text = StringResourceTable.Get(151208);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem31, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(151167), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem31.Text = StringResourceTable.ReadInternedString(151208);
             this.buttonItem31.Click += new System.EventHandler(this.gradientcolor_Click);
             // 
             // buttonItem29
@@ -235,8 +235,8 @@ namespace TelraTor
             this.buttonItem29.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem29.Name = "buttonItem29";
             this.buttonItem29.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem29, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(151309), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem29.Text = StringResourceTable.Get(151350);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem29, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(151309), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem29.Text = StringResourceTable.ReadInternedString(151350);
             this.buttonItem29.Click += new System.EventHandler(this.texttexture_Click);
             // 
             // buttonItem32
@@ -246,19 +246,19 @@ namespace TelraTor
             this.buttonItem32.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem32.Name = "buttonItem32";
             this.buttonItem32.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem32, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(151459), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem32.Text = StringResourceTable.Get(151496);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem32, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(151459), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem32.Text = StringResourceTable.ReadInternedString(151496);
             this.buttonItem32.Click += new System.EventHandler(this.ButtonItem57_Click);
             // 
             // buttonItem30
             // 
-            this.buttonItem30.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.Get(151523))));
+            this.buttonItem30.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.ReadInternedString(151523))));
             this.buttonItem30.ImagePaddingHorizontal = 8;
             this.buttonItem30.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-            this.buttonItem30.Name = StringResourceTable.Get(151572);
+            this.buttonItem30.Name = StringResourceTable.ReadInternedString(151572);
             this.buttonItem30.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem30, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(151609), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem30.Text = StringResourceTable.Get(151644);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem30, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(151609), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem30.Text = StringResourceTable.ReadInternedString(151644);
             this.buttonItem30.Click += new System.EventHandler(this.textbrushsolid_Click);
             // 
             // buttonrevolution
@@ -268,8 +268,8 @@ namespace TelraTor
             this.buttonrevolution.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonrevolution.Name = "buttonrevolution";
             this.buttonrevolution.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonrevolution, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(151737), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonrevolution.Text = StringResourceTable.Get(151772);
+            this.superTooltip1.SetSuperTooltip(this.buttonrevolution, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(151737), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonrevolution.Text = StringResourceTable.ReadInternedString(151772);
             this.buttonrevolution.Click += new System.EventHandler(this.textfilleffect_Click);
             // 
             // buttonitem90
@@ -279,8 +279,8 @@ namespace TelraTor
             this.buttonitem90.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonitem90.Name = "buttonitem90";
             this.buttonitem90.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonitem90, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(151915), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonitem90.Text = StringResourceTable.Get(151972);
+            this.superTooltip1.SetSuperTooltip(this.buttonitem90, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(151915), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonitem90.Text = StringResourceTable.ReadInternedString(151972);
             this.buttonitem90.Click += new System.EventHandler(this.ButtonItem71_Click);
             // 
             // buttonItem33
@@ -290,8 +290,8 @@ namespace TelraTor
             this.buttonItem33.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem33.Name = "buttonItem33";
             this.buttonItem33.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem33, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(152111), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem33.Text = StringResourceTable.Get(152158);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem33, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(152111), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem33.Text = StringResourceTable.ReadInternedString(152158);
             this.buttonItem33.Visible = false;
             this.buttonItem33.Click += new System.EventHandler(this.textadvancedgradient_Click);
             // 
@@ -308,7 +308,7 @@ namespace TelraTor
             this.labelItem7.BackColor = System.Drawing.Color.Silver;
             this.labelItem7.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelItem7.Name = "labelItem7";
-            this.labelItem7.Text = StringResourceTable.Get(152195);
+            this.labelItem7.Text = StringResourceTable.ReadInternedString(152195);
             // 
             // ItemContainer4
             // 
@@ -323,13 +323,13 @@ namespace TelraTor
             // 
             // buttoneffects
             // 
-            this.buttoneffects.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.Get(152220))));
+            this.buttoneffects.Image = ((System.Drawing.Image)(resources.GetObject(StringResourceTable.ReadInternedString(152220))));
             this.buttoneffects.ImagePaddingHorizontal = 8;
             this.buttoneffects.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-            this.buttoneffects.Name = StringResourceTable.Get(152259);
+            this.buttoneffects.Name = StringResourceTable.ReadInternedString(152259);
             this.buttoneffects.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttoneffects, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(152286), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttoneffects.Text = StringResourceTable.Get(152319);
+            this.superTooltip1.SetSuperTooltip(this.buttoneffects, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(152286), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttoneffects.Text = StringResourceTable.ReadInternedString(152319);
             this.buttoneffects.Click += new System.EventHandler(this.buttonItem27_Click);
             // 
             // buttonitem99
@@ -339,8 +339,8 @@ namespace TelraTor
             this.buttonitem99.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonitem99.Name = "buttonitem99";
             this.buttonitem99.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonitem99, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(152402), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonitem99.Text = StringResourceTable.Get(36989);
+            this.superTooltip1.SetSuperTooltip(this.buttonitem99, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(152402), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonitem99.Text = StringResourceTable.ReadInternedString(36989);
             this.buttonitem99.Click += new System.EventHandler(this.extrusion_Click);
             // 
             // button3d3Csweep
@@ -350,8 +350,8 @@ namespace TelraTor
             this.button3d3Csweep.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.button3d3Csweep.Name = "button3d3Csweep";
             this.button3d3Csweep.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.button3d3Csweep, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(36343), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.button3d3Csweep.Text = StringResourceTable.Get(36374);
+            this.superTooltip1.SetSuperTooltip(this.button3d3Csweep, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(36343), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.button3d3Csweep.Text = StringResourceTable.ReadInternedString(36374);
             this.button3d3Csweep.Click += new System.EventHandler(this.ButtonItem63_Click);
             // 
             // itemContainer15
@@ -366,8 +366,8 @@ namespace TelraTor
             // 
             this.lblSceneAndRenderingOptions.BackColor = System.Drawing.Color.Silver;
             this.lblSceneAndRenderingOptions.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblSceneAndRenderingOptions.Name = StringResourceTable.Get(82127);
-            this.lblSceneAndRenderingOptions.Text = StringResourceTable.Get(152483);
+            this.lblSceneAndRenderingOptions.Name = StringResourceTable.ReadInternedString(82127);
+            this.lblSceneAndRenderingOptions.Text = StringResourceTable.ReadInternedString(152483);
             // 
             // itemContainer12
             // 
@@ -391,8 +391,8 @@ namespace TelraTor
             this.buttonitem93.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonitem93.Name = "buttonitem93";
             this.buttonitem93.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonitem93, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(152561), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonitem93.Text = StringResourceTable.Get(97329);
+            this.superTooltip1.SetSuperTooltip(this.buttonitem93, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(152561), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonitem93.Text = StringResourceTable.ReadInternedString(97329);
             this.buttonitem93.Click += new System.EventHandler(this.buttonItem22_Click);
             // 
             // buttonItem39
@@ -402,8 +402,8 @@ namespace TelraTor
             this.buttonItem39.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem39.Name = "buttonItem39";
             this.buttonItem39.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem39, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(152698), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem39.Text = StringResourceTable.Get(152749);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem39, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(152698), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem39.Text = StringResourceTable.ReadInternedString(152749);
             this.buttonItem39.Click += new System.EventHandler(this.backgroundbrush_Click);
             // 
             // button3d3Csingle
@@ -413,8 +413,8 @@ namespace TelraTor
             this.button3d3Csingle.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.button3d3Csingle.Name = "button3d3Csingle";
             this.button3d3Csingle.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.button3d3Csingle, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(152906), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.button3d3Csingle.Text = StringResourceTable.Get(152959);
+            this.superTooltip1.SetSuperTooltip(this.button3d3Csingle, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(152906), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.button3d3Csingle.Text = StringResourceTable.ReadInternedString(152959);
             this.button3d3Csingle.Click += new System.EventHandler(this.backgroundadvancedgradient_Click);
             // 
             // buttonItem41
@@ -424,8 +424,8 @@ namespace TelraTor
             this.buttonItem41.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem41.Name = "buttonItem41";
             this.buttonItem41.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem41, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(153100), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem41.Text = StringResourceTable.Get(153151);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem41, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(153100), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem41.Text = StringResourceTable.ReadInternedString(153151);
             this.buttonItem41.Click += new System.EventHandler(this.backgroundtexture_Click);
             // 
             // buttonItem38
@@ -435,8 +435,8 @@ namespace TelraTor
             this.buttonItem38.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem38.Name = "buttonItem38";
             this.buttonItem38.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem38, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(153264), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem38.Text = StringResourceTable.Get(153321);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem38, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(153264), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem38.Text = StringResourceTable.ReadInternedString(153321);
             this.buttonItem38.Click += new System.EventHandler(this.backgroundbrushsolid_item);
             // 
             // buttonItem40
@@ -446,8 +446,8 @@ namespace TelraTor
             this.buttonItem40.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonItem40.Name = "buttonItem40";
             this.buttonItem40.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonItem40, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(153474), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonItem40.Text = StringResourceTable.Get(153525);
+            this.superTooltip1.SetSuperTooltip(this.buttonItem40, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(153474), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonItem40.Text = StringResourceTable.ReadInternedString(153525);
             this.buttonItem40.Click += new System.EventHandler(this.backgroundpattern_Click);
             // 
             // buttonitem84
@@ -457,8 +457,8 @@ namespace TelraTor
             this.buttonitem84.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonitem84.Name = "buttonitem84";
             this.buttonitem84.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonitem84, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(153660), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonitem84.Text = StringResourceTable.Get(153723);
+            this.superTooltip1.SetSuperTooltip(this.buttonitem84, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(153660), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonitem84.Text = StringResourceTable.ReadInternedString(153723);
             this.buttonitem84.Click += new System.EventHandler(this.ButtonItem66_Click);
             // 
             // button3didrectionclockwise
@@ -468,8 +468,8 @@ namespace TelraTor
             this.button3didrectionclockwise.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.button3didrectionclockwise.Name = "button3didrectionclockwise";
             this.button3didrectionclockwise.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.button3didrectionclockwise, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(153894), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.button3didrectionclockwise.Text = StringResourceTable.Get(153937);
+            this.superTooltip1.SetSuperTooltip(this.button3didrectionclockwise, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(153894), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.button3didrectionclockwise.Text = StringResourceTable.ReadInternedString(153937);
             this.button3didrectionclockwise.Click += new System.EventHandler(this.ButtonItem67_Click);
             // 
             // itemContainer18
@@ -485,7 +485,7 @@ namespace TelraTor
             this.labelItem26.BackColor = System.Drawing.Color.Silver;
             this.labelItem26.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelItem26.Name = "labelItem26";
-            this.labelItem26.Text = StringResourceTable.Get(153984);
+            this.labelItem26.Text = StringResourceTable.ReadInternedString(153984);
             // 
             // chkProgressiveSmoothing
             // 
@@ -511,8 +511,8 @@ namespace TelraTor
             this.buttonprojection.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttonprojection.Name = "buttonprojection";
             this.buttonprojection.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttonprojection, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(154133), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttonprojection.Text = StringResourceTable.Get(154176);
+            this.superTooltip1.SetSuperTooltip(this.buttonprojection, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(154133), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttonprojection.Text = StringResourceTable.ReadInternedString(154176);
             this.buttonprojection.Click += new System.EventHandler(this.material_Click);
             // 
             // buttoninsetdepth
@@ -522,8 +522,8 @@ namespace TelraTor
             this.buttoninsetdepth.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.buttoninsetdepth.Name = "buttoninsetdepth";
             this.buttoninsetdepth.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.buttoninsetdepth, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(154307), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.buttoninsetdepth.Text = StringResourceTable.Get(154348);
+            this.superTooltip1.SetSuperTooltip(this.buttoninsetdepth, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(154307), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.buttoninsetdepth.Text = StringResourceTable.ReadInternedString(154348);
             this.buttoninsetdepth.Click += new System.EventHandler(this.AdvancLighting_Click);
             // 
             // button3didrectioncouterclockWise
@@ -533,13 +533,13 @@ namespace TelraTor
             this.button3didrectioncouterclockWise.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
             this.button3didrectioncouterclockWise.Name = "button3didrectioncouterclockWise";
             this.button3didrectioncouterclockWise.OptionGroup = "group1";
-            this.superTooltip1.SetSuperTooltip(this.button3didrectioncouterclockWise, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.Get(6746), "", StringResourceTable.Get(154491), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
-            this.button3didrectioncouterclockWise.Text = StringResourceTable.Get(154550);
+            this.superTooltip1.SetSuperTooltip(this.button3didrectioncouterclockWise, new DevComponents.DotNetBar.SuperTooltipInfo(StringResourceTable.ReadInternedString(6746), "", StringResourceTable.ReadInternedString(154491), null, null, DevComponents.DotNetBar.eTooltipColor.Yellow));
+            this.button3didrectioncouterclockWise.Text = StringResourceTable.ReadInternedString(154550);
             this.button3didrectioncouterclockWise.Click += new System.EventHandler(this.lighting_Click);
             // 
             // superTooltip1
             // 
-            this.superTooltip1.LicenseKey = StringResourceTable.Get(23466);
+            this.superTooltip1.LicenseKey = StringResourceTable.ReadInternedString(23466);
             this.superTooltip1.PositionBelowControl = false;
             // 
             // tmrDisplayTransparencyEncodingMsg
@@ -568,19 +568,19 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 if (animationType == _3dTextTexture.textAnimationType.textTexture)
                 {
-                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.Get(154630));
+                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.ReadInternedString(154630));
                 }
                 else if (animationType == _3dTextTexture.textAnimationType.textAnimatedTexture)
                 {
-                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.Get(154659));
+                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.ReadInternedString(154659));
                 }
                 else if (animationType == _3dTextTexture.textAnimationType.backgroundTexture)
                 {
-                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.Get(154706));
+                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.ReadInternedString(154706));
                 }
                 else if (animationType == _3dTextTexture.textAnimationType.bcakgroundAnimatedTexture)
                 {
-                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.Get(154755));
+                    _3dTextEfftscntrl.SetEffectslabelHeadings(StringResourceTable.ReadInternedString(154755));
                 }
                 this.ThreeDPanel.Controls.Add(_3dTextEfftscntrl);
                 _3dTextEfftscntrl.GetCntrls(ThreeDPanel, ThreeDView, animationType);
@@ -599,10 +599,10 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(154822));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(154822));
                 }
                 ForBackgroundGradientEffct(_3dTextureEfftscntrl.TextBackgroundType.TextSolid);
-                docklayout.Text = StringResourceTable.Get(154917);
+                docklayout.Text = StringResourceTable.ReadInternedString(154917);
             }//Try Block.
             catch (Exception ex)
             {
@@ -618,7 +618,7 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 if (backgroundType == _3dTextureEfftscntrl.TextBackgroundType.TextSolid)
                 {
-                    _3dText.SetLabelHeadings(StringResourceTable.Get(151609));
+                    _3dText.SetLabelHeadings(StringResourceTable.ReadInternedString(151609));
                 }
                 else
                 {
@@ -657,14 +657,14 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(155001));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(155001));
                 }
                 myControl = new _3dTetureEffectsGradientColor();
                 myControl.GetCntrls(ThreeDPanel, ThreeDView, _3dTetureEffectsGradientColor._3dTypeConstants._3dTextureGradclr);
                 this.ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(myControl);
                 myControl.Location = new System.Drawing.Point((ThreeDPanel.Width - myControl.Width) / 2, myControl.Location.Y);
-                docklayout.Text = StringResourceTable.Get(155102);
+                docklayout.Text = StringResourceTable.ReadInternedString(155102);
                 myControl.AddItemsCombo();
             }//Try Block.
             catch (Exception ex)
@@ -686,7 +686,7 @@ namespace TelraTor
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dpat);
                 _3dpat.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dpat.Width) / 2, _3dpat.Location.Y);
-                docklayout.Text = StringResourceTable.Get(155244);
+                docklayout.Text = StringResourceTable.ReadInternedString(155244);
             }//Try Block.
             catch (Exception ex)
             {
@@ -699,7 +699,7 @@ namespace TelraTor
             try
             {
                 ForAdvancedGradientEffct(_3dTextAdvancedgradient.advancedGradientTextBackgroundsType.textAdvancedGradient);
-                docklayout.Text = StringResourceTable.Get(155285);
+                docklayout.Text = StringResourceTable.ReadInternedString(155285);
             }//Try Block.
             catch (Exception ex)
             {
@@ -715,11 +715,11 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 if (gradientType == _3dTextAdvancedgradient.advancedGradientTextBackgroundsType.textAdvancedGradient)
                 {
-                    gradient.SetLabelHeads(StringResourceTable.Get(155336));
+                    gradient.SetLabelHeads(StringResourceTable.ReadInternedString(155336));
                 }
                 else
                 {
-                    gradient.SetLabelHeads(StringResourceTable.Get(155395));
+                    gradient.SetLabelHeads(StringResourceTable.ReadInternedString(155395));
                 }
                 this.ThreeDPanel.Controls.Add(gradient);
                 gradient.Location = new System.Drawing.Point((ThreeDPanel.Width - gradient.Width) / 2, gradient.Location.Y);
@@ -740,7 +740,7 @@ namespace TelraTor
                     AppState.DebugLog.LogMessage("CONTROLAREA - Background solid color.");
                 }
                 ForBackgroundGradientEffct(_3dTextureEfftscntrl.TextBackgroundType.backgrndSolid);
-                docklayout.Text = StringResourceTable.Get(155581);
+                docklayout.Text = StringResourceTable.ReadInternedString(155581);
             }//Try Block.
             catch (Exception ex)
             {
@@ -754,14 +754,14 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(155630));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(155630));
                 }
                 _3dPatternEffect _3dpat = new _3dPatternEffect();
                 _3dpat.GetCntrls(ThreeDPanel, ThreeDView, _3dPatternEffect._3dTypeConstants._3dBackgroundFillPattern);
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dpat);
                 _3dpat.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dpat.Width) / 2, _3dpat.Location.Y);
-                docklayout.Text = StringResourceTable.Get(155751);
+                docklayout.Text = StringResourceTable.ReadInternedString(155751);
             }//Try Block.
             catch (Exception ex)
             {
@@ -775,11 +775,11 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(155804));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(155804));
                 }
                 AppState.IsTextTexture = false;
                 ForTextureEffct(_3dTextTexture.textAnimationType.backgroundTexture);
-                docklayout.Text = StringResourceTable.Get(155925);
+                docklayout.Text = StringResourceTable.ReadInternedString(155925);
             }//Try Block.
             catch (Exception ex)
             {
@@ -793,7 +793,7 @@ namespace TelraTor
             {
                 AppState.IsTextTexture = false;
                 ForTextureEffct(_3dTextTexture.textAnimationType.bcakgroundAnimatedTexture);
-                docklayout.Text = StringResourceTable.Get(155978);
+                docklayout.Text = StringResourceTable.ReadInternedString(155978);
             }//Try Block.
             catch (Exception ex)
             {
@@ -807,10 +807,10 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(156049));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(156049));
                 }
                 ForAdvancedGradientEffct(_3dTextAdvancedgradient.advancedGradientTextBackgroundsType.backgroundsAdvancedGradient);
-                docklayout.Text = StringResourceTable.Get(156172);
+                docklayout.Text = StringResourceTable.ReadInternedString(156172);
             }//Try Block.
             catch (Exception ex)
             {
@@ -824,11 +824,11 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(156243));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(156243));
                 }
                 AppState.IsTextTexture = true;
                 ForTextureEffct(_3dTextTexture.textAnimationType.textTexture);
-                docklayout.Text = StringResourceTable.Get(156330);
+                docklayout.Text = StringResourceTable.ReadInternedString(156330);
             }//Try Block.
             catch (Exception ex)
             {
@@ -848,7 +848,7 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dbackitem);
                 _3dbackitem.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dbackitem.Width) / 2, _3dbackitem.Location.Y);
-                docklayout.Text = StringResourceTable.Get(156484);
+                docklayout.Text = StringResourceTable.ReadInternedString(156484);
                 _3dbackitem.GetCntrls(ThreeDPanel, ThreeDView);
             }//Try Block.
             catch (Exception ex)
@@ -916,7 +916,7 @@ namespace TelraTor
                 AppState.Log.LogError(ex.ToString());
                 if (errorReporter == null)
                     errorReporter = new ErrorReporter();
-                errorReporter.ReportError(ex.Message, StringResourceTable.Get(156539), this.Name);
+                errorReporter.Report(ex.Message, StringResourceTable.ReadInternedString(156539), this.Name);
             }
 
         }
@@ -987,7 +987,7 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 _3dTextAnimateRotation _3Drotate = new _3dTextAnimateRotation(_3dTextAnimateRotation.TypeConstatnts.AnimateRotation, this.ThreeDPanel, this.ThreeDView, this.Animate_Slider);
                 this.ThreeDPanel.Controls.Add(_3Drotate);
-                docklayout.Text = StringResourceTable.Get(156598);
+                docklayout.Text = StringResourceTable.ReadInternedString(156598);
                 _3Drotate.Dock = DockStyle.Fill;
             }//Try Block.
             catch (Exception ex)
@@ -1003,7 +1003,7 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 _3dTextAnimateRotation _3Drotate = new _3dTextAnimateRotation(_3dTextAnimateRotation.TypeConstatnts.AnimateElevation, this.ThreeDPanel, this.ThreeDView, this.Elevation_Slider);
                 this.ThreeDPanel.Controls.Add(_3Drotate);
-                docklayout.Text = StringResourceTable.Get(156647);
+                docklayout.Text = StringResourceTable.ReadInternedString(156647);
                 _3Drotate.Dock = DockStyle.Fill;
             }//Try Block.
             catch (Exception ex)
@@ -1022,7 +1022,7 @@ namespace TelraTor
                 }
                 this.ThreeDPanel.Controls.Clear();
                 _3dTextProjection _3dproj = new _3dTextProjection(this.ThreeDView);
-                docklayout.Text = StringResourceTable.Get(156781);
+                docklayout.Text = StringResourceTable.ReadInternedString(156781);
                 this.ThreeDPanel.Controls.Add(_3dproj);
                 _3dproj.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dproj.Width) / 2, _3dproj.Location.Y);
             }//Try Block.
@@ -1037,17 +1037,17 @@ namespace TelraTor
             try
             {
                 ThreeDPanel.Controls.Clear();
-                docklayout.Text = StringResourceTable.Get(156818);
+                docklayout.Text = StringResourceTable.ReadInternedString(156818);
                 using (BusyScope busyScope = new BusyScope(true))
                 {
                     if (AppState.IsDebugMode)
                     {
-                        AppState.DebugLog.LogMessage(StringResourceTable.Get(156857));
+                        AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(156857));
                     }
                     this.ThreeDView.FillEffect().ShowDialog();
                     if (AppState.IsDebugMode)
                     {
-                        AppState.DebugLog.LogMessage(StringResourceTable.Get(156972));
+                        AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(156972));
                     }
                 }
                 AppState.IsPaintNeeded = false;
@@ -1064,7 +1064,7 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(157085));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(157085));
                 }
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDView.LightModel().EnableLighting = true;
@@ -1073,11 +1073,11 @@ namespace TelraTor
                 {
                     this.ThreeDView.Material().ShowDialog();
                 }
-                docklayout.Text = StringResourceTable.Get(157182);
+                docklayout.Text = StringResourceTable.ReadInternedString(157182);
                 AppState.IsPaintNeeded = false;
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(157215));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(157215));
                 }
             }//Try Block.
             catch (Exception ex)
@@ -1100,7 +1100,7 @@ namespace TelraTor
                 {
                     this.ThreeDView.Background().FillEffect().ShowDialog();
                 }
-                docklayout.Text = StringResourceTable.Get(157464);
+                docklayout.Text = StringResourceTable.ReadInternedString(157464);
                 AppState.IsPaintNeeded = false;
             }//Try Block.
             catch (Exception ex)
@@ -1121,7 +1121,7 @@ namespace TelraTor
                 _3dTextJitter _3djit = new _3dTextJitter(ThreeDView, ThreeDPanel);
                 this.ThreeDPanel.Controls.Add(_3djit);
                 _3djit.Location = new System.Drawing.Point((ThreeDPanel.Width - _3djit.Width) / 2, _3djit.Location.Y);
-                docklayout.Text = StringResourceTable.Get(157606);
+                docklayout.Text = StringResourceTable.ReadInternedString(157606);
             }//Try Block.
             catch (Exception ex)
             {
@@ -1138,7 +1138,7 @@ namespace TelraTor
                 _3dTextAntialias aliasing = new _3dTextAntialias(ThreeDView, ThreeDPanel);
                 aliasing.Dock = DockStyle.Fill;
                 this.ThreeDPanel.Controls.Add(aliasing);
-                docklayout.Text = StringResourceTable.Get(157635);
+                docklayout.Text = StringResourceTable.ReadInternedString(157635);
             }//Try Block.
             catch (Exception ex)
             {
@@ -1164,7 +1164,7 @@ namespace TelraTor
                 this.ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dAdvancedlightning);
                 _3dAdvancedlightning.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dAdvancedlightning.Width) / 2, _3dAdvancedlightning.Location.Y);
-                docklayout.Text = StringResourceTable.Get(157781);
+                docklayout.Text = StringResourceTable.ReadInternedString(157781);
             } //Try Block.
             catch (Exception ex)
             {
@@ -1178,14 +1178,14 @@ namespace TelraTor
             {
                 if (AppState.IsDebugMode)
                 {
-                    AppState.DebugLog.LogMessage(StringResourceTable.Get(157826));
+                    AppState.DebugLog.LogMessage(StringResourceTable.ReadInternedString(157826));
                 }
                 _3dTextExtrusion _3dextrusion = new _3dTextExtrusion();
                 _3dextrusion.GetCntrls(ThreeDPanel, ThreeDView, bIsSingleDimensional);
                 this.ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dextrusion);
                 _3dextrusion.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dextrusion.Width) / 2, _3dextrusion.Location.Y);
-                docklayout.Text = StringResourceTable.Get(157907);
+                docklayout.Text = StringResourceTable.ReadInternedString(157907);
             }//Try Block.
             catch (Exception ex)
             {
@@ -1236,7 +1236,7 @@ namespace TelraTor
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dcap);
                 _3dcap.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dcap.Width) / 2, _3dcap.Location.Y);
-                docklayout.Text = StringResourceTable.Get(158340);
+                docklayout.Text = StringResourceTable.ReadInternedString(158340);
             }//Try Block.
             catch (Exception ex)
             {
@@ -1253,7 +1253,7 @@ namespace TelraTor
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dcap);
                 _3dcap.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dcap.Width) / 2, ThreeDPanel.Location.Y);
-                docklayout.Text = StringResourceTable.Get(158407);
+                docklayout.Text = StringResourceTable.ReadInternedString(158407);
                 if (AppState.IsDebugMode)
                 {
                     AppState.DebugLog.LogMessage("CONTROLAREA - textscreencapture");

@@ -361,7 +361,6 @@ namespace TelraTor
                 // The dialog result is pushed to both the host and the shared settings so later
                 // captures and the alert text use the new hotkey.
                 Support.CaptureHost.CaptureOptions = CaptureAreaOptionscntrl.options;
-                Support.CaptureSettings.CaptureOptions = Support.CaptureHost.CaptureOptions;
                 Support.AppState.LastHotkeyText = Support.CaptureHost.CaptureOptions.Hotkey.ToString();
 
                 System.IO.DirectoryInfo configurationDirectoryInfo = new System.IO.DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\ActionClipSoftware\config\");
@@ -403,7 +402,6 @@ namespace TelraTor
                 }
 
                 Support.CaptureHost.AreaOptions = CaptureAreaOptionscntrl.objAreaOptions;
-                Support.CaptureSettings.AreaOptions = Support.CaptureHost.AreaOptions;
             }
             catch (System.Exception)
             {

@@ -254,9 +254,9 @@ namespace TelraTor
             // txtTexturePath
             // 
             this.txtTexturePath.BackColor = Color.White;
-            this.txtTexturePath.Border.Class = StringResourceTable.Get(754);
+            this.txtTexturePath.Border.Class = StringResourceTable.ReadInternedString(754);
             this.txtTexturePath.Location = new Point(40, 8);
-            this.txtTexturePath.Name = StringResourceTable.Get(148780);
+            this.txtTexturePath.Name = StringResourceTable.ReadInternedString(148780);
             this.txtTexturePath.ReadOnly = true;
             this.txtTexturePath.Size = new Size(120, 20);
             this.txtTexturePath.TabIndex = 0;
@@ -265,12 +265,12 @@ namespace TelraTor
             // 
             this.btnBrowseTexture.AccessibleRole = AccessibleRole.PushButton;
             this.btnBrowseTexture.ColorTable = eButtonColor.BlueWithBackground;
-            this.btnBrowseTexture.Font = new Font(StringResourceTable.Get(561), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.btnBrowseTexture.Font = new Font(StringResourceTable.ReadInternedString(561), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this.btnBrowseTexture.Location = new Point(162, 8);
-            this.btnBrowseTexture.Name = StringResourceTable.Get(35600);
+            this.btnBrowseTexture.Name = StringResourceTable.ReadInternedString(35600);
             this.btnBrowseTexture.Size = new Size(73, 21);
             this.btnBrowseTexture.TabIndex = 1;
-            this.btnBrowseTexture.Text = StringResourceTable.Get(148813);
+            this.btnBrowseTexture.Text = StringResourceTable.ReadInternedString(148813);
             this.btnBrowseTexture.TextAlignment = eButtonTextAlignment.Left;
             this.btnBrowseTexture.Click += new EventHandler(this.btnBrowseTexture_Click);
             // 
@@ -278,10 +278,10 @@ namespace TelraTor
             // 
             this.lbl3dTextTexture.AutoSize = true;
             this.lbl3dTextTexture.Location = new Point(4, 10);
-            this.lbl3dTextTexture.Name = StringResourceTable.Get(1);
+            this.lbl3dTextTexture.Name = StringResourceTable.ReadInternedString(1);
             this.lbl3dTextTexture.Size = new Size(33, 13);
             this.lbl3dTextTexture.TabIndex = 3;
-            this.lbl3dTextTexture.Text = StringResourceTable.Get(73471);
+            this.lbl3dTextTexture.Text = StringResourceTable.ReadInternedString(73471);
             // 
             // _3dTextTexture
             // 
@@ -291,7 +291,7 @@ namespace TelraTor
             this.Controls.Add(this.lbl3dTextTexture);
             this.Controls.Add(this.btnBrowseTexture);
             this.Controls.Add(this.txtTexturePath);
-            this.Name = StringResourceTable.Get(148838);
+            this.Name = StringResourceTable.ReadInternedString(148838);
             this.Size = new Size(242, 36);
             this.Load += new EventHandler(this._3dTextTexture_Load);
             this.ResumeLayout(false);

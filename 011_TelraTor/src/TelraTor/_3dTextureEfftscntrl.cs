@@ -63,20 +63,20 @@ namespace TelraTor
             // lbl_3DTextureLabel
             // 
             this.lbl_3DTextureLabel.AutoSize = true;
-            this.lbl_3DTextureLabel.Font = new System.Drawing.Font(Support.StringResourceTable.Get(561), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbl_3DTextureLabel.Font = new System.Drawing.Font(Support.StringResourceTable.ReadInternedString(561), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lbl_3DTextureLabel.Location = new System.Drawing.Point(3, 12);
-            this.lbl_3DTextureLabel.Name = Support.StringResourceTable.Get(2395);
+            this.lbl_3DTextureLabel.Name = Support.StringResourceTable.ReadInternedString(2395);
             this.lbl_3DTextureLabel.Size = new System.Drawing.Size(31, 14);
             this.lbl_3DTextureLabel.TabIndex = 1;
-            this.lbl_3DTextureLabel.Text = Support.StringResourceTable.Get(1768);
+            this.lbl_3DTextureLabel.Text = Support.StringResourceTable.ReadInternedString(1768);
             // 
             // cbtn_3dPickBackGroundColor
             // 
             this.cbtn_3dPickBackGroundColor.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.cbtn_3dPickBackGroundColor.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.cbtn_3dPickBackGroundColor.Image = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.Get(2436))));
+            this.cbtn_3dPickBackGroundColor.Image = ((System.Drawing.Image)(resources.GetObject(Support.StringResourceTable.ReadInternedString(2436))));
             this.cbtn_3dPickBackGroundColor.Location = new System.Drawing.Point(41, 11);
-            this.cbtn_3dPickBackGroundColor.Name = Support.StringResourceTable.Get(2471);
+            this.cbtn_3dPickBackGroundColor.Name = Support.StringResourceTable.ReadInternedString(2471);
             this.cbtn_3dPickBackGroundColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.cbtn_3dPickBackGroundColor.Size = new System.Drawing.Size(37, 23);
             this.cbtn_3dPickBackGroundColor.TabIndex = 2;
@@ -89,7 +89,7 @@ namespace TelraTor
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.cbtn_3dPickBackGroundColor);
             this.Controls.Add(this.lbl_3DTextureLabel);
-            this.Name = Support.StringResourceTable.Get(30131);
+            this.Name = Support.StringResourceTable.ReadInternedString(30131);
             this.Size = new System.Drawing.Size(83, 41);
             this.Load += new System.EventHandler(this._3dTextureEfftscntrl_Load);
             this.ResumeLayout(false);
@@ -119,7 +119,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 Support.AppState.Log.LogError(ex.ToString());
-                WriteLogData(Support.AppState.Log, Support.StringResourceTable.Get(18322));
+                WriteLogData(Support.AppState.Log, Support.StringResourceTable.ReadInternedString(18322));
             }
         }
 
@@ -139,7 +139,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 Support.AppState.Log.LogError(ex.ToString());
-                WriteLogData(Support.AppState.Log, Support.StringResourceTable.Get(18322));
+                WriteLogData(Support.AppState.Log, Support.StringResourceTable.ReadInternedString(18322));
             }
         }
 
@@ -175,7 +175,7 @@ namespace TelraTor
             catch (Exception ex)
             {
                 Support.AppState.Log.LogError(ex.ToString());
-                WriteLogData(Support.AppState.Log, Support.StringResourceTable.Get(18322));
+                WriteLogData(Support.AppState.Log, Support.StringResourceTable.ReadInternedString(18322));
             }
         }
 

@@ -37,7 +37,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -130,7 +130,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -176,7 +176,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
             // Returns true on every path, including after a logged exception, so the caller always
@@ -215,7 +215,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
 
@@ -258,13 +258,13 @@ namespace TelraTor
 
                 if (typeVal == TypeConst.ColoredPencil)
                 {
-                    label3.Text = (StringResourceTable.Get(4119));
-                    label2.Text = (StringResourceTable.Get(4148));
-                    label1.Text = (StringResourceTable.Get(4167));
+                    label3.Text = (StringResourceTable.ReadInternedString(4119));
+                    label2.Text = (StringResourceTable.ReadInternedString(4148));
+                    label1.Text = (StringResourceTable.ReadInternedString(4167));
 
                     SetbyDots(1, 100, 50);
 
-                    this.buttonX_CALCULATE.Text = (StringResourceTable.Get(4178));
+                    this.buttonX_CALCULATE.Text = (StringResourceTable.ReadInternedString(4178));
                     // Only colored pencil sets iSlderVal, to slider2's minimum. For the other
                     // effects it stays at its initial 0.
                     iSlderVal = slider2.Minimum;
@@ -274,10 +274,10 @@ namespace TelraTor
                 }
                 else if (typeVal == TypeConst.Fragment)
                 {
-                    label3.Text = (StringResourceTable.Get(4219));
-                    label2.Text = (StringResourceTable.Get(4236));
-                    label1.Text = (StringResourceTable.Get(3194));
-                    this.buttonX_CALCULATE.Text = (StringResourceTable.Get(4249));
+                    label3.Text = (StringResourceTable.ReadInternedString(4219));
+                    label2.Text = (StringResourceTable.ReadInternedString(4236));
+                    label1.Text = (StringResourceTable.ReadInternedString(3194));
+                    this.buttonX_CALCULATE.Text = (StringResourceTable.ReadInternedString(4249));
 
                     slider2.Maximum = 100;
                     slider1.Maximum = 100;
@@ -286,10 +286,10 @@ namespace TelraTor
                 }
                 else if (typeVal == TypeConst.Ocean)
                 {
-                    label3.Text = (StringResourceTable.Get(3355));
-                    label2.Text = (StringResourceTable.Get(3336));
-                    label1.Text = (StringResourceTable.Get(3292));
-                    this.buttonX_CALCULATE.Text = (StringResourceTable.Get(3608));
+                    label3.Text = (StringResourceTable.ReadInternedString(3355));
+                    label2.Text = (StringResourceTable.ReadInternedString(3336));
+                    label1.Text = (StringResourceTable.ReadInternedString(3292));
+                    this.buttonX_CALCULATE.Text = (StringResourceTable.ReadInternedString(3608));
 
                     SetbyDots(1, 100, 15);
 
@@ -299,7 +299,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -333,7 +333,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -357,7 +357,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -381,7 +381,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -396,8 +396,8 @@ namespace TelraTor
             {
                 using (IDisposable m = session.EnterMethod(label3.Text))
                 {
-                    session.LogInt(label3.Text + (StringResourceTable.Get(1197)) + label2.Text, slider2.Value);
-                    session.LogInt(label3.Text + (StringResourceTable.Get(1197)) + label1.Text, slider1.Value);
+                    session.LogInt(label3.Text + (StringResourceTable.ReadInternedString(1197)) + label2.Text, slider2.Value);
+                    session.LogInt(label3.Text + (StringResourceTable.ReadInternedString(1197)) + label1.Text, slider1.Value);
                     session.LogMessage(label3.Text + function);
                 }
 
@@ -431,7 +431,7 @@ namespace TelraTor
                     command.Progress -= new EventHandler<RasterCommandProgressEventArgs>(rasterCodecs_Progress);
 
 
-                    log_data(AppState.Logger2, (StringResourceTable.Get(1200)));
+                    log_data(AppState.Logger2, (StringResourceTable.ReadInternedString(1200)));
 
                 }
                 else if (typeVal == TypeConst.Fragment)
@@ -493,7 +493,7 @@ namespace TelraTor
             {
                 AppState.Logger.LogError((ex.ToString()));
 
-                log_data(AppState.Logger, (StringResourceTable.Get(975)));
+                log_data(AppState.Logger, (StringResourceTable.ReadInternedString(975)));
 
             }
         }
@@ -521,39 +521,39 @@ namespace TelraTor
             // 
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(6, 57);
-            this.label1.Name = StringResourceTable.Get(4278);
+            this.label1.Name = StringResourceTable.ReadInternedString(4278);
             this.label1.Size = new System.Drawing.Size(32, 13);
             this.label1.TabIndex = 20;
-            this.label1.Text = StringResourceTable.Get(4167);
+            this.label1.Text = StringResourceTable.ReadInternedString(4167);
             // 
             // label2
             // 
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(6, 33);
-            this.label2.Name = StringResourceTable.Get(4295);
+            this.label2.Name = StringResourceTable.ReadInternedString(4295);
             this.label2.Size = new System.Drawing.Size(56, 13);
             this.label2.TabIndex = 19;
-            this.label2.Text = StringResourceTable.Get(4148);
+            this.label2.Text = StringResourceTable.ReadInternedString(4148);
             // 
             // label3
             // 
             this.label3.AutoSize = true;
-            this.label3.Font = new System.Drawing.Font(StringResourceTable.Get(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label3.Font = new System.Drawing.Font(StringResourceTable.ReadInternedString(561), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label3.Location = new System.Drawing.Point(5, 5);
-            this.label3.Name = StringResourceTable.Get(602);
+            this.label3.Name = StringResourceTable.ReadInternedString(602);
             this.label3.Size = new System.Drawing.Size(43, 16);
             this.label3.TabIndex = 18;
-            this.label3.Text = StringResourceTable.Get(4320);
+            this.label3.Text = StringResourceTable.ReadInternedString(4320);
             // 
             // buttonX_CALCULATE
             // 
             this.buttonX_CALCULATE.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.buttonX_CALCULATE.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.buttonX_CALCULATE.Location = new System.Drawing.Point(84, 85);
-            this.buttonX_CALCULATE.Name = StringResourceTable.Get(3366);
+            this.buttonX_CALCULATE.Name = StringResourceTable.ReadInternedString(3366);
             this.buttonX_CALCULATE.Size = new System.Drawing.Size(134, 23);
             this.buttonX_CALCULATE.TabIndex = 17;
-            this.buttonX_CALCULATE.Text = StringResourceTable.Get(3397);
+            this.buttonX_CALCULATE.Text = StringResourceTable.ReadInternedString(3397);
             this.buttonX_CALCULATE.Click += new System.EventHandler(this.buttonX_CALCULATE_Click);
             // 
             // slider1
@@ -564,10 +564,10 @@ namespace TelraTor
             this.slider1.Location = new System.Drawing.Point(73, 49);
             this.slider1.Maximum = 400;
             this.slider1.Minimum = 1;
-            this.slider1.Name = StringResourceTable.Get(4331);
+            this.slider1.Name = StringResourceTable.ReadInternedString(4331);
             this.slider1.Size = new System.Drawing.Size(145, 30);
             this.slider1.TabIndex = 16;
-            this.slider1.Text = StringResourceTable.Get(1727);
+            this.slider1.Text = StringResourceTable.ReadInternedString(1727);
             this.slider1.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.slider1.Value = 1;
             this.slider1.ValueChanged += new System.EventHandler(this.OnSlider1ValueChanged);
@@ -580,10 +580,10 @@ namespace TelraTor
             this.slider2.Location = new System.Drawing.Point(73, 25);
             this.slider2.Maximum = 400;
             this.slider2.Minimum = 1;
-            this.slider2.Name = StringResourceTable.Get(4350);
+            this.slider2.Name = StringResourceTable.ReadInternedString(4350);
             this.slider2.Size = new System.Drawing.Size(145, 30);
             this.slider2.TabIndex = 15;
-            this.slider2.Text = StringResourceTable.Get(1727);
+            this.slider2.Text = StringResourceTable.ReadInternedString(1727);
             this.slider2.TextColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.slider2.Value = 1;
             this.slider2.ValueChanged += new System.EventHandler(this.OnSlider2ValueChanged);
@@ -599,7 +599,7 @@ namespace TelraTor
             this.Controls.Add(this.buttonX_CALCULATE);
             this.Controls.Add(this.slider1);
             this.Controls.Add(this.slider2);
-            this.Name = StringResourceTable.Get(4377);
+            this.Name = StringResourceTable.ReadInternedString(4377);
             this.Size = new System.Drawing.Size(225, 114);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -1,5 +1,6 @@
 using System;
 using Support;
+using LogicNP.CryptoLicensing;
 using DevComponents.DotNetBar;
 using System.Windows.Forms;
 using System.Drawing;

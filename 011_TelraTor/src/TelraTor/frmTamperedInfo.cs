@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using TelraTor.Classes;
 
 namespace TelraTor
 {

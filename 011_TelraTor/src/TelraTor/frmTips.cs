@@ -125,7 +125,7 @@ namespace TelraTor
                     // "1".."12". The value must parse as an integer; otherwise Convert throws, the
                     // catch logs it, and the form stays on its designer text with both checkboxes
                     // unset.
-                    tipNumber = System.Convert.ToInt32(shopRegSettings.GetIni("Tip", "Show", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString());
+                    tipNumber = System.Convert.ToInt32(shopRegSettings.ReadValue("Tip", "Show", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString());
                     // With a count of zero or less, no tip is loaded, tipLoc stays 0, and the box
                     // keeps its designer text until Next or Back is pressed.
                     if (tipNumber > 0)
@@ -133,14 +133,14 @@ namespace TelraTor
                         tipLoc = 1;
                         // Tips are stored as keys "1", "2", ... under the Tip section, so the
                         // position is turned into its string to form the key.
-                        rtbTips.Text = shopRegSettings.GetIni("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
+                        rtbTips.Text = shopRegSettings.ReadValue("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
                     }
                     // Open/Minutes holds the inverse of chkShowTips, and MyClosing writes it back
                     // inverted the same way. The value must read as "True" or "False" for
                     // Convert.ToBoolean; any other text throws, the catch logs it, and chkOpen
                     // below is then left unset.
-                    chkShowTips.Checked = !System.Convert.ToBoolean(shopRegSettings.GetIni("Open", "Minutes", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString());
-                    chkOpen.Checked = System.Convert.ToBoolean(shopRegSettings.GetIni("Tips", "Minutes", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini"));
+                    chkShowTips.Checked = !System.Convert.ToBoolean(shopRegSettings.ReadValue("Open", "Minutes", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString());
+                    chkOpen.Checked = System.Convert.ToBoolean(shopRegSettings.ReadValue("Tips", "Minutes", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini"));
                 }
             }
             catch (Exception ex)
@@ -161,12 +161,12 @@ namespace TelraTor
                 if (tipNumber > tipLoc)
                 {
                     tipLoc = tipLoc + 1;
-                    rtbTips.Text = shopRegSettings.GetIni("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
+                    rtbTips.Text = shopRegSettings.ReadValue("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
                 }
                 else
                 {
                     tipLoc = 1;
-                    rtbTips.Text = shopRegSettings.GetIni("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
+                    rtbTips.Text = shopRegSettings.ReadValue("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
                 }
             }
             catch (Exception ex)
@@ -225,12 +225,12 @@ namespace TelraTor
                 if (tipLoc >1)
                 {
                     tipLoc = tipLoc - 1;
-                    rtbTips.Text = shopRegSettings.GetIni("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
+                    rtbTips.Text = shopRegSettings.ReadValue("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
                 }
                 else
                 {
                     tipLoc = tipNumber;
-                    rtbTips.Text = shopRegSettings.GetIni("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
+                    rtbTips.Text = shopRegSettings.ReadValue("Tip", tipLoc.ToString(), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\TelraTor\\PodiumPowerPoint.ini").ToString();
                 }
             }
             catch (Exception ex)

@@ -107,49 +107,49 @@ namespace TelraTor
 			// btnEnterLicenceKey
 			// 
 			this.btnEnterLicenceKey.Location = new Point(384, 344);
-			this.btnEnterLicenceKey.Name = Support.StringResourceTable.Get(196875);
+			this.btnEnterLicenceKey.Name = Support.StringResourceTable.ReadInternedString(196875);
 			this.btnEnterLicenceKey.Size = new Size(80, 26);
 			this.btnEnterLicenceKey.TabIndex = 0;
-			this.btnEnterLicenceKey.Text = Support.StringResourceTable.Get(196904);
+			this.btnEnterLicenceKey.Text = Support.StringResourceTable.ReadInternedString(196904);
 			this.btnEnterLicenceKey.UseVisualStyleBackColor = true;
 			this.btnEnterLicenceKey.Click += new EventHandler(this.btnEnterLicenceKey_Click);
 			// 
 			// btnAskLater
 			// 
 			this.btnAskLater.Location = new Point(470, 344);
-			this.btnAskLater.Name = Support.StringResourceTable.Get(196931);
+			this.btnAskLater.Name = Support.StringResourceTable.ReadInternedString(196931);
 			this.btnAskLater.Size = new Size(93, 25);
 			this.btnAskLater.TabIndex = 1;
-			this.btnAskLater.Text = Support.StringResourceTable.Get(196954);
+			this.btnAskLater.Text = Support.StringResourceTable.ReadInternedString(196954);
 			this.btnAskLater.UseVisualStyleBackColor = true;
 			this.btnAskLater.Click += new EventHandler(this.btnAskLater_Click);
 			// 
 			// lblMessage
 			// 
-			this.lblMessage.Font = new Font(Support.StringResourceTable.Get(561), 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.lblMessage.Font = new Font(Support.StringResourceTable.ReadInternedString(561), 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.lblMessage.Location = new Point(12, 95);
-			this.lblMessage.Name = Support.StringResourceTable.Get(4609);
+			this.lblMessage.Name = Support.StringResourceTable.ReadInternedString(4609);
 			this.lblMessage.Size = new Size(389, 145);
 			this.lblMessage.TabIndex = 2;
-			this.lblMessage.Text = resources.GetString(Support.StringResourceTable.Get(196985));
+			this.lblMessage.Text = resources.GetString(Support.StringResourceTable.ReadInternedString(196985));
 			// 
 			// lblRemainingDays
 			// 
 			this.lblRemainingDays.AutoSize = true;
-			this.lblRemainingDays.Font = new Font(Support.StringResourceTable.Get(561), 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.lblRemainingDays.Font = new Font(Support.StringResourceTable.ReadInternedString(561), 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.lblRemainingDays.Location = new Point(31, 302);
-			this.lblRemainingDays.Name = Support.StringResourceTable.Get(197008);
+			this.lblRemainingDays.Name = Support.StringResourceTable.ReadInternedString(197008);
 			this.lblRemainingDays.Size = new Size(232, 16);
 			this.lblRemainingDays.TabIndex = 2;
-			this.lblRemainingDays.Text = Support.StringResourceTable.Get(197041);
+			this.lblRemainingDays.Text = Support.StringResourceTable.ReadInternedString(197041);
 			// 
 			// btnBuyOnline
 			// 
 			this.btnBuyOnline.Location = new Point(33, 341);
-			this.btnBuyOnline.Name = Support.StringResourceTable.Get(6084);
+			this.btnBuyOnline.Name = Support.StringResourceTable.ReadInternedString(6084);
 			this.btnBuyOnline.Size = new Size(80, 26);
 			this.btnBuyOnline.TabIndex = 4;
-			this.btnBuyOnline.Text = Support.StringResourceTable.Get(197120);
+			this.btnBuyOnline.Text = Support.StringResourceTable.ReadInternedString(197120);
 			this.btnBuyOnline.UseVisualStyleBackColor = true;
 			this.btnBuyOnline.Click += new EventHandler(this.btnBuyOnline_Click);
 			// 
@@ -160,26 +160,26 @@ namespace TelraTor
 			this.lblSeparator.ForeColor = SystemColors.ButtonShadow;
 			this.lblSeparator.ImeMode = ImeMode.NoControl;
 			this.lblSeparator.Location = new Point(-3, 319);
-			this.lblSeparator.Name = Support.StringResourceTable.Get(6022);
+			this.lblSeparator.Name = Support.StringResourceTable.ReadInternedString(6022);
 			this.lblSeparator.Size = new Size(583, 13);
 			this.lblSeparator.TabIndex = 111;
-			this.lblSeparator.Text = Support.StringResourceTable.Get(31454);
+			this.lblSeparator.Text = Support.StringResourceTable.ReadInternedString(31454);
 			// 
 			// lblInfo
 			// 
 			this.lblInfo.AutoSize = true;
-			this.lblInfo.Font = new Font(Support.StringResourceTable.Get(561), 9.75F);
+			this.lblInfo.Font = new Font(Support.StringResourceTable.ReadInternedString(561), 9.75F);
 			this.lblInfo.Location = new Point(12, 240);
-			this.lblInfo.Name = Support.StringResourceTable.Get(5979);
+			this.lblInfo.Name = Support.StringResourceTable.ReadInternedString(5979);
 			this.lblInfo.Size = new Size(531, 32);
 			this.lblInfo.TabIndex = 113;
-			this.lblInfo.Text = Support.StringResourceTable.Get(197137);
+			this.lblInfo.Text = Support.StringResourceTable.ReadInternedString(197137);
 			// 
 			// picLicence
 			// 
 			this.picLicence.Image = Support.ImageResources.LicenceUtiltiy128;
 			this.picLicence.Location = new Point(433, 104);
-			this.picLicence.Name = Support.StringResourceTable.Get(6548);
+			this.picLicence.Name = Support.StringResourceTable.ReadInternedString(6548);
 			this.picLicence.Size = new Size(118, 104);
 			this.picLicence.SizeMode = PictureBoxSizeMode.CenterImage;
 			this.picLicence.TabIndex = 112;
@@ -191,7 +191,7 @@ namespace TelraTor
 			this.picBanner.BackgroundImage = Support.ImageResources.ActivationBanner2;
 			this.picBanner.BackgroundImageLayout = ImageLayout.None;
 			this.picBanner.Location = new Point(0, 0);
-			this.picBanner.Name = Support.StringResourceTable.Get(6525);
+			this.picBanner.Name = Support.StringResourceTable.ReadInternedString(6525);
 			this.picBanner.Size = new Size(577, 75);
 			this.picBanner.TabIndex = 3;
 			this.picBanner.TabStop = false;
@@ -211,12 +211,12 @@ namespace TelraTor
 			this.Controls.Add(this.btnAskLater);
 			this.Controls.Add(this.btnEnterLicenceKey);
 			this.FormBorderStyle = FormBorderStyle.FixedSingle;
-			this.Icon = (Icon)resources.GetObject(Support.StringResourceTable.Get(31140));
+			this.Icon = (Icon)resources.GetObject(Support.StringResourceTable.ReadInternedString(31140));
 			this.MaximizeBox = false;
 			this.MaximumSize = new Size(581, 411);
-			this.Name = Support.StringResourceTable.Get(197441);
+			this.Name = Support.StringResourceTable.ReadInternedString(197441);
 			this.StartPosition = FormStartPosition.CenterScreen;
-			this.Text = Support.StringResourceTable.Get(6746);
+			this.Text = Support.StringResourceTable.ReadInternedString(6746);
 			this.Load += new EventHandler(this.frmTrialAlert_Load);
 			((System.ComponentModel.ISupportInitialize)(this.picLicence)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.picBanner)).EndInit();

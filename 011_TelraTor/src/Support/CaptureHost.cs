@@ -6,7 +6,7 @@ namespace Support
     /// Wraps one screen capture engine and copies each captured image into two viewers; the mode
     /// passed to the constructor decides what StartCapture grabs.
     /// </summary>
-    sealed class ScreenCaptureController
+    sealed class CaptureHost
     {
         /// <summary>
         /// Values are fixed from 0; None and Custom fall through StartCapture's switch and capture
@@ -21,9 +21,35 @@ namespace Support
             FullScreen = 4,
             Area = 5,
             Custom = 6,
+            SelectedObject = 7,
+            Menu = 8,
+            Rectangle = 9,
+            Ellipse = 10,
+            Triangle = 11,
+            FreeHand = 12,
+            MouseUnderCursor = 13,
+            WindowUnderCursor = 14,
         }
-        // The die-hard screen capture object model class
-        public Leadtools.ScreenCapture.ScreenCaptureEngine CaptureEngine;
+        /// <summary>
+        /// The capture kinds offered by the studio's capture list; StartCapture maps each onto a
+        /// CaptureMode.
+        /// </summary>
+        public enum ScreenCapturetypes
+        {
+            ActiveClient,
+            ActiveWindow,
+            FullScreen,
+            SelectedArea,
+            SelectedObject,
+            WallPaper,
+            MouseUnderCurser,
+            WindowUnderCurser,
+        }
+        // The die-hard screen capture object model class, shared by every host
+        public static Leadtools.ScreenCapture.ScreenCaptureEngine CaptureEngine;
+
+        // The area options chosen by the user, applied to every area capture
+        public static Leadtools.ScreenCapture.ScreenCaptureAreaOptions AreaOptions;
         
         // Temporary image where captured images will be stored
         private Leadtools.RasterImage tempImage;
@@ -34,8 +60,8 @@ namespace Support
         // Save main form initial state
         private System.Windows.Forms.FormWindowState initialWindowState;
 
-        // Capture options
-        public Leadtools.ScreenCapture.ScreenCaptureOptions CaptureOptions;
+        // Capture options, shared by every host
+        public static Leadtools.ScreenCapture.ScreenCaptureOptions CaptureOptions;
 
         // Default capture object options
         private Leadtools.ScreenCapture.ScreenCaptureObjectOptions screenCaptureObjectOptions;
@@ -50,14 +76,27 @@ namespace Support
         private Leadtools.WinForms.RasterImageViewer _ltrSceenViewer = new Leadtools.WinForms.RasterImageViewer();
         private Leadtools.WinForms.RasterImageViewer _ltrlleadline = new Leadtools.WinForms.RasterImageViewer();
 
+        // Preview viewers and the button that a capture refreshes and enables (set by Attach)
+        private Leadtools.WinForms.RasterImageViewer _previewViewer;
+        private Aurigma.GraphicsMill.WinControls.BitmapViewer _bitmapViewer;
+        private Aurigma.GraphicsMill.WinControls.BitmapViewer _bitmapPreview;
+        private DevComponents.DotNetBar.ButtonItem _captureButton;
+
         /// <summary>
-        /// Only loads default options; CaptureEngine stays null here, so StartCapture would throw
-        /// into the catch and only log.
+        /// Loads default options and creates the shared engine on first use, so the option dialogs
+        /// can open before any capture has run.
         /// </summary>
-        public ScreenCaptureController()
+        public CaptureHost()
         {
             try
             {
+                if (CaptureEngine == null)
+                {
+                    Leadtools.ScreenCapture.ScreenCaptureEngine.Startup();
+                    CaptureEngine = new Leadtools.ScreenCapture.ScreenCaptureEngine();
+                    CaptureOptions = CaptureEngine.CaptureOptions;
+                    AreaOptions = Leadtools.ScreenCapture.ScreenCaptureEngine.DefaultCaptureAreaOptions;
+                }
                 // Get the current capture object options
                 screenCaptureObjectOptions = Leadtools.ScreenCapture.ScreenCaptureEngine.DefaultCaptureObjectOptions;
                 // Get the current capture area options
@@ -69,7 +108,7 @@ namespace Support
         /// <summary>
         /// The parameter names shadow the fields, so the this. prefix is what stores them.
         /// </summary>
-        public ScreenCaptureController(CaptureMode _typeform, Leadtools.WinForms.RasterImageViewer _ltrSceenViewer,
+        public CaptureHost(CaptureMode _typeform, Leadtools.WinForms.RasterImageViewer _ltrSceenViewer,
             Leadtools.WinForms.RasterImageViewer _ltrlleadline)
         {
             try
@@ -111,6 +150,53 @@ namespace Support
             }
             catch (Exception oEx)
             { AppState.SessionHost.MainSession.LogError(oEx.ToString()); }
+        }
+        /// <summary>
+        /// Sets the viewers a capture is shown in and the button it enables.
+        /// </summary>
+        public void Attach(Leadtools.WinForms.RasterImageViewer screenViewer, Leadtools.WinForms.RasterImageViewer leadline,
+            Leadtools.WinForms.RasterImageViewer previewViewer, Aurigma.GraphicsMill.WinControls.BitmapViewer bitmapViewer,
+            Aurigma.GraphicsMill.WinControls.BitmapViewer bitmapPreview, DevComponents.DotNetBar.ButtonItem captureButton)
+        {
+            _ltrSceenViewer = screenViewer;
+            _ltrlleadline = leadline;
+            _previewViewer = previewViewer;
+            _bitmapViewer = bitmapViewer;
+            _bitmapPreview = bitmapPreview;
+            _captureButton = captureButton;
+        }
+        public void SetCaptureButton(DevComponents.DotNetBar.ButtonItem captureButton)
+        {
+            _captureButton = captureButton;
+        }
+        /// <summary>
+        /// The hotkey that starts a waiting capture; kept in the shared capture options.
+        /// </summary>
+        public void SetHotkey(System.Windows.Forms.Keys hotkey)
+        {
+            CaptureOptions.Hotkey = hotkey;
+        }
+        public void StartCapture(ScreenCapturetypes type)
+        {
+            switch (type)
+            {
+                case ScreenCapturetypes.ActiveClient: StartCapture(CaptureMode.ActiveClient); break;
+                case ScreenCapturetypes.ActiveWindow: StartCapture(CaptureMode.ActiveWindow); break;
+                case ScreenCapturetypes.FullScreen: StartCapture(CaptureMode.FullScreen); break;
+                case ScreenCapturetypes.SelectedArea: StartCapture(CaptureMode.Area); break;
+                case ScreenCapturetypes.SelectedObject: StartCapture(CaptureMode.SelectedObject); break;
+                case ScreenCapturetypes.WallPaper: StartCapture(CaptureMode.Wallpaper); break;
+                case ScreenCapturetypes.MouseUnderCurser: StartCapture(CaptureMode.MouseUnderCursor); break;
+                case ScreenCapturetypes.WindowUnderCurser: StartCapture(CaptureMode.WindowUnderCursor); break;
+            }
+        }
+        public void StartCapture(CaptureMode mode)
+        {
+            this._typeform = mode;
+            // HandleCaptureFinish shuts the shared engine down after each capture, so it is started
+            // again here.
+            Leadtools.ScreenCapture.ScreenCaptureEngine.Startup();
+            StartCapture();
         }
         /// <summary>
         /// Does nothing; any key routing to this class ends here.
@@ -160,6 +246,25 @@ namespace Support
             catch (Exception oEx)
             { AppState.SessionHost.MainSession.LogError(oEx.ToString()); }
         }
+        // Shows a captured image in the attached viewers, refreshes the previews and enables the
+        // capture button; nothing happens when the capture gave no image.
+        private void ShowCapturedImage(Leadtools.RasterImage image)
+        {
+            if (image == null)
+            {
+                return;
+            }
+            _ltrSceenViewer.Image = image;
+            _ltrlleadline.Image = image;
+            if (_previewViewer != null && _bitmapViewer != null && _bitmapPreview != null)
+            {
+                new ViewerSynchronizer().RefreshBackgroundPreview(_bitmapViewer, _bitmapPreview, _ltrlleadline, _previewViewer);
+            }
+            if (_captureButton != null)
+            {
+                _captureButton.Enabled = true;
+            }
+        }
         // Provide chance for cleanup after capture has been fully handled
         private void HandleCaptureFinish()
         {
@@ -206,9 +311,40 @@ namespace Support
                     case CaptureMode.Area:
 
                         // Capture an area
+                        screenCaptureAreaOptions = AreaOptions;
+                        tempImage = CaptureEngine.CaptureArea(screenCaptureAreaOptions, screenCaptureInfo);
+                        break;
+
+                    case CaptureMode.SelectedObject:
+                        tempImage = CaptureEngine.CaptureSelectedObject(screenCaptureObjectOptions, screenCaptureInfo);
+                        break;
+
+                    case CaptureMode.Menu:
+                        tempImage = CaptureEngine.CaptureMenuUnderCursor(screenCaptureInfo);
+                        break;
+
+                    case CaptureMode.WindowUnderCursor:
+                        tempImage = CaptureEngine.CaptureWindowUnderCursor(screenCaptureInfo);
+                        break;
+
+                    case CaptureMode.MouseUnderCursor:
+                        tempImage = CaptureEngine.CaptureMouseCursor(System.Drawing.Color.White, screenCaptureInfo);
+                        break;
+
+                    // The area shapes use the user's area options with the shape set by SetAreaType.
+                    case CaptureMode.Rectangle:
+                    case CaptureMode.Ellipse:
+                    case CaptureMode.Triangle:
+                    case CaptureMode.FreeHand:
+                        screenCaptureAreaOptions = AreaOptions;
+                        SetAreaType(_typeform == CaptureMode.Rectangle ? Leadtools.ScreenCapture.ScreenCaptureAreaType.Rectangle :
+                            _typeform == CaptureMode.Ellipse ? Leadtools.ScreenCapture.ScreenCaptureAreaType.Ellipse :
+                            _typeform == CaptureMode.Triangle ? Leadtools.ScreenCapture.ScreenCaptureAreaType.Triangle :
+                            Leadtools.ScreenCapture.ScreenCaptureAreaType.Freehand);
                         tempImage = CaptureEngine.CaptureArea(screenCaptureAreaOptions, screenCaptureInfo);
                         break;
                 }
+                ShowCapturedImage(tempImage);
 
                 // Provide chance for cleanup after capture has been fully handled
                 HandleCaptureFinish();

@@ -1,7 +1,7 @@
 namespace Support
 {
 
-    internal sealed class AboutDialog : System.Windows.Forms.Form
+    internal sealed class frmAboutBox : System.Windows.Forms.Form
     {
         private System.Windows.Forms.Label lblMessage;
         private System.Windows.Forms.Button btnOk;
@@ -9,7 +9,7 @@ namespace Support
 
         private System.ComponentModel.IContainer components = null;
         internal string versionNumber = "DEM02";
-        public AboutDialog()
+        public frmAboutBox()
         {
             // This call is required by the Windows Form Designer.
             InitializeComponent();
