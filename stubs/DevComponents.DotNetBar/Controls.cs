@@ -169,6 +169,11 @@ namespace DevComponents.DotNetBar
     /// <summary>A form in the Office 2007 look: its background follows the colour scheme.</summary>
     public class Office2007Form : Form
     {
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (BackColor == DefaultBackColor && BackgroundImage == null) Theme.FillGradient(e.Graphics, ClientRectangle, Theme.PanelBack, Theme.PanelBack2, 90);
+            else base.OnPaintBackground(e);
+        }
         public bool EnableGlass { get; set; }
         public string TitleText { get { return Text; } set { Text = value; } }
     }

@@ -18,6 +18,7 @@ namespace DevComponents.DotNetBar.Controls
         {
             item.ValueSender = this;
             AddRoot(item);
+            BackColor = Color.Transparent;
             Size = new Size(136, 23);
         }
         public int Value { get { return item.Value; } set { item.Value = value; } }
@@ -69,7 +70,7 @@ namespace DevComponents.DotNetBar.Controls
     public class CheckBoxX : CheckBox
     {
         eCheckBoxStyle style;
-        public CheckBoxX() { SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true); }
+        public CheckBoxX() { SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true); BackColor = Color.Transparent; }
         public eCheckBoxStyle CheckBoxStyle { get { return style; } set { style = value; AutoCheck = value != eCheckBoxStyle.RadioButton; Invalidate(); } }
         public bool FocusCuesEnabled { get; set; } = true;
         public Color TextColor { get; set; } = Color.Empty;
@@ -127,20 +128,25 @@ namespace DevComponents.DotNetBar.Controls
             Graphics g = e.Graphics;
             BackgroundStyle.Paint(g, ClientRectangle);
             Rectangle r = BackgroundStyle.Content(ClientRectangle);
-            Font f = new Font(Font.FontFamily, Math.Max(Font.Size, r.Height * 0.42f), FontStyle.Bold, GraphicsUnit.Pixel);
-            try
+            if (r.Width <= 8 || r.Height <= 0) return;
+            using (var f = new Font(Font.FontFamily, Math.Max(Font.Size, r.Height * 0.42f), FontStyle.Bold, GraphicsUnit.Pixel))
             {
                 int h = (int)Math.Ceiling(f.GetHeight(g));
-                var top = new Rectangle(r.X + 4, r.Y + Math.Max(0, (r.Height - h * 3 / 2) / 2), Math.Max(0, r.Width - 8), h);
+                var top = new Rectangle(r.X + 4, r.Y + Math.Max(0, (r.Height - h * 3 / 2) / 2), r.Width - 8, h);
                 using (var br = new SolidBrush(ForeColor)) g.DrawString(Text, f, br, top);
-                GraphicsState s = g.Save();
-                g.TranslateTransform(0, top.Bottom * 2);
-                g.ScaleTransform(1, -1);
-                g.IntersectClip(new Rectangle(top.X, top.Bottom - h / 2, top.Width, h / 2));
-                using (var br = new SolidBrush(Color.FromArgb(60, ForeColor))) g.DrawString(Text, f, br, top);
-                g.Restore(s);
+                using (var text = new Bitmap(top.Width, h))
+                {
+                    using (Graphics tg = Graphics.FromImage(text))
+                    using (var br = new SolidBrush(ForeColor))
+                        tg.DrawString(Text, f, br, 0, 0);
+                    text.RotateFlip(RotateFlipType.RotateNoneFlipY);
+                    using (var ia = new ImageAttributes())
+                    {
+                        ia.SetColorMatrix(new ColorMatrix { Matrix33 = 0.3f });
+                        g.DrawImage(text, new Rectangle(top.X, top.Bottom - h / 6, top.Width, h), 0, 0, top.Width, h, GraphicsUnit.Pixel, ia);
+                    }
+                }
             }
-            finally { f.Dispose(); }
         }
     }
 

@@ -220,7 +220,7 @@ namespace DevComponents.DotNetBar
             (ContainerControl as RibbonControl)?.OnTabChanged(this);
         }
         internal override void ClickItem(Control host) { if (Enabled) { Checked = true; OnClick(EventArgs.Empty); } }
-        internal override Size Measure(Graphics g, int availableWidth) { return ItemPainter.MeasureText(g, Text, null, 18, 22); }
+        internal override Size Measure(Graphics g, int availableWidth) { return new Size(ItemPainter.MeasureText(g, Text, null, 18, 0).Width, 22); }
         internal override void Paint(Graphics g, BaseItemControl host) { ItemPainter.PaintTab(g, this, host, Checked); }
     }
 

@@ -24,12 +24,12 @@ namespace DevComponents.DotNetBar
         static Color Pick(int blue, int black, int silver, int glass)
         {
             int v = Scheme == eOffice2007ColorScheme.Black ? black : Scheme == eOffice2007ColorScheme.Silver ? silver : Scheme == eOffice2007ColorScheme.VistaGlass ? glass : blue;
-            return T(Color.FromArgb(v));
+            return T(Color.FromArgb(255, Color.FromArgb(v)));
         }
         internal static Color PanelBack => Pick(0xDBE8F9, 0xE3E3E3, 0xF0F1F5, 0xE6EAF0);
         internal static Color PanelBack2 => Pick(0xC1D8F5, 0xC9C9C9, 0xD8DBE3, 0xC9D0DA);
         internal static Color Border => Pick(0x8DB2E3, 0x919191, 0xA5ACB5, 0x7B8899);
-        internal static Color Text => Color.FromArgb(Scheme == eOffice2007ColorScheme.Blue ? 0x15428B : Scheme == eOffice2007ColorScheme.Silver ? 0x4C535C : 0x1E1E1E) ;
+        internal static Color Text => Color.FromArgb(255, Color.FromArgb(Scheme == eOffice2007ColorScheme.Blue ? 0x15428B : Scheme == eOffice2007ColorScheme.Silver ? 0x4C535C : 0x1E1E1E));
         internal static Color Strip => Pick(0xBFDBFF, 0x535353, 0xD0D4DD, 0x3A4A60);
         internal static Color StripText => Scheme == eOffice2007ColorScheme.Black || Scheme == eOffice2007ColorScheme.VistaGlass ? Color.White : Text;
         internal static Color Caption => Pick(0xC2D9F7, 0xA9A9A9, 0xC8CCD5, 0xA7B3C3);
