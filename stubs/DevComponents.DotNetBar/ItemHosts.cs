@@ -42,7 +42,8 @@ namespace DevComponents.DotNetBar
             Invalidate();
             if (queued || inLayout || !IsHandleCreated || IsDisposed) return;
             queued = true;
-            BeginInvoke((MethodInvoker)(() => { queued = false; if (!IsDisposed) EnsureLayout(); }));
+            try { BeginInvoke((MethodInvoker)(() => { queued = false; if (!IsDisposed) EnsureLayout(); })); }
+            catch (InvalidOperationException) { queued = false; }
         }
 
         public void RecalcLayout() { dirty = true; EnsureLayout(); Invalidate(); }
