@@ -6,7 +6,7 @@ namespace Support
     /// Wraps one screen capture engine and copies each captured image into two viewers; the mode
     /// passed to the constructor decides what StartCapture grabs.
     /// </summary>
-    sealed class CaptureHost
+    public sealed class CaptureHost
     {
         /// <summary>
         /// Values are fixed from 0; None and Custom fall through StartCapture's switch and capture
@@ -45,6 +45,16 @@ namespace Support
             MouseUnderCurser,
             WindowUnderCurser,
         }
+        /// <summary>The part of a 3D text a capture becomes the texture of.</summary>
+        public enum ThreeDCaptureType
+        {
+            Background,
+            Text,
+        }
+        // The part of the 3D text (set by LoadTextureValues) the capture is applied to
+        public ThreeDCaptureType _TextORBack;
+        private AxN3DTEXTLib.AxN3dText _textTarget;
+
         // The die-hard screen capture object model class, shared by every host
         public static Leadtools.ScreenCapture.ScreenCaptureEngine CaptureEngine;
 
@@ -165,6 +175,14 @@ namespace Support
             _bitmapPreview = bitmapPreview;
             _captureButton = captureButton;
         }
+        /// <summary>
+        /// Makes the 3D text control the target of the next capture: the captured image becomes
+        /// the texture of its text or background, as _TextORBack says.
+        /// </summary>
+        public void LoadTextureValues(AxN3DTEXTLib.AxN3dText text3d)
+        {
+            _textTarget = text3d;
+        }
         public void SetCaptureButton(DevComponents.DotNetBar.ButtonItem captureButton)
         {
             _captureButton = captureButton;
@@ -263,6 +281,16 @@ namespace Support
             if (_captureButton != null)
             {
                 _captureButton.Enabled = true;
+            }
+            if (_textTarget != null)
+            {
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PowerStudioCapture.png");
+                Leadtools.Codecs.RasterCodecs.Startup();
+                new Leadtools.Codecs.RasterCodecs().Save(image, file, Leadtools.RasterImageFormat.Png, 24);
+                N3DTEXTLib.IDualFillEffect fill = _TextORBack == ThreeDCaptureType.Text
+                    ? (N3DTEXTLib.IDualFillEffect)_textTarget.FillEffect()
+                    : (N3DTEXTLib.IDualFillEffect)((N3DTEXTLib.IDualBackground)_textTarget.Background()).FillEffect();
+                fill.SetImage(file);
             }
         }
         // Provide chance for cleanup after capture has been fully handled

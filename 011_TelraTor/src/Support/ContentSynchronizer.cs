@@ -11,7 +11,7 @@ namespace Support
 {
     sealed class ContentSynchronizer
     {
-        static private Amazon.S3.AmazonS3 s3Client;
+        static private Amazon.S3.IAmazonS3 s3Client;
         #region Variables
 
         private List<string> backgroundFiles = new List<string>();
@@ -208,8 +208,8 @@ namespace Support
 
 
                     GetObjectRequest request = new GetObjectRequest()
-                          .WithKey(Key)
-                          .WithBucketName("YOUR_BUCKET_NAME");
+                          { Key = Key,
+                          BucketName = "YOUR_BUCKET_NAME" };
 
                     response = s3Client.GetObject(request);
 
@@ -300,11 +300,11 @@ namespace Support
                 var request = new ListObjectsRequest();
                 request.BucketName = "YOUR_BUCKET_NAME";
 
-                ListObjectsRequest requestWithPrefix = request.WithPrefix(AWSBucketFolder);
+                request.Prefix = AWSBucketFolder; ListObjectsRequest requestWithPrefix = request;
                 // The prefix is set on the same request object that is passed here, so the listing
                 // covers only keys under AWSBucketFolder. A single ListObjects call returns one
                 // page, so keys beyond that page are not seen.
-                using (ListObjectsResponse response = s3Client.ListObjects(request))
+                ListObjectsResponse response = s3Client.ListObjects(request);
                 {
                     foreach (S3Object obj in response.S3Objects)
                     {
@@ -390,7 +390,7 @@ namespace Support
 
                 string AWSAccessKey = "YOUR_AWS_ACCESS_KEY";
                 string AWSSecretKey = "YOUR_AWS_SECRET_KEY";
-                s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(AWSAccessKey, AWSSecretKey);
+                s3Client = new Amazon.S3.AmazonS3Client(AWSAccessKey, AWSSecretKey);
 
                 if (IsInternetAvailable() == true)
                 {

@@ -4,6 +4,8 @@ namespace Support {
     
     using Aurigma.GraphicsMill;
     
+    using Color = System.Drawing.Color;
+    
     internal sealed class HistogramRenderer {
         private HistogramRenderer() {}
         

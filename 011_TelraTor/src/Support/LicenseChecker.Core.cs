@@ -175,6 +175,21 @@ namespace Support
         public void WriteSetting(string name, string value) { SetCustomData(name, value); }
         public void RemoveValue(string name) { RemoveCustomData(name); }
 
+        /// <summary>The name=value lines of a licence details file.</summary>
+        public Hashtable LoadFileDetails(string fileName)
+        {
+            Hashtable details = new Hashtable();
+            foreach (string line in System.IO.File.ReadAllLines(fileName))
+            {
+                int separator = line.IndexOf('=');
+                if (separator > 0)
+                {
+                    details[line.Substring(0, separator).Trim()] = line.Substring(separator + 1).Trim();
+                }
+            }
+            return details;
+        }
+
         /// <summary>How often an activation of this licence was saved on this machine.</summary>
         public int GetActivationCount()
         {

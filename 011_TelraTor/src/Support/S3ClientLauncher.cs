@@ -10,7 +10,7 @@ namespace Support
     /// </summary>
     internal sealed class S3ClientLauncher
     {
-        private static Amazon.S3.AmazonS3 s3Client;
+        private static Amazon.S3.IAmazonS3 s3Client;
         private BackgroundWorker backgroundWorker;
         private string accessKey;
         private string secretKey;
@@ -33,7 +33,7 @@ namespace Support
             {
                 S3ClientLauncher.s3AccessKey = StringResourceTable.ReadInternedString(144679);
                 S3ClientLauncher.s3SecretKey = StringResourceTable.ReadInternedString(144720);
-                S3ClientLauncher.s3Client = Amazon.AWSClientFactory.CreateAmazonS3Client(S3ClientLauncher.s3AccessKey, S3ClientLauncher.s3SecretKey);
+                S3ClientLauncher.s3Client = new Amazon.S3.AmazonS3Client(S3ClientLauncher.s3AccessKey, S3ClientLauncher.s3SecretKey);
             }
             catch (Exception ex)
             {

@@ -102,6 +102,7 @@ namespace TelraTor
         public ADXRibbonGroup adxRibbonGroupHelp;
         private ADXRibbonDialogBoxLauncher dialogLauncherHelp;
         private ADXRibbonGroup ribbonGroupSettings;
+        private ADXRibbonGroup ribbonGroupOptional;
         private ADXRibbonDialogBoxLauncher dialogLauncherSettings;
         private ImageList iconListLarge;
         private ImageList iconListSmall;

@@ -8,6 +8,7 @@ using Leadtools.ImageProcessing.SpecialEffects;
 using Leadtools.WinForms;
 using TelraTor.Class;
 using Aurigma.GraphicsMill;
+using Color = System.Drawing.Color;
 using Aurigma.GraphicsMill.WinControls;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

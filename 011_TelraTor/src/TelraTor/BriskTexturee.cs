@@ -13,6 +13,7 @@ using Leadtools.ImageProcessing.SpecialEffects;
 using Aurigma.GraphicsMill.WinControls;
 using Aurigma.GraphicsMill.Transforms;
 using Aurigma.GraphicsMill;
+using Color = System.Drawing.Color;
 using Support;
 
 namespace TelraTor

@@ -16,7 +16,7 @@ namespace TelraTor
     public sealed class BurnCdForm : Form
     {
         private BackgroundWorker bgwBurn;
-        private BurnMoreOptions btnBurnMoreOptions;
+        private BurnSettings btnBurnMoreOptions;
         private IContainer components = null;
         private ButtonX FileCancel;
         private LabelX FileDriveLabel1;

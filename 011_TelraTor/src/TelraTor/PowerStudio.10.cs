@@ -689,10 +689,10 @@ namespace TelraTor
             // The flip tool is created once and reused on later activations, with SetControls
             // called each time to bind it to the current bitmap.
             if (ImageFlipEffect==null)
-                ImageFlipEffect = new ImageFlip();
-            ImageFlipEffect.SetControls(this.psviewer.bmpViewerOriginal.Bitmap, 
-                 this.psviewer.bmpViewerOriginal, this.bitmapViewer, this.psviewer.rstrOriginalViewer, 
-                 this.rasterViewer);
+                ImageFlipEffect = new FlipImage();
+            ImageFlipEffect.SetControls(this.psviewer.rstrOriginalViewer.Image, 
+                 this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, 
+                 this.bitmapViewer);
             this.ShowToolControl(ImageFlipEffect);
           }
         }

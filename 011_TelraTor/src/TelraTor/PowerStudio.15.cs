@@ -369,11 +369,11 @@ namespace TelraTor
             {
                 // The engine is null until capture options have been created, and StopCapture is
                 // called only while a capture is active.
-                if (CaptureAreaOptionscntrl.engine != null)
+                if (Support.CaptureHost.CaptureEngine != null)
                 {
-                    if (CaptureAreaOptionscntrl.engine.IsCaptureActive == true)
+                    if (Support.CaptureHost.CaptureEngine.IsCaptureActive == true)
                     {
-                        CaptureAreaOptionscntrl.engine.StopCapture();
+                        Support.CaptureHost.CaptureEngine.StopCapture();
                     }
                 }
 

@@ -186,7 +186,7 @@ using System.Windows.Forms;
                             // since both are also PathVObject here.
                             if (psviewer.MultiLayerbmpViewer.CurrentDesigner.VObjects[0] is LineVObject)
                             {
-                                var color = new PenColorSettings(psviewer.MultiLayerbmpViewer);
+                                var color = new PenBrushColorSettings(psviewer.MultiLayerbmpViewer);
                                 ShowSettingsPanel(color);
                             }
                             else if (psviewer.MultiLayerbmpViewer.CurrentDesigner.VObjects[0] is TextVObject)

@@ -7,6 +7,7 @@ using DevComponents.Editors;
 using Aurigma.GraphicsMill.Codecs;
 using Aurigma.GraphicsMill.WinControls;
 using Aurigma.GraphicsMill;
+using Color = System.Drawing.Color;
 
 using LEAD = Leadtools;
 using LeadCodecs = Leadtools.Codecs;

@@ -126,10 +126,10 @@ namespace TelraTor
                         FilterOptions = new CaptureHost();
                     FilterOptions.SetHotkey(ret);
 
-                    // A fresh control is created only to pass the hotkey through HotkeyDown; the
+                    // A fresh control is created only to pass the hotkey through SetHotkey; the
                     // instance itself is not kept.
-                    CaptureAreaOptionscntrl cntrl = new CaptureAreaOptionscntrl();
-                    cntrl.HotkeyDown(ret);
+                    Support.CaptureHost cntrl = new Support.CaptureHost();
+                    cntrl.SetHotkey(ret);
                     AppState.LastHotkeyText = ret.ToString();
                 }
                 else
@@ -142,8 +142,8 @@ namespace TelraTor
                         FilterOptions = new CaptureHost();
                     FilterOptions.SetHotkey(Keys.F11);
 
-                    CaptureAreaOptionscntrl cntrl = new CaptureAreaOptionscntrl();
-                    cntrl.HotkeyDown(Keys.F11);
+                    Support.CaptureHost cntrl = new Support.CaptureHost();
+                    cntrl.SetHotkey(Keys.F11);
                     AppState.LastHotkeyText = "F11";
                 }
 
@@ -205,7 +205,6 @@ namespace TelraTor
                     // The dialog's result replaces CaptureHost.AreaOptions and is then shared with
                     // the area-options control, so both hold the same options.
                     CaptureHost.AreaOptions = CaptureHost.CaptureEngine.ShowCaptureAreaOptionsDialog(this, ScreenCaptureDialogFlags.None, CaptureHost.AreaOptions, false, null);
-                    CaptureAreaOptionscntrl.objAreaOptions = CaptureHost.AreaOptions;
                     if (AppState.IsDebugMode)
                     {
                         AppState.Logger2.LogMessage(StringResourceTable.ReadInternedString(54402));
@@ -231,7 +230,6 @@ namespace TelraTor
                     // The chosen capture options, including the hotkey, are shared the same way
                     // and the hotkey text is recorded for display.
                     CaptureHost.CaptureOptions = CaptureHost.CaptureEngine.ShowCaptureOptionsDialog(this, ScreenCaptureDialogFlags.None, CaptureHost.CaptureOptions, null);
-                    CaptureAreaOptionscntrl.options = CaptureHost.CaptureOptions;
                     AppState.LastHotkeyText = CaptureHost.CaptureOptions.Hotkey.ToString();
                     if (AppState.IsDebugMode)
                     {

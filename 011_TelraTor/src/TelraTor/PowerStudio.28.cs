@@ -496,7 +496,7 @@ namespace TelraTor
                 this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58546));
                 // The five flags differ for each help page; this page passes true in the last
                 // position.
-                this.m_v_PriorToThreeSliderHardBar(false, false, false, false, true);
+                this.PS_NonRecordableSettings(false, false, false, false, true);
             }
             catch (Exception exception1)
             {
@@ -549,7 +549,7 @@ namespace TelraTor
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
                 this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58654));
-                this.m_v_PriorToThreeSliderHardBar(false, true, false, false, false);
+                this.PS_NonRecordableSettings(false, true, false, false, false);
             }
             catch (Exception exception1)
             {
@@ -564,7 +564,7 @@ namespace TelraTor
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
                 this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58711));
-                this.m_v_PriorToThreeSliderHardBar(false, false, true, false, false);
+                this.PS_NonRecordableSettings(false, false, true, false, false);
             }
             catch (Exception exception1)
             {
@@ -600,7 +600,7 @@ namespace TelraTor
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
                 this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(53454));
-                this.m_v_PriorToThreeSliderHardBar(false, false, false, true, false);
+                this.PS_NonRecordableSettings(false, false, false, true, false);
             }
             catch (Exception exception1)
             {

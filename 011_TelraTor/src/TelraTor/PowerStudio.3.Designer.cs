@@ -246,6 +246,11 @@ namespace TelraTor
             this.ViewButtonSeven = new DevComponents.DotNetBar.ButtonItem();
             this.ViewButtonEight = new DevComponents.DotNetBar.ButtonItem();
             this.ViewButtonNine = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonTen = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonEleven = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonTwelve = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonThirteen = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonFourteen = new DevComponents.DotNetBar.ButtonItem();
             this.btnBack = new DevComponents.DotNetBar.ButtonItem();
             this.btnForward = new DevComponents.DotNetBar.ButtonItem();
             this.ViewRibbonBarThree = new DevComponents.DotNetBar.RibbonBar();
@@ -1014,6 +1019,11 @@ namespace TelraTor
             this.ViewButtonSeven,
             this.ViewButtonEight,
             this.ViewButtonNine,
+            this.ViewButtonTen,
+            this.ViewButtonEleven,
+            this.ViewButtonTwelve,
+            this.ViewButtonThirteen,
+            this.ViewButtonFourteen,
             this.btnBack,
             this.btnForward});
             this.ViewButtonSeven.Name = "ViewButtonSeven";
@@ -1026,6 +1036,11 @@ namespace TelraTor
             this.ViewButtonNine.Name = "ViewButtonNine";
             this.ViewButtonNine.OptionGroup = "help";
             this.ViewButtonNine.Checked = true;
+            this.ViewButtonTen.Name = "ViewButtonTen";
+            this.ViewButtonEleven.Name = "ViewButtonEleven";
+            this.ViewButtonTwelve.Name = "ViewButtonTwelve";
+            this.ViewButtonThirteen.Name = "ViewButtonThirteen";
+            this.ViewButtonFourteen.Name = "ViewButtonFourteen";
             this.btnBack.Name = "btnBack";
             this.btnForward.Name = "btnForward";
             // 
@@ -2062,6 +2077,10 @@ namespace TelraTor
             this.btnBack.Click += new System.EventHandler(this.NavigateHelpBack);
             this.btnForward.Click += new System.EventHandler(this.NavigateHelpForward);
             this.panelToggleButton.Click += new System.EventHandler(this.OnTogglePanelVisibility);
+            this.ViewButtonEleven.Click += new System.EventHandler(this.OnHelpIndexClick);
+            this.ViewButtonTwelve.Click += new System.EventHandler(this.OnHelpSearchClick);
+            this.ViewButtonThirteen.Click += new System.EventHandler(this.OnHelpContentsClick);
+            this.ViewButtonFourteen.Click += new System.EventHandler(this.OnHelpOverviewClick);
             this.recentItemOne.Click += new System.EventHandler(this.OnPreviewItemClicked);
             this.recentItemTwo.Click += new System.EventHandler(this.OnSecondPreviewItemClicked);
             this.recentItemThree.Click += new System.EventHandler(this.OnSlideImageItemClick);

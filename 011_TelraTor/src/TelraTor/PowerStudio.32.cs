@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 #region << Aurigma >>
 using Aurigma.GraphicsMill;
+using Color = System.Drawing.Color;
 using Aurigma.GraphicsMill.Codecs;
 #endregion
 #region << Components >>

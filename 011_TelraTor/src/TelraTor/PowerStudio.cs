@@ -92,7 +92,7 @@ namespace TelraTor
 		private ZigZag ZigZagEffect;
 		private DrawStarcntrl StarDrawControl;
 		private BriskTexturee BriskTextureEffect;
-		private ImageFlip ImageFlipEffect;
+		private FlipImage ImageFlipEffect;
 		private FlipImage FlipImageEffect;
 		private TwoSliders TwoSliderEffect;
 		private Vignnet VignetteEffect;

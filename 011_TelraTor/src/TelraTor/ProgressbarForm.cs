@@ -22,7 +22,7 @@ namespace TelraTor
         /// The client is static and is created again on each form load. The Cancel button disposes
         /// it, so the next load's new client is what keeps later downloads working.
         /// </summary>
-        private static AmazonS3 s3Client;
+        private static IAmazonS3 s3Client;
         private BackgroundWorker workerDownload;
         bool isLoginFailed = false;
         bool isFileDownloadedFailed = false;
@@ -65,7 +65,7 @@ namespace TelraTor
         {
             AccessKey = "YOUR_AWS_ACCESS_KEY";
             Secretkey = "YOUR_AWS_SECRET_KEY";
-            s3Client = AWSClientFactory.CreateAmazonS3Client(AccessKey, Secretkey);
+            s3Client = new AmazonS3Client(AccessKey, Secretkey);
         }
 
         private void ProgressbarForm_Load(object sender, EventArgs e)
@@ -148,7 +148,7 @@ namespace TelraTor
                 GetObjectResponse response;
                 try
                 {
-                    Amazon.S3.Model.GetObjectRequest req = request.WithKey(DownLoadingLocation).WithBucketName("ixdavia.osd.software");
+                    request.Key = DownLoadingLocation; request.BucketName = "ixdavia.osd.software"; Amazon.S3.Model.GetObjectRequest req = request;
                     response = s3Client.GetObject(request);
                 }
                 catch (Exception excep)
@@ -243,8 +243,8 @@ namespace TelraTor
                 // -1 for a key with no "/", so Remove throws, and the catch logs it and leaves the
                 // key unchanged.
                 string keyvalue = string.Empty; keyvalue = keyName.Remove(keyName.LastIndexOf("/"));
-                ListObjectsRequest req = request.WithPrefix(keyvalue);
-                using (ListObjectsResponse response = s3Client.ListObjects(request))
+                request.Prefix = keyvalue; ListObjectsRequest req = request;
+                ListObjectsResponse response = s3Client.ListObjects(request);
                 {
                     foreach (S3Object entry in response.S3Objects)
                     {

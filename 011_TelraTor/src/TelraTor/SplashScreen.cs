@@ -21,7 +21,7 @@ namespace TelraTor
         /// Shared by every instance and created on the worker thread; the Cancel button disposes it
         /// to break off a running request.
         /// </summary>
-        static AmazonS3 _splashAmazonConnection = null;
+        static IAmazonS3 _splashAmazonConnection = null;
         public DevComponents.DotNetBar.Controls.ProgressBarX progressBarX1;
         private BackgroundWorker backgroundWorker1;
         private DevComponents.DotNetBar.LabelX expiredStatus;
@@ -270,7 +270,7 @@ namespace TelraTor
                 GetObjectRequest requestt = new GetObjectRequest();
                 try
                 {
-                    GetObjectRequest request = requestt.WithKey(sourcestream).WithBucketName("actionstudio");
+                    requestt.Key = sourcestream; requestt.BucketName = "actionstudio"; GetObjectRequest request = requestt;
                     response = _splashAmazonConnection.GetObject(requestt);
                 }
                 catch (Exception ex1)
@@ -344,8 +344,8 @@ namespace TelraTor
 
                     requestTem = new ListObjectsRequest();
                     requestTem.BucketName = "actionstudio";
-                    requestTem.WithPrefix(sourceStr);
-                    using (responseTem = _splashAmazonConnection.ListObjects(requestTem))
+                    requestTem.Prefix = sourceStr;
+                    responseTem = _splashAmazonConnection.ListObjects(requestTem);
                     {
                         foreach (S3Object o in responseTem.S3Objects)
                         {
@@ -440,7 +440,7 @@ namespace TelraTor
                 string AmazonAccessKeyID = "YOUR_AWS_ACCESS_KEY_ID";
                 string AmazonAccessSecretKey = "YOUR_AWS_SECRET_ACCESS_KEY";
                 //Create a simple AmazonS3 client that can be used for everything else
-                _splashAmazonConnection = AWSClientFactory.CreateAmazonS3Client(AmazonAccessKeyID, AmazonAccessSecretKey);
+                _splashAmazonConnection = new AmazonS3Client(AmazonAccessKeyID, AmazonAccessSecretKey);
                 //create folder exists,download the objects from Amazon server onto the newfolder path
 
                 if (CheckInternet())

@@ -96,6 +96,14 @@ namespace TelraTor
         ActionPowerStudio_PowerStudio_SATURATIONEffect_Saturation_effect_cannot_be_applied_to_a_grayscale_image_,
     }
 
+    internal static class LogCryptoLite
+    {
+        internal static class LogEvents
+        {
+            internal static readonly string UIEvents = string.Empty;
+        }
+    }
+
     internal static class IioResources
     {
         internal static string GetString(ResourceId id) { return string.Empty; }

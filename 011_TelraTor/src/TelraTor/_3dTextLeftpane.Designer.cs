@@ -1232,7 +1232,7 @@ namespace TelraTor
                 {
                     AppState.DebugLog.LogMessage("CONTROLAREA - backgrndScreenCapture");
                 }
-                _3dTextScreenCapture _3dcap = new _3dTextScreenCapture(this.ThreeDView, CaptureAreaOptionscntrl.ThreeDCaptureType.Background);
+                _3dTextScreenCapture _3dcap = new _3dTextScreenCapture(this.ThreeDView, Support.CaptureHost.ThreeDCaptureType.Background);
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dcap);
                 _3dcap.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dcap.Width) / 2, _3dcap.Location.Y);
@@ -1249,7 +1249,7 @@ namespace TelraTor
 
             try
             {
-                _3dTextScreenCapture _3dcap = new _3dTextScreenCapture(this.ThreeDView, CaptureAreaOptionscntrl.ThreeDCaptureType.Text);
+                _3dTextScreenCapture _3dcap = new _3dTextScreenCapture(this.ThreeDView, Support.CaptureHost.ThreeDCaptureType.Text);
                 ThreeDPanel.Controls.Clear();
                 this.ThreeDPanel.Controls.Add(_3dcap);
                 _3dcap.Location = new System.Drawing.Point((ThreeDPanel.Width - _3dcap.Width) / 2, ThreeDPanel.Location.Y);

@@ -20,7 +20,7 @@ namespace TelraTor
         private DevComponents.Editors.ComboItem mouseUnderCursorItem;
         private DevComponents.DotNetBar.SuperTooltip superTooltip;
         private AxN3DTEXTLib.AxN3dText text3d;
-        private CaptureAreaOptionscntrl.ThreeDCaptureType captureType;
+        private Support.CaptureHost.ThreeDCaptureType captureType;
         private System.IO.FileInfo configFile;
         private ScreenCaptureAlert captureAlert;
         private bool isLoaded;
@@ -33,7 +33,7 @@ namespace TelraTor
             InitializeComponent();
         }
 
-        public _3dTextScreenCapture(AxN3DTEXTLib.AxN3dText _my3dTextNew, CaptureAreaOptionscntrl.ThreeDCaptureType _BackORtext)
+        public _3dTextScreenCapture(AxN3DTEXTLib.AxN3dText _my3dTextNew, Support.CaptureHost.ThreeDCaptureType _BackORtext)
         {
             InitializeComponent();
             text3d = _my3dTextNew;
@@ -264,7 +264,7 @@ namespace TelraTor
 
                     Support.AppState.IsCaptureRequested = true;
 
-                    CaptureAreaOptionscntrl screenCaptureCtrl = new CaptureAreaOptionscntrl();
+                    Support.CaptureHost screenCaptureCtrl = new Support.CaptureHost();
                     screenCaptureCtrl._TextORBack = captureType;
 
                     // Each combo index maps to one ScreenCapturetypes value, in the same order as
@@ -276,42 +276,42 @@ namespace TelraTor
                         // Texture values are loaded from the 3D text control before each capture
                         // type is started.
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.ActiveClient);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.ActiveClient);
                     }
                     else if (captureFromComboBox.SelectedIndex == 1)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.ActiveWindow);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.ActiveWindow);
                     }
                     else if (captureFromComboBox.SelectedIndex == 2)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.FullScreen);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.FullScreen);
                     }
                     else if (captureFromComboBox.SelectedIndex == 3)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.SelectedArea);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.SelectedArea);
                     }
                     else if (captureFromComboBox.SelectedIndex == 4)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.SelectedObject);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.SelectedObject);
                     }
                     else if (captureFromComboBox.SelectedIndex == 5)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.WallPaper);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.WallPaper);
                     }
                     else if (captureFromComboBox.SelectedIndex == 6)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.MouseUnderCurser);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.MouseUnderCurser);
                     }
                     else if (captureFromComboBox.SelectedIndex == 7)
                     {
                         screenCaptureCtrl.LoadTextureValues(text3d);
-                        screenCaptureCtrl.Captutre_ScreenProcees(CaptureAreaOptionscntrl.ScreenCapturetypes.WindowUnderCurser);
+                        screenCaptureCtrl.StartCapture(Support.CaptureHost.ScreenCapturetypes.WindowUnderCurser);
                     }
 
                     Support.AppState.DebugLog.LogMessage(captureFromComboBox.SelectedItem + " Dialog Opended.");
@@ -338,7 +338,6 @@ namespace TelraTor
                 // selection changes ignored.
                 captureFromComboBox.SelectedIndex = System.Convert.ToInt32(iniFile.ReadValue(@"SaveScreenCapture3dText", @"TextureCaptureComboIndex", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\ActionClipSoftware\Config.ini").ToString());
                 isLoaded = true;
-                CaptureAreaOptionscntrl.objAreaOptions = Support.CaptureHost.AreaOptions;
                 Support.AppState.LastHotkeyText = Support.CaptureHost.CaptureOptions.Hotkey.ToString();
             }
             catch (System.Exception ex)
@@ -355,12 +354,11 @@ namespace TelraTor
                 // after it closes.
                 using (new Support.BusyScope(true))
                 {
-                    CaptureAreaOptionscntrl.options = Support.CaptureHost.CaptureEngine.ShowCaptureOptionsDialog(this, Leadtools.ScreenCapture.ScreenCaptureDialogFlags.None, Support.CaptureHost.CaptureOptions, null);
+                    Support.CaptureHost.CaptureOptions = Support.CaptureHost.CaptureEngine.ShowCaptureOptionsDialog(this, Leadtools.ScreenCapture.ScreenCaptureDialogFlags.None, Support.CaptureHost.CaptureOptions, null);
                 }
 
                 // The dialog result is pushed to both the host and the shared settings so later
                 // captures and the alert text use the new hotkey.
-                Support.CaptureHost.CaptureOptions = CaptureAreaOptionscntrl.options;
                 Support.AppState.LastHotkeyText = Support.CaptureHost.CaptureOptions.Hotkey.ToString();
 
                 System.IO.DirectoryInfo configurationDirectoryInfo = new System.IO.DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\ActionClipSoftware\config\");
@@ -398,10 +396,9 @@ namespace TelraTor
                 {
                     // The crop options dialog edits the host's current area options, and the
                     // result is copied back the same way as for the capture options.
-                    CaptureAreaOptionscntrl.objAreaOptions = Support.CaptureHost.CaptureEngine.ShowCaptureAreaOptionsDialog(this, Leadtools.ScreenCapture.ScreenCaptureDialogFlags.None, Support.CaptureHost.AreaOptions, false, null);
+                    Support.CaptureHost.AreaOptions = Support.CaptureHost.CaptureEngine.ShowCaptureAreaOptionsDialog(this, Leadtools.ScreenCapture.ScreenCaptureDialogFlags.None, Support.CaptureHost.AreaOptions, false, null);
                 }
 
-                Support.CaptureHost.AreaOptions = CaptureAreaOptionscntrl.objAreaOptions;
             }
             catch (System.Exception)
             {
@@ -434,11 +431,11 @@ namespace TelraTor
             {
                 // The static engine may not exist yet, and StopCapture is called only while a
                 // capture is active.
-                if (CaptureAreaOptionscntrl.engine != null)
+                if (Support.CaptureHost.CaptureEngine != null)
                 {
-                    if (CaptureAreaOptionscntrl.engine.IsCaptureActive)
+                    if (Support.CaptureHost.CaptureEngine.IsCaptureActive)
                     {
-                        CaptureAreaOptionscntrl.engine.StopCapture();
+                        Support.CaptureHost.CaptureEngine.StopCapture();
                     }
                 }
             }
