@@ -417,8 +417,9 @@ namespace TelraTor
       try
       {
         string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\PowerStudio";
-        // These scans run before the folder is created further down. If the folder is absent,
-        // GetFiles throws, and everything after it, including the logging setup, is skipped.
+        // The data folder is created before it is scanned, so a first run gets past the scans to
+        // the logging setup.
+        Directory.CreateDirectory(path);
         string[] files = Directory.GetFiles(path, "*.3d");
         List<string> filenames = new List<string>();
         string filename = string.Empty;
@@ -529,7 +530,7 @@ namespace TelraTor
       }
       catch (Exception exce)
       {
-        AppState.SessionHost.MainSession.LogError(exce.ToString());
+        AppState.SessionHost?.MainSession.LogError(exce.ToString());
       }
     }
 
