@@ -2077,6 +2077,8 @@ namespace TelraTor
             this.btnBack.Click += new System.EventHandler(this.NavigateHelpBack);
             this.btnForward.Click += new System.EventHandler(this.NavigateHelpForward);
             this.panelToggleButton.Click += new System.EventHandler(this.OnTogglePanelVisibility);
+            this.btnSlideLeft.Click += new System.EventHandler(this.ScrollBackgroundLeft);
+            this.btnSlideRight.Click += new System.EventHandler(this.ScrollBackgroundRight);
             this.ViewButtonEleven.Click += new System.EventHandler(this.OnHelpIndexClick);
             this.ViewButtonTwelve.Click += new System.EventHandler(this.OnHelpSearchClick);
             this.ViewButtonThirteen.Click += new System.EventHandler(this.OnHelpContentsClick);
