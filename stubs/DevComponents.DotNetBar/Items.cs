@@ -684,6 +684,7 @@ namespace DevComponents.DotNetBar
         public DockContainerItem() { }
         public DockContainerItem(string name, string text) { Name = name; Text = text; }
         public Control Control { get { return control; } set { control = value; Refresh(); } }
+        public int Height { get { return control != null ? control.Height : 0; } }
         public Size DefaultFloatingSize { get; set; }
         public Image Image { get; set; }
         internal override Size Measure(Graphics g, int availableWidth) { return ItemPainter.MeasureText(g, Text, null, 16, 8); }

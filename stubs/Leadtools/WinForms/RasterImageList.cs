@@ -81,12 +81,13 @@ namespace Leadtools.WinForms
             Changed();
         }
 
-        public void Remove(RasterImageListItem item)
+        public bool Remove(RasterImageListItem item)
         {
-            items.Remove(item);
+            bool removed = items.Remove(item);
             if (owner != null)
                 item.Owner = null;
             Changed();
+            return removed;
         }
 
         public void Clear()
