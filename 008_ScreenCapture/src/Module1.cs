@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Security;
+using Leadtools.ScreenCapture.Internals;
 
 internal partial class Module1
 {

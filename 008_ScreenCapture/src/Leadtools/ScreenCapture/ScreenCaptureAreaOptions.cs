@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Leadtools;
+using Leadtools.ScreenCapture.Internals;
 
 namespace Leadtools.ScreenCapture
 {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 
 using Leadtools;
+using Leadtools.ScreenCapture.Internals;
 
 namespace Leadtools.ScreenCapture
 {

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Leadtools;
+using Leadtools.ScreenCapture.Internals;
 
 namespace Leadtools.ScreenCapture
 {
