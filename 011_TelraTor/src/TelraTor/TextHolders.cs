@@ -39,6 +39,11 @@ namespace TelraTor
         internal static readonly string ErrorReport = string.Empty;
     }
 
+    internal static class constant
+    {
+        internal static readonly string strLoadItem = string.Empty;
+    }
+
     internal static class Alerts
     {
         internal static readonly string lblSeparator = string.Empty;
