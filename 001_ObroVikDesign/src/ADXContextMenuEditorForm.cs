@@ -10,8 +10,6 @@ using System.ComponentModel.Design;
 using ObroVik.MSO;
 using ObroVik.Projects.Common;
 
-using PopupWindows.DropDown;
-using PopupWindows;
 
 namespace ObroVik.Design {
     internal class ADXContextMenuEditorForm : ADXCustomTreeViewCollectionEditor.ADXCustomCollectionForm {

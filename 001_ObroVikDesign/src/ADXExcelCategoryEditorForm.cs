@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.ComponentModel.Design;
 using System.Reflection;
 using ObroVik.MSO;
-using ADXCustomTreeViewCollectionEditor;
+using static ObroVik.Design.ADXCustomTreeViewCollectionEditor;
 using ObroVik.Projects.Common;
 namespace ObroVik.Design
 {

@@ -7,6 +7,7 @@ using System.ComponentModel.Design;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using ObroVik.RTD;
+using ObroVik.Projects.Common;
 
 namespace ObroVik.Design
 {
@@ -72,7 +73,7 @@ namespace ObroVik.Design
             this.GetDTE();
             if (this.dteObj is EnvDTE.DTE)
             {
-                return (this.dteObj as EnvDTE.DTE).MainWindow.HWnd;
+                return (this.dteObj as EnvDTE.DTE).MainWindow.HWnd.ToInt32();
             }
             return 0;
         }
@@ -523,7 +524,7 @@ namespace ObroVik.Design
                             ref dependencies, ref appTitle, ref pub, ref supportedApps, ref imageRuntimeVersion);
 
                         Type type = Type.GetTypeFromProgID("ObroVik.Projects.Common.WebPublicationForm", true);
-                        theForm = Activator.CreateInstance(type, new object[] { new System.IntPtr(this.project.DTE.MainWindow.HWnd) }) as System.Windows.Forms.Form;
+                        theForm = Activator.CreateInstance(type, new object[] { new System.IntPtr(this.project.DTE.MainWindow.HWnd.ToInt32()) }) as System.Windows.Forms.Form;
                         if (theForm != null)
                         {
                             uint framework = 0;
@@ -556,12 +557,12 @@ namespace ObroVik.Design
                             this.SetProperty("Publisher", theForm, pub);
                             this.SetProperty("DTEVersion", theForm, this.project.DTE.Version);
                             this.InvokeMethod("LoadData", theForm, this.project, primaryOutput);
-                            theForm.ShowDialog(new MainWindow(this.project.DTE.MainWindow.HWnd));
+                            theForm.ShowDialog(new MainWindow(this.project.DTE.MainWindow.HWnd.ToInt32()));
                         }
                     }
                     catch (System.Exception ex)
                     {
-                        System.Windows.Forms.MessageBox.Show(new MainWindow(this.project.DTE.MainWindow.HWnd), ex.Message, ex.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        System.Windows.Forms.MessageBox.Show(new MainWindow(this.project.DTE.MainWindow.HWnd.ToInt32()), ex.Message, ex.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     finally
                     {
@@ -573,7 +574,7 @@ namespace ObroVik.Design
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(new MainWindow(this.project.DTE.MainWindow.HWnd), "The project is not built.", "ObroVik for Office and .NET", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(new MainWindow(this.project.DTE.MainWindow.HWnd.ToInt32()), "The project is not built.", "ObroVik for Office and .NET", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
         }
         

@@ -8,7 +8,6 @@ namespace ObroVik.Design
     using System.Drawing;
     using System.Resources;
     using System.Windows.Forms;
-    using ObroVik.VisualDesigner;
 	using System.Collections;
     using ObroVik;
 

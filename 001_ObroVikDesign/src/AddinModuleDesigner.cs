@@ -190,7 +190,7 @@ namespace ObroVik.Design
 			if (dteObj is EnvDTE.DTE)
 			{
 				EnvDTE.Window window = (dteObj as EnvDTE.DTE).MainWindow;
-				return window.HWnd;
+				return window.HWnd.ToInt32();
 			}
 			return 0;
 		}
@@ -1374,7 +1374,7 @@ namespace ObroVik.Design
                         catch (Exception ex)
                         {
                             transaction.Cancel();
-                            MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd), ex.Message, "ObroVik for Microsoft Office and .NET", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()), ex.Message, "ObroVik for Microsoft Office and .NET", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
 				    }
 				}
@@ -1729,7 +1729,7 @@ namespace ObroVik.Design
 					Utilities.ExamineAssembly(false, outputAssembly, project.DTE.MainWindow.HWnd, ref assemblyVersion, ref clickOnceVersion, ref manifestProcessor, ref culture, ref dependencies, ref asmTitle, ref asmCompany, ref supportedApps, ref imageRuntimeVersion);
 				
 					Type type = System.Type.GetTypeFromProgID("ObroVik.Projects.Common.WebPublicationForm", true);
-					frm = Activator.CreateInstance(type, new object[]{new IntPtr(project.DTE.MainWindow.HWnd)}) as System.Windows.Forms.Form;
+					frm = Activator.CreateInstance(type, new object[]{new IntPtr(project.DTE.MainWindow.HWnd.ToInt32())}) as System.Windows.Forms.Form;
 					if (frm != null)
 					{
 						uint targetFramework = 0;
@@ -1767,12 +1767,12 @@ namespace ObroVik.Design
 				
 						this.InvokeMethod("LoadData", frm, project, outputAssembly);
 					
-						frm.ShowDialog(new MainWindow(project.DTE.MainWindow.HWnd));
+						frm.ShowDialog(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()));
 					}
 				}
 				catch (Exception ex)
 				{
-					MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd), ex.Message, ex.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()), ex.Message, ex.Source, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				finally
 				{
@@ -1786,7 +1786,7 @@ namespace ObroVik.Design
 			}
 			else
 			{
-				MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd), "The project is not built.", "ObroVik for Office and .NET", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()), "The project is not built.", "ObroVik for Office and .NET", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 

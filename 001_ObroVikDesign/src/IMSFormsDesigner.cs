@@ -8,7 +8,7 @@ namespace ObroVik.Design
     /// </summary>
     public interface IMSFormsDesigner
     {
-        void GetDTE();
+        EnvDTE.DTE GetDTE();
         void GetFullItemName(string itemName);
         string GetProjectFullName();
         string GetActiveDocument();

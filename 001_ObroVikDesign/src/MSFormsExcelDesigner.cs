@@ -138,12 +138,13 @@ namespace ObroVik.Design
 		/// DTE is reached through the ProjectItem service. When that service is unavailable, DTEObj
 		/// stays null and the scan methods throw their "not found" error.
 		/// </summary>
-		public void GetDTE()
+		public EnvDTE.DTE GetDTE()
 		{
 			dteObj = null;			
 			EnvDTE.ProjectItem item = GetService(typeof(EnvDTE.ProjectItem)) as EnvDTE.ProjectItem;
 			if (item != null)
 				dteObj = item.DTE;		
+			return dteObj as EnvDTE.DTE;
 		}
 		/// <summary>
 		/// 0 is returned when no DTE is available. MainWindow then gives dialogs a zero owner
@@ -153,7 +154,7 @@ namespace ObroVik.Design
 		{
 			GetDTE();
 			if (dteObj is EnvDTE.DTE) 
-				return (dteObj as EnvDTE.DTE).MainWindow.HWnd;
+				return (dteObj as EnvDTE.DTE).MainWindow.HWnd.ToInt32();
 			return 0;
 		}
 

@@ -115,18 +115,19 @@ using EnvDTE;
       get { return dteObj; }
     }
 
-    public void GetDTE() {
+    public EnvDTE.DTE GetDTE() {
       dteObj = null;
       EnvDTE.ProjectItem projectItem = GetService(typeof(EnvDTE.ProjectItem)) as EnvDTE.ProjectItem;
       if (projectItem != null) {
         dteObj = projectItem.DTE;
       }
+      return dteObj as EnvDTE.DTE;
     }
 
     protected int GetHWND() {
       GetDTE();
       if (dteObj  is EnvDTE.DTE) {
-        return ((EnvDTE._DTE)(dteObj  as EnvDTE.DTE)).MainWindow.HWnd;
+        return ((EnvDTE._DTE)(dteObj  as EnvDTE.DTE)).MainWindow.HWnd.ToInt32();
       }
       return 0;
     }

@@ -84,7 +84,7 @@ namespace ObroVik.Design
 			if ((this.dteObj is EnvDTE.DTE)) {																	
 				// The HWND is the owner for message boxes and dialogs. It is 0 when no DTE is
 				// found.
-				return ((EnvDTE.DTE)(this.dteObj as EnvDTE.DTE)).MainWindow.HWnd;	
+				return ((EnvDTE.DTE)(this.dteObj as EnvDTE.DTE)).MainWindow.HWnd.ToInt32();	
 			}																								
 			return 0;																						
 		}		

@@ -178,7 +178,7 @@ namespace ObroVik.Design {
         private int GetHWND() {
             GetDTE();
             if (this.dteObj is DTE) {
-                return ((DTE)(this.dteObj as DTE)).MainWindow.HWnd;
+                return ((DTE)(this.dteObj as DTE)).MainWindow.HWnd.ToInt32();
             }
             return 0;
         }

@@ -10,11 +10,7 @@ using System.Runtime.InteropServices;
 
 using EnvDTE;
 using ObroVik.MSO;
-using ObroVik.VSDesignerPkg;
 
-using Add_in_Express_RTD.RealTimeData;
-using Add_in_Express_SmartTag.SmartTag;
-using ObroVik.CD;
 
 using ObroVik.Projects.Common;
 
@@ -144,7 +140,7 @@ namespace ObroVik.Design{
 			if (this.dteObj is DTE){
 				EnvDTE._DTE dte = ((DTE)dteObj) as EnvDTE._DTE;
 						
-				return dte.MainWindow.HWnd;			
+				return dte.MainWindow.HWnd.ToInt32();			
 			}
 			return 0;
 		}
@@ -156,7 +152,7 @@ namespace ObroVik.Design{
 				if (project == null){
 					ProjectItem projectItem = (ProjectItem) GetService(typeof(ProjectItem));
 					if (projectItem != null){
-						EnvDTE._DTE dte = projectItem.DTE;
+						EnvDTE._DTE dte = (EnvDTE._DTE)projectItem.DTE;
 						if (dte.Edition == "C# Express")
 						{
 							this.hostEdition = VSHostEdition.VCSharpExpress;
@@ -1156,7 +1152,7 @@ namespace ObroVik.Design{
 
 					Type t = System.Type.GetTypeFromProgID("ObroVik.Projects.Common.WebPublicationForm", true);
 					if ((publicationForm = Activator.CreateInstance(t, 
-						new object[] { new IntPtr(project.DTE.MainWindow.HWnd)}) as Form) != null){
+						new object[] { new IntPtr(project.DTE.MainWindow.HWnd.ToInt32())}) as Form) != null){
 						uint targetFramework = 0;
 						if (this.GetMajorVSVersion(project.DTE) >= 10){
 							try{
@@ -1183,10 +1179,10 @@ namespace ObroVik.Design{
 						this.SetProperty("DTEVersion", publicationForm, project.DTE.Version);
 						this.InvokeMethod("LoadData", publicationForm, project, path);
 
-						publicationForm.ShowDialog(new MainWindow(project.DTE.MainWindow.HWnd));
+						publicationForm.ShowDialog(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()));
 					}
 				}catch(Exception exception){
-					MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd), exception.Message, exception.Source,
+					MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()), exception.Message, exception.Source,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				finally{
@@ -1195,7 +1191,7 @@ namespace ObroVik.Design{
 					}
 				}
 			}else{
-				MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd), "The project is not built.", "ObroVik for Office and .NET", 
+				MessageBox.Show(new MainWindow(project.DTE.MainWindow.HWnd.ToInt32()), "The project is not built.", "ObroVik for Office and .NET", 
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
-using ObroVik.MD.Design;
 
 namespace ObroVik.Design
 {

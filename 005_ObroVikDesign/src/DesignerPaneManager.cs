@@ -43,7 +43,9 @@ namespace ObroVik.Design
         public enum DPState
         {
             Expanded    = 0,
-            Collapsed   = 1
+            Collapsed   = 1,
+            dpsDefault  = Expanded,
+            dpsToolWindow = Collapsed
         };
 
         [DllImport("User32.dll", CharSet = CharSet.Auto)]

@@ -22,6 +22,7 @@ namespace ObroVik.Design
         private IConnectionPoint m_oConnectionPoint;
         private int m_Cookie;
         private DesignerPaneBase pane;
+        private ADXCustomTreeViewCollectionEditor.ADXCustomCollectionForm form;
 
         // ********************************************************************
         // Constructor
@@ -29,6 +30,12 @@ namespace ObroVik.Design
         {
             m_oConnectionPoint = null;
             m_Cookie = 0;
+        }
+
+        /// <summary>A sink whose events go to a collection editor's form.</summary>
+        public DesignerEvents_SinkHelper(ADXCustomTreeViewCollectionEditor.ADXCustomCollectionForm form) : this()
+        {
+            this.form = form;
         }
 
         // ********************************************************************
@@ -139,6 +146,10 @@ namespace ObroVik.Design
             {
                 pane.DoBarResize(Width, Height);
             }
+            if (form != null)
+            {
+                form.DoBarResize(Width, Height);
+            }
         }
 
         // ********************************************************************
@@ -150,6 +161,10 @@ namespace ObroVik.Design
                 // The native control sends only an id, so the selection is forwarded with no
                 // collection name, index -1 and Replace mode.
                 pane.DoControlSelect(ControlID, string.Empty, -1, SelectionTypes.Replace);
+            }
+            if (form != null)
+            {
+                form.DoControlSelect(ControlID);
             }
         }
 

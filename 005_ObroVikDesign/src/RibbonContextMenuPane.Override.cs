@@ -2,7 +2,6 @@ using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
-using ObroVik.Design.Common;
 
 namespace ObroVik.Design
 {

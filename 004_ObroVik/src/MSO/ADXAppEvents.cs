@@ -7,7 +7,7 @@ namespace ObroVik.MSO
 {
 	/// <summary>A component that raises the host application's events while the module is connected.</summary>
 	[ToolboxItem(false), DesignTimeVisible(false)]
-	public abstract class ADXBaseAppEvents : Component
+	public abstract partial class ADXBaseAppEvents : Component
 	{
 		protected ADXBaseAppEvents() { }
 		protected ADXBaseAppEvents(IContainer container) { container.Add(this); }
@@ -17,7 +17,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>PowerPoint's application events, raised with the presentation, window or selection as hostObj.</summary>
-	public class ADXPowerPointAppEvents : ADXBaseAppEvents
+	public partial class ADXPowerPointAppEvents : ADXBaseAppEvents
 	{
 		private PowerPoint.Application app;
 
@@ -64,7 +64,7 @@ namespace ObroVik.MSO
 
 	/// <summary>A key combination (ShortcutText such as "Ctrl+Shift+K") that raises Action while the module handles shortcuts.</summary>
 	[ToolboxItem(false), DesignTimeVisible(false)]
-	public class ADXKeyboardShortcut : Component
+	public partial class ADXKeyboardShortcut : Component
 	{
 		private string shortcutText = string.Empty;
 

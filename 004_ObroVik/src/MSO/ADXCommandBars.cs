@@ -8,15 +8,15 @@ using Office = Microsoft.Office.Core;
 namespace ObroVik.MSO
 {
 	/// <summary>The controls of a command bar or popup, in the order they are shown.</summary>
-	public class ADXBaseControlCollection : Collection<ADXCommandBarControl>
+	public partial class ADXBaseControlCollection : Collection<ADXCommandBarControl>
 	{
 	}
 
-	public class ADXCommandBarControlCollection : ADXBaseControlCollection
+	public partial class ADXCommandBarControlCollection : ADXBaseControlCollection
 	{
 	}
 
-	public class ADXCommandBarPopupControlCollection : ADXBaseControlCollection
+	public partial class ADXCommandBarPopupControlCollection : ADXBaseControlCollection
 	{
 	}
 
@@ -25,7 +25,7 @@ namespace ObroVik.MSO
 	/// Caption, Visible or Enabled goes to the host's control too.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false)]
-	public abstract class ADXCommandBarControl : Component
+	public abstract partial class ADXCommandBarControl : Component
 	{
 		private string caption = string.Empty;
 		private bool visible = true;
@@ -99,7 +99,7 @@ namespace ObroVik.MSO
 		}
 	}
 
-	public class ADXCommandBarButton : ADXCommandBarControl
+	public partial class ADXCommandBarButton : ADXCommandBarControl
 	{
 		public ADXCommandBarButton() { }
 		public ADXCommandBarButton(IContainer container) : base(container) { }
@@ -137,16 +137,17 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A menu item that opens its own controls.</summary>
-	public class ADXCommandBarPopup : ADXCommandBarControl
+	public partial class ADXCommandBarPopup : ADXCommandBarControl
 	{
-		private readonly ADXCommandBarPopupControlCollection controls = new ADXCommandBarPopupControlCollection();
+		private ADXCommandBarPopupControlCollection controls;
 
-		public ADXCommandBarPopup() { }
-		public ADXCommandBarPopup(IContainer container) : base(container) { }
+		public ADXCommandBarPopup() { controls = new ADXCommandBarPopupControlCollection(this); }
+		public ADXCommandBarPopup(IContainer container) : base(container) { controls = new ADXCommandBarPopupControlCollection(this); }
 
 		public ADXCommandBarPopupControlCollection Controls
 		{
 			get { return controls; }
+			set { controls = value; }
 		}
 
 		internal override void Detach()
@@ -159,12 +160,13 @@ namespace ObroVik.MSO
 
 	/// <summary>A toolbar the module adds to the host when the host has no ribbon.</summary>
 	[ToolboxItem(false), DesignTimeVisible(false)]
-	public class ADXCommandBar : Component
+	public partial class ADXCommandBar : Component
 	{
-		private readonly ADXCommandBarControlCollection controls = new ADXCommandBarControlCollection();
+		private ADXCommandBarControlCollection controls;
 
 		public ADXCommandBar()
 		{
+			controls = new ADXCommandBarControlCollection(this);
 			CommandBarName = string.Empty;
 			CommandBarTag = string.Empty;
 			Visible = true;
@@ -177,7 +179,7 @@ namespace ObroVik.MSO
 
 		public string CommandBarName { get; set; }
 		public string CommandBarTag { get; set; }
-		public ADXCommandBarControlCollection Controls { get { return controls; } }
+		public ADXCommandBarControlCollection Controls { get { return controls; } set { controls = value; } }
 		public ADXOfficeHostApp SupportedApps { get; set; }
 		[DefaultValue(true)]
 		public bool Visible { get; set; }
@@ -196,7 +198,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>Items the module adds to the host's main menu bar.</summary>
-	public class ADXMainMenu : ADXCommandBar
+	public partial class ADXMainMenu : ADXCommandBar
 	{
 		public ADXMainMenu() { }
 		public ADXMainMenu(IContainer container) : base(container) { }
@@ -206,7 +208,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A toolbar of Outlook's item windows; other hosts don't show it.</summary>
-	public class ADXOlInspectorCommandBar : ADXCommandBar
+	public partial class ADXOlInspectorCommandBar : ADXCommandBar
 	{
 		public ADXOlInspectorCommandBar() { }
 		public ADXOlInspectorCommandBar(IContainer container) : base(container) { }

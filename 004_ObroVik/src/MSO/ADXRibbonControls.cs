@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace ObroVik.MSO
 {
 	/// <summary>The child controls of a ribbon tab, group, menu or gallery; a change is shown by the host's ribbon.</summary>
-	public class ADXRibbonControlCollection : Collection<ADXRibbonCustomControl>
+	public partial class ADXRibbonControlCollection : Collection<ADXRibbonCustomControl>
 	{
 		internal ADXRibbonControlCollection(ADXRibbonCustomControl owner)
 		{
@@ -33,7 +33,8 @@ namespace ObroVik.MSO
 
 		protected override void RemoveItem(int index)
 		{
-			this[index].Collection = null;
+			if (this[index].Collection == this)
+				this[index].Collection = null;
 			base.RemoveItem(index);
 			Owner.Invalidate();
 		}
@@ -41,7 +42,8 @@ namespace ObroVik.MSO
 		protected override void ClearItems()
 		{
 			foreach (ADXRibbonCustomControl c in this)
-				c.Collection = null;
+				if (c.Collection == this)
+					c.Collection = null;
 			base.ClearItems();
 			Owner.Invalidate();
 		}
@@ -53,7 +55,7 @@ namespace ObroVik.MSO
 	/// ribbon is loaded makes the host read the control again.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false)]
-	public abstract class ADXRibbonCustomControl : Component
+	public abstract partial class ADXRibbonCustomControl : Component
 	{
 		private string id = string.Empty;
 		private string caption = string.Empty;
@@ -169,27 +171,27 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A custom ribbon tab holding groups.</summary>
-	public class ADXRibbonTab : ADXRibbonCustomControl
+	public partial class ADXRibbonTab : ADXRibbonCustomControl
 	{
 		public ADXRibbonTab() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonTab(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
-		public ADXRibbonControlCollection Controls { get; private set; }
+		public ADXRibbonControlCollection Controls { get; set; }
 		internal override string ElementName { get { return "tab"; } }
 	}
 
 	/// <summary>A group on a tab; its dialog box launcher is shown at its corner.</summary>
-	public class ADXRibbonGroup : ADXRibbonCustomControl
+	public partial class ADXRibbonGroup : ADXRibbonCustomControl
 	{
 		public ADXRibbonGroup() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonGroup(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
-		public ADXRibbonControlCollection Controls { get; private set; }
+		public ADXRibbonControlCollection Controls { get; set; }
 		internal override string ElementName { get { return "group"; } }
 	}
 
 	/// <summary>A button; with ToggleButton set it keeps its Pressed state.</summary>
-	public class ADXRibbonButton : ADXRibbonCustomControl
+	public partial class ADXRibbonButton : ADXRibbonCustomControl
 	{
 		private bool pressed;
 		private bool showCaption = true;
@@ -233,7 +235,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A drop-down list of items (buttons); the host tells which item was chosen.</summary>
-	public class ADXRibbonCustomDropDown : ADXRibbonCustomControl
+	public partial class ADXRibbonCustomDropDown : ADXRibbonCustomControl
 	{
 		private ADXRibbonXControlSize size;
 		private int selectedItemIndex = -1;
@@ -242,7 +244,7 @@ namespace ObroVik.MSO
 		public ADXRibbonCustomDropDown(IContainer container) : base(container) { Items = new ADXRibbonControlCollection(this); }
 
 		/// <summary>The items, each an ADXRibbonButton with its own caption and picture.</summary>
-		public ADXRibbonControlCollection Items { get; private set; }
+		public ADXRibbonControlCollection Items { get; set; }
 
 		public ADXRibbonXControlSize Size
 		{
@@ -273,7 +275,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A drop-down that shows its items as a grid of pictures.</summary>
-	public class ADXRibbonGallery : ADXRibbonCustomDropDown
+	public partial class ADXRibbonGallery : ADXRibbonCustomDropDown
 	{
 		public ADXRibbonGallery() { }
 		public ADXRibbonGallery(IContainer container) : base(container) { }
@@ -291,14 +293,14 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A menu; a Dynamic one is filled by the host only when it is opened.</summary>
-	public class ADXRibbonMenu : ADXRibbonCustomControl
+	public partial class ADXRibbonMenu : ADXRibbonCustomControl
 	{
 		private ADXRibbonXControlSize size;
 
 		public ADXRibbonMenu() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonMenu(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
-		public ADXRibbonControlCollection Controls { get; private set; }
+		public ADXRibbonControlCollection Controls { get; set; }
 
 		[DefaultValue(false)]
 		public bool Dynamic { get; set; }
@@ -313,7 +315,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A line between menu items; Caption is shown as its title.</summary>
-	public class ADXRibbonMenuSeparator : ADXRibbonCustomControl
+	public partial class ADXRibbonMenuSeparator : ADXRibbonCustomControl
 	{
 		public ADXRibbonMenuSeparator() { }
 		public ADXRibbonMenuSeparator(IContainer container) : base(container) { }
@@ -322,7 +324,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>The small button at a group's corner.</summary>
-	public class ADXRibbonDialogBoxLauncher : ADXRibbonCustomControl
+	public partial class ADXRibbonDialogBoxLauncher : ADXRibbonCustomControl
 	{
 		public ADXRibbonDialogBoxLauncher() { }
 		public ADXRibbonDialogBoxLauncher(IContainer container) : base(container) { }
@@ -339,12 +341,12 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>Items added to the host's Office menu.</summary>
-	public class ADXRibbonOfficeMenu : ADXRibbonCustomControl
+	public partial class ADXRibbonOfficeMenu : ADXRibbonCustomControl
 	{
 		public ADXRibbonOfficeMenu() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonOfficeMenu(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
-		public ADXRibbonControlCollection Controls { get; private set; }
+		public ADXRibbonControlCollection Controls { get; set; }
 		internal override string ElementName { get { return "officeMenu"; } }
 	}
 

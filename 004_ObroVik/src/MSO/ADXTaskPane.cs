@@ -5,7 +5,7 @@ using Office = Microsoft.Office.Core;
 
 namespace ObroVik.MSO
 {
-	public class ADXTaskPanesCollection : Collection<ADXTaskPane>
+	public partial class ADXTaskPanesCollection : Collection<ADXTaskPane>
 	{
 	}
 
@@ -14,7 +14,7 @@ namespace ObroVik.MSO
 	/// for a pane showing the control ControlProgID names. Visible and Width follow the host's pane.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false)]
-	public class ADXTaskPane : Component
+	public partial class ADXTaskPane : Component
 	{
 		private bool visible = true;
 		private int width = 200;

@@ -105,7 +105,7 @@ namespace ObroVik.Projects.Common
 
 			private DTEWindow(EnvDTE.DTE dte)
 			{
-				handle = new IntPtr(dte.MainWindow.HWnd);
+				handle = new IntPtr(dte.MainWindow.HWnd.ToInt32());
 			}
 
 			public IntPtr Handle
@@ -123,7 +123,7 @@ namespace ObroVik.Projects.Common
 
 			public static IntPtr GetHandlePtr(EnvDTE.DTE dte)
 			{
-				return new IntPtr(dte.MainWindow.HWnd);
+				return new IntPtr(dte.MainWindow.HWnd.ToInt32());
 			}
 		}
 
