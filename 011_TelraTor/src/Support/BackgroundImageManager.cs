@@ -5,7 +5,7 @@ using Aurigma.GraphicsMill;
 using bmp = Aurigma.GraphicsMill.Bitmap;
 using BMP = Aurigma.GraphicsMill.Bitmap;
 using rip = Aurigma.GraphicsMill.Transforms.ResizeInterpolationMode;
-using irm = Aurigma.GraphicsMill.InterpolationMode;
+using irm = Aurigma.GraphicsMill.Transforms.InterpolationMode;
 using ip = Aurigma.GraphicsMill.Transforms.InterpolationMode;
 using cm = Aurigma.GraphicsMill.Transforms.CombineMode;
 using cf = Aurigma.GraphicsMill.Compression.JpegSaveFormat;
