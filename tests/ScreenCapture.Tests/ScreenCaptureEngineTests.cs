@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Leadtools;
@@ -20,13 +21,25 @@ namespace ScreenCapture.Tests
         private readonly ScreenCaptureEngine engine;
         private readonly List<RasterImage> captured = new List<RasterImage>();
 
-        /// <summary>Shows a window (blue, a red and a yellow panel) low on the screen and starts an engine that keeps each captured image.</summary>
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] private static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out uint count);
+        [DllImport("libX11.so.6")] private static extern int XRaiseWindow(IntPtr display, IntPtr w);
+        [DllImport("libX11.so.6")] private static extern int XSetInputFocus(IntPtr display, IntPtr w, int revertTo, IntPtr time);
+        [DllImport("libX11.so.6")] private static extern int XSync(IntPtr display, bool discard);
+        private static readonly IntPtr display = XOpenDisplay(IntPtr.Zero);
+        private const int PointerRoot = 1;
+
+        /// <summary>Shows a window (blue, a red and a yellow panel) in the screen's lower right and starts an engine that keeps each captured image.</summary>
         public ScreenCaptureEngineTests()
         {
-            scene = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(760, 560), Size = new Size(400, 300), BackColor = SceneColor };
+            scene = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(860, 690), Size = new Size(400, 300), BackColor = SceneColor };
             scene.Controls.Add(new Panel { BackColor = Color.Red, Bounds = new Rectangle(20, 20, 120, 80) });
             scene.Controls.Add(new Panel { BackColor = Color.Yellow, Bounds = new Rectangle(200, 120, 150, 100) });
             scene.Show();
+            Pump();
+            // Other test runs may show windows on this display: the scene goes on top of them.
+            XRaiseWindow(display, TopLevel);
+            XSync(display, false);
             Pump();
             Cursor.Position = Client(new Point(300, 50));
             ScreenCaptureEngine.Startup();
@@ -39,6 +52,18 @@ namespace ScreenCapture.Tests
             engine.Dispose();
             ScreenCaptureEngine.Shutdown();
             scene.Dispose();
+        }
+
+        /// <summary>The scene's top-level X window (the one around its client window).</summary>
+        private IntPtr TopLevel
+        {
+            get
+            {
+                IntPtr root, parent, children;
+                uint count;
+                XQueryTree(display, scene.Handle, out root, out parent, out children, out count);
+                return parent;
+            }
         }
 
         private static void Pump()
@@ -143,11 +168,22 @@ namespace ScreenCapture.Tests
         }
 
         [Fact]
-        public void CaptureActiveWindow_GivesTheWindowUnderThePointerAndItsClientArea()
+        public void CaptureActiveWindow_GivesTheFocusedWindowAndItsClientArea()
         {
             var information = new ScreenCaptureInformation();
-            RasterImage window = engine.CaptureActiveWindow(information);
-            RasterImage client = engine.CaptureActiveClient(null);
+            RasterImage window, client;
+            XSetInputFocus(display, scene.Handle, PointerRoot, IntPtr.Zero);
+            XSync(display, false);
+            try
+            {
+                window = engine.CaptureActiveWindow(information);
+                client = engine.CaptureActiveClient(null);
+            }
+            finally
+            {
+                XSetInputFocus(display, (IntPtr)PointerRoot, PointerRoot, IntPtr.Zero);
+                XSync(display, false);
+            }
 
             Rectangle clientArea = scene.RectangleToScreen(scene.ClientRectangle);
             Assert.Equal(information.Area.Size, new Size(window.Width, window.Height));
