@@ -1,4 +1,4 @@
-// Stands in for the parts of the Graphics Mill imaging library that the studio only names: the JPEG
+// Stands in for the parts of the Graphics Mill imaging library that the studio only names: the library module, the JPEG
 // compression types it aliases, and namespaces it imports without using a type from them (an internal
 // marker type makes each namespace exist for those using directives).
 namespace Aurigma.GraphicsMill.Compression
@@ -23,3 +23,17 @@ namespace Aurigma.GraphicsMill.Tools { internal static class NamespaceMarker { }
 namespace Aurigma.GraphicsMill.WinControls.VectorObjects { internal static class NamespaceMarker { } }
 
 namespace Aurigma.GraphicsMill.Transforms.Gdip.BitmapFormatConverters { internal static class NamespaceMarker { } }
+
+namespace Aurigma.GraphicsMill
+{
+    /// <summary>
+    /// The library's module, which the studio shuts down on closing. The stand-in keeps no
+    /// library-wide state (each Bitmap owns its pixels), so there is nothing to release.
+    /// </summary>
+    public static class GraphicsMillLibraryModule
+    {
+        public static void ShutDown()
+        {
+        }
+    }
+}

@@ -1,16 +1,16 @@
 // Stand-in for the LogicNP.CryptoLicensing library: only its LicenseStatus enum, with the members
 // TelraTor's licence code names. It holds status values and nothing else; no value here makes a
-// licence valid. A status starts as NotValidated (0) and only the caller's own check can set Valid.
+// licence valid. Valid is 0, the status with no failure flag (the callers test `(int)Status == 0`);
+// a checker starts at NotValidated and only its own check can set Valid.
 using System;
 
 namespace LogicNP.CryptoLicensing
 {
-    /// <summary>Outcome flags of a licence check; failures are combined with |.</summary>
+    /// <summary>Outcome flags of a licence check; failures are combined with |, none set is Valid.</summary>
     [Flags]
     public enum LicenseStatus
     {
-        NotValidated = 0,
-        Valid = 1,
+        Valid = 0,
         /// <summary>Another name for Valid.</summary>
         Licensed = Valid,
         EvaluationlTampered = 1 << 1,
@@ -22,5 +22,6 @@ namespace LogicNP.CryptoLicensing
         StrongNameVerificationFailed = 1 << 7,
         CryptoLicensingModuleTampered = 1 << 8,
         LocalTimeInvalid = 1 << 9,
+        NotValidated = 1 << 10,
     }
 }
