@@ -2224,6 +2224,8 @@ namespace ObroVik.Design
 			// Each style menu index is sent to the preview as a fixed style number: index 0 sends
 			// 4, 1 sends 2 and 2 sends 1. The empty tag applies the style to the whole preview
 			// toolbar rather than to one control.
+			// Without a preview (no preview server registered) the style only changes the menu.
+			if (commandbarDesigner != null)
 			switch (mi.Index)
 			{
 				case 0:

@@ -1962,6 +1962,8 @@ namespace ObroVik.Design {
 			}
 			MenuItem item = sender as MenuItem;
 			item.Checked = true;
+			// Without a preview (no preview server registered) the style only changes the menu.
+			if (this.commandbarDesigner != null)
 			switch (item.Index) {
 			case 0: // Office 2003
 				this.commandbarDesigner.Items.UpdateProp(string.Empty, ADXControlPropertyType.ctrlButtonStyle, 4);

@@ -2208,6 +2208,8 @@ namespace ObroVik.Design
             MenuItem menu = sender as MenuItem;
             menu.Checked = true;
 
+            // Without a preview (no preview server registered) the style only changes the menu.
+            if (this.commandbarDesigner != null)
             switch (menu.Index)
             {
                 case 0:

@@ -781,6 +781,8 @@ else if (Utilities.CompareADXStrings((string)button.Tag,"up")){this.UpButtonClic
 				this.styleContextMenu.MenuItems[i].Checked=false;
 			}
 			item=sender as MenuItem;item.Checked=true;
+			// Without a preview (no preview server registered) the style only changes the menu.
+			if (ribbonDesigner != null)
 			switch (item.Index)
 			{
 				case 0:

@@ -1,0 +1,123 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.IO;
+using System.Windows.Forms;
+using ObroVik.Design;
+using ObroVik.MSO;
+
+namespace ObroVikDesignExample
+{
+	/// <summary>
+	/// Plays Visual Studio's part for the add-in designers: a design surface holding an add-in
+	/// module with a command bar, a ribbon tab and a context menu, whose controls are edited
+	/// through the designers' collection editors. Each editor form is driven as a user would
+	/// (tool bar, tree, property grid, OK) and photographed; the controls it leaves are printed.
+	/// Usage: ObroVikDesignExample.exe [folder for the screenshots]
+	/// </summary>
+	internal static class Program
+	{
+		[STAThread]
+		private static void Main(string[] args)
+		{
+			string shots = args.Length > 0 ? args[0] : "screenshots";
+			Directory.CreateDirectory(shots);
+			Application.EnableVisualStyles();
+			// The editor forms borrow the layout of the framework's own collection editor; Mono's
+			// System.Design has none, so the host hands out the copy it carries.
+			AppDomain.CurrentDomain.ResourceResolve += (sender, e) =>
+				e.Name == "System.ComponentModel.Design.CollectionEditor.resources" ? typeof(Program).Assembly : null;
+
+			TypeDescriptor.AddAttributes(typeof(ADXAddinModule), new DesignerAttribute(typeof(HostRootDesigner), typeof(IRootDesigner)));
+			DesignSurface surface = new DesignSurface();
+			((IServiceContainer)surface.GetService(typeof(IServiceContainer))).AddService(typeof(INameCreationService), new NameCreator());
+			surface.BeginLoad(typeof(ADXAddinModule));
+			IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+
+			ADXCommandBar bar = (ADXCommandBar)host.CreateComponent(typeof(ADXCommandBar), "adxCommandBar1");
+			bar.CommandBarName = "Studio Tools";
+			ADXRibbonTab tab = (ADXRibbonTab)host.CreateComponent(typeof(ADXRibbonTab), "adxRibbonTab1");
+			tab.Caption = "Studio";
+			ADXContextMenu menu = (ADXContextMenu)host.CreateComponent(typeof(ADXContextMenu), "adxContextMenu1");
+			menu.CommandBarName = "Cell";
+
+			EditorHost barEditor = new EditorHost(surface, bar, "Controls");
+			barEditor.OnShown = form =>
+			{
+				FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+				FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+				FormDriver.ClickToolBar(form, typeof(ADXCommandBarPopup));
+				FormDriver.Select(form, "adxCommandBarPopup1");
+				FormDriver.SetProperty(form, "Caption", "Export");
+				FormDriver.Select(form, "adxCommandBarButton1");
+				FormDriver.SetProperty(form, "Caption", "Open");
+				FormDriver.Select(form, "adxCommandBarButton2");
+				FormDriver.ClickToolBar(form, "remove");
+				FormDriver.Select(form, "Export");
+				FormDriver.Click(form, "upButton");
+				FormDriver.Screenshot(form, Path.Combine(shots, "commandbar-editor.png"));
+				FormDriver.Ok(form);
+			};
+			barEditor.Edit(new ADXCommandBarCollectionEditor(typeof(ADXCommandBarControlCollection)));
+			foreach (string m in barEditor.Messages)
+				Console.WriteLine("The editor said (no preview): " + m);
+			Print("Command bar " + bar.CommandBarName, bar.Controls);
+
+			EditorHost tabEditor = new EditorHost(surface, tab, "Controls");
+			tabEditor.OnShown = form =>
+			{
+				FormDriver.Select(form, "Studio");
+				FormDriver.ClickToolBar(form, typeof(ADXRibbonGroup));
+				FormDriver.Select(form, "adxRibbonGroup1");
+				FormDriver.SetProperty(form, "Caption", "Images");
+				FormDriver.ClickToolBar(form, typeof(ADXRibbonButton));
+				FormDriver.ClickToolBar(form, typeof(ADXRibbonMenu));
+				FormDriver.Select(form, "adxRibbonButton1");
+				FormDriver.SetProperty(form, "Caption", "Open image");
+				FormDriver.Select(form, "adxRibbonMenu1");
+				FormDriver.SetProperty(form, "Caption", "Effects");
+				FormDriver.Click(form, "upButton");
+				FormDriver.Screenshot(form, Path.Combine(shots, "ribbon-editor.png"));
+				FormDriver.Ok(form);
+			};
+			tabEditor.Edit(new ADXRibbonCollectionEditor(typeof(ADXRibbonControlCollection)));
+			PrintRibbon(tab, "");
+
+			EditorHost menuEditor = new EditorHost(surface, menu, "Controls");
+			menuEditor.OnShown = form =>
+			{
+				FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+				FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+				FormDriver.Select(form, "adxCommandBarButton2");
+				FormDriver.SetProperty(form, "Caption", "Copy to studio");
+				FormDriver.Select(form, "adxCommandBarButton3");
+				FormDriver.SetProperty(form, "Caption", "Paste from studio");
+				FormDriver.Click(form, "upButton");
+				FormDriver.Screenshot(form, Path.Combine(shots, "contextmenu-editor.png"));
+				FormDriver.Ok(form);
+			};
+			menuEditor.Edit(new ADXContextMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
+			Print("Context menu " + menu.CommandBarName, menu.Controls);
+
+			Console.WriteLine("Components on the surface: " + host.Container.Components.Count);
+			surface.Dispose();
+		}
+
+		private static void Print(string title, ADXBaseControlCollection controls)
+		{
+			Console.WriteLine(title + ":");
+			foreach (ADXCommandBarControl c in controls)
+				Console.WriteLine("  " + c.GetType().Name + " " + c.Site.Name + " \"" + c.Caption + "\"");
+		}
+
+		private static void PrintRibbon(ADXRibbonCustomControl control, string indent)
+		{
+			Console.WriteLine(indent + control.GetType().Name + " " + control.Site.Name + " \"" + control.Caption + "\"");
+			IADXRibbonComponent r = control.AsRibbon;
+			if (r.Controls != null)
+				foreach (ADXRibbonCustomControl child in r.Controls)
+					PrintRibbon(child, indent + "  ");
+		}
+	}
+}
