@@ -105,22 +105,26 @@ namespace Microsoft.Office.Core
 		public string Tag { get; private set; }
 	}
 
-	/// <summary>The host's ribbon as an add-in sees it: it keeps the invalidations it was asked for.</summary>
+	/// <summary>The host's ribbon as an add-in sees it: it keeps the invalidations it was asked for and tells
+	/// the host's window (Invalidated: a control's id, or null for the whole ribbon), which reads them again.</summary>
 	public class RibbonUI : IRibbonUI
 	{
 		private readonly List<string> invalidated = new List<string>();
 
 		public int InvalidateCount { get; private set; }
 		public IList<string> InvalidatedControls { get { return invalidated.AsReadOnly(); } }
+		public event Action<string> Invalidated;
 
 		public void Invalidate()
 		{
 			InvalidateCount++;
+			if (Invalidated != null) Invalidated(null);
 		}
 
 		public void InvalidateControl(string ControlID)
 		{
 			invalidated.Add(ControlID);
+			if (Invalidated != null) Invalidated(ControlID);
 		}
 	}
 
