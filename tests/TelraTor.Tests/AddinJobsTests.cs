@@ -1,8 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Office.Core;
+using PowerPointSlides = Microsoft.Office.Interop.PowerPoint.Slides;
 using Xunit;
 
 namespace TelraTor.Tests
@@ -40,6 +48,268 @@ namespace TelraTor.Tests
 				Assert.False((bool)PowerPoint.State("licenseValid"));
 			}
 			Assert.Empty(dialogs);
+		}
+	
+		/// <summary>Stores a licence code for the add-in, as a registration would (an empty one removes it).</summary>
+		private static void StoreLicenceCode(string code)
+		{
+			Type checkerType = typeof(AddinModule).Assembly.GetType("Support.LicenseChecker");
+			object checker = Activator.CreateInstance(checkerType, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new object[] { string.Empty }, null);
+			Type product = typeof(AddinModule).Assembly.GetType("Support.LicenseProduct");
+			checkerType.GetMethod("SetProduct").Invoke(checker, new[] { product.GetField("ProductId", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) });
+			checkerType.GetMethod("SetKey").Invoke(checker, new object[] { code });
+			checkerType.GetMethod("Save").Invoke(checker, null);
+		}
+
+		[Fact]
+		public void Register_WithAStoredCodeThatIsNotValid_AsksForRegistrationAndKeepsTheStudioHidden()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				// With no code stored, the key made from the (hidden) default code is empty: nothing to check.
+				Assert.Empty(Dialogs.Answer(() => pp.Click("ribbonButtonRegister")));
+
+				StoreLicenceCode(Convert.ToBase64String(Encoding.ASCII.GetBytes("\x10\x00not a signed licence")));
+				try
+				{
+					List<Form> dialogs = Dialogs.Answer(() => pp.Click("ribbonButtonRegister"));
+
+					Assert.IsType<frmNewReg>(Assert.Single(dialogs));
+					Assert.False((bool)PowerPoint.State("licenseValid"));
+					Assert.False(pp.Visible("adxRibbonGroupStudio"));
+					Assert.True(pp.Visible("adxRibbonGroupActivation"));
+					Assert.True(pp.Visible("adxRibbonGroupBuyNow"));
+					Assert.False(pp.Field<ObroVik.MSO.ADXTaskPane>("adxTaskPane2007").Visible);
+				}
+				finally
+				{
+					StoreLicenceCode(string.Empty);
+				}
+			}
+		}
+
+		[Fact]
+		public void Update_StartsTheTutorialPage_WhichMonoCannotOpen()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				Assert.Empty(Dialogs.Answer(() => pp.Click("ribbonButtonUpdate")));
+
+				// The page is started through the shell; Mono has no handler for it, and the add-in logs that.
+				string error = Assert.Single(pp.Errors);
+				Assert.Contains("Win32Exception", error);
+				Assert.Contains("OpenTutorial", error);
+			}
+		}
+
+		[Fact]
+		public void Help_ShowsTheFirstTipAndKeepsTheTipsFile()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				string tip = null;
+				List<Form> dialogs = Dialogs.Answer(() => pp.Click("ribbonButtonHelp"), f =>
+				{
+					tip = Dialogs.Field<RichTextBox>(f, "rtbTips").Text;
+					f.Close();
+				});
+
+				Assert.IsType<frmTips>(Assert.Single(dialogs));
+				Assert.StartsWith("Tip of the day: PodiumPowerPoint can be used", tip);
+				string tips = File.ReadAllText(PowerPoint.CommonData("TelraTor/PodiumPowerPoint.ini"));
+				Assert.Contains("Show=12", tips);
+			}
+		}
+
+		[Fact]
+		public void About_ShowsTheAboutBoxFromTheGroupAndFromTheOfficeMenu()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				string message = null;
+				List<Form> dialogs = Dialogs.Answer(() => pp.Click("ribbonButtonPreview"), f =>
+				{
+					message = Dialogs.Field<Label>(f, "lblMessage").Text;
+					f.Close();
+				});
+				// The Office menu's design menu is dynamic (and hidden): its items exist once the host asks for its content.
+				pp.Host.Call("ribbon_GetContent", pp.Control("ribbonMenuDesign"));
+				dialogs.AddRange(Dialogs.Answer(() => pp.Click("ribbonButtonApply")));
+
+				Assert.Equal(2, dialogs.Count);
+				Assert.All(dialogs, f => Assert.Equal("Support.frmAboutBox", f.GetType().FullName));
+				Assert.Equal("StyleMessage3", message);
+				Assert.Empty(pp.Errors);
+			}
+		}
+
+		[Fact]
+		public void Activate_TogglesTheTaskPane()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				ObroVik.MSO.ADXTaskPane pane = pp.Field<ObroVik.MSO.ADXTaskPane>("adxTaskPane2007");
+				ObroVik.MSO.ADXRibbonButton button = pp.Field<ObroVik.MSO.ADXRibbonButton>("ribbonButtonActivate");
+				Assert.False(pane.Visible);
+
+				pp.Click("ribbonButtonActivate");
+				Assert.True(pane.Visible);
+				Assert.True(button.Pressed);
+
+				pp.Click("ribbonButtonActivate");
+				Assert.False(pane.Visible);
+				Assert.False(button.Pressed);
+			}
+		}
+	
+		[Fact]
+		public void BuyNowSettingsAndExport_StartTheToolBesideTheAddinAndTryTheDocumentAndThePage()
+		{
+			// The activation tool is another program, installed beside the add-in: here a script noting its start,
+			// at the path the add-in builds (the base folder and "Bin\\...", joined with no separator).
+			string tool = AppDomain.CurrentDomain.BaseDirectory + "Bin/DalreNiaActivation.exe";
+			string started = Path.Combine(Path.GetTempPath(), "telrator-tests-tool-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.GetDirectoryName(tool));
+			File.WriteAllText(tool, "#!/bin/sh\necho started > '" + started + "'\n");
+			Process.Start("chmod", "+x '" + tool + "'").WaitForExit();
+			try
+			{
+				using (PowerPoint pp = new PowerPoint())
+				{
+					pp.Click("ribbonButtonBuyNow");
+					for (int i = 0; i < 50 && !File.Exists(started); i++)
+						Thread.Sleep(100);
+					Assert.True(File.Exists(started));
+					Assert.Empty(pp.Errors);
+
+					// The guide is a document path relative to the working folder, started through the shell
+					// (which Mono can't do); the support page's address is a hidden string, so empty.
+					pp.Click("ribbonButtonSettings");
+					pp.Click("ribbonButtonExport");
+
+					Assert.Equal(2, pp.Errors.Count);
+					Assert.Contains("OpenExternalTool", pp.Errors[0]);
+					Assert.Contains("InvalidOperationException", pp.Errors[1]);
+					Assert.Contains("OpenSupportPage", pp.Errors[1]);
+				}
+			}
+			finally
+			{
+				File.Delete(tool);
+				File.Delete(started);
+			}
+		}
+	
+		[Fact]
+		public void Options_DeactivatesOfflineHidesThePaneAndOffersTheLicenceAgain()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				pp.Click("ribbonButtonActivate");
+				string code = null;
+				List<Form> dialogs = Dialogs.Answer(() => pp.Click("ribbonButtonOptions"), f =>
+				{
+					Dialogs.Field<TextBox>(f, "confirmTextBox").Text = "MashActivate";
+					Dialogs.Field<Button>(f, "deactivateButton").PerformClick();
+					code = Dialogs.Field<TextBox>(f, "codeTextBox").Text;
+					f.Close();
+				});
+
+				Assert.IsType<frmDeactivation>(Assert.Single(dialogs));
+				// No activation server is set, so nothing is posted: the code for a manual deactivation is shown.
+				Assert.Matches("^([^_]{5}_){6}..-[0-9A-F]{40}$", code);
+				Assert.False(pp.Field<ObroVik.MSO.ADXTaskPane>("adxTaskPane2007").Visible);
+				Assert.False(pp.Visible("adxRibbonGroupStudio"));
+				Assert.True(pp.Visible("adxRibbonGroupBuyNow"));
+			}
+		}
+
+		[Fact]
+		public void LibraryAndLaunch_OpenTheStudioOnceAndThenBringItToItsTabs()
+		{
+			using (PowerPoint pp = new PowerPoint())
+			{
+				Dialogs.Answer(() => pp.Click("ribbonButtonStudio"), f => { if (!(f is PowerStudio)) f.Close(); });
+
+				PowerStudio studio = Assert.Single(Application.OpenForms.OfType<PowerStudio>());
+				Assert.Same(studio, pp.Field<PowerStudio>("powerStudio"));
+				Assert.True(AddinModule.bActivate);
+				Assert.False((bool)PowerPoint.State("ThreeDTextBar"));
+
+				Dialogs.Answer(() => pp.Click("ribbonButtonLaunch"), f => { if (!(f is PowerStudio)) f.Close(); });
+
+				Assert.Same(studio, Assert.Single(Application.OpenForms.OfType<PowerStudio>()));
+				Assert.True(studio.rbnTab3dText.Checked);
+			}
+		}
+
+		[Fact]
+		public void Shutdown_SavesTheStatisticsAndDeletesTheStudiosTemporaryFiles()
+		{
+			string first = Path.Combine(Path.GetTempPath() + "PowerStudio", "telrator-tests.tmp");
+			string second = Path.Combine(Path.GetTempPath() + "PowerStudio1", "telrator-tests.tmp");
+			Directory.CreateDirectory(Path.GetDirectoryName(first));
+			Directory.CreateDirectory(Path.GetDirectoryName(second));
+			File.WriteAllText(first, "x");
+			File.WriteAllText(second, "x");
+			DateTime before = DateTime.Now.AddSeconds(-1);
+
+			new PowerPoint().Dispose();
+
+			Assert.False(File.Exists(first));
+			Assert.False(File.Exists(second));
+			string saved = File.ReadAllLines(PowerPoint.CommonData("PowerStudio/Statistics.ini")).Single(l => l.StartsWith("LastSaved="));
+			Assert.True(DateTime.Parse(saved.Substring(10)) >= before);
+		}
+
+		[Fact]
+		public void DesignGallery_FillsFromTheDesignsFolderAndAppliesTheChosenDesignAsSlideBackground()
+		{
+			// A design: its thumbnail "<name>(tn_).jpg" in the gallery, its picture "<name>().jpg" beside it.
+			string folder = PowerPoint.CommonData("ActionPowerStudio/3DText/Media/Text/TelraTorTests/Ocean");
+			Directory.CreateDirectory(folder);
+			using (Bitmap b = new Bitmap(100, 70)) b.Save(Path.Combine(folder, "Ocean(tn_).jpg"), ImageFormat.Jpeg);
+			using (Bitmap b = new Bitmap(320, 240)) b.Save(Path.Combine(folder, "Ocean().jpg"), ImageFormat.Jpeg);
+			PowerPoint.SetState("designsLoaded", false);
+			try
+			{
+				using (PowerPoint pp = new PowerPoint())
+				{
+					RibbonControl gallery = pp.Control("customDesignsGallery");
+					// The first read fills the gallery, which invalidates it: the host reads it again.
+					pp.Host.Call("ribbon_GetItemCount", gallery);
+					Assert.Contains(gallery.Id, pp.Host.AddIn.Ribbon.InvalidatedControls);
+					int count = (int)pp.Host.Call("ribbon_GetItemCount", gallery);
+					List<ObroVik.MSO.ADXRibbonCustomControl> items = pp.Field<ObroVik.MSO.ADXRibbonGallery>("customDesignsGallery").Items.ToList();
+					int index = items.FindIndex(i => i.Description.EndsWith("Ocean(tn_).jpg"));
+					Assert.Equal(items.Count, count);
+					Assert.True(index >= 0);
+					string itemId = (string)pp.Host.Call("ribbon_GetItemID", gallery, index);
+					PowerPointSlides slides = pp.Host.Presentation.Slides;
+
+					// The gallery's own action asks for the preset "Text", which the (hidden) preset name is not.
+					pp.Host.Call("ribbon_OnSelect", gallery, itemId, index);
+					Assert.Equal(MsoTriState.msoTrue, slides[3].FollowMasterBackground);
+
+					// The preset the hidden name gives: the chosen design goes onto the last slide, or the selected one.
+					MethodInfo apply = typeof(AddinModule).GetMethod("OnMyDocumentsAction", BindingFlags.NonPublic | BindingFlags.Instance);
+					apply.Invoke(pp.Module, new object[] { null, null, itemId, index });
+					slides[1].Select();
+					apply.Invoke(pp.Module, new object[] { null, null, itemId, index });
+
+					string picture = Path.Combine(folder, "Ocean().jpg");
+					Assert.Equal(MsoTriState.msoFalse, slides[3].FollowMasterBackground);
+					Assert.Equal(picture, slides[3].Background.Fill.PictureFile.Replace('\\', '/'));
+					Assert.Equal(picture, slides[1].Background.Fill.PictureFile.Replace('\\', '/'));
+					Assert.Equal(MsoTriState.msoTrue, slides[2].FollowMasterBackground);
+					Assert.Empty(pp.Errors);
+				}
+			}
+			finally
+			{
+				Directory.Delete(Path.GetDirectoryName(folder), true);
+				PowerPoint.SetState("designsLoaded", false);
+			}
 		}
 	}
 }

@@ -57,7 +57,7 @@ namespace TelraTor
 
                         // Image.FromFile holds a lock on the file for as long as the image lives,
                         // so gallery files stay locked while this list keeps them.
-                        vImageList.Images.Add(System.Drawing.Image.FromFile(strFileNameWithPath));
+                        vImageList.Images.Add(System.Drawing.Image.FromFile(strFileNameWithPath.Replace('\\', Path.DirectorySeparatorChar)));
                         btn = new ADXRibbonButton();
                         // The button's index refers to the position the image just took in the
                         // list. This holds only if imageIndex equals the list count before the
@@ -71,7 +71,7 @@ namespace TelraTor
 
                     else if (type == "Text")
                     {
-                        iconListSmall.Images.Add(System.Drawing.Image.FromFile(strFileNameWithPath));
+                        iconListSmall.Images.Add(System.Drawing.Image.FromFile(strFileNameWithPath.Replace('\\', Path.DirectorySeparatorChar)));
 
                         btn = new ADXRibbonButton();
                         // imageIndex is shared across all calls and only reset by callers. After
