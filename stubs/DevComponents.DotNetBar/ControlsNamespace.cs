@@ -205,6 +205,7 @@ namespace DevComponents.DotNetBar.Controls
     /// <summary>A progress bar; ProgressType Marquee makes it a marquee bar.</summary>
     public class ProgressBarX : ProgressBar
     {
+        public ProgressBarX() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         public eProgressItemType ProgressType { get { return Style == ProgressBarStyle.Marquee ? eProgressItemType.Marquee : eProgressItemType.Standard; } set { Style = value == eProgressItemType.Marquee ? ProgressBarStyle.Marquee : ProgressBarStyle.Blocks; } }
         public bool TextVisible { get; set; }
         public bool FocusCuesEnabled { get; set; } = true;

@@ -14,6 +14,7 @@
  */
 #include <ctype.h>
 #include <errno.h>
+#include <limits.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -37,7 +38,8 @@ static char *read_file(const char *path)
     fseek(f, 0, SEEK_END);
     n = ftell(f);
     fseek(f, 0, SEEK_SET);
-    text = malloc(n + 1);
+    text = n >= 0 && n < LONG_MAX ? malloc(n + 1) : NULL; /* a folder reads as LONG_MAX: no file */
+    if (!text) { fclose(f); return NULL; }
     n = (long)fread(text, 1, n, f);
     text[n] = 0;
     fclose(f);

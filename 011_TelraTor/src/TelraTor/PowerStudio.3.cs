@@ -376,7 +376,7 @@ namespace TelraTor {
 		AppState.IsProcessing = true;
 		AppState.IsInitialized = true;
 		AppState.IsPaintNeeded = true;
-		psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(40445));
+		psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(40445));
 		PS_NonRecordableSettings(true, false, false, false, false);
 		// A first item is selected only when the list has one. Setting SelectedIndex to 0 on an
 		// empty list would throw.

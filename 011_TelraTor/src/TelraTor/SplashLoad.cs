@@ -89,6 +89,8 @@ namespace TelraTor
 				else
 				{
 					_thread1 = null;
+					// Mono's forms ignore a close request while the form is disabled.
+					_mySplashScreen.Enabled = true;
 					_mySplashScreen.Close();
 				}
 			}

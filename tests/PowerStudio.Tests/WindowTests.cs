@@ -1,0 +1,41 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TelraTor.PowerStudioTests
+{
+	[Collection("Studio")]
+	public class WindowTests
+	{
+		private readonly StudioFixture f;
+
+		public WindowTests(StudioFixture fixture)
+		{
+			f = fixture;
+		}
+
+		[Fact]
+		public void Library_OpensTheStudioMaximisedWithItsViewersListsAndCodecs_AfterTheSplash()
+		{
+			f.Shot("window-opens");
+			Assert.True(f.Ui(() => f.Studio.Visible));
+			Assert.True(AddinModule.bActivate);
+			Assert.Null(SplashLoad.SplashForm);
+			Assert.DoesNotContain(f.StartupWindows, w => !(w is SplashLoad));
+			// InitializeApplication ran to its end: nothing it caught, and its last steps done.
+			Assert.DoesNotContain(f.StartupErrors, e => e.Contains("InitializeApplication"));
+			Assert.True((bool)StudioFixture.State("IsInitialized"));
+			Assert.NotNull(f.Field<object>("rasterCodecs"));
+			PowerstudioViewers viewers = f.Field<PowerstudioViewers>("psviewer");
+			Assert.Same(f.Studio, f.Ui(() => viewers.FindForm()));
+			Assert.Equal(1024, viewers.MultiLayerbmpViewer.WorkspaceWidth);
+			Assert.Equal("Background", viewers.MultiLayerbmpViewer.Layers[0].Name);
+			Assert.True(((Aurigma.GraphicsMill.WinControls.VObject)viewers.MultiLayerbmpViewer.Layers[0].VObjects[0]).Locked);
+			Assert.Equal(5, f.Field<ListBox>("categoryListBox").Items.Count);
+			Assert.Equal(10, f.Field<ComboBox>("zoomComboBox").Items.Count);
+			if (f.HasWindowManager)
+				Assert.True(f.Ui(() => f.Studio.Bounds.Contains(Screen.PrimaryScreen.WorkingArea)));
+		}
+	}
+}
