@@ -26,11 +26,11 @@ static class MakeResources
 		return b;
 	}
 
-	static ImageListStreamer Images(int count)
+	static ImageListStreamer Images(int count, int size = 16)
 	{
-		ImageList list = new ImageList { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(16, 16), TransparentColor = Color.Transparent };
+		ImageList list = new ImageList { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(size, size), TransparentColor = Color.Transparent };
 		for (int i = 0; i < count; i++)
-			list.Images.Add(Glyph(i, 16));
+			list.Images.Add(Glyph(i, size));
 		ImageListStreamer s = list.ImageStream;
 		// Mono's streamer made from an image list leaves its pictures and size unset for writing.
 		Image[] images = new Image[count];
@@ -111,5 +111,25 @@ static class MakeResources
 		Write("ADXRibbonBackstageEditorForm", 40, true);
 		Write("ADXExcelCategoryEditorForm", 8, false, "moveUpButton.Image", "moveDownButton.Image");
 		Write("ADXOLSolutionModuleEditorForm", 16, true, "moveUpButton.Image", "moveDownButton.Image");
+
+		using (ResourceWriter w = new ResourceWriter("ObroVik.Design.DesignerSurface.resources"))
+		{
+			foreach (string list in new[] { "imageListSmall", "imageListSmall_11" })
+				w.AddResource(list + ".ImageStream", Images(24));
+			foreach (string list in new[] { "imageListLarge", "imageListLarge_11" })
+				w.AddResource(list + ".ImageStream", Images(24, 32));
+			string[] hosts = { "Access", "Excel", "FrontPage", "InfoPath", "MapPoint", "Outlook", "PowerPoint", "Project", "Publisher", "Visio", "Word" };
+			for (int i = 0; i < hosts.Length; i++)
+			{
+				string item = hosts[i] == "MapPoint" ? "addMicrosoftMapPointToolStripMenuItem" : "addMicrosoft" + hosts[i] + "EventsToolStripMenuItem";
+				w.AddResource(item + ".Image", Glyph(i, 16));
+				w.AddResource(item + "_11.Image", Glyph(i, 16));
+			}
+		}
+		using (ResourceWriter w = new ResourceWriter("ObroVik.Design.TreeViewUIPane.resources"))
+		{
+			w.AddResource("imageList.ImageStream", Images(110));
+			w.AddResource("imageList_11.ImageStream", Images(110));
+		}
 	}
 }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
+using ObroVik.MSO;
 
 namespace ObroVik.Design
 {
@@ -14,7 +15,7 @@ namespace ObroVik.Design
 	/// at its bottom. When a component is selected whose type has a pane, the pane is opened and
 	/// told of the component's controls; the pane's edits come back through the manager's events.
 	/// </summary>
-	internal class VisualDesigner : IDisposable
+	public class VisualDesigner : IDisposable
 	{
 		private readonly IOleServiceProvider services;
 		private DesignerSurface view;
@@ -58,6 +59,8 @@ namespace ObroVik.Design
 			if (bottomDesigner)
 			{
 				paneManager = new DesignerPaneManager(dteVersion, vsDesigner, services, selection, view.BottomUISplitter, vsDesigner.BackColor);
+				paneManager.OnCreate += PaneCreate;
+				paneManager.OnChangeParent += PaneChangeParent;
 				paneManager.OnSelect += PaneSelect;
 				paneManager.OnRemove += PaneRemove;
 				paneManager.OnShowProperties += PaneSelectOne;
@@ -85,6 +88,12 @@ namespace ObroVik.Design
 				return;
 			if (component != null && ids.ContainsValue(component))
 				return;
+			Open(component, null);
+		}
+
+		/// <summary>Shows component in its pane and selects selected there (the component when null).</summary>
+		private void Open(IComponent component, IComponent selected)
+		{
 			paneManager.CloseDesigner(true);
 			ids.Clear();
 			designed = null;
@@ -105,6 +114,24 @@ namespace ObroVik.Design
 			{
 				paneManager.EndUpdate(0);
 			}
+			foreach (KeyValuePair<int, IComponent> p in ids)
+				if (p.Value == (selected ?? component))
+					paneManager.SelectControl(p.Key, string.Empty, -1);
+		}
+
+		/// <summary>The names of the control types a component's collection takes, separated by ';'.</summary>
+		private static string SupportedTypes(object component)
+		{
+			Type[] types = Type.EmptyTypes;
+			if (component is ADXRibbonCustomControl)
+				types = ((ADXRibbonCustomControl)component).AllowedChildren("Controls");
+			else if (component is ADXCommandBar || component is ADXCommandBarPopup)
+				types = new[] { typeof(ADXCommandBarButton), typeof(ADXCommandBarComboBox), typeof(ADXCommandBarDropDownList),
+					typeof(ADXCommandBarEdit), typeof(ADXCommandBarPopup), typeof(ADXCommandBarControl), typeof(ADXCommandBarAdvancedControl) };
+			string[] names = new string[types.Length];
+			for (int i = 0; i < types.Length; i++)
+				names[i] = types[i].Name;
+			return string.Join(";", names);
 		}
 
 		/// <summary>Tells the manager of component and, under it, of every control of its collections.</summary>
@@ -112,15 +139,20 @@ namespace ObroVik.Design
 		{
 			int id = nextId++;
 			ids[id] = component as IComponent;
-			paneManager.AddControl(component.GetType().Name, id, 0, string.Empty, "Controls", parentId != 0);
+			IADXRibbonComponent ribbon = component as IADXRibbonComponent;
+			paneManager.AddControl(component.GetType().Name, id, ribbon == null ? 0 : ribbon.ControlsRestricted, SupportedTypes(component), "Controls", parentId != 0);
 			if (parentId != 0)
 				paneManager.SetParent(parentId, collectionName, id, paneManager.GetChildCount(parentId, collectionName), string.Empty);
+			// A control without a caption is shown by its name, as in the collection editors.
 			PropertyDescriptor caption = TypeDescriptor.GetProperties(component)["Caption"];
-			if (caption != null)
-				paneManager.UpdateProp(id, "Caption", caption.GetValue(component), false);
+			string text = caption == null ? null : caption.GetValue(component) as string;
+			if (string.IsNullOrEmpty(text) && ((IComponent)component).Site != null)
+				text = ((IComponent)component).Site.Name;
+			paneManager.UpdateProp(id, "Caption", text, false);
 			foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(component))
 			{
-				if (!typeof(IEnumerable).IsAssignableFrom(p.PropertyType) || p.PropertyType == typeof(string))
+				// The child collections are the settable ones (the collection a control is in is not).
+				if (!typeof(IEnumerable).IsAssignableFrom(p.PropertyType) || p.PropertyType == typeof(string) || p.IsReadOnly)
 					continue;
 				IEnumerable children = p.GetValue(component) as IEnumerable;
 				if (children == null)
@@ -129,6 +161,52 @@ namespace ObroVik.Design
 					if (child is IComponent)
 						AddTree(child, id, p.Name);
 			}
+		}
+
+		/// <summary>A collection of a component, changed with the notifications that record the change.</summary>
+		private void ChangeCollection(IComponent owner, string collection, Action<IList> change)
+		{
+			PropertyDescriptor p = TypeDescriptor.GetProperties(owner)[string.IsNullOrEmpty(collection) ? "Controls" : collection];
+			IComponentChangeService changes = (IComponentChangeService)host.GetService(typeof(IComponentChangeService));
+			if (changes != null)
+				changes.OnComponentChanging(owner, p);
+			change((IList)p.GetValue(owner));
+			if (changes != null)
+				changes.OnComponentChanged(owner, p, null, null);
+		}
+
+		/// <summary>The pane added a control of controlType to the control parentId's collection.</summary>
+		private void PaneCreate(string controlType, int parentId, object collection)
+		{
+			IComponent parent;
+			Type type = typeof(ADXAddinModule).Assembly.GetType(controlType);
+			if (host == null || type == null || !ids.TryGetValue(parentId, out parent) || parent == null)
+				return;
+			IComponent created;
+			using (DesignerTransaction t = host.CreateTransaction("Creating new " + controlType + "..."))
+			{
+				created = host.CreateComponent(type);
+				if (created is ADXRibbonCustomControl && parent is ADXRibbonCustomControl)
+					((ADXRibbonCustomControl)created).Ribbons = ((ADXRibbonCustomControl)parent).Ribbons;
+				ChangeCollection(parent, collection as string, list => list.Add(created));
+				t.Commit();
+			}
+			Open(designed, created);
+		}
+
+		/// <summary>The pane moved the control controlId into newParentId's collection at index.</summary>
+		private void PaneChangeParent(int oldParentId, int controlId, string oldCollectionName, int newParentId, string newCollectionName, int index)
+		{
+			IComponent oldParent, control, newParent;
+			if (host == null || !ids.TryGetValue(oldParentId, out oldParent) || !ids.TryGetValue(controlId, out control) || !ids.TryGetValue(newParentId, out newParent))
+				return;
+			using (DesignerTransaction t = host.CreateTransaction("Moving " + (control.Site == null ? string.Empty : control.Site.Name) + "..."))
+			{
+				ChangeCollection(oldParent, oldCollectionName, list => list.Remove(control));
+				ChangeCollection(newParent, newCollectionName, list => list.Insert(Math.Min(index, list.Count), control));
+				t.Commit();
+			}
+			Open(designed, control);
 		}
 
 		private void PaneSelect(int controlId, string collectionName, int itemIndex, SelectionTypes mode)
@@ -150,7 +228,20 @@ namespace ObroVik.Design
 			if (host != null && ids.TryGetValue(controlId, out c) && c != null)
 			{
 				ids.Remove(controlId);
-				host.DestroyComponent(c);
+				using (DesignerTransaction t = host.CreateTransaction("Removing " + (c.Site == null ? string.Empty : c.Site.Name) + "..."))
+				{
+					// The control leaves the collection it is in before it is destroyed.
+					foreach (IComponent owner in new List<IComponent>(ids.Values))
+						foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(owner))
+						{
+							IList list = typeof(IList).IsAssignableFrom(p.PropertyType) ? p.GetValue(owner) as IList : null;
+							if (list != null && list.Contains(c))
+								ChangeCollection(owner, p.Name, l => l.Remove(c));
+						}
+					host.DestroyComponent(c);
+					t.Commit();
+				}
+				Open(designed, null);
 			}
 		}
 

@@ -152,30 +152,30 @@ namespace ObroVik.Design
             // 
             InitMenuItem(addButtonToolStripMenuItem,
                 false,
-                ImageList.Images[SetImage("OBDELIXCommandBarButton")],
+                ImageList.Images[SetImage("ADXCommandBarButton")],
                 "addButtonToolStripMenuItem",
                 "Add Button",
-                "OBDELIXCommandBarButton",
+                "ADXCommandBarButton",
                 new System.EventHandler(MainToolStripMenuItem_Click));
             // 
             // addPopupToolStripMenuItem
             // 
             InitMenuItem(addPopupToolStripMenuItem,
                 false,
-                ImageList.Images[SetImage("OBDELIXCommandBarPopup")],
+                ImageList.Images[SetImage("ADXCommandBarPopup")],
                 "addPopupToolStripMenuItem",
                 "Add Popup",
-                "OBDELIXCommandBarPopup",
+                "ADXCommandBarPopup",
                 new System.EventHandler(MainToolStripMenuItem_Click));
             // 
             // addControlToolStripMenuItem
             // 
             InitMenuItem(addControlToolStripMenuItem,
                 false,
-                ImageList.Images[SetImage("OBDELIXCommandBarControl")],
+                ImageList.Images[SetImage("ADXCommandBarControl")],
                 "addControlToolStripMenuItem",
                 "Add Control",
-                "OBDELIXCommandBarControl",
+                "ADXCommandBarControl",
                 new System.EventHandler(MainToolStripMenuItem_Click));
             // 
             // toolStripMenuItem1
@@ -266,25 +266,25 @@ namespace ObroVik.Design
             // 
             InitToolButton(toolStripButton,
                 false,
-                ImageList.Images[SetImage("OBDELIXCommandBarButton")],
+                ImageList.Images[SetImage("ADXCommandBarButton")],
                 "toolStripButton",
-                "OBDELIXCommandBarButton");
+                "ADXCommandBarButton");
             // 
             // toolStripPopup
             // 
             InitToolButton(toolStripPopup,
                 false,
-                ImageList.Images[SetImage("OBDELIXCommandBarPopup")],
+                ImageList.Images[SetImage("ADXCommandBarPopup")],
                 "toolStripPopup",
-                "OBDELIXCommandBarPopup");
+                "ADXCommandBarPopup");
             // 
             // toolStripControl
             // 
             InitToolButton(toolStripControl,
                 false,
-                ImageList.Images[SetImage("OBDELIXCommandBarControl")],
+                ImageList.Images[SetImage("ADXCommandBarControl")],
                 "toolStripControl",
-                "OBDELIXCommandBarControl");
+                "ADXCommandBarControl");
             // 
             // toolStripSeparator1
             // 
@@ -375,7 +375,7 @@ namespace ObroVik.Design
 				switch(typeName)
 				{
 					// The root can take new children but has no siblings, so moving is always off.
-					case "OBDELIXContextMenu":
+					case "ADXContextMenu":
 						this.toolStripButton.Enabled = true;
 						this.toolStripPopup.Enabled = true;
 						this.toolStripControl.Enabled = true;
@@ -394,8 +394,8 @@ namespace ObroVik.Design
 						break;
 					// Buttons and controls are leaves, so nothing can be added under them. They
 					// can still be deleted, edited and moved among their siblings.
-					case "OBDELIXCommandBarButton":
-					case "OBDELIXCommandBarControl":
+					case "ADXCommandBarButton":
+					case "ADXCommandBarControl":
 						this.toolStripButton.Enabled = false;
 						this.toolStripPopup.Enabled = false;
 						this.toolStripControl.Enabled = false;
@@ -434,7 +434,7 @@ namespace ObroVik.Design
 						break;
 					// A popup is a container that can also be moved, so it gets both the add
 					// commands and the sibling-based move rules.
-					case "OBDELIXCommandBarPopup":
+					case "ADXCommandBarPopup":
 						this.toolStripButton.Enabled = true;
 						this.toolStripPopup.Enabled = true;
 						this.toolStripControl.Enabled = true;
@@ -498,13 +498,13 @@ namespace ObroVik.Design
         /// </summary>
         protected override int SetImage(string typeName)
         {
-            if (typeName.Equals("OBDELIXContextMenu"))
+            if (typeName.Equals("ADXContextMenu"))
                 return 13;
-            else if (typeName.Equals("OBDELIXCommandBarButton"))
+            else if (typeName.Equals("ADXCommandBarButton"))
                 return 0;
-            else if (typeName.Equals("OBDELIXCommandBarPopup"))
+            else if (typeName.Equals("ADXCommandBarPopup"))
                 return 4;
-            else if (typeName.Equals("OBDELIXCommandBarControl"))
+            else if (typeName.Equals("ADXCommandBarControl"))
                 return 5;
             else if (typeName.Equals("Move Up"))
                 return 8;
@@ -525,7 +525,7 @@ namespace ObroVik.Design
 		{			
 			string nodeName = GetControlTypeName(srcNode);
 
-			if (nodeName.Equals("OBDELIXContextMenu"))
+			if (nodeName.Equals("ADXContextMenu"))
 				return; //You cannot drag the root node.		
 			e.Effect = DragDropEffects.Move;
 		}
@@ -539,7 +539,7 @@ namespace ObroVik.Design
 		protected override void DragDropCondition(System.Windows.Forms.TreeNode dropNode, System.Windows.Forms.DragEventArgs e)
 		{			
 			string nodeName = GetControlTypeName(dropNode);
-			if ((nodeName.Equals("OBDELIXContextMenu"))||(nodeName.Equals("OBDELIXCommandBarPopup")))
+			if ((nodeName.Equals("ADXContextMenu"))||(nodeName.Equals("ADXCommandBarPopup")))
 			{
 				destNode = dropNode;
 				destIndex = dropNode.Nodes.Count;

@@ -24,6 +24,18 @@ namespace ObroVik.Design
 	internal class DesignerPaneBase : Control
 	{
 		private static readonly Dictionary<string, Type> panes = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>The panes of the components, by the components' type names.</summary>
+		static DesignerPaneBase()
+		{
+			foreach (string bar in new[] { "ADXCommandBar", "ADXOlExplorerCommandBar", "ADXOlInspectorCommandBar" })
+				RegisterDesigner(bar, typeof(CommandBarPane));
+			foreach (string menu in new[] { "ADXMainMenu", "ADXOlExplorerMainMenu", "ADXOlInspectorMainMenu" })
+				RegisterDesigner(menu, typeof(MainMenuPane));
+			RegisterDesigner("ADXContextMenu", typeof(ContextMenuPane));
+			RegisterDesigner("ADXRibbonTab", typeof(RibbonTabPane));
+			RegisterDesigner("ADXExcelFunctionCategory", typeof(XLLFunctionPane));
+		}
 		protected DesignerPaneManager designerPane;
 		private PresentationLayer presentationLayer;
 
@@ -92,68 +104,136 @@ namespace ObroVik.Design
 		public virtual void InitializePane(DesignerPaneManager designerPane)
 		{
 			this.designerPane = designerPane;
+			CreateUIElements();
 			presentationLayer = DesignerImpl;
-			if (presentationLayer != null)
-				presentationLayer.CreateView();
+			try
+			{
+				if (presentationLayer != null)
+					presentationLayer.CreateView();
+			}
+			catch (NotImplementedException)
+			{
+				// The previews are COM servers found by ProgID; where ProgIDs can't be looked up
+				// at all (Mono), the pane is shown without a preview, as when none is registered.
+				presentationLayer = null;
+			}
 		}
 
-		private TreeNode FindNode(TreeNodeCollection nodes, int id)
+		#region Tree of the controls
+		/// <summary>Set while the pane changes the tree itself, so that its own changes are not taken for the user's.</summary>
+		protected bool lockUpdates;
+		/// <summary>Set when a drag starts, so that the drop's selection goes through.</summary>
+		protected bool firstStartDragDrop;
+		/// <summary>The node being dragged, and where a drop or a move puts it.</summary>
+		protected TreeNode srcNode;
+		protected TreeNode destNode;
+		protected int destIndex;
+		/// <summary>Renderers in Visual Studio's colours for the tool strip and the context menu; null for the default ones.</summary>
+		protected object vsToolRenderer;
+		protected object vsCTXRenderer;
+
+		internal Color ColorTitleText
 		{
-			foreach (TreeNode n in nodes)
-			{
-				if (n.Tag is int && (int)n.Tag == id)
-					return n;
-				TreeNode found = FindNode(n.Nodes, id);
-				if (found != null)
-					return found;
-			}
-			return null;
+			get { return SystemColors.ControlText; }
+		}
+
+		private ControlInfo Info(int id)
+		{
+			return designerPane == null || designerPane.ControlList == null ? null : designerPane.ControlList[id] as ControlInfo;
+		}
+
+		/// <summary>The id of the control a node shows; 0 for none.</summary>
+		protected int GetControlInfoKey(TreeNode node)
+		{
+			return node != null && node.Tag is int ? (int)node.Tag : 0;
+		}
+
+		internal string GetControlTypeName(int id)
+		{
+			ControlInfo info = Info(id);
+			return info == null ? string.Empty : info.TypeName;
+		}
+
+		protected string GetControlTypeName(TreeNode node)
+		{
+			return GetControlTypeName(GetControlInfoKey(node));
+		}
+
+		/// <summary>The type name of a control given by its id or its node.</summary>
+		protected string GetControlTypeName(object control)
+		{
+			if (control is TreeNode)
+				return GetControlTypeName((TreeNode)control);
+			return control is int ? GetControlTypeName((int)control) : string.Empty;
+		}
+
+		/// <summary>True when the control with id may hold a control of typeName.</summary>
+		protected bool IsControlAllowed(int id, string typeName)
+		{
+			ControlInfo info = Info(id);
+			return info != null && info.IsTypeSupported(typeName);
+		}
+
+		/// <summary>True when the control with id holds as many controls as it may.</summary>
+		protected bool IsExceededControlsCount(int id)
+		{
+			ControlInfo info = Info(id);
+			return info != null && info.ControlsRestricted > 0 && info.Controls.Count >= info.ControlsRestricted;
 		}
 
 		/// <summary>A control the manager was told of: a node at the top of the tree until it gets a parent.</summary>
 		internal virtual void AddControl(ControlInfo control)
 		{
+			TreeNode node = new TreeNode(control.TypeName) { Tag = control.Id };
+			node.ImageIndex = node.SelectedImageIndex = Math.Max(0, SetImage(control.TypeName));
+			control.Node = node;
 			if (Tree != null)
-				Tree.Nodes.Add(new TreeNode(control.TypeName) { Tag = control.Id });
+			{
+				lockUpdates = true;
+				try { Tree.Nodes.Add(node); }
+				finally { lockUpdates = false; }
+			}
 			if (presentationLayer != null)
 				presentationLayer.AddControlView(control.TypeName, control.Id);
 		}
 
 		internal virtual void DeleteControl(ControlInfo control)
 		{
-			TreeNode node = Tree == null ? null : FindNode(Tree.Nodes, control.Id);
-			if (node != null)
-				node.Remove();
+			lockUpdates = true;
+			try
+			{
+				if (control.Node != null)
+					control.Node.Remove();
+			}
+			finally { lockUpdates = false; }
 			if (presentationLayer != null)
 				presentationLayer.DeleteControlView(control.Id, control.ParentId);
 		}
 
 		internal virtual void SetParent(ControlInfo parent, ControlInfo control, int index, bool move)
 		{
-			if (Tree != null)
+			TreeNode node = control.Node;
+			if (node != null && Tree != null)
 			{
-				TreeNode node = FindNode(Tree.Nodes, control.Id);
-				TreeNode parentNode = parent == null ? null : FindNode(Tree.Nodes, parent.Id);
-				if (node != null)
+				lockUpdates = true;
+				try
 				{
 					node.Remove();
-					TreeNodeCollection target = parentNode == null ? Tree.Nodes : parentNode.Nodes;
+					TreeNodeCollection target = parent == null || parent.Node == null ? Tree.Nodes : parent.Node.Nodes;
 					target.Insert(Math.Max(0, Math.Min(index, target.Count)), node);
 				}
+				finally { lockUpdates = false; }
 			}
 			if (presentationLayer != null && parent != null)
-				presentationLayer.SetParentControlView(parent.Id, control.Id, index, string.Empty);
+				presentationLayer.SetParentControlView(parent.Id, control.Id, index, parent.DefaultCollectionName);
 		}
 
 		/// <summary>A control's property changed: Caption is the text of its node.</summary>
 		internal virtual void UpdateControlProperty(ControlInfo control, string propName, object value, bool reset)
 		{
-			if (Tree != null && propName == "Caption")
-			{
-				TreeNode node = FindNode(Tree.Nodes, control.Id);
-				if (node != null)
-					node.Text = Convert.ToString(value);
-			}
+			ControlInfo info = Info(control.Id) ?? control;
+			if (info.Node != null && propName == "Caption")
+				info.Node.Text = Convert.ToString(value);
 			if (presentationLayer != null)
 				presentationLayer.UpdateControlPropertyView(control.Id, propName, value);
 		}
@@ -179,15 +259,170 @@ namespace ObroVik.Design
 
 		internal virtual void SelectControl(ControlInfo control, string collectionName, int itemIndex)
 		{
-			if (Tree != null)
+			if (Tree != null && control.Node != null)
 			{
-				TreeNode node = FindNode(Tree.Nodes, control.Id);
-				if (node != null)
-					Tree.SelectedNode = node;
+				lockUpdates = true;
+				try { Tree.SelectedNode = control.Node; }
+				finally { lockUpdates = false; }
+				UpdateUI(control.TypeName, SelectionTypes.Replace);
 			}
 			if (presentationLayer != null)
 				presentationLayer.SelectControlView(control.Id, collectionName, itemIndex);
 		}
+
+		/// <summary>The user selected a node: its component is selected and the commands follow its type.</summary>
+		protected void SelectiontChanged(TreeNode node)
+		{
+			int id = GetControlInfoKey(node);
+			UpdateUI(GetControlTypeName(id), SelectionTypes.Replace);
+			if (designerPane != null && id != 0)
+				designerPane.DoOnSelect(id, SelectionTypes.Replace);
+			if (presentationLayer != null && id != 0)
+				presentationLayer.SelectControlView(id, string.Empty, -1);
+		}
+
+		/// <summary>The preview selected a control (an item of its collection when index is not -1).</summary>
+		protected void SelectiontChanged(int id, string collectionName, int index, SelectionTypes mode)
+		{
+			ControlInfo info = Info(id);
+			if (info == null)
+				return;
+			if (Tree != null && info.Node != null)
+			{
+				lockUpdates = true;
+				try { Tree.SelectedNode = info.Node; }
+				finally { lockUpdates = false; }
+			}
+			UpdateUI(info.TypeName, mode);
+			if (designerPane != null)
+			{
+				if (index >= 0)
+					designerPane.DoOnItemSelect(id, collectionName, index, mode);
+				else
+					designerPane.DoOnSelect(id, mode);
+			}
+		}
+
+		/// <summary>
+		/// Runs a command of the tool strip or the context menu: the name of a control type adds
+		/// one to the selected control (or to its parent), and Delete, Move Up, Move Down,
+		/// Properties, DefaultAction and DragDrop (to destNode at destIndex) act on the selected one.
+		/// </summary>
+		internal void ProcessToolClick(string command)
+		{
+			if (designerPane == null || Tree == null)
+				return;
+			TreeNode selected = command == "DragDrop" ? srcNode : Tree.SelectedNode;
+			int id = GetControlInfoKey(selected);
+			switch (command)
+			{
+				case "Delete":
+					if (id != 0)
+						designerPane.DoOnRemove(id);
+					break;
+				case "Move Up":
+					if (selected != null && selected.Parent != null && selected.Index > 0)
+						designerPane.DoOnChangeParent(id, GetControlInfoKey(selected.Parent), selected.Index - 1);
+					break;
+				case "Move Down":
+					if (selected != null && selected.Parent != null && selected.Index < selected.Parent.Nodes.Count - 1)
+						designerPane.DoOnChangeParent(id, GetControlInfoKey(selected.Parent), selected.Index + 1);
+					break;
+				case "Properties":
+					if (id != 0)
+						designerPane.DoOnShowProperties(id);
+					break;
+				case "DefaultAction":
+					if (id != 0)
+						designerPane.DoOnDefaultAction(id);
+					break;
+				case "DragDrop":
+					if (id != 0 && destNode != null)
+						designerPane.DoOnChangeParent(id, GetControlInfoKey(destNode), destIndex);
+					break;
+				default:
+					if (id != 0)
+					{
+						string type = GetControlTypeName(id);
+						int parent = TakeParentWhenAdding() && selected.Parent != null && !IsControlAllowed(id, command) ? GetControlInfoKey(selected.Parent) : id;
+						designerPane.DoOnCreate(GetTypeNamespace() + command, parent);
+					}
+					break;
+			}
+		}
+		#endregion
+
+		#region Keys, mouse and drag and drop
+		protected void ArrowKeyDown(PreviewKeyDownEventArgs e)
+		{
+			if (e.KeyCode == Keys.Delete)
+				ProcessToolClick("Delete");
+			else if (e.KeyCode == Keys.Enter)
+				ProcessToolClick("DefaultAction");
+		}
+
+		protected void DoMouseUp(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right && Tree != null && Tree.ContextMenuStrip != null && Tree.SelectedNode != null)
+				Tree.ContextMenuStrip.Show(Tree, e.Location);
+		}
+
+		protected void DoItemDrag(object sender, ItemDragEventArgs e)
+		{
+			srcNode = e.Item as TreeNode;
+			ControlInfo info = Info(GetControlInfoKey(srcNode));
+			if (info == null || !info.IsMovable || srcNode.Parent == null)
+				return;
+			firstStartDragDrop = true;
+			Tree.DoDragDrop(srcNode, DragDropEffects.Move);
+		}
+
+		protected void DoDragEnter(object sender, DragEventArgs e)
+		{
+			e.Effect = e.Data.GetDataPresent(typeof(TreeNode)) ? DragDropEffects.Move : DragDropEffects.None;
+		}
+
+		/// <summary>Over a node that is not the dragged one or under it, the pane decides the effect.</summary>
+		protected void DoDragOver(object sender, DragEventArgs e)
+		{
+			e.Effect = DragDropEffects.None;
+			TreeNode drop = Tree.GetNodeAt(Tree.PointToClient(new Point(e.X, e.Y)));
+			if (drop == null || srcNode == null)
+				return;
+			for (TreeNode n = drop; n != null; n = n.Parent)
+				if (n == srcNode)
+					return;
+			DragOverCondition(drop, e);
+		}
+
+		protected void DoDragLeave(object sender, EventArgs e)
+		{
+		}
+
+		protected void DoDragDrop(object sender, DragEventArgs e)
+		{
+			TreeNode drop = Tree.GetNodeAt(Tree.PointToClient(new Point(e.X, e.Y)));
+			if (drop != null && srcNode != null)
+				DragDropCondition(drop, e);
+			srcNode = null;
+		}
+
+		protected void DoGiveFeedback(object sender, GiveFeedbackEventArgs e)
+		{
+			e.UseDefaultCursors = true;
+		}
+
+		/// <summary>The rows of the tree follow its font.</summary>
+		protected void AdjustListBoxItemHeight()
+		{
+			if (Tree != null)
+				Tree.ItemHeight = Math.Max(18, Tree.Font.Height + 4);
+		}
+
+		protected void SaveSplitterPosition()
+		{
+		}
+		#endregion
 
 		/// <summary>The preview was resized to width x height.</summary>
 		internal virtual void DoBarResize(int width, int height)
@@ -198,13 +433,25 @@ namespace ObroVik.Design
 		internal virtual void DoControlSelect(string controlID, string collectionName, int index, SelectionTypes mode)
 		{
 			int id;
-			if (designerPane != null && int.TryParse(controlID, out id))
-				designerPane.DoOnSelect(id, mode);
+			if (int.TryParse(controlID, out id))
+				SelectiontChanged(id, collectionName, index, mode);
 		}
 
 		internal virtual void DoDefaultAction()
 		{
 		}
+
+		protected virtual void CreateUIElements() { }
+		protected virtual void UpdateUI(string typeName, SelectionTypes mode) { }
+		/// <summary>The place of the picture of typeName in the pane's image list.</summary>
+		protected virtual int SetImage(string typeName) { return 0; }
+		protected virtual void DragOverCondition(TreeNode dropNode, DragEventArgs e) { }
+		protected virtual void DragDropCondition(TreeNode dropNode, DragEventArgs e) { }
+		protected virtual void OnUserPreferenceChanged(object sender, Microsoft.Win32.UserPreferenceChangedEventArgs e) { }
+		/// <summary>The namespace of the control types the pane adds.</summary>
+		protected virtual string GetTypeNamespace() { return "ObroVik.MSO."; }
+		/// <summary>True when an added control goes to the selected control's parent if the selected one can't hold it.</summary>
+		protected virtual bool TakeParentWhenAdding() { return false; }
 	}
 
 	/// <summary>The button at the right of the pane manager's header: an arrow that collapses or expands the pane.</summary>

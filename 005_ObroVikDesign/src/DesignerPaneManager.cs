@@ -717,7 +717,7 @@ namespace ObroVik.Design
                 {
                     if (this.activeDesigner != null)
                     {
-                        this.activeDesigner.BeginUpdate(null);
+                        this.activeDesigner.EndUpdate(null);
                     }
                 }
             }

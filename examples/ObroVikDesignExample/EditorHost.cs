@@ -29,13 +29,10 @@ namespace ObroVikDesignExample
 		/// <summary>Runs with the editor's form once it is shown.</summary>
 		public Action<Form> OnShown { get; set; }
 
-		/// <summary>Messages the editor showed in message boxes while it was open.</summary>
-		public readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
-
 		/// <summary>
 		/// Opens editor on the property; a changed value is set back through the property. The
 		/// editors look their preview server up by ProgID; Mono can't (it throws where Windows
-		/// gives null), and the editor shows that in a message box: the host notes and closes it.
+		/// gives null), and the editor shows that in a message box: the host closes it.
 		/// </summary>
 		public object Edit(UITypeEditor editor)
 		{
@@ -45,9 +42,6 @@ namespace ObroVikDesignExample
 				foreach (Form f in Application.OpenForms)
 					if (f.GetType().Name == "MessageBoxForm" && f.Visible)
 					{
-						foreach (Control c in f.Controls)
-							if (!(c is Button) && c.Text.Length > 0)
-								Messages.Add(c.Text);
 						f.Close();
 						break;
 					}

@@ -34,6 +34,43 @@ namespace ObroVikDesignExample
 			throw new ArgumentException("No tool bar button " + tag);
 		}
 
+		/// <summary>Clicks the enabled tool strip button with this text anywhere under control.</summary>
+		public static void ClickToolStrip(Control control, string text)
+		{
+			foreach (Control c in control.Controls)
+			{
+				ToolStrip strip = c as ToolStrip;
+				if (strip != null)
+					foreach (ToolStripItem item in strip.Items)
+						if (item.Text == text && item.Enabled)
+						{
+							typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(strip, new object[] { new ToolStripItemClickedEventArgs(item) });
+							Application.DoEvents();
+							return;
+						}
+				if (c.Controls.Count > 0 && FindToolStripButton(c, text))
+				{
+					ClickToolStrip(c, text);
+					return;
+				}
+			}
+		}
+
+		private static bool FindToolStripButton(Control control, string text)
+		{
+			foreach (Control c in control.Controls)
+			{
+				ToolStrip strip = c as ToolStrip;
+				if (strip != null)
+					foreach (ToolStripItem item in strip.Items)
+						if (item.Text == text && item.Enabled)
+							return true;
+				if (FindToolStripButton(c, text))
+					return true;
+			}
+			return false;
+		}
+
 		public static TreeView Tree(Form form)
 		{
 			return Field<TreeView>(form, "listBox");

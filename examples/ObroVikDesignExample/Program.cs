@@ -60,8 +60,6 @@ namespace ObroVikDesignExample
 				FormDriver.Ok(form);
 			};
 			barEditor.Edit(new ADXCommandBarCollectionEditor(typeof(ADXCommandBarControlCollection)));
-			foreach (string m in barEditor.Messages)
-				Console.WriteLine("The editor said (no preview): " + m);
 			Print("Command bar " + bar.CommandBarName, bar.Controls);
 
 			EditorHost tabEditor = new EditorHost(surface, tab, "Controls");
@@ -99,6 +97,42 @@ namespace ObroVikDesignExample
 			};
 			menuEditor.Edit(new ADXContextMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
 			Print("Context menu " + menu.CommandBarName, menu.Controls);
+
+			// The module's designer view: the surface of "add" commands over the component view,
+			// and the in-place pane of the selected component below it.
+			using (Form window = new Form { Text = "AddinModule [Design]", ClientSize = new System.Drawing.Size(900, 640) })
+			using (VisualDesigner visual = new VisualDesigner(null))
+			{
+				Panel componentView = new Panel { BackColor = System.Drawing.SystemColors.Window };
+				visual.Initialize(host.GetDesigner(host.RootComponent), componentView, host, "AddinModule", true, true);
+				// Visual Studio shows the view (its Load) before it sizes it to the window: it starts
+				// with no height and fills the window once shown.
+				visual.View.Size = System.Drawing.Size.Empty;
+				window.Controls.Add(visual.View);
+				window.Shown += delegate
+				{
+					visual.View.Dock = DockStyle.Fill;
+					Timer once = new Timer { Interval = 300 };
+					once.Tick += delegate
+					{
+						once.Dispose();
+						// The user drags the splitter up to give the in-place designer room.
+						visual.View.Controls["BottomLayout"].Height = 320;
+						visual.SelectComponent(bar);
+						Application.DoEvents();
+						// The pane's own tool strip adds a button to the selected bar.
+						FormDriver.ClickToolStrip(visual.View, "ADXCommandBarButton");
+						FormDriver.Screenshot(window, Path.Combine(shots, "designer-commandbar-pane.png"));
+						Print("Command bar after the in-place designer added a button", bar.Controls);
+						visual.SelectComponent(tab);
+						Application.DoEvents();
+						FormDriver.Screenshot(window, Path.Combine(shots, "designer-ribbon-pane.png"));
+						window.Close();
+					};
+					once.Start();
+				};
+				window.ShowDialog();
+			}
 
 			Console.WriteLine("Components on the surface: " + host.Container.Components.Count);
 			surface.Dispose();

@@ -1,0 +1,63 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ObroVik.Design;
+using ObroVik.MSO;
+using ObroVikDesignExample;
+using Xunit;
+
+namespace ObroVikDesign.Tests
+{
+	/// <summary>The module's designer view: the in-place pane of the selected component, and the edits made through it.</summary>
+	public class InPlaceDesignerTests
+	{
+		private static void ShowDesigner(DesignHost d, Action<VisualDesigner> user)
+		{
+			using (Form window = new Form { ClientSize = new Size(900, 640) })
+			using (VisualDesigner visual = new VisualDesigner(null))
+			{
+				visual.Initialize(d.Host.GetDesigner(d.Host.RootComponent), new Panel(), d.Host, "AddinModule", true, true);
+				visual.View.Size = Size.Empty;
+				window.Controls.Add(visual.View);
+				Exception failure = null;
+				window.Shown += delegate
+				{
+					visual.View.Dock = DockStyle.Fill;
+					Timer once = new Timer { Interval = 200 };
+					once.Tick += delegate
+					{
+						once.Dispose();
+						try { user(visual); }
+						catch (Exception e) { failure = e; }
+						window.Close();
+					};
+					once.Start();
+				};
+				window.ShowDialog();
+				if (failure != null)
+					throw failure;
+			}
+		}
+
+		[Fact]
+		public void CommandBarPane_AddsAndDeletesControlsOfTheSelectedBar()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXCommandBar bar = d.Create<ADXCommandBar>("adxCommandBar1");
+				ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(bar);
+					FormDriver.ClickToolStrip(visual.View, "ADXCommandBarPopup");
+					ADXCommandBarPopup popup = Assert.IsType<ADXCommandBarPopup>(Assert.Single(bar.Controls));
+					Assert.Same(popup, d.Host.Container.Components["adxCommandBarPopup1"]);
+
+					// The new popup is selected in the pane; Delete removes it from the bar and the module.
+					FormDriver.ClickToolStrip(visual.View, "Delete");
+					Assert.Empty(bar.Controls);
+					Assert.Null(d.Host.Container.Components["adxCommandBarPopup1"]);
+				});
+			}
+		}
+	}
+}
