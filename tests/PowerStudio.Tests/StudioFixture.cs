@@ -126,6 +126,14 @@ namespace TelraTor.PowerStudioTests
 			return job.Seen;
 		}
 
+		/// <summary>Fails with the errors of the last job (see Errors) when there are any, leaving out those
+		/// whose text holds one of the expected parts (a method name, an exception type).</summary>
+		public void AssertNoErrors(params string[] expected)
+		{
+			List<string> left = Errors.Where(e => !expected.Any(e.Contains)).ToList();
+			Assert.True(left.Count == 0, string.Join(Environment.NewLine + Environment.NewLine, left));
+		}
+
 		/// <summary>Runs the function as a job (windows it opens are closed) and gives back its result.</summary>
 		public T Ui<T>(Func<T> function)
 		{
@@ -243,7 +251,8 @@ namespace TelraTor.PowerStudioTests
 			};
 		}
 
-		/// <summary>An answer for a message box: the button giving the result is pressed. The text is kept.</summary>
+		/// <summary>An answer for a message box: it is closed with the result (as its button would). Its text is
+		/// kept in texts when given.</summary>
 		public static Func<Form, bool> MessageAnswer(DialogResult result, List<string> texts = null)
 		{
 			return f =>
@@ -252,13 +261,7 @@ namespace TelraTor.PowerStudioTests
 					return false;
 				if (texts != null)
 					texts.Add((string)FindField(f.GetType(), "msgbox_text").GetValue(f));
-				foreach (Button b in (Button[])FindField(f.GetType(), "buttons").GetValue(f))
-					if (b != null && b.DialogResult == result)
-					{
-						b.PerformClick();
-						return true;
-					}
-				f.Close();
+				f.DialogResult = result;
 				return true;
 			};
 		}

@@ -1929,32 +1929,36 @@ namespace TelraTor
             // 
             this.previewPanel.Name = "previewPanel";
             this.previewPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.previewPanel.Controls.Add(this.rasterViewer);
-            this.previewPanel.Controls.Add(this.bitmapViewer);
-            this.previewPanel.Controls.Add(this.PreviewPictureBox);
             // 
             // rasterViewer
             // 
             this.rasterViewer.Name = "rasterViewer";
-            this.rasterViewer.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.rasterViewer.Dock = System.Windows.Forms.DockStyle.Right;
+            this.rasterViewer.Size = new System.Drawing.Size(256, 500);
             this.rasterViewer.Visible = false;
             // 
             // bitmapViewer
             // 
             this.bitmapViewer.Name = "bitmapViewer";
-            this.bitmapViewer.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.bitmapViewer.Dock = System.Windows.Forms.DockStyle.Right;
+            this.bitmapViewer.Size = new System.Drawing.Size(256, 500);
             this.bitmapViewer.Visible = false;
             // 
             // PreviewPictureBox
             // 
             this.PreviewPictureBox.Name = "PreviewPictureBox";
-            this.PreviewPictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.PreviewPictureBox.Dock = System.Windows.Forms.DockStyle.Right;
+            this.PreviewPictureBox.Size = new System.Drawing.Size(256, 500);
             this.PreviewPictureBox.Visible = false;
             // 
             // PowerStudio
             // 
             this.ClientSize = new System.Drawing.Size(1024, 740);
             this.Controls.Add(this.previewPanel);
+            // The preview viewers sit beside the original viewer (ResetViewerState), shown one at a time.
+            this.Controls.Add(this.rasterViewer);
+            this.Controls.Add(this.bitmapViewer);
+            this.Controls.Add(this.PreviewPictureBox);
             this.Controls.Add(this.dockSiteOne);
             this.Controls.Add(this.dockSiteTwo);
             this.Controls.Add(this.dockSiteThree);
