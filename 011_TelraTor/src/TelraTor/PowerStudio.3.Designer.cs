@@ -1977,6 +1977,15 @@ namespace TelraTor
             this.ImageButtonTwentyFive.CheckedChanged += new System.EventHandler(this.TransparencyEffectItem_Click);
             this.ToolButtonNineteen.CheckedChanged += new System.EventHandler(this.ApplyToolsliderEffect);
             this.ToolButtonTwenty.CheckedChanged += new System.EventHandler(this.ApplySwapColorsEffect);
+            this.ToolButtonTwentyTwo.CheckedChanged += new System.EventHandler(this.OnGammaClick);
+            this.ToolButtonTwentyThree.CheckedChanged += new System.EventHandler(this.OnHistoContrastClick);
+            this.ToolButtonTwentyFive.CheckedChanged += new System.EventHandler(this.OnPosterizeClick);
+            this.ToolButtonEleven.CheckedChanged += new System.EventHandler(this.OnOilifyClick);
+            this.ToolButtonThirteen.CheckedChanged += new System.EventHandler(this.OnGlowClick);
+            this.ToolButtonFourteen.CheckedChanged += new System.EventHandler(this.OnWindClick);
+            this.ToolButtonTwentySix.CheckedChanged += new System.EventHandler(this.OnSwapColorsClick);
+            this.ToolButtonTwentySeven.CheckedChanged += new System.EventHandler(this.OnHistoEqualizeClick);
+            this.ToolButtonFour.CheckedChanged += new System.EventHandler(this.OnAdjustTintClick);
             this.SizeButtonFive.CheckedChanged += new System.EventHandler(this.ApplyShearEffect);
             this.SizeButtonSix.CheckedChanged += new System.EventHandler(this.ApplyRadialZoomBlurEffect);
             this.SizeButtonNine.CheckedChanged += new System.EventHandler(this.ApplyZoomBlurEffect);
