@@ -36,9 +36,11 @@ namespace Leadtools.Codecs
                 : format == RasterImageFormat.Gif ? ImageFormat.Gif
                 : format == RasterImageFormat.Tif ? ImageFormat.Tiff
                 : ImageFormat.Jpeg;
+            // Through a stream, so Mono maps a Windows path (MONO_IOMAP) as it does for Load.
             if (bitsPerPixel == 32 && target != ImageFormat.Jpeg)
             {
-                image.Bitmap.Save(fileName, target);
+                using (FileStream file = File.Create(fileName))
+                    image.Bitmap.Save(file, target);
                 return;
             }
             using (Bitmap opaque = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
@@ -49,7 +51,8 @@ namespace Leadtools.Codecs
                     g.Clear(Color.White);
                     g.DrawImage(image.Bitmap, 0, 0, image.Width, image.Height);
                 }
-                opaque.Save(fileName, target);
+                using (FileStream file = File.Create(fileName))
+                    opaque.Save(file, target);
             }
         }
 
