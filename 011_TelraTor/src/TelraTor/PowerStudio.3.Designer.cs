@@ -855,6 +855,11 @@ namespace TelraTor
             this.ImageButtonThirteen.Name = "ImageButtonThirteen";
             this.ImageButtonFourteen.Name = "ImageButtonFourteen";
             this.ImageButtonFifteen.Name = "ImageButtonFifteen";
+            this.ImageButtonEleven.Tag = "Rectangle";
+            this.ImageButtonTwelve.Tag = "Ellipse";
+            this.ImageButtonThirteen.Tag = "Line";
+            this.ImageButtonFourteen.Tag = "Polyline";
+            this.ImageButtonFifteen.Tag = "Text";
             // 
             // navigatorRibbonBar
             // 
@@ -2118,6 +2123,18 @@ namespace TelraTor
             this.rasterImageList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnImageListKeyDown);
             this.PopupMenu.Opening += new System.ComponentModel.CancelEventHandler(this.UpdateMenuState);
             this.layerContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnLayerMenuOpening);
+            // The layer list's menu, in the order of its handlers: shift up, shift down, delete, save, load.
+            this.ContextMenuItemOne.Click += new System.EventHandler(this.OnAddLayerClick);
+            this.ContextMenuItemTwo.Click += new System.EventHandler(this.OnDeleteLayerClick);
+            this.ContextMenuItemThree.Click += new System.EventHandler(this.OnLayerMoveClick);
+            this.ContextMenuItemFour.Click += new System.EventHandler(this.OnSaveLayerClick);
+            this.ContextMenuItemFive.Click += new System.EventHandler(this.OnLoadLayerClick);
+            // The shape tools; each names its object (and layer) by its Tag.
+            this.ImageButtonEleven.Click += new System.EventHandler(this.OnRectangleShapeClick);
+            this.ImageButtonTwelve.Click += new System.EventHandler(this.OnEllipseShapeClick);
+            this.ImageButtonThirteen.Click += new System.EventHandler(this.OnLineShapeClick);
+            this.ImageButtonFourteen.Click += new System.EventHandler(this.OnPolyLineShapeClick);
+            this.ImageButtonFifteen.Click += new System.EventHandler(this.OnTextObjectClick);
             this.imageContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnTabChanging);
             this.listContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnContextMenuOpening);
             this.fillTypeCombo.SelectedIndexChanged += new System.EventHandler(this.OnModeSelectionChanged);
