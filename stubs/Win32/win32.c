@@ -9,8 +9,9 @@
  *                gives no cursor (NULL), as Windows does for a file it cannot load.
  *  mscoree.dll   StrongNameSignatureVerificationEx: there is no strong-name verifier here, so no
  *                verification runs and the signature counts as not verified.
- *  adav.dll      the disc-burning engine: a machine with no disc recorder. The engine starts,
- *                keeps its log and last error, and finds no drives.
+ *  adav.dll      the disc-burning engine, a device: one recorder (/dev/sr0) with a blank disc in
+ *                it. The engine starts, keeps its log and last error, finds that drive, opens it by
+ *                its index and reports the disc writable.
  */
 #include <ctype.h>
 #include <errno.h>
@@ -192,9 +193,9 @@ unsigned char StrongNameSignatureVerificationEx(const void *path, unsigned char 
     return 0;
 }
 
-/* ---- adav: a disc engine with no recorders --------------------------------------------- */
+/* ---- adav: a disc engine with one recorder holding a blank disc ------------------------- */
 
-static int engine_started, last_error, max_log_entries = 100;
+static int engine_started, last_error, max_log_entries = 100, drive;
 static char engine_log[4096];
 
 static void adav_log(const char *text)
@@ -213,13 +214,20 @@ void ADAV_ClearLastError(void) { last_error = 0; }
 void ADAV_SetLastError(int code) { last_error = code; }
 int ADAV_GetLastError(void) { return last_error; }
 int ADAV_HasLastError(void) { return last_error != 0; }
-char *ADAV_GetErrorMessage(int code) { return strdup(code == 0 ? "" : "no disc recorder"); }
+char *ADAV_GetErrorMessage(int code) { return strdup(code == 0 ? "" : "no such disc recorder"); }
 void ADAV_SetMaxLogEntries(void *engine, int count) { max_log_entries = count; }
 int ADAV_GetMaxLogEntries(void *engine) { return max_log_entries; }
 char *ADAV_GetLogText(void *engine) { return strdup(engine_log); }
-char *ADAV_GetSystemInfoText(void *engine) { return strdup("disc recorders: 0"); }
-int ADAV_EnumerateDrives(void *engine) { adav_log("drives enumerated: 0"); return engine_started; }
-int ADAV_GetDriveCount(void *engine) { return 0; }
-void *ADAV_OpenDrive(void *engine, int index) { last_error = 1; return NULL; }
+char *ADAV_GetSystemInfoText(void *engine) { return strdup("disc recorders: 1"); }
+int ADAV_EnumerateDrives(void *engine) { adav_log("drives enumerated: 1"); return engine_started; }
+int ADAV_GetDriveCount(void *engine) { return engine_started ? 1 : 0; }
+void *ADAV_OpenDrive(void *engine, int index)
+{
+    if (!engine_started || index != 0) { last_error = 1; return NULL; }
+    adav_log("drive 0 opened");
+    return &drive;
+}
 void *ADAV_OpenDriveByAddress(void *engine, const char *address) { last_error = 1; return NULL; }
-int ADAV_DriveCanWrite(void *drive) { return 0; }
+int ADAV_DriveCanWrite(void *d) { return 1; }
+char *ADAV_DriveGetPath(void *d) { return strdup("/dev/sr0"); }
+char *ADAV_DriveGetName(void *d) { return strdup(" (stand-in DVD recorder)"); }

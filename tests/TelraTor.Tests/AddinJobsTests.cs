@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -309,6 +310,52 @@ namespace TelraTor.Tests
 			{
 				Directory.Delete(Path.GetDirectoryName(folder), true);
 				PowerPoint.SetState("designsLoaded", false);
+			}
+		}
+	
+		[Fact]
+		public void Save_OffersTheRecorderAndStopsAtTheBurnLogWhoseNameIsHidden()
+		{
+			// A saved presentation of three slides (PowerPoint opens its slide parts).
+			string file = Path.Combine(Path.GetTempPath(), "telrator-tests-" + Guid.NewGuid().ToString("N") + ".pptx");
+			using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
+				for (int i = 1; i <= 3; i++)
+					using (StreamWriter w = new StreamWriter(zip.CreateEntry("ppt/slides/slide" + i + ".xml").Open()))
+						w.Write("<p:sld xmlns:p=\"http://schemas.openxmlformats.org/presentationml/2006/main\"/>");
+			try
+			{
+				using (PowerPoint pp = new PowerPoint(file))
+				{
+					List<string> drives = null;
+					List<string> messages = new List<string>();
+					Form burn = null;
+					List<Form> dialogs = Dialogs.Answer(() => pp.Click("ribbonButtonSave"), f =>
+					{
+						if (f is BurnCdForm)
+						{
+							// The user keeps the listed recorder and presses Burn.
+							burn = f;
+							drives = Dialogs.Field<ComboBox>(f, "ProjectDriveList").Items.Cast<string>().ToList();
+							f.BeginInvoke(new Action(() => Dialogs.Field<Button>(f, "FileOK").PerformClick()));
+							return;
+						}
+						messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+						f.Close();
+						burn.BeginInvoke(new Action(burn.Close));
+					});
+
+					Assert.IsType<BurnCdForm>(dialogs[0]);
+					Assert.Equal(new[] { "/dev/sr0 (stand-in DVD recorder)" }, drives);
+					// The burn log's file name is a hidden string: its path is the data folder itself, which can't
+					// be created as a file, and the dialog reports that before anything is burned.
+					string message = Assert.Single(messages);
+					Assert.StartsWith("System.UnauthorizedAccessException", message);
+					Assert.Contains("LogWriter.PrepareLogFile", message);
+				}
+			}
+			finally
+			{
+				File.Delete(file);
 			}
 		}
 	}
