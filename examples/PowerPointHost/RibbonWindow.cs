@@ -145,7 +145,7 @@ namespace PowerPointHost
 			foreach (XElement tab in doc.Descendants(Ns + "tab"))
 			{
 				TabPage page = new TabPage();
-				FlowLayoutPanel groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
+				FlowLayoutPanel groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = false };
 				page.Controls.Add(groups);
 				tabs.TabPages.Add(page);
 				Register(tab, () =>

@@ -26,6 +26,11 @@ namespace TelraTor.Tests
 		public readonly OfficeHost Host;
 		public readonly List<string> Errors = new List<string>();
 
+		static PowerPoint()
+		{
+			Directory.CreateDirectory(Path.GetTempPath());
+		}
+
 		public PowerPoint(string presentationFile = null)
 		{
 			Host = new OfficeHost(presentationFile);
