@@ -1,5 +1,6 @@
 // Stands in for Leadtools.RasterImage and its enums: an image held as a System.Drawing bitmap
-// (32-bit ARGB inside), with the region, underlay and conversions the callers use.
+// (32-bit ARGB inside), with the region, underlay and conversions the callers use; the viewers showing
+// an image repaint when a command changes it.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -277,7 +278,11 @@ namespace Leadtools
             SetResolution(replacement, bitmap);
             bitmap.Dispose();
             bitmap = replacement;
+            Changed?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Raised when a command has changed the pixels (or the size); a viewer showing the image repaints.</summary>
+        internal event EventHandler Changed;
 
         public void Dispose()
         {

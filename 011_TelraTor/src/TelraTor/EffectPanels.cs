@@ -24,14 +24,14 @@ namespace TelraTor
 
         protected SliderEffectPanel(int minimum, int maximum, int value)
         {
-            Size = new Size(300, 60);
+            Size = new Size(220, 90);
             strengthTrackBar.Location = new Point(8, 8);
-            strengthTrackBar.Size = new Size(200, 45);
+            strengthTrackBar.Size = new Size(204, 45);
             strengthTrackBar.Minimum = minimum;
             strengthTrackBar.Maximum = maximum;
             strengthTrackBar.Value = value;
             strengthTrackBar.ValueChanged += delegate { ShowPreview(); };
-            applyButton.Location = new Point(216, 12);
+            applyButton.Location = new Point(72, 58);
             applyButton.Text = "Apply";
             applyButton.Click += delegate { ApplyEffect(); };
             Controls.Add(strengthTrackBar);
@@ -61,6 +61,11 @@ namespace TelraTor
                 Aurigma.GraphicsMill.Bitmap preview = (Aurigma.GraphicsMill.Bitmap)bmpOriginal.Bitmap.Clone();
                 CreateTransform(strengthTrackBar.Value).ApplyTransform(preview);
                 bmpPreview.Bitmap = preview;
+                // The Leadtools handlers show the raster preview viewer.
+                using (System.Drawing.Bitmap pixels = (System.Drawing.Bitmap)preview)
+                {
+                    rstrPreview.Image = new RasterImage(pixels);
+                }
             }
             catch (Exception ex)
             {
@@ -144,6 +149,9 @@ namespace TelraTor
             this.rstrOriginal = rstrOriginal;
             this.rstrPreview = rstrPreview;
             this.selection = selection;
+            // The selection is drawn round the eye on the viewer; the preview viewer shows its own.
+            bmpOriginal.Rubberband = selection;
+            bmpPreview.Rubberband = progress;
         }
 
         private void OnApplyClick(object sender, EventArgs e)

@@ -205,6 +205,10 @@ namespace TelraTor
 
                 originalBitmapViewer = bmpOriginal;
                 imageThumbnailViewer = bmpThumb;
+                // The studio opens this panel with its Graphics Mill preview showing: the raster
+                // preview this panel draws takes its place.
+                bSecondImageView.Visible = true;
+                imageThumbnailViewer.Visible = false;
 
                 bActiveEffect = true;
             }

@@ -680,8 +680,7 @@ namespace TelraTor
         {    
           this.activeEffectItem = this.SizeButtonEleven;
           // The flip uses AurigmaChangeEffects and AddImageViewers in place of ChangeEffects and
-          // ResetViewerState. It passes the bitmap viewers before the raster viewers and does not
-          // call LoadSettingsFor.
+          // ResetViewerState. It does not call LoadSettingsFor.
           if (AurigmaChangeEffects())
           {
             AddImageViewers();

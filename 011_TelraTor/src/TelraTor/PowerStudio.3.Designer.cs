@@ -1991,6 +1991,9 @@ namespace TelraTor
             this.ToolButtonTwentySix.CheckedChanged += new System.EventHandler(this.OnSwapColorsClick);
             this.ToolButtonTwentySeven.CheckedChanged += new System.EventHandler(this.OnHistoEqualizeClick);
             this.ToolButtonFour.CheckedChanged += new System.EventHandler(this.OnAdjustTintClick);
+            this.ToolButtonSix.CheckedChanged += new System.EventHandler(this.OnAutoColorLevelClick);
+            this.ToolButtonSeven.CheckedChanged += new System.EventHandler(this.OnBalanceColorsClick);
+            this.ToolButtonFive.CheckedChanged += new System.EventHandler(this.OnMathematicalLogicClick);
             this.SizeButtonFive.CheckedChanged += new System.EventHandler(this.ApplyShearEffect);
             this.SizeButtonSix.CheckedChanged += new System.EventHandler(this.ApplyRadialZoomBlurEffect);
             this.SizeButtonNine.CheckedChanged += new System.EventHandler(this.ApplyZoomBlurEffect);

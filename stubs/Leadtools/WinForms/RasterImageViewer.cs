@@ -48,9 +48,18 @@ namespace Leadtools.WinForms
             get { return image; }
             set
             {
+                if (image != null)
+                    image.Changed -= OnImageChanged;
                 image = value;
+                if (image != null)
+                    image.Changed += OnImageChanged;
                 UpdateScrolling();
             }
+        }
+
+        private void OnImageChanged(object sender, EventArgs e)
+        {
+            UpdateScrolling();
         }
 
         public RasterImage FloaterImage
