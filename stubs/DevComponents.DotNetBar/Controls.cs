@@ -92,7 +92,7 @@ namespace DevComponents.DotNetBar
     /// <summary>A button that lets the user choose a colour in a colour dialog; the colour shows in SelectedColorImageRectangle of its image.</summary>
     public class ColorPickerButton : ButtonX
     {
-        Color selected = Color.Black;
+        Color selected = Color.Empty;
         public Color SelectedColor
         {
             get { return selected; }
