@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
@@ -34,7 +34,7 @@ namespace TelraTor.Tests
 			List<Form> dialogs = Dialogs.Answer(() => pp = new PowerPoint());
 			using (pp)
 			{
-
+				// The data folder and the loggers are set up, the studio's groups hidden.
 				Assert.True(Directory.Exists(PowerPoint.CommonData("PowerStudio")));
 				Assert.NotNull(PowerPoint.State("SessionHost"));
 				Assert.False(pp.Visible("adxRibbonGroupStudio"));
@@ -42,7 +42,7 @@ namespace TelraTor.Tests
 				Assert.False(pp.Visible("adxRibbonGroupHelp"));
 				Assert.True(pp.Visible("adxRibbonGroupActivation"));
 				Assert.True(pp.Visible("adxRibbonGroupBuyNow"));
-				// The licence check ran once, on the host's first property query, and found no licence.
+				// The licence check ran on the host's property query and found no licence: nothing else is shown.
 				Assert.False(pp.Visible("ribbonGroupMenus"));
 				Assert.True(Counter("Sessions") > sessions);
 				Assert.Empty(pp.Errors);
@@ -50,7 +50,7 @@ namespace TelraTor.Tests
 			}
 			Assert.Empty(dialogs);
 		}
-	
+
 		/// <summary>Stores a licence code for the add-in, as a registration would (an empty one removes it).</summary>
 		private static void StoreLicenceCode(string code)
 		{
@@ -162,7 +162,7 @@ namespace TelraTor.Tests
 				Assert.False(button.Pressed);
 			}
 		}
-	
+
 		[Fact]
 		public void BuyNowSettingsAndExport_StartTheToolBesideTheAddinAndTryTheDocumentAndThePage()
 		{
@@ -200,7 +200,7 @@ namespace TelraTor.Tests
 				File.Delete(started);
 			}
 		}
-	
+
 		[Fact]
 		public void Options_DeactivatesOfflineHidesThePaneAndOffersTheLicenceAgain()
 		{
@@ -263,15 +263,32 @@ namespace TelraTor.Tests
 			Assert.True(DateTime.Parse(saved.Substring(10)) >= before);
 		}
 
-		[Fact]
-		public void DesignGallery_FillsFromTheDesignsFolderAndAppliesTheChosenDesignAsSlideBackground()
+		/// <summary>A design: its thumbnail "&lt;name&gt;(tn_).jpg" in the gallery, its picture "&lt;name&gt;().jpg" beside it.</summary>
+		private static string MakeDesign()
 		{
-			// A design: its thumbnail "<name>(tn_).jpg" in the gallery, its picture "<name>().jpg" beside it.
 			string folder = PowerPoint.CommonData("ActionPowerStudio/3DText/Media/Text/TelraTorTests/Ocean");
 			Directory.CreateDirectory(folder);
 			using (Bitmap b = new Bitmap(100, 70)) b.Save(Path.Combine(folder, "Ocean(tn_).jpg"), ImageFormat.Jpeg);
 			using (Bitmap b = new Bitmap(320, 240)) b.Save(Path.Combine(folder, "Ocean().jpg"), ImageFormat.Jpeg);
 			PowerPoint.SetState("designsLoaded", false);
+			return folder;
+		}
+
+		/// <summary>Fills the gallery as the host reads it and chooses the design; gives back the item's index and id.</summary>
+		private static KeyValuePair<int, string> ChooseDesign(PowerPoint pp)
+		{
+			RibbonControl gallery = pp.Control("customDesignsGallery");
+			pp.Host.Call("ribbon_GetItemCount", gallery);
+			int index = pp.Field<ObroVik.MSO.ADXRibbonGallery>("customDesignsGallery").Items.ToList().FindIndex(i => i.Description.EndsWith("Ocean(tn_).jpg"));
+			string itemId = (string)pp.Host.Call("ribbon_GetItemID", gallery, index);
+			pp.Host.Call("ribbon_OnSelect", gallery, itemId, index);
+			return new KeyValuePair<int, string>(index, itemId);
+		}
+
+		[Fact]
+		public void DesignGallery_FillsFromTheDesignsFolderAndAppliesTheChosenDesignAsSlideBackground()
+		{
+			string folder = MakeDesign();
 			try
 			{
 				using (PowerPoint pp = new PowerPoint())
@@ -312,7 +329,7 @@ namespace TelraTor.Tests
 				PowerPoint.SetState("designsLoaded", false);
 			}
 		}
-	
+
 		[Fact]
 		public void Save_OffersTheRecorderAndStopsAtTheBurnLogWhoseNameIsHidden()
 		{
@@ -356,6 +373,56 @@ namespace TelraTor.Tests
 			finally
 			{
 				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void Design_InTheSlideMasterView_GoesOntoTheMaster()
+		{
+			string folder = MakeDesign();
+			try
+			{
+				using (PowerPoint pp = new PowerPoint())
+				{
+					KeyValuePair<int, string> item = ChooseDesign(pp);
+					pp.Host.App.ActiveWindow.ViewType = Microsoft.Office.Interop.PowerPoint.PpViewType.ppViewSlideMaster;
+
+					typeof(AddinModule).GetMethod("OnMyDocumentsAction", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(pp.Module, new object[] { null, null, item.Value, item.Key });
+
+					Assert.Equal(Path.Combine(folder, "Ocean().jpg"), pp.Host.Presentation.SlideMaster.Background.Fill.PictureFile.Replace('\\', '/'));
+					// The slides follow the master, so each shows the design.
+					Assert.Equal(MsoTriState.msoTrue, pp.Host.Presentation.Slides[3].FollowMasterBackground);
+				}
+			}
+			finally
+			{
+				Directory.Delete(Path.GetDirectoryName(folder), true);
+				PowerPoint.SetState("designsLoaded", false);
+			}
+		}
+
+		[Fact]
+		public void RibbonLoad_KeepsTheTenHighestSortingProjectFiles()
+		{
+			// Named to sort before any other project file, so these are the first the add-in removes.
+			string[] files = Enumerable.Range(1, 12).Select(i => PowerPoint.CommonData("PowerStudio/000-telrator-tests-" + i.ToString("00") + ".3d")).ToArray();
+			Directory.CreateDirectory(Path.GetDirectoryName(files[0]));
+			foreach (string f in files)
+				File.WriteAllText(f, "3d");
+			try
+			{
+				new PowerPoint().Dispose();
+
+				Assert.Equal(10, Directory.GetFiles(Path.GetDirectoryName(files[0]), "*.3d").Length);
+				Assert.False(File.Exists(files[0]));
+				Assert.False(File.Exists(files[1]));
+				Assert.True(File.Exists(files[11]));
+			}
+			finally
+			{
+				foreach (string f in files)
+					File.Delete(f);
 			}
 		}
 	}
