@@ -153,23 +153,37 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void Star_DrawsAStarInTheFillColourRoundTheChosenCentre()
+		public void Star_DrawsAStarInTheFillColourRoundTheChosenOrClickedCentre()
 		{
-			Open(Plain("star.png", Color.White));
-			DrawStarcntrl panel = Panel<DrawStarcntrl>("SizeButtonThirtySix");
-			f.Job(() => Get<ComboBox>(panel, "comboBoxCenterpoint").SelectedIndex = 4);
-			Colour(panel, "cbColorPickerUpperColorFill", Color.Red);
-			Colour(panel, "cbColorPickerLowerColorFill", Color.Red);
-			Value(panel, "slOpacity", 100);
-			Value(panel, "slHoleSize", 0);
-			Value(panel, "slDistanceOpacity", 0);
-			Press(panel, "buttonX1");
-			f.Shot("star");
+			foreach (bool clicked in new[] { false, true })
+			{
+				Open(Plain("star.png", Color.White));
+				DrawStarcntrl panel = Panel<DrawStarcntrl>("SizeButtonThirtySix");
+				f.Job(() => Get<ComboBox>(panel, "comboBoxCenterpoint").SelectedIndex = 4);
+				Colour(panel, "cbColorPickerUpperColorFill", Color.Red);
+				Colour(panel, "cbColorPickerLowerColorFill", Color.Red);
+				Value(panel, "slOpacity", 100);
+				Value(panel, "slHoleSize", 0);
+				Value(panel, "slDistanceOpacity", 0);
+				if (clicked)
+				{
+					// A click on the sixth-size preview at (20, 15) puts the centre at (120, 90) of the image.
+					Leadtools.WinForms.RasterImageViewer preview = f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer");
+					f.Job(() =>
+					{
+						Point[] at = { new Point(20, 15) };
+						preview.Transform.TransformPoints(at);
+						typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at[0].X, at[0].Y, 0) });
+					});
+				}
+				Press(panel, "buttonX1");
+				f.Shot(clicked ? "star-clicked" : "star");
 
-			f.AssertNoErrors("UpdateHistogram");
-			Near(Color.Red, At(300, 180));
-			Near(Color.White, At(5, 5));
-			Near(Color.White, At(594, 354));
+				f.AssertNoErrors("UpdateHistogram");
+				Near(Color.Red, clicked ? At(120, 90) : At(300, 180));
+				Near(clicked ? Color.White : Color.Red, At(300, 180));
+				Near(Color.White, At(594, 354));
+			}
 		}
 
 		[Fact]
@@ -533,23 +547,77 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void CropImage_MakesTheRegionTheImage()
+		public void CropImage_ToTheSelectedRegion_MakesItTheImage()
 		{
 			Open(Quarters("crop.png"));
 			f.Job(() =>
 			{
-				f.Call("StartCropMode", null, EventArgs.Empty);
-				Viewers.rstrOriginalViewer.Image.AddRectangleToRegion(null, new Rectangle(250, 150, 100, 60), Leadtools.RasterRegionCombineMode.Set);
-				f.Call("rstroriginalviewer_Mouseup", Viewers.rstrOriginalViewer, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+				Viewers.rstrOriginalViewer.Image.AddRectangleToRegion(null, new Rectangle(200, 150, 150, 60), Leadtools.RasterRegionCombineMode.Set);
+				f.Call("CropToRegion", null, EventArgs.Empty);
 			});
 			CropImage panel = f.Ui(() => f.Field<Panel>("contentPanel").Controls.OfType<CropImage>().Single());
 			Press(panel, "btnCrop");
 			f.Shot("crop");
 
 			f.AssertNoErrors("UpdateHistogram");
-			Assert.Equal(new Size(100, 60), f.Ui(() => new Size(Viewers.rstrOriginalViewer.Image.Width, Viewers.rstrOriginalViewer.Image.Height)));
+			Assert.Equal(new Size(150, 60), f.Ui(() => new Size(Viewers.rstrOriginalViewer.Image.Width, Viewers.rstrOriginalViewer.Image.Height)));
 			Near(Color.Red, At(10, 10));
-			Near(Color.Yellow, At(90, 50));
+			Near(Color.Lime, At(140, 10));
+			Near(Color.Yellow, At(140, 50));
+		}
+
+		/// <summary>An all-black picture in 8-bit grey.</summary>
+		private string Grey(string name)
+		{
+			string path = Path.Combine(f.Work, name);
+			using (Bitmap b = new Bitmap(600, 360, PixelFormat.Format8bppIndexed))
+			{
+				ColorPalette palette = b.Palette;
+				for (int i = 0; i < 256; i++)
+					palette.Entries[i] = Color.FromArgb(i, i, i);
+				b.Palette = palette;
+				b.Save(path, ImageFormat.Bmp);
+			}
+			return path;
+		}
+
+		[Fact]
+		public void ColourOnlyPanels_RefuseAGreyPicture()
+		{
+			Open(Grey("grey.bmp"));
+			Assert.True(f.Ui(() => Viewers.bmpViewerOriginal.Bitmap.IsGrayScale));
+			foreach (string item in new[] { "ToolButtonSeven", "ListButtonNine" })
+			{
+				f.Job(() => f.Field<ButtonItem>(item).Checked = false);
+				List<Form> windows = f.Job(() => f.Click(item), StudioFixture.MessageAnswer(DialogResult.OK));
+
+				f.AssertNoErrors();
+				Assert.Single(windows);
+				Assert.False(f.Ui(() => f.Field<ButtonItem>(item).Checked));
+				Assert.Equal(0, f.Ui(() => f.Field<Panel>("contentPanel").Controls.Count));
+			}
+		}
+
+		[Fact]
+		public void BlendAndUnderlay_WithNoImageChosen_LeaveThePicture()
+		{
+			Open(Quarters("no-blend.png"));
+			AlphaBlend blend = Panel<AlphaBlend>("alphaBlendButton");
+			// The new-image choice cancelled: no open is left pending.
+			Press(blend, "btnOpenImage", StudioFixture.Answer<NewImage>(d => d.CancelButton.PerformClick()));
+			Assert.False((bool)StudioFixture.State("AlphaBlendPending"));
+			// The opacity moved: the panel asks for an image.
+			List<Form> asked = f.Job(() => Get<DevComponents.DotNetBar.Controls.Slider>(blend, "sldrAlphaBlend").Value = 100, StudioFixture.MessageAnswer(DialogResult.OK));
+			Assert.Single(asked);
+			Press(blend, "btnAlphaBlend");
+			f.AssertNoErrors("UpdateHistogram");
+			Near(Color.Red, At(100, 100));
+
+			UnderlayEffect underlay = Panel<UnderlayEffect>("ProgressButtonThree");
+			Press(underlay, "btnPreview");
+			f.AssertNoErrors("UpdateHistogram");
+			Near(Color.Red, At(100, 100));
+			Near(Color.Yellow, At(500, 300));
 		}
 	}
 }

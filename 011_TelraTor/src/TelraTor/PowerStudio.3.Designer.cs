@@ -1941,6 +1941,9 @@ namespace TelraTor
             this.rasterViewer.Dock = System.Windows.Forms.DockStyle.Right;
             this.rasterViewer.Size = new System.Drawing.Size(256, 500);
             this.rasterViewer.Visible = false;
+            // A click on the preview gives the panels that take a point (star, lens flare, bend ...) their centre.
+            this.rasterViewer.MouseDown += new System.Windows.Forms.MouseEventHandler(this.RecordMouseLocation);
+            this.rasterViewer.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HandleViewerMouseDown);
             // 
             // bitmapViewer
             // 
