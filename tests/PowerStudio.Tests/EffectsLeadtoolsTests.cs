@@ -149,11 +149,12 @@ namespace TelraTor.PowerStudioTests
 				Assert.True(inside.R > 200 && inside.G > 40, "lightened toward white");
 				Assert.True(Bright(a.GetPixel(64, 120)) < Bright(inside), "stroke on the edge");
 			});
-			// AddNoisecs (edge detector, Sobel): flat areas black, edges white.
-			Check("SizeButtonTwentyOne", "btnApply", Bars, p => { }, a =>
+			// AddNoisecs (edge detector), "Sobel vertical" picked from the list: flat areas and level edges black, upright edges white.
+			Check("SizeButtonTwentyOne", "btnApply", Bars, p => Set(p, "cboColor", 20, "SelectedIndex"), a =>
 			{
 				Assert.Equal(Color.Black.ToArgb(), a.GetPixel(32, 120).ToArgb());
-				Assert.True(Bright(a.GetPixel(64, 120)) > 100);
+				Assert.Equal(Color.Black.ToArgb(), a.GetPixel(32, 80).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), a.GetPixel(64, 120).ToArgb());
 			});
 			// AdjustTint: hue A (red, 0) turned to hue B (green, 120 degrees).
 			Check("ToolButtonFour", "buttonXApply", Bars, p => { Set(p, "sliderTransform", 0); Set(p, "sliderShear", 12000); }, a =>

@@ -9,7 +9,8 @@ namespace Leadtools.ImageProcessing.Effects
 {
     public enum EdgeDetectorCommandType
     {
-        SobelVertical,
+        // From 1: its caller (the edge detector panel) takes 0 for "no filter chosen".
+        SobelVertical = 1,
         SobelHorizontal,
         SobelBoth,
         PrewittVertical,
@@ -71,7 +72,7 @@ namespace Leadtools.ImageProcessing.Effects
         {
             return PerPixel(source, (x, y) =>
             {
-                int[] kernel = Kernels[(int)Filter];
+                int[] kernel = Kernels[(int)Filter - 1];
                 double v = kernel != null ? Math.Abs(source.Convolve(x, y, kernel))
                     : Filter == EdgeDetectorCommandType.SobelBoth ? Math.Max(Math.Abs(source.Convolve(x, y, SobelV)), Math.Abs(source.Convolve(x, y, SobelH)))
                     : Math.Max(Math.Abs(source.Convolve(x, y, PrewittV)), Math.Abs(source.Convolve(x, y, PrewittH)));
