@@ -173,14 +173,15 @@ namespace Support
 
 
         /// <summary>
-        /// Treats a successful DNS lookup of a public host as being online. Any exception,
+        /// Treats a successful DNS lookup of a public host (the S3ServiceUrl endpoint's host when
+        /// that setting is given) as being online. Any exception,
         /// including a timeout, counts as offline.
         /// </summary>
         private  static  bool IsInternetAvailable()
         {
             try
             {
-                IPHostEntry hostEntry = Dns.GetHostByName("google.com");
+                IPHostEntry hostEntry = Dns.GetHostByName(S3ClientLauncher.LookupHost("google.com"));
                 return true;
 
             }
@@ -390,7 +391,7 @@ namespace Support
 
                 string AWSAccessKey = "YOUR_AWS_ACCESS_KEY";
                 string AWSSecretKey = "YOUR_AWS_SECRET_KEY";
-                s3Client = new Amazon.S3.AmazonS3Client(AWSAccessKey, AWSSecretKey);
+                s3Client = S3ClientLauncher.NewClient(AWSAccessKey, AWSSecretKey);
 
                 if (IsInternetAvailable() == true)
                 {

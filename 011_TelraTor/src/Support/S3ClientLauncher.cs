@@ -33,7 +33,7 @@ namespace Support
             {
                 S3ClientLauncher.s3AccessKey = StringResourceTable.ReadInternedString(144679);
                 S3ClientLauncher.s3SecretKey = StringResourceTable.ReadInternedString(144720);
-                S3ClientLauncher.s3Client = new Amazon.S3.AmazonS3Client(S3ClientLauncher.s3AccessKey, S3ClientLauncher.s3SecretKey);
+                S3ClientLauncher.s3Client = NewClient(S3ClientLauncher.s3AccessKey, S3ClientLauncher.s3SecretKey);
             }
             catch (Exception ex)
             {
@@ -61,6 +61,28 @@ namespace Support
             {
                 AppState.SessionHost.MainSession.LogError(ex.ToString());
             }
+        }
+
+        /// <summary>
+        /// A storage client for the endpoint the setting S3ServiceUrl names (appSettings, e.g.
+        /// http://127.0.0.1:9000/, path-style requests); without the setting, the service's own hosts.
+        /// </summary>
+        internal static Amazon.S3.AmazonS3Client NewClient(string accessKey, string secretKey)
+        {
+            string url = System.Configuration.ConfigurationSettings.AppSettings["S3ServiceUrl"];
+            if (string.IsNullOrEmpty(url))
+                return new Amazon.S3.AmazonS3Client(accessKey, secretKey);
+            return new Amazon.S3.AmazonS3Client(accessKey, secretKey, new Amazon.S3.AmazonS3Config { ServiceURL = url, ForcePathStyle = true });
+        }
+
+        /// <summary>
+        /// The host an online check looks up: the S3ServiceUrl endpoint's host when the setting is
+        /// given, else the host the caller names.
+        /// </summary>
+        internal static string LookupHost(string host)
+        {
+            string url = System.Configuration.ConfigurationSettings.AppSettings["S3ServiceUrl"];
+            return string.IsNullOrEmpty(url) ? host : new Uri(url).Host;
         }
 
         /// <summary>

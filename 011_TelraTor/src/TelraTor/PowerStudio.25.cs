@@ -169,7 +169,7 @@ namespace TelraTor
                                 string FileName = file_item;
                                 int lastSlashIndex;
 
-                                lastSlashIndex = FileName.LastIndexOf("\\");
+                                lastSlashIndex = FileName.LastIndexOf(Path.DirectorySeparatorChar);
                                 // Drops the three characters right after the last backslash, so
                                 // the tag is the path with the file name's first three characters
                                 // cut. For "C:\T\th_A.pot.db" the result is "C:\T\A.pot.db". The

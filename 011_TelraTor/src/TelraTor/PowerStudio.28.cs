@@ -493,7 +493,7 @@ namespace TelraTor
                 // The browser load runs asynchronously after this.
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58546));
+                this.psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(58546));
                 // The five flags differ for each help page; this page passes true in the last
                 // position.
                 this.PS_NonRecordableSettings(false, false, false, false, true);
@@ -548,7 +548,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58654));
+                this.psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(58654));
                 this.PS_NonRecordableSettings(false, true, false, false, false);
             }
             catch (Exception exception1)
@@ -563,7 +563,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58711));
+                this.psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(58711));
                 this.PS_NonRecordableSettings(false, false, true, false, false);
             }
             catch (Exception exception1)
@@ -582,7 +582,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58654));
+                this.psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(58654));
                 this.ViewButtonSeven.Checked = false;
                 this.ViewButtonNine.Checked = true;
                 this.ViewButtonEight.Checked = false;
@@ -599,7 +599,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(53454));
+                this.psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(53454));
                 this.PS_NonRecordableSettings(false, false, false, true, false);
             }
             catch (Exception exception1)
@@ -614,7 +614,7 @@ namespace TelraTor
             {
                 this.progressBarItem1.Visible = true;
                 this.ToolBar.RecalcLayout();
-                this.psviewer.webBrowserHelp.Url = new Uri(StringResourceTable.ReadInternedString(58798));
+                this.psviewer.webBrowserHelp.Navigate(StringResourceTable.ReadInternedString(58798));
             }
             catch (Exception exception1)
             {

@@ -7,6 +7,7 @@ namespace TelraTor
     /// </summary>
     public sealed partial class PowerStudio : DevComponents.DotNetBar.Office2007RibbonForm
     {
+        private System.Windows.Forms.Panel sizeModePanel;
         private DevComponents.DotNetBar.DockContainerItem textClk;
         private DevComponents.DotNetBar.DockContainerItem backgroundClk;
         private DevComponents.DotNetBar.DockContainerItem advTree1;
@@ -201,6 +202,7 @@ namespace TelraTor
             this.ImageButtonThirteen = new DevComponents.DotNetBar.ButtonItem();
             this.ImageButtonFourteen = new DevComponents.DotNetBar.ButtonItem();
             this.ImageButtonFifteen = new DevComponents.DotNetBar.ButtonItem();
+            this.activeButtonItem = new DevComponents.DotNetBar.ButtonItem();
             this.navigatorRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.zoomInItem = new DevComponents.DotNetBar.ButtonItem();
             this.zoomOutItem = new DevComponents.DotNetBar.ButtonItem();
@@ -265,6 +267,7 @@ namespace TelraTor
             this.zoomPercentInput = new DevComponents.Editors.IntegerInput();
             this.brightnessText = new DevComponents.Editors.IntegerInput();
             this.ListPanel = new System.Windows.Forms.Panel();
+            this.sizeModePanel = new System.Windows.Forms.Panel();
             this.ListComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.ProgressComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.presetComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
@@ -849,12 +852,16 @@ namespace TelraTor
             this.ImageButtonTwelve,
             this.ImageButtonThirteen,
             this.ImageButtonFourteen,
-            this.ImageButtonFifteen});
+            this.ImageButtonFifteen,
+            this.activeButtonItem});
             this.ImageButtonEleven.Name = "ImageButtonEleven";
             this.ImageButtonTwelve.Name = "ImageButtonTwelve";
             this.ImageButtonThirteen.Name = "ImageButtonThirteen";
             this.ImageButtonFourteen.Name = "ImageButtonFourteen";
             this.ImageButtonFifteen.Name = "ImageButtonFifteen";
+            // The image object tool: the picture objects (and transparency pictures) it adds are named by its Tag.
+            this.activeButtonItem.Name = "activeButtonItem";
+            this.activeButtonItem.Tag = "Image";
             this.ImageButtonEleven.Tag = "Rectangle";
             this.ImageButtonTwelve.Tag = "Ellipse";
             this.ImageButtonThirteen.Tag = "Line";
@@ -1084,10 +1091,18 @@ namespace TelraTor
             // 
             this.ListPanel.Name = "ListPanel";
             this.ListPanel.Size = new System.Drawing.Size(120, 88);
-            this.ListPanel.Controls.Add(this.ViewRadioButtonOne);
             this.ListPanel.Controls.Add(this.ViewRadioButtonTwo);
             this.ListPanel.Controls.Add(this.ViewRadioButtonThree);
-            this.ListPanel.Controls.Add(this.ListRadioButton);
+            this.ListPanel.Controls.Add(this.sizeModePanel);
+            // 
+            // sizeModePanel: the size choice of a picture (fit or custom size) is a group of its own beside the
+            // quality choice (dot to dot or power quality), as OnFitSizeChecked checks one of each.
+            // 
+            this.sizeModePanel.Name = "sizeModePanel";
+            this.sizeModePanel.Location = new System.Drawing.Point(0, 44);
+            this.sizeModePanel.Size = new System.Drawing.Size(120, 44);
+            this.sizeModePanel.Controls.Add(this.ListRadioButton);
+            this.sizeModePanel.Controls.Add(this.ViewRadioButtonOne);
             // 
             // ListComboBox
             // 
@@ -1210,26 +1225,26 @@ namespace TelraTor
             // ViewRadioButtonOne
             // 
             this.ViewRadioButtonOne.Name = "ViewRadioButtonOne";
-            this.ViewRadioButtonOne.Location = new System.Drawing.Point(3, 0);
+            this.ViewRadioButtonOne.Location = new System.Drawing.Point(3, 22);
             this.ViewRadioButtonOne.Size = new System.Drawing.Size(114, 21);
             // 
             // ViewRadioButtonTwo
             // 
             this.ViewRadioButtonTwo.Name = "ViewRadioButtonTwo";
-            this.ViewRadioButtonTwo.Location = new System.Drawing.Point(3, 22);
+            this.ViewRadioButtonTwo.Location = new System.Drawing.Point(3, 0);
             this.ViewRadioButtonTwo.Size = new System.Drawing.Size(114, 21);
             // 
             // ViewRadioButtonThree
             // 
             this.ViewRadioButtonThree.Name = "ViewRadioButtonThree";
-            this.ViewRadioButtonThree.Location = new System.Drawing.Point(3, 44);
+            this.ViewRadioButtonThree.Location = new System.Drawing.Point(3, 22);
             this.ViewRadioButtonThree.Size = new System.Drawing.Size(114, 21);
             this.ViewRadioButtonThree.Checked = true;
             // 
             // ListRadioButton
             // 
             this.ListRadioButton.Name = "ListRadioButton";
-            this.ListRadioButton.Location = new System.Drawing.Point(3, 66);
+            this.ListRadioButton.Location = new System.Drawing.Point(3, 0);
             this.ListRadioButton.Size = new System.Drawing.Size(114, 21);
             // 
             // RightItemPanel
@@ -2128,6 +2143,8 @@ namespace TelraTor
             this.rasterImageList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnImageListMouseDown);
             this.rasterImageList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnImageListKeyDown);
             this.PopupMenu.Opening += new System.ComponentModel.CancelEventHandler(this.UpdateMenuState);
+            this.menuItemSlideClose.Click += new System.EventHandler(this.DeleteSelectedImage);
+            this.activeButtonItem.Click += new System.EventHandler(this.OnImageObjectClick);
             this.layerContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnLayerMenuOpening);
             // The layer list's menu, in the order of its handlers: shift up, shift down, delete, save, load.
             this.ContextMenuItemOne.Click += new System.EventHandler(this.OnAddLayerClick);
@@ -2146,8 +2163,8 @@ namespace TelraTor
             this.fillTypeCombo.SelectedIndexChanged += new System.EventHandler(this.OnModeSelectionChanged);
             this.gradientStartColorPicker.SelectedColorChanged += new System.EventHandler(this.OnBackgroundColorSelected);
             this.gradientEndColorPicker.SelectedColorChanged += new System.EventHandler(this.OnSecondaryBackgroundColorSelected);
-            this.ProgressComboBox.SelectedIndexChanged += new System.EventHandler(this.SyncTabSlideDesignerSelection);
-            this.ListComboBox.SelectedIndexChanged += new System.EventHandler(this.SyncListSelectionToSettings);
+            this.ProgressComboBox.SelectedIndexChanged += new System.EventHandler(this.SyncListSelectionToSettings);
+            this.ListComboBox.SelectedIndexChanged += new System.EventHandler(this.SyncTabSlideDesignerSelection);
             this.FlipButton.Click += new System.EventHandler(this.OnTabChanged);
             this.redoButton.Click += new System.EventHandler(this.RefreshTabState);
             this.SlideButtonOne.Click += new System.EventHandler(this.OnLibraryTabChecked);

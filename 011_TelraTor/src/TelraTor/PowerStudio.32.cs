@@ -543,10 +543,9 @@ namespace TelraTor
 
 					string strSource = psviewer.rstrImgListBackground.SelectedItems[0].Tag.ToString();
 					// Turns the library path into a flat name by removing the library root and
-					// replacing separators with "-". The verbatim string keeps both backslashes,
-					// so it matches only paths that contain doubled separators.
-					string strDestination = strSource.Replace(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\\security\\PinkLibrary\\", "");
-					strDestination = strDestination.Replace(@"\\", "-");
+					// replacing separators with "-".
+					string strDestination = strSource.Replace(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\security\\PinkLibrary\\", "");
+					strDestination = strDestination.Replace("\\", "-");
 					strDestination.Trim();
 					// When no network is available, processing is not started and the user sees a
 					// message instead.
@@ -609,8 +608,8 @@ namespace TelraTor
 				{
 					
 					string strSource = rasterImageList.SelectedItems[0].Tag.ToString();
-					string strDestination = strSource.Replace(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\\security\\PinkLibrary\\", "");
-					strDestination = strDestination.Replace(@"\\", "-");
+					string strDestination = strSource.Replace(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\security\\PinkLibrary\\", "");
+					strDestination = strDestination.Replace("\\", "-");
 					strDestination.Trim();
 
 					if (IsNetworkAvailable())

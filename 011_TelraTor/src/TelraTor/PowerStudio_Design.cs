@@ -51,7 +51,7 @@ namespace TelraTor
                     this.CurrentFileName = item.Text;
                     if (this.CurrentFileName != string.Empty)
                     {
-                        num2 = this.CurrentFileName.LastIndexOf(@"\");
+                        num2 = this.CurrentFileName.LastIndexOf(Path.DirectorySeparatorChar);
                         // Drops the three characters that follow the last backslash, so the
                         // companion file path differs from the item path only in that name prefix.
                         // For example, "C:\lib\th_pic.jpg" becomes "C:\lib\pic.jpg". A name

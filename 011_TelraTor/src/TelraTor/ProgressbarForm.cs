@@ -65,7 +65,7 @@ namespace TelraTor
         {
             AccessKey = "YOUR_AWS_ACCESS_KEY";
             Secretkey = "YOUR_AWS_SECRET_KEY";
-            s3Client = new AmazonS3Client(AccessKey, Secretkey);
+            s3Client = S3ClientLauncher.NewClient(AccessKey, Secretkey);
         }
 
         private void ProgressbarForm_Load(object sender, EventArgs e)

@@ -233,7 +233,7 @@ namespace TelraTor
         {
             try
             {
-                IPHostEntry IPHost = Dns.GetHostByName("google.com");
+                IPHostEntry IPHost = Dns.GetHostByName(Support.S3ClientLauncher.LookupHost("google.com"));
             }
             catch (Exception)
             {
@@ -440,7 +440,7 @@ namespace TelraTor
                 string AmazonAccessKeyID = "YOUR_AWS_ACCESS_KEY_ID";
                 string AmazonAccessSecretKey = "YOUR_AWS_SECRET_ACCESS_KEY";
                 //Create a simple AmazonS3 client that can be used for everything else
-                _splashAmazonConnection = new AmazonS3Client(AmazonAccessKeyID, AmazonAccessSecretKey);
+                _splashAmazonConnection = Support.S3ClientLauncher.NewClient(AmazonAccessKeyID, AmazonAccessSecretKey);
                 //create folder exists,download the objects from Amazon server onto the newfolder path
 
                 if (CheckInternet())

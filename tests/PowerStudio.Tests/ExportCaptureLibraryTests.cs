@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using Leadtools.WinForms;
+using LocalS3;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
+using Xunit;
+using Shape = Microsoft.Office.Interop.PowerPoint.Shape;
+
+namespace TelraTor.PowerStudioTests
+{
+	/// <summary>
+	/// Export to the slides, screen capture, the design library with its S3 downloads and content sync, and the
+	/// preferences, tips, about, help and exit of the studio, each through the studio's own handlers.
+	/// </summary>
+	[Collection("Studio")]
+	public sealed class ExportCaptureLibraryTests : IDisposable
+	{
+		// The histogram's channel names are hidden strings (empty): no channel matches, its histogram stays unset.
+		private const string Histogram = "UpdateHistogram";
+		// The quick access toolbar's settings file is named by a hidden string: switching tabs reads no flags from it.
+		private const string QuickToolbar = "LoadQuickToolbarFromSettings";
+		private readonly StudioFixture f;
+		private readonly List<string> madeFolders = new List<string>();
+		private readonly Dictionary<string, byte[]> keptFiles = new Dictionary<string, byte[]>();
+
+		public ExportCaptureLibraryTests(StudioFixture fixture)
+		{
+			f = fixture;
+		}
+
+		/// <summary>Puts back what a test changed outside its scratch folder and the studio's window state.</summary>
+		public void Dispose()
+		{
+			foreach (string folder in madeFolders)
+				if (Directory.Exists(folder))
+					Directory.Delete(folder, true);
+			foreach (KeyValuePair<string, byte[]> kept in keptFiles)
+				if (kept.Value == null)
+					File.Delete(kept.Key);
+				else
+					File.WriteAllBytes(kept.Key, kept.Value);
+			f.Ui(() => f.Studio.WindowState = FormWindowState.Maximized);
+		}
+
+		private PowerstudioViewers Viewers { get { return f.Field<PowerstudioViewers>("psviewer"); } }
+
+		private Presentation Presentation { get { return f.Host.Presentation; } }
+
+		/// <summary>A folder that is removed at the end of the test (with what it holds) unless it was there before.</summary>
+		private string MadeFolder(string path)
+		{
+			if (!Directory.Exists(path) && !madeFolders.Any(path.StartsWith))
+				madeFolders.Add(path);
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		/// <summary>A file the test may write or delete: it is put back as it was at the end.</summary>
+		private string KeptFile(string path)
+		{
+			if (!keptFiles.ContainsKey(path))
+				keptFiles[path] = File.Exists(path) ? File.ReadAllBytes(path) : null;
+			return path;
+		}
+
+		private static Color Pixel(string file, int x, int y)
+		{
+			using (Bitmap b = new Bitmap(file))
+				return b.GetPixel(x, y);
+		}
+
+		private static void AssertQuarters(string file, int width, int height)
+		{
+			using (Bitmap b = new Bitmap(file))
+			{
+				Assert.Equal(new Size(width, height), b.Size);
+				Assert.Equal(Color.Red.ToArgb(), b.GetPixel(5, 5).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(5, height - 5).ToArgb());
+				Assert.Equal(Color.Yellow.ToArgb(), b.GetPixel(width - 5, height - 5).ToArgb());
+			}
+		}
+
+		/// <summary>Opens an image in the slide designer tab as its Open command does.</summary>
+		private string OpenImage(string name, int width, int height)
+		{
+			string image = f.MakeImage(name, width, height);
+			f.Job(() => f.Click("rbnTabSlideDesigner"));
+			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			f.AssertNoErrors(Histogram);
+			return image;
+		}
+
+		private void Handler(string name)
+		{
+			f.Call(name, null, EventArgs.Empty);
+		}
+
+		// ---- export to PowerPoint ----
+
+		[Fact]
+		public void Export_PutsTheImageOnTheSlidesAsBackgroundOrPicture_AndOnTheMasters()
+		{
+			string image = OpenImage("export.png", 200, 120);
+			RadioButton powerQuality = f.Field<RadioButton>("ViewRadioButtonThree"), dotToDot = f.Field<RadioButton>("ViewRadioButtonTwo");
+			DocumentWindow window = f.Host.App.ActiveWindow;
+			try
+			{
+				// Slide background: with no slide selected the last slide stops following the master and takes the picture.
+				f.Job(() => Handler("SaveClick"));
+				f.Shot("export-slide-background");
+				f.AssertNoErrors();
+				Slide last = Presentation.Slides[Presentation.Slides.Count];
+				Assert.Equal(MsoTriState.msoFalse, last.FollowMasterBackground);
+				Assert.Equal(image, last.Background.Fill.PictureFile);
+				Assert.Null(Presentation.Slides[1].Background.Fill.PictureFile);
+				// The studio steps aside for PowerPoint.
+				Assert.Equal(FormWindowState.Minimized, f.Ui(() => f.Studio.WindowState));
+				Assert.Equal(PpWindowState.ppWindowMaximized, f.Host.App.WindowState);
+				// Without a trial licence the picture goes out as it is: no banner is stamped on a copy.
+				AssertQuarters(last.Background.Fill.PictureFile, 200, 120);
+				Assert.Equal(string.Empty, PowerStudio.sBackImageFileTrail);
+
+				// Picture shapes ("dot to dot"): each selected slide gets the picture at the size the two size boxes give.
+				f.Ui(() =>
+				{
+					Presentation.Slides[1].Select();
+					dotToDot.Checked = true;
+					f.Field<TextBoxItem>("ListTextBoxOne").TextBox.Text = "300";
+					f.Field<TextBoxItem>("ListTextBoxTwo").TextBox.Text = "150";
+					return 0;
+				});
+				int before = Presentation.Slides[1].Shapes.Count;
+				f.Job(() => Handler("ApplyClick"));
+				f.AssertNoErrors();
+				Assert.Equal(before + 1, Presentation.Slides[1].Shapes.Count);
+				Shape picture = Presentation.Slides[1].Shapes[before + 1];
+				Assert.Equal(MsoShapeType.msoPicture, picture.Type);
+				Assert.Equal(image, picture.PictureFile);
+				Assert.Equal(new RectangleF(0, 0, 300, 150), new RectangleF(picture.Left, picture.Top, picture.Width, picture.Height));
+
+				// Master background: the slide master takes the picture and every slide follows it again. The tab names
+				// are hidden strings (empty), so the original image's view is named as it names itself when shown.
+				// The image's format shows once its histogram is made, which the hidden channel names stop: shown here.
+				f.SetField("tabname", "Orginalimg");
+				f.Job(() => f.Call("UpdateImageInfo"));
+				f.Ui(() => powerQuality.Checked = true);
+				f.Job(() => Handler("ApplyBackgroundClick"));
+				f.AssertNoErrors();
+				Assert.Equal(image, Presentation.SlideMaster.Background.Fill.PictureFile);
+				Assert.All(Presentation.Slides.Cast<Slide>(), s => Assert.Equal(MsoTriState.msoTrue, s.FollowMasterBackground));
+
+				// In the handout master view it is the handout master, and in the notes master view a picture on the notes master.
+				window.ViewType = PpViewType.ppViewHandoutMaster;
+				f.Job(() => Handler("ApplyBackgroundClick"));
+				Assert.Equal(image, Presentation.HandoutMaster.Background.Fill.PictureFile);
+				window.ViewType = PpViewType.ppViewNotesMaster;
+				f.Ui(() => dotToDot.Checked = true);
+				f.Job(() => Handler("ApplyBackgroundClick"));
+				f.AssertNoErrors();
+				Shape onNotes = Presentation.NotesMaster.Shapes.Cast<Shape>().Last();
+				Assert.Equal(image, onNotes.PictureFile);
+				Assert.Equal(new PointF(1, 1), new PointF(onNotes.Left, onNotes.Top));
+			}
+			finally
+			{
+				window.ViewType = PpViewType.ppViewNormal;
+				f.Ui(() => powerQuality.Checked = true);
+			}
+		}
+	
+		// ---- the design library ----
+
+		/// <summary>The library root the studio's S3 keys are made from (CommonApplicationData\security\PinkLibrary).</summary>
+		private static string LibraryRoot { get { return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\security\\PinkLibrary\\"; } }
+
+		/// <summary>A path with the add-in's backslashes as the separators they are here.</summary>
+		private static string Native(string path)
+		{
+			return path.Replace('\\', Path.DirectorySeparatorChar);
+		}
+
+		/// <summary>
+		/// Makes the library folder Designs\Blue under the folder the setting Folder_Name names, with the given designs
+		/// (name: the design's size, or empty for a design not yet downloaded), each with its "th_" thumbnail, and opens it
+		/// in the background strip as picking it in the library lists does. The folder scan that fills those lists walks
+		/// folders whose names are hidden strings (empty), so the two list entries are put in as that scan would.
+		/// </summary>
+		private RasterImageList OpenLibrary(params Tuple<string, Size>[] designs)
+		{
+			Assert.Equal("security\\PinkLibrary", ConfigurationSettings.AppSettings["Folder_Name"]);
+			MadeFolder(StudioFixture.CommonData("security"));
+			string folder = MadeFolder(Path.Combine(StudioFixture.CommonData("security"), "PinkLibrary", "Designs", "Blue"));
+			foreach (Tuple<string, Size> design in designs)
+			{
+				File.Copy(f.MakeImage("thumb.png", 40, 30), Path.Combine(folder, "th_" + design.Item1), true);
+				if (!design.Item2.IsEmpty)
+					File.Copy(f.MakeImage("design.png", design.Item2.Width, design.Item2.Height), Path.Combine(folder, design.Item1), true);
+			}
+			f.Job(() =>
+			{
+				f.Click("rbnTabLibrary");
+				f.Field<ListBox>("categoryListBox").SelectedIndex = -1;
+				ListBox folders = f.Field<ListBox>("ListBoxOne"), sources = f.Field<ListBox>("backgroundSourceList");
+				folders.SelectedIndex = folders.Items.Add("Designs");
+				sources.SelectedIndex = sources.Items.Add("Blue");
+			});
+			return Viewers.rstrImgListBackground;
+		}
+
+		private static Tuple<string, Size> Design(string name, int width = 0, int height = 0)
+		{
+			return Tuple.Create(name, new Size(width, height));
+		}
+
+		private void Select(RasterImageList list, int index)
+		{
+			f.Ui(() =>
+			{
+				foreach (RasterImageListItem item in list.Items)
+					item.Selected = false;
+				list.Items[index].Selected = true;
+				return 0;
+			});
+		}
+
+		private static string Tag(RasterImageList list, int index)
+		{
+			return list.Items[index].Tag.ToString();
+		}
+
+		[Fact]
+		public void Library_ListsTheThumbnailsOfTheFolder_AndAppliesTheChosenTemplateToThePresentation()
+		{
+			RasterImageList list = OpenLibrary(Design("sea.png", 160, 120), Design("Corporate.pot.db"), Design("Corporate.png", 64, 48));
+			f.Shot("library-thumbnails");
+			f.AssertNoErrors(QuickToolbar);
+
+			// Each thumbnail "th_X" stands for the design X beside it; a template's ".db" thumbnail for the template.
+			string folder = Native(LibraryRoot + "Designs\\Blue\\");
+			Assert.Equal(new[] { "Corporate.png", "Corporate.pot", "sea.png" }, list.Items.Cast<RasterImageListItem>().Select(i => Native(i.Tag.ToString()).Replace(folder, "")).OrderBy(n => n, StringComparer.Ordinal));
+
+			// Apply template: the presentation takes the template (found through its picture of the same name).
+			Select(list, list.Items.Cast<RasterImageListItem>().ToList().FindIndex(i => i.Tag.ToString().EndsWith(".pot")));
+			f.Job(() => Handler("OnUpdateSlidePreviewClick"));
+			f.AssertNoErrors();
+			Assert.Equal(folder + "Corporate.png", Native(Presentation.TemplateName));
+			Assert.Equal(FormWindowState.Minimized, f.Ui(() => f.Studio.WindowState));
+		}
+
+		private static T Private<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+		}
+
+		/// <summary>The picture the 3D text's background is filled with (the stand-in control keeps its file).</summary>
+		private string ThreeDTextBackground()
+		{
+			object fill = ((N3DTEXTLib.IDualBackground)Viewers._n3dText.Background()).FillEffect();
+			return (string)fill.GetType().GetProperty("ImageFile").GetValue(fill, null);
+		}
+
+		[Fact]
+		public void Library_AppliesTheChosenBackgroundTo3DText_AndAsATransparentPictureOnTheCurrentLayer()
+		{
+			RasterImageList list = OpenLibrary(Design("sea.png", 160, 120));
+			Select(list, 0);
+
+			// 3D text: the background is saved into the working folder and becomes the 3D text's background fill.
+			f.Job(() => Handler("OnThreeDTextItemClicked"));
+			f.Shot("library-3d-text");
+			f.AssertNoErrors(QuickToolbar);
+			string background = ThreeDTextBackground();
+			Assert.Contains("BackgroundImage", background);
+			using (Bitmap saved = new Bitmap(Native(background)))
+			{
+				Assert.Equal(new Size(160, 120), saved.Size);
+				Color c = saved.GetPixel(10, 10);
+				Assert.True(c.R > 200 && c.G < 60 && c.B < 60, c.ToString());
+			}
+			Assert.True(f.Field<ButtonItem>("rbnTab3dText").Checked);
+
+			// Transparency: the picture made see-through in its dialog goes onto a layer of its own, named after the image
+			// object tool, stretched over the workspace.
+			Aurigma.GraphicsMill.WinControls.MultiLayerViewer layers = Viewers.MultiLayerbmpViewer;
+			f.Job(() => Handler("OnImageTransparencyClicked"), StudioFixture.Answer<BuilderImageTransparency>(d =>
+			{
+				Private<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
+				f.Shot("library-transparency-dialog");
+				Private<ButtonX>(d, "buttonX2").PerformClick();
+			}));
+			f.AssertNoErrors(QuickToolbar);
+			Aurigma.GraphicsMill.WinControls.Layer layer = f.Ui(() => layers.CurrentLayer);
+			Assert.StartsWith("Image", layer.Name);
+			Aurigma.GraphicsMill.WinControls.VObject picture = Assert.Single(f.Ui(() => layer.VObjects.Cast<Aurigma.GraphicsMill.WinControls.VObject>().ToList()));
+			Assert.IsType<Aurigma.GraphicsMill.WinControls.ImageVObject>(picture);
+			RectangleF bounds = f.Ui(() => picture.GetVObjectBounds());
+			Assert.Equal(layers.WorkspaceWidth, bounds.Width, 1);
+			Assert.Equal(layers.WorkspaceHeight, bounds.Height, 1);
+		}
+}
+}
