@@ -19,7 +19,30 @@ namespace TelraTor.PowerStudioTests
 		public LayersTests(StudioFixture fixture)
 		{
 			f = fixture;
-			f.Job(() => f.Click("rbnTabImage"));
+			// Each test starts on the Image tab with only the background layer.
+			f.Job(() =>
+			{
+				f.Click("rbnTabImage");
+				while (Viewer.Layers.Count > 1)
+					Viewer.Layers.Remove(Viewer.Layers[Viewer.Layers.Count - 1]);
+				f.Call("UpdateLayersListBox");
+			});
+		}
+
+		/// <summary>The errors logged during this test's jobs.</summary>
+		private readonly List<string> errors = new List<string>();
+
+		private void Job(Action action, params Func<Form, bool>[] answers)
+		{
+			f.Job(action, answers);
+			errors.AddRange(f.Errors);
+		}
+
+		/// <summary>Fails with the errors this test's jobs logged, but those holding one of the expected parts.</summary>
+		private void NoErrors(params string[] expected)
+		{
+			foreach (string e in errors) Console.WriteLine("ERR " + e);
+			Assert.Empty(errors.Where(e => !expected.Any(e.Contains)));
 		}
 
 		private MultiLayerViewer Viewer { get { return f.Field<PowerstudioViewers>("psviewer").MultiLayerbmpViewer; } }
@@ -41,6 +64,20 @@ namespace TelraTor.PowerStudioTests
 			StudioFixture.Click(typeof(MultilayerLeftpane).GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Pane));
 		}
 
+		/// <summary>Answers the form the next time it shows (a dialog shown again within one job, which the fixture leaves).</summary>
+		private static void WhenShown(Form form, Action answer)
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				if (!form.Visible)
+					return;
+				timer.Dispose();
+				answer();
+			};
+			timer.Start();
+		}
+
 		private static Func<Form, bool> NameAnswer(string name)
 		{
 			return StudioFixture.Answer<Layername>(d =>
@@ -60,7 +97,7 @@ namespace TelraTor.PowerStudioTests
 
 		private void Drag(float x1, float y1, float x2, float y2)
 		{
-			f.Job(() =>
+			Job(() =>
 			{
 				Mouse("MouseDown", x1, y1);
 				Mouse("MouseMove", (x1 + x2) / 2, (y1 + y2) / 2);
@@ -71,14 +108,57 @@ namespace TelraTor.PowerStudioTests
 
 		private Color Pixel(int x, int y)
 		{
-			using (Aurigma.GraphicsMill.Bitmap b = f.Ui(() => Viewer.RenderWorkspace(72)))
+			Aurigma.GraphicsMill.Bitmap render = null;
+			Job(() => render = Viewer.RenderWorkspace(72));
+			using (Aurigma.GraphicsMill.Bitmap b = render)
 			using (System.Drawing.Bitmap g = (System.Drawing.Bitmap)b)
 				return g.GetPixel(x, y);
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			for (Type t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (fi != null)
+					return (T)fi.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, field);
+		}
+
+		private void SelectRow(int row)
+		{
+			Job(() => Pane.chkListBoxLayers.SelectedIndex = row);
+		}
+
+		/// <summary>Opens the layer list's menu (on the selected row) and clicks the item; gives back whether it was enabled.</summary>
+		private bool Menu(string item)
+		{
+			ContextMenuStrip menu = f.Field<ContextMenuStrip>("layerContextMenu");
+			ToolStripMenuItem entry = f.Field<ToolStripMenuItem>(item);
+			bool enabled = false;
+			Job(() =>
+			{
+				menu.Show(Pane.chkListBoxLayers, new Point(5, 5));
+				enabled = entry.Enabled;
+				menu.Close();
+				if (enabled)
+					entry.PerformClick();
+			}, StudioFixture.MessageAnswer(DialogResult.OK));
+			return enabled;
+		}
+
+		/// <summary>Draws a shape with a shape tool of the Image tab from one workspace point to another.</summary>
+		private void Shape(string tool, float x1, float y1, float x2, float y2)
+		{
+			Job(() => f.Click(tool));
+			Drag(x1, y1, x2, y2);
 		}
 
 		private Control Settings()
 		{
 			return f.Ui(() => Pane.pnlControls.Controls.Cast<Control>().FirstOrDefault());
+			NoErrors();
 		}
 
 		[Fact]
@@ -87,7 +167,7 @@ namespace TelraTor.PowerStudioTests
 			int before = Viewer.Layers.Count;
 			Color clear = Pixel(110, 110);
 
-			f.Job(() => f.Click("ImageButtonEleven"));
+			Job(() => f.Click("ImageButtonEleven"));
 			Assert.Equal("Rectangle1", Viewer.CurrentLayer.Name);
 			Drag(100, 100, 300, 200);
 			Assert.IsType<RectangleVObject>(Assert.Single(Viewer.CurrentLayer.VObjects));
@@ -95,20 +175,20 @@ namespace TelraTor.PowerStudioTests
 			Assert.True(red.R > 150 && red.G < 60 && red.B < 60 && red.A == 255, red.ToString());
 			Assert.IsType<PenBrushColorSettings>(Settings());
 
-			f.Job(() => f.Click("ImageButtonTwelve"));
+			Job(() => f.Click("ImageButtonTwelve"));
 			Drag(400, 100, 600, 300);
 			Color green = Pixel(500, 200);
 			Assert.True(green.G > green.R && green.G > green.B, green.ToString());
 
-			f.Job(() => f.Click("ImageButtonThirteen"));
+			Job(() => f.Click("ImageButtonThirteen"));
 			Drag(100, 400, 300, 400);
 			Assert.IsType<LineVObject>(Assert.Single(Viewer.CurrentLayer.VObjects));
 			Color line = Pixel(200, 400);
 			Assert.True(line.R > 200 && line.G < 50, line.ToString());
 			Assert.IsType<PenBrushColorSettings>(Settings());
 
-			f.Job(() => f.Click("ImageButtonFourteen"));
-			f.Job(() =>
+			Job(() => f.Click("ImageButtonFourteen"));
+			Job(() =>
 			{
 				foreach (PointF p in new[] { new PointF(700, 400), new PointF(900, 400), new PointF(800, 600) })
 				{
@@ -120,8 +200,8 @@ namespace TelraTor.PowerStudioTests
 			Color yellow = Pixel(800, 450);
 			Assert.True(yellow.R > 60 && yellow.G > 60 && yellow.B < 30, yellow.ToString());
 
-			f.Job(() => f.Click("ImageButtonFifteen"));
-			f.Job(() => { Mouse("MouseDown", 100, 600); Mouse("MouseUp", 100, 600); });
+			Job(() => f.Click("ImageButtonFifteen"));
+			Job(() => { Mouse("MouseDown", 100, 600); Mouse("MouseUp", 100, 600); });
 			TextVObject text = Assert.IsType<TextVObject>(Assert.Single(Viewer.CurrentLayer.VObjects));
 			Assert.IsType<TextSettings>(Settings());
 			f.Shot("layers-shapes");
@@ -129,6 +209,183 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(new[] { "Rectangle1", "Ellipse1", "Line1", "Polyline1", "Text1" }, Names().Skip(before));
 			Assert.Equal(new[] { "Text1", "Polyline1", "Line1", "Ellipse1", "Rectangle1" }, Rows().Take(5));
 			Assert.Equal(clear, Pixel(50, 50));
+			NoErrors();
+		}
+
+		[Fact]
+		public void LayerPane_RenameShiftHideAndDelete_ChangeTheLayersAndTheirStacking()
+		{
+			int before = Viewer.Layers.Count;
+			Color clear = Pixel(250, 250);
+			Shape("ImageButtonEleven", 100, 100, 300, 300);
+			Shape("ImageButtonTwelve", 150, 150, 350, 350);
+			Func<bool> ellipseOnTop = () => { Color c = Pixel(250, 250); return c.G > c.R; };
+			Assert.True(ellipseOnTop());
+			Assert.Equal(new[] { "Ellipse1", "Rectangle1" }, Rows().Take(2));
+
+			// Rename: the name dialog opens on the row's name; an empty name is refused and the dialog asked again.
+			SelectRow(1);
+			string offered = null;
+			Job(() => PaneClick("renameLayerButton"), StudioFixture.Answer<Layername>(d =>
+			{
+				offered = d.value;
+				d.value = "box";
+				d.btnOk.PerformClick();
+			}));
+			Assert.Equal("Rectangle1", offered);
+			Assert.Equal("box", Viewer.Layers[before].Name);
+			Assert.Equal("Box", Rows()[1]);
+			var refused = new List<string>();
+			Job(() => PaneClick("renameLayerButton"), StudioFixture.Answer<Layername>(d =>
+			{
+				d.value = "";
+				d.btnOk.PerformClick();
+			}), w =>
+			{
+				if (!StudioFixture.MessageAnswer(DialogResult.OK, refused)(w))
+					return false;
+				WhenShown(f.Field<Layername>("layerName"), () => f.Field<Layername>("layerName").btnCancel.PerformClick());
+				return true;
+			});
+			Assert.Single(refused);
+			Assert.Equal("box", Viewer.Layers[before].Name);
+
+			// Shift the rectangle's layer up (button), then down again (layer menu).
+			SelectRow(1);
+			Job(() => PaneClick("shiftLayerUpButton"));
+			f.Shot("layers-shifted");
+			Assert.Equal(new[] { "Ellipse1", "box" }, Names().Skip(before));
+			Assert.Equal(new[] { "Box", "Ellipse1" }, Rows().Take(2));
+			Assert.Equal("box", Viewer.CurrentLayer.Name);
+			Assert.False(ellipseOnTop());
+			SelectRow(0);
+			Assert.True(Menu("ContextMenuItemTwo"));
+			Assert.Equal(new[] { "box", "Ellipse1" }, Names().Skip(before));
+			Assert.True(ellipseOnTop());
+
+			// Unticking a row hides its layer.
+			Job(() => Pane.chkListBoxLayers.SetItemChecked(0, false));
+			Assert.False(Viewer.Layers[before + 1].Visible);
+			Assert.False(ellipseOnTop());
+			Job(() => Pane.chkListBoxLayers.SetItemChecked(0, true));
+			Assert.True(ellipseOnTop());
+
+			// Delete: the button, then the layer menu; with no row selected the menu offers nothing.
+			SelectRow(0);
+			Job(() => PaneClick("removeLayerButton"));
+			Assert.Equal(new[] { "box" }, Names().Skip(before));
+			Assert.False(ellipseOnTop());
+			SelectRow(0);
+			Assert.True(Menu("ContextMenuItemThree"));
+			Assert.Equal(before, Viewer.Layers.Count);
+			Assert.Equal(before, Rows().Length);
+			Assert.Equal(clear, Pixel(250, 250));
+			SelectRow(-1);
+			Assert.False(Menu("ContextMenuItemThree"));
+			Assert.Equal(before, Viewer.Layers.Count);
+			NoErrors();
+		}
+
+		[Fact]
+		public void SettingsPanels_RecolourMoveAndRetypeTheDrawnShape_AndDeleteRemovesIt()
+		{
+			int before = Viewer.Layers.Count;
+			Shape("ImageButtonEleven", 100, 100, 300, 200);
+			PenBrushColorSettings pen = Assert.IsType<PenBrushColorSettings>(Settings());
+			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(pen, "PenBrush1").SelectedColor = Color.Blue);
+			Assert.Equal(Color.Blue.ToArgb(), Pixel(200, 150).ToArgb());
+			Job(() => Get<DevComponents.Editors.IntegerInput>(pen, "PenWidth").Value = 9);
+			Assert.Equal(9, ((PathVObject)Viewer.CurrentLayer.VObjects[0]).Pen.Width);
+
+			// Move: drag the selected shape by its body.
+			RectangleF drawn = Viewer.CurrentLayer.VObjects[0].GetVObjectBounds();
+			Drag(200, 150, 600, 450);
+			RectangleF moved = Viewer.CurrentLayer.VObjects[0].GetVObjectBounds();
+			Assert.Equal(drawn.Width, moved.Width, 2);
+			Assert.InRange(moved.X - drawn.X, 395, 405);
+			Assert.InRange(moved.Y - drawn.Y, 295, 305);
+			Assert.Equal(Color.Blue.ToArgb(), Pixel(600, 450).ToArgb());
+			Assert.NotEqual(Color.Blue.ToArgb(), Pixel(200, 150).ToArgb());
+
+			// Text: its panel edits the text and colour; a double click on it asks for the text.
+			Job(() => f.Click("ImageButtonFifteen"));
+			Job(() => { Mouse("MouseDown", 100, 600); Mouse("MouseUp", 100, 600); });
+			TextVObject text = (TextVObject)Viewer.CurrentLayer.VObjects[0];
+			TextSettings panel = Assert.IsType<TextSettings>(Settings());
+			Job(() => panel.txtText.Text = "Hello");
+			Assert.Equal("Hello", text.Text);
+			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(panel, "cbp_textColor").SelectedColor = Color.Red);
+			Assert.Equal(Color.Red.ToArgb(), ((SolidBrush)text.Brush).Color.ToArgb());
+			string asked = null;
+			Job(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { EventArgs.Empty }),
+				StudioFixture.Answer<AddText>(d =>
+				{
+					asked = d.InputBox.Text;
+					d.InputBox.Text = "World";
+					d.DialogResult = DialogResult.OK;
+				}));
+			f.Shot("layers-settings");
+			Assert.Equal("Hello", asked);
+			Assert.Equal("World", text.Text);
+			Assert.Equal("World", f.Ui(() => panel.txtText.Text));
+
+			// The Delete key on the viewer deletes the selected shape with its layer.
+			Job(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new KeyEventArgs(Keys.Delete) }));
+			Assert.Equal(new[] { "Rectangle1" }, Names().Skip(before));
+			Assert.Equal(before + 1, Rows().Length);
+			NoErrors();
+		}
+
+		[Fact]
+		public void LayerMenu_SaveThenLoad_BringsTheSavedLayerBackAsANewLayer()
+		{
+			string file = StudioFixture.CommonData("PowerStudio/savelayer.bin");
+			File.Delete(file);
+			int before = Viewer.Layers.Count;
+			List<string> told = new List<string>();
+			Job(() => f.Call("OnLoadLayerClick", null, EventArgs.Empty), StudioFixture.MessageAnswer(DialogResult.OK, told));
+			Assert.Single(told);
+			Assert.Equal(before, Viewer.Layers.Count);
+
+			Shape("ImageButtonEleven", 100, 100, 300, 200);
+			RectangleF drawn = Viewer.CurrentLayer.VObjects[0].GetVObjectBounds();
+			Color red = Pixel(110, 110);
+			SelectRow(0);
+			Assert.True(Menu("ContextMenuItemFour"));
+			Assert.True(File.Exists(file));
+			SelectRow(0);
+			Job(() => PaneClick("removeLayerButton"));
+			Assert.Equal(before, Viewer.Layers.Count);
+			Assert.NotEqual(red, Pixel(110, 110));
+
+			SelectRow(0);
+			Assert.True(Menu("ContextMenuItemFive"));
+			f.Shot("layers-loaded");
+			Assert.Equal(before + 1, Viewer.Layers.Count);
+			Assert.Equal("Loaded-layer Rectangle1", Viewer.CurrentLayer.Name);
+			Assert.Equal("Loaded-layer Rectangle1", Rows()[0]);
+			Assert.Equal(drawn, Assert.IsType<RectangleVObject>(Assert.Single(Viewer.CurrentLayer.VObjects)).GetVObjectBounds());
+			Assert.Equal(red, Pixel(110, 110));
+			File.Delete(file);
+			NoErrors();
+		}
+
+		[Fact]
+		public void SaveLayersToSlide_RendersTheLayersAndOpensTheSlideDesigner()
+		{
+			Shape("ImageButtonEleven", 100, 100, 300, 200);
+			Color red = Pixel(110, 110);
+			Job(() => f.Call("OnSaveLayersToSlide", null, EventArgs.Empty));
+			f.Shot("layers-to-slide-designer");
+			// The rendered layers are kept in the save viewer and the slide designer opens on them.
+			using (System.Drawing.Bitmap saved = (System.Drawing.Bitmap)f.Field<PowerstudioViewers>("psviewer").bmpViewerTempSave.Bitmap)
+				Assert.Equal(red, saved.GetPixel(110, 110));
+			Assert.True(f.Field<DevComponents.DotNetBar.RibbonTabItem>("rbnTabSlideDesigner").Checked);
+			Assert.Equal("multilayer", f.Field<string>("tabname"));
+			// The render's file is named by two hidden strings (empty): it would be the temp folder itself, so the
+			// file is not written and the slide designer keeps its picture. The quick toolbar's section on the tab
+			// switch is a hidden string too.
+			NoErrors("MultiLayerImageSave", "LoadQuickToolbarFromSettings");
 		}
 	}
 }
