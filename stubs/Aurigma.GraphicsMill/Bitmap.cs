@@ -243,8 +243,9 @@ namespace Aurigma.GraphicsMill
                 format = alpha ? (gray ? PixelFormat.Format16bppAGrayScale : PixelFormat.Format32bppArgb) : gray ? PixelFormat.Format8bppGrayScale : PixelFormat.Format24bppRgb;
             }
             else format = PixelFormat.Format24bppRgb;
-            HorizontalResolution = image.HorizontalResolution;
-            VerticalResolution = image.VerticalResolution;
+            // A file that names no resolution (a JPEG written here reads back as 0 dpi) keeps the default 96.
+            HorizontalResolution = image.HorizontalResolution > 0 ? image.HorizontalResolution : 96f;
+            VerticalResolution = image.VerticalResolution > 0 ? image.VerticalResolution : 96f;
             SetPixels(Pixels.Read(image), format);
         }
 
@@ -263,9 +264,11 @@ namespace Aurigma.GraphicsMill
             ImageFormat format = ext == ".jpg" || ext == ".jpeg" ? ImageFormat.Jpeg : ext == ".bmp" ? ImageFormat.Bmp
                 : ext == ".gif" ? ImageFormat.Gif : ext == ".tif" || ext == ".tiff" ? ImageFormat.Tiff : ImageFormat.Png;
             using (GdiBitmap image = HasAlpha && format != ImageFormat.Jpeg && format != ImageFormat.Bmp ? Pixels.ToGdi() : Opaque())
+            using (FileStream file = File.Create(fileName))
             {
                 image.SetResolution(HorizontalResolution, VerticalResolution);
-                image.Save(fileName, format);
+                // Through a stream, so Mono maps a Windows path (MONO_IOMAP) as it does for Load.
+                image.Save(file, format);
             }
         }
 

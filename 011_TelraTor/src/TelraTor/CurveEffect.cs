@@ -665,7 +665,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(value, 0, 0));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }
@@ -675,7 +675,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(0, value, 0));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }
@@ -685,7 +685,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(0, 0, value));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }
@@ -695,7 +695,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(0, value, value));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }
@@ -705,7 +705,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(value, 0, value));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }
@@ -715,7 +715,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(value, value, 0));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }
@@ -725,7 +725,7 @@ namespace TelraTor
                         {
                             for (int y = 0; y <= 255; y++)
                             {
-                                value = ConvertAxisYSubtraction(y);
+                                value = ConvertAxisYAddition(y);
                                 grayPen = new Pen(System.Drawing.Color.FromArgb(value, value, value));
                                 e.Graphics.DrawLine(grayPen, 0, y, 11, y);
                             }

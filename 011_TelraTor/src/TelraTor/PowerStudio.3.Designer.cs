@@ -1998,6 +1998,14 @@ namespace TelraTor
             this.ProgressButtonSix.CheckedChanged += new System.EventHandler(this.OceanEffectItem_Click);
             this.ProgressButtonSeven.CheckedChanged += new System.EventHandler(this.FillColorItem_Click);
             this.ImageButtonTwentyFive.CheckedChanged += new System.EventHandler(this.TransparencyEffectItem_Click);
+            this.ToolButtonNine.CheckedChanged += new System.EventHandler(this.OnHueEffectToggled);
+            this.ToolButtonTen.CheckedChanged += new System.EventHandler(this.OnIntensityEffectToggled);
+            this.ToolButtonEight.CheckedChanged += new System.EventHandler(this.OnContrastEffectToggled);
+            this.ToolButtonTwentyOne.CheckedChanged += new System.EventHandler(this.OnSaturationEffectToggled);
+            this.ToolButtonSixteen.CheckedChanged += new System.EventHandler(this.OnAddNoiseClick);
+            this.ToolButtonTwentyFour.CheckedChanged += new System.EventHandler(this.OnSolarizeClick);
+            this.ToolButtonTwelve.CheckedChanged += new System.EventHandler(this.OnSwirlClick);
+            this.ToolButtonTwentyEight.CheckedChanged += new System.EventHandler(this.OnIntensityBalanceClick);
             this.ToolButtonNineteen.CheckedChanged += new System.EventHandler(this.ApplyToolsliderEffect);
             this.ToolButtonTwenty.CheckedChanged += new System.EventHandler(this.ApplySwapColorsEffect);
             this.ToolButtonTwentyTwo.CheckedChanged += new System.EventHandler(this.OnGammaClick);
