@@ -357,7 +357,10 @@ namespace Aurigma.GraphicsMill.WinControls
 
         // Undo and redo: the history holds the layers (written out) after each recorded change.
         public bool UndoRedoEnabled { get; set; }
-        public bool UndoRedoTrackingEnabled { get; set; }
+        private bool _tracking;
+        private byte[] _untracked;
+        /// <summary>Turned on, it keeps the layers as they are, so the next change can be undone back to them.</summary>
+        public bool UndoRedoTrackingEnabled { get { return _tracking; } set { _tracking = value; _untracked = value && UndoRedoEnabled ? Snapshot() : null; } }
         public int MaxUndoStepCount { get; set; } = 10;
         public bool CanUndo { get { return UndoRedoEnabled && _historyIndex > 0; } }
         public bool CanRedo { get { return UndoRedoEnabled && _historyIndex < _history.Count - 1; } }
@@ -377,14 +380,20 @@ namespace Aurigma.GraphicsMill.WinControls
 
         private void Track()
         {
-            if (UndoRedoEnabled && UndoRedoTrackingEnabled) SaveState();
+            if (!UndoRedoEnabled || !UndoRedoTrackingEnabled) return;
+            if (_untracked != null) Record(_untracked);
+            _untracked = null;
+            SaveState();
         }
 
         /// <summary>Records the layers as an undo step (unless they are as last recorded).</summary>
         public void SaveState()
         {
-            if (!UndoRedoEnabled) return;
-            byte[] state = Snapshot();
+            if (UndoRedoEnabled) Record(Snapshot());
+        }
+
+        private void Record(byte[] state)
+        {
             if (_historyIndex >= 0 && StructuralComparisons.StructuralEqualityComparer.Equals(_history[_historyIndex], state)) return;
             _history.RemoveRange(_historyIndex + 1, _history.Count - _historyIndex - 1);
             _history.Add(state);
@@ -404,6 +413,7 @@ namespace Aurigma.GraphicsMill.WinControls
 
         private void Restore(int index)
         {
+            _untracked = null;
             using (BinaryReader r = new BinaryReader(new MemoryStream(_history[index])))
             {
                 int current = r.ReadInt32();

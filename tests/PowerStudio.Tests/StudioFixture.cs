@@ -89,7 +89,7 @@ namespace TelraTor.PowerStudioTests
 		/// Runs the action on the UI thread and waits for it. Each window that opens meanwhile (on that thread,
 		/// other than the studio) goes to the first answer that takes it (returns true; each answer takes one
 		/// window), else it is closed. Gives back the windows in the order they opened. Errors is cleared first.
-		/// An exception of the action is thrown here.
+		/// An exception of the action, or of an answer (whose window is then closed), is thrown here.
 		/// </summary>
 		public List<Form> Job(Action action, params Func<Form, bool>[] answers)
 		{
@@ -121,6 +121,7 @@ namespace TelraTor.PowerStudioTests
 					current = outer;
 				}
 			});
+			error = error ?? job.Error;
 			if (error != null)
 				ExceptionDispatchInfo.Capture(error).Throw();
 			return job.Seen;
@@ -219,6 +220,21 @@ namespace TelraTor.PowerStudioTests
 				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { EventArgs.Empty });
 		}
 
+		/// <summary>Drags the mouse with the left button over a control, from one point to another (client
+		/// coordinates), as a user would: its MouseDown, MouseMove and MouseUp. Call it inside a job.</summary>
+		public static void Drag(Control control, Point from, Point to)
+		{
+			Mouse(control, "OnMouseDown", from);
+			Mouse(control, "OnMouseMove", to);
+			Mouse(control, "OnMouseUp", to);
+		}
+
+		private static void Mouse(Control control, string method, Point at)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+		}
+
 		/// <summary>A static of the add-in's shared state (Support.AppState).</summary>
 		public static object State(string name)
 		{
@@ -305,6 +321,19 @@ namespace TelraTor.PowerStudioTests
 				b.Save(path, FormatOf(path));
 			}
 			return path;
+		}
+
+		/// <summary>The pixels of a raster image (written out through the codecs and read back).</summary>
+		public System.Drawing.Bitmap Pixels(Leadtools.RasterImage image)
+		{
+			string path = Path.Combine(Work, "pixels-" + Guid.NewGuid().ToString("N") + ".png");
+			new Leadtools.Codecs.RasterCodecs().Save(image, path, Leadtools.RasterImageFormat.Png, 24);
+			using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(path))
+			{
+				System.Drawing.Bitmap copy = new System.Drawing.Bitmap(b);
+				File.Delete(path);
+				return copy;
+			}
 		}
 
 		public static ImageFormat FormatOf(string path)
@@ -400,11 +429,21 @@ namespace TelraTor.PowerStudioTests
 				if (!f.Visible || f is PowerStudio || f.InvokeRequired || job.Before.Contains(f) || job.Seen.Contains(f))
 					continue;
 				job.Seen.Add(f);
-				Func<Form, bool> answer = job.Answers.FirstOrDefault(a => a(f));
-				if (answer != null)
-					job.Answers.Remove(answer);
-				else
-					f.Close();
+				try
+				{
+					Func<Form, bool> answer = job.Answers.FirstOrDefault(a => a(f));
+					if (answer != null)
+						job.Answers.Remove(answer);
+					else
+						f.Close();
+				}
+				catch (Exception error)
+				{
+					// A failing answer fails the job; the window is closed so nothing waits on it.
+					job.Error = job.Error ?? error;
+					if (!f.IsDisposed)
+						f.Close();
+				}
 			}
 		}
 
@@ -427,6 +466,7 @@ namespace TelraTor.PowerStudioTests
 			public List<Form> Before = new List<Form>();
 			public List<Form> Seen = new List<Form>();
 			public List<Func<Form, bool>> Answers;
+			public Exception Error;
 		}
 	}
 }

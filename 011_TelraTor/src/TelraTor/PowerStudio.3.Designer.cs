@@ -758,6 +758,9 @@ namespace TelraTor
             this.ViewControlItemOne.Name = "ViewControlItemOne";
             this.ViewControlItemOne.Control = this.zoomComboBox;
             this.m_vOriginalViewerZoom.Name = "m_vOriginalViewerZoom";
+            // The zoom sliders run from 0 to 200 percent (OnZoomChanged, ZoomButtonClick).
+            this.m_vOriginalViewerZoom.Maximum = 200;
+            this.m_vOriginalViewerZoom.Value = 100;
             this.ViewControlItemTwo.Name = "ViewControlItemTwo";
             this.ViewControlItemTwo.Control = this.sldrPercentageZoom;
             this.ViewControlItemThree.Name = "ViewControlItemThree";
@@ -1020,6 +1023,8 @@ namespace TelraTor
             this.FontRibbonBar.Controls.Add(this.FontButtonX);
             this.FontRibbonBar.Controls.Add(this.ImageButtonX);
             this.FontSizeSlider.Name = "FontSizeSlider";
+            this.FontSizeSlider.Maximum = 200;
+            this.FontSizeSlider.Value = 100;
             this.ProgressControlItemTwo.Name = "ProgressControlItemTwo";
             this.ProgressControlItemTwo.Control = this.FontTextBox;
             // 
