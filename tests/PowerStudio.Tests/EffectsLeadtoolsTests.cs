@@ -111,7 +111,7 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void Bend_BendAndPunch()
+		public void Bend_BendAndPunch_RoundTheChosenOrClickedCentre()
 		{
 			// In the circle round the centre a bulge shows what lay nearer the centre, a punch what lay farther out.
 			Check("SizeButtonTen", "buttonX1", Grid, p => { Set(p, "comboBoxEx1", 4, "SelectedIndex"); Set(p, "slider1", 100); }, a =>
@@ -124,6 +124,8 @@ namespace TelraTor.PowerStudioTests
 				Assert.InRange(a.GetPixel(168, 80).R, 180, 200);
 				AlongRadius(a, new Point(128, 80));
 			});
+			// A click on the sixth-size preview at (16, 14) puts the centre at (96, 84) of the image.
+			Check("SizeButtonTen", "buttonX1", Grid, p => { Set(p, "slider1", 30); ClickPreview(16, 14); }, a => AlongRadius(a, new Point(96, 84)));
 		}
 
 		[Fact]
@@ -226,6 +228,25 @@ namespace TelraTor.PowerStudioTests
 				Assert.True(Block(a, 0, 80, 64, 80).Select(c => c.ToArgb()).Distinct().Count() > 50, "balls over the flat bar"));
 		}
 
+		[Fact]
+		public void LeadtoolsPanel_WithNoImageOpen_AsksForOneAndOpensNone()
+		{
+			f.Job(() =>
+			{
+				Viewers.rstrOriginalViewer.Image = null;
+				f.Field<Panel>("contentPanel").Controls.Clear();
+			});
+			List<string> asked = new List<string>();
+			f.Job(() =>
+			{
+				f.Field<ButtonItem>("SizeButtonTen").Checked = false;
+				f.Click("SizeButtonTen");
+			}, StudioFixture.MessageAnswer(DialogResult.OK, asked));
+			f.AssertNoErrors();
+			Assert.Single(asked);
+			Assert.Empty(f.Ui(() => f.Field<Panel>("contentPanel").Controls.Cast<Control>().ToList()));
+		}
+
 		// ---- helpers ----
 
 		/// <summary>Opens a new picture, clicks the ribbon item, sets the panel, applies; then checks the studio's image.</summary>
@@ -267,6 +288,15 @@ namespace TelraTor.PowerStudioTests
 		{
 			object c = Member(panel, control);
 			c.GetType().GetProperty(property).SetValue(c, value, null);
+		}
+
+		/// <summary>Clicks the preview viewer at a point of its image (call it on the UI thread).</summary>
+		private void ClickPreview(int x, int y)
+		{
+			Leadtools.WinForms.RasterImageViewer preview = f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer");
+			Point[] at = { new Point(x, y) };
+			preview.Transform.TransformPoints(at);
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at[0].X, at[0].Y, 0) });
 		}
 
 		private static object Member(object owner, string name)
@@ -361,7 +391,7 @@ namespace TelraTor.PowerStudioTests
 					double dx = x - centre.X, dy = y - centre.Y;
 					Color c = a.GetPixel(x, y);
 					double sx = c.R - centre.X, sy = c.G - centre.Y;
-					if (Math.Sqrt(dx * dx + dy * dy) < 8 || Math.Abs(sx - dx) + Math.Abs(sy - dy) < 3 || c.R + c.G == 0)
+					if (Math.Sqrt(dx * dx + dy * dy) < 8 || Math.Sqrt(sx * sx + sy * sy) < 4 || Math.Abs(sx - dx) + Math.Abs(sy - dy) < 3 || c.R + c.G == 0)
 						continue;
 					moved++;
 					if (rule(dx, dy, sx, sy))
