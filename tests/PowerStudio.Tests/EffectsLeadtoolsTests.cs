@@ -315,7 +315,7 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(path, PowerStudio.sBackImageFile);
 		}
 
-		/// <summary>The Leadtools viewer's image, after checking the Graphics Mill viewer shows the same.</summary>
+		/// <summary>The Leadtools viewer's image, after checking it kept its size and the Graphics Mill viewer shows the same.</summary>
 		private Bitmap InStep()
 		{
 			return f.Ui(() =>
@@ -324,6 +324,7 @@ namespace TelraTor.PowerStudioTests
 				Bitmap lead = new Bitmap((Bitmap)typeof(RasterImage).GetProperty("Bitmap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(image, null));
 				using (Bitmap mill = (Bitmap)Viewers.bmpViewerOriginal.Bitmap)
 				{
+					Assert.Equal(new Size(256, 160), lead.Size);
 					Assert.Equal(lead.Size, mill.Size);
 					for (int y = 3; y < lead.Height; y += 17)
 						for (int x = 3; x < lead.Width; x += 17)
