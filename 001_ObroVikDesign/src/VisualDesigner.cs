@@ -25,6 +25,8 @@ namespace ObroVik.Design
 		private IComponent designed;
 		private readonly Dictionary<int, IComponent> ids = new Dictionary<int, IComponent>();
 		private int nextId = 1;
+		private IComponentChangeService changes;
+		private static readonly string[] shownProperties = { "Caption", "Description", "Enabled", "Pressed" };
 
 		public VisualDesigner(IOleServiceProvider services)
 		{
@@ -71,6 +73,25 @@ namespace ObroVik.Design
 			view.TopPanelVisibility = topPanel;
 			if (selection != null)
 				selection.SelectionChanged += SelectionChanged;
+			changes = host == null ? null : host.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
+			if (changes != null)
+				changes.ComponentChanged += ComponentChanged;
+		}
+
+		/// <summary>A property of a control in the pane changed (in the property grid): the pane shows the ones it draws.</summary>
+		private void ComponentChanged(object sender, ComponentChangedEventArgs e)
+		{
+			if (paneManager == null || e.Member == null || Array.IndexOf(shownProperties, e.Member.Name) < 0)
+				return;
+			foreach (KeyValuePair<int, IComponent> p in ids)
+				if (p.Value == e.Component)
+				{
+					object value = e.NewValue;
+					if (e.Member.Name == "Caption" && string.IsNullOrEmpty(value as string) && p.Value.Site != null)
+						value = p.Value.Site.Name;
+					paneManager.UpdateProp(p.Key, e.Member.Name, value, false);
+					return;
+				}
 		}
 
 		private void SelectionChanged(object sender, EventArgs e)
@@ -105,6 +126,8 @@ namespace ObroVik.Design
 			designed = component;
 			paneManager.SetHeaderText(component.Site == null ? string.Empty : component.Site.Name, true);
 			paneManager.OpenDesigner(component.GetType().Name);
+			// The update ends on the component's own control, which shows the pane and its preview.
+			int rootId = nextId;
 			paneManager.BeginUpdate(0);
 			try
 			{
@@ -112,7 +135,7 @@ namespace ObroVik.Design
 			}
 			finally
 			{
-				paneManager.EndUpdate(0);
+				paneManager.EndUpdate(rootId);
 			}
 			foreach (KeyValuePair<int, IComponent> p in ids)
 				if (p.Value == (selected ?? component))
@@ -120,11 +143,11 @@ namespace ObroVik.Design
 		}
 
 		/// <summary>The names of the control types a component's collection takes, separated by ';'.</summary>
-		private static string SupportedTypes(object component)
+		private static string SupportedTypes(object component, string collectionName)
 		{
 			Type[] types = Type.EmptyTypes;
 			if (component is ADXRibbonCustomControl)
-				types = ((ADXRibbonCustomControl)component).AllowedChildren("Controls");
+				types = ((ADXRibbonCustomControl)component).AllowedChildren(collectionName);
 			else if (component is ADXCommandBar || component is ADXCommandBarPopup)
 				types = new[] { typeof(ADXCommandBarButton), typeof(ADXCommandBarComboBox), typeof(ADXCommandBarDropDownList),
 					typeof(ADXCommandBarEdit), typeof(ADXCommandBarPopup), typeof(ADXCommandBarControl), typeof(ADXCommandBarAdvancedControl) };
@@ -140,7 +163,7 @@ namespace ObroVik.Design
 			int id = nextId++;
 			ids[id] = component as IComponent;
 			IADXRibbonComponent ribbon = component as IADXRibbonComponent;
-			paneManager.AddControl(component.GetType().Name, id, ribbon == null ? 0 : ribbon.ControlsRestricted, SupportedTypes(component), "Controls", parentId != 0);
+			paneManager.AddControl(component.GetType().Name, id, ribbon == null ? 0 : ribbon.ControlsRestricted, SupportedTypes(component, "Controls"), "Controls", parentId != 0);
 			if (parentId != 0)
 				paneManager.SetParent(parentId, collectionName, id, paneManager.GetChildCount(parentId, collectionName), string.Empty);
 			// A control without a caption is shown by its name, as in the collection editors.
@@ -157,6 +180,9 @@ namespace ObroVik.Design
 				IEnumerable children = p.GetValue(component) as IEnumerable;
 				if (children == null)
 					continue;
+				// A backstage control's named collections (a tab's columns, a group's items) are nodes of their own.
+				if (p.PropertyType == typeof(ADXRibbonControlCollection) && p.Name != "Controls" && p.Name != "Items")
+					paneManager.SetParent(id, p.Name, -1, -1, SupportedTypes(component, p.Name));
 				foreach (object child in children)
 					if (child is IComponent)
 						AddTree(child, id, p.Name);
@@ -225,6 +251,7 @@ namespace ObroVik.Design
 		private void PaneRemove(int controlId)
 		{
 			IComponent c;
+			IComponent paneComponent = designed;
 			if (host != null && ids.TryGetValue(controlId, out c) && c != null)
 			{
 				ids.Remove(controlId);
@@ -241,7 +268,10 @@ namespace ObroVik.Design
 					host.DestroyComponent(c);
 					t.Commit();
 				}
-				Open(designed, null);
+				// The pane stays on its component, which takes the selection of the removed control.
+				Open(paneComponent, null);
+				if (selection != null && paneComponent != null)
+					selection.SetSelectedComponents(new object[] { paneComponent }, SelectionTypes.Replace);
 			}
 		}
 
@@ -277,6 +307,8 @@ namespace ObroVik.Design
 		{
 			if (selection != null)
 				selection.SelectionChanged -= SelectionChanged;
+			if (changes != null)
+				changes.ComponentChanged -= ComponentChanged;
 			if (paneManager != null)
 				paneManager.CloseDesigner(true);
 			if (view != null)

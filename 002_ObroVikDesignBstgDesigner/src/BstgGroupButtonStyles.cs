@@ -10,5 +10,6 @@ namespace ObroVik.Design.BstgDesigner
     Normal,
     Borderless,
     Large,
+    DateOnly,
   }
 }

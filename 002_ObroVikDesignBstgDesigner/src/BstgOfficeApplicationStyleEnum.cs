@@ -16,5 +16,9 @@ namespace ObroVik.Design.BstgDesigner
     InfoPath = 6,
     OneNote = 7,
     Project = 8,
+    Default = Word,
+    /// <summary>The Office 2007 application menu and Quick Access Toolbar.</summary>
+    Office2007 = 9,
+    OfficeApp2007 = Office2007,
   }
 }

@@ -10,5 +10,7 @@ namespace ObroVik.Design.BstgDesigner
     Blue = 0,
     Black = 1,
     Silver = 2,
+    Default = Blue,
+    Off2007Blue = Blue,
   }
 }

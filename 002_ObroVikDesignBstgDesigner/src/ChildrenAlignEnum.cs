@@ -17,6 +17,10 @@ namespace ObroVik.Design.BstgDesigner
     MiddleRight = 2,
     BottomLeft = 0,
     BottomCenter = 1,
-    BottomRight = 2
+    BottomRight = 2,
+    AlignBeginning = 0,
+    AlignEnd = 2,
+    /// <summary>The children stretch across the container.</summary>
+    FillContainer = 3
   }
 }

@@ -10,5 +10,6 @@ namespace ObroVik.Design.BstgDesigner
   {
     Vertical = 0,
     Horizontal = 1,
+    Flow = Horizontal,
   }
 }

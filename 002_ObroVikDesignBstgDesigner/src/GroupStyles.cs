@@ -10,6 +10,8 @@ namespace ObroVik.Design.BstgDesigner
   {
     Normal,
     Warning,
-    Error
+    Error,
+    Large = Warning,
+    Small = Error
   }
 }

@@ -9,6 +9,9 @@ namespace ObroVik.Design.BstgDesigner
   public enum ItemSizesEnum : int
   {
     Normal = 0,
-    Large = 1
+    Large = 1,
+    Small = Normal,
+    itmSmall = Normal,
+    itmLarge = Large
   }
 }

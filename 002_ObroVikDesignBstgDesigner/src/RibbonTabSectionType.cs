@@ -11,6 +11,8 @@ namespace ObroVik.Design.BstgDesigner
     Divider = 0,
     OneRow = 1,
     TwoRows = 2,
-    ThreeRows = 3
+    ThreeRows = 3,
+    /// <summary>A section that lays nothing out and shows only its divider.</summary>
+    Automatic = Divider
   }
 }

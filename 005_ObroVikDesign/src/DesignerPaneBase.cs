@@ -35,6 +35,10 @@ namespace ObroVik.Design
 			RegisterDesigner("ADXContextMenu", typeof(ContextMenuPane));
 			RegisterDesigner("ADXRibbonTab", typeof(RibbonTabPane));
 			RegisterDesigner("ADXExcelFunctionCategory", typeof(XLLFunctionPane));
+			RegisterDesigner("ADXBackstageView", typeof(BackstagePane));
+			RegisterDesigner("ADXRibbonContextMenu", typeof(RibbonContextMenuPane));
+			RegisterDesigner("ADXRibbonOfficeMenu", typeof(RibbonOfficeMenuPane));
+			RegisterDesigner("ADXRibbonQuickAccessToolbar", typeof(RibbonQATPane));
 		}
 		protected DesignerPaneManager designerPane;
 		private PresentationLayer presentationLayer;
@@ -181,10 +185,16 @@ namespace ObroVik.Design
 			return info != null && info.ControlsRestricted > 0 && info.Controls.Count >= info.ControlsRestricted;
 		}
 
+		/// <summary>The key of a control in the manager's list: its id, or for a collection of its owner (which has no id) its hash code.</summary>
+		private static int Key(ControlInfo control)
+		{
+			return control.IsCollectionItem ? control.GetHashCode() : control.Id;
+		}
+
 		/// <summary>A control the manager was told of: a node at the top of the tree until it gets a parent.</summary>
 		internal virtual void AddControl(ControlInfo control)
 		{
-			TreeNode node = new TreeNode(control.TypeName) { Tag = control.Id };
+			TreeNode node = new TreeNode(control.TypeName) { Tag = Key(control) };
 			node.ImageIndex = node.SelectedImageIndex = Math.Max(0, SetImage(control.TypeName));
 			control.Node = node;
 			if (Tree != null)
@@ -193,7 +203,7 @@ namespace ObroVik.Design
 				try { Tree.Nodes.Add(node); }
 				finally { lockUpdates = false; }
 			}
-			if (presentationLayer != null)
+			if (presentationLayer != null && !control.IsCollectionItem)
 				presentationLayer.AddControlView(control.TypeName, control.Id);
 		}
 
@@ -220,12 +230,18 @@ namespace ObroVik.Design
 				{
 					node.Remove();
 					TreeNodeCollection target = parent == null || parent.Node == null ? Tree.Nodes : parent.Node.Nodes;
-					target.Insert(Math.Max(0, Math.Min(index, target.Count)), node);
+					target.Insert(index < 0 || index > target.Count ? target.Count : index, node);
 				}
 				finally { lockUpdates = false; }
 			}
-			if (presentationLayer != null && parent != null)
-				presentationLayer.SetParentControlView(parent.Id, control.Id, index, parent.DefaultCollectionName);
+			// The preview holds a collection's controls under the collection's owner, by the collection's name.
+			if (presentationLayer != null && parent != null && !control.IsCollectionItem)
+			{
+				if (parent.IsCollectionItem)
+					presentationLayer.SetParentControlView(parent.ParentId, control.Id, index, parent.TypeName);
+				else
+					presentationLayer.SetParentControlView(parent.Id, control.Id, index, parent.DefaultCollectionName);
+			}
 		}
 
 		/// <summary>A control's property changed: Caption is the text of its node.</summary>

@@ -99,6 +99,25 @@ namespace ObroVikDesignExample
 			return null;
 		}
 
+		/// <summary>Selects the node with this text in the tree under control (an in-place designer pane's).</summary>
+		public static TreeNode SelectNode(Control control, string text)
+		{
+			foreach (Control c in control.Controls)
+			{
+				TreeView tree = c as TreeView;
+				TreeNode node = tree != null ? Find(tree.Nodes, text) : SelectNode(c, text);
+				if (node == null)
+					continue;
+				if (tree != null)
+				{
+					tree.SelectedNode = node;
+					Application.DoEvents();
+				}
+				return node;
+			}
+			return null;
+		}
+
 		public static void Click(Form form, string buttonField)
 		{
 			Field<Button>(form, buttonField).PerformClick();

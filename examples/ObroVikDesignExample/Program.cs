@@ -127,6 +127,7 @@ namespace ObroVikDesignExample
 						visual.SelectComponent(tab);
 						Application.DoEvents();
 						FormDriver.Screenshot(window, Path.Combine(shots, "designer-ribbon-pane.png"));
+						PaneJobs.Run(host, visual, window, shots);
 						window.Close();
 					};
 					once.Start();
