@@ -131,6 +131,21 @@ namespace TelraTor.PowerStudioTests
 			Job(() => Pane.chkListBoxLayers.SelectedIndex = row);
 		}
 
+		/// <summary>A left click on a row of the layer list: the mouse goes down over it, then the row is selected.</summary>
+		private void ClickRow(int row)
+		{
+			Job(() =>
+			{
+				ListBox list = Pane.chkListBoxLayers;
+				Rectangle r = list.GetItemRectangle(row);
+				Point at = new Point(r.X + 30, r.Y + r.Height / 2);
+				Cursor.Position = list.PointToScreen(at);
+				foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
+					typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+				list.SelectedIndex = row;
+			});
+		}
+
 		/// <summary>Opens the layer list's menu (on the selected row) and clicks the item; gives back whether it was enabled.</summary>
 		private bool Menu(string item)
 		{
@@ -287,7 +302,7 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void SettingsPanels_RecolourMoveAndRetypeTheDrawnShape_AndDeleteRemovesIt()
+		public void SettingsPanels_RecolourMoveRetypeAndRenameTheDrawnShape_AndDeleteRemovesIt()
 		{
 			int before = Viewer.Layers.Count;
 			Shape("ImageButtonEleven", 100, 100, 300, 200);
@@ -296,6 +311,13 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(Color.Blue.ToArgb(), Pixel(200, 150).ToArgb());
 			Job(() => Get<DevComponents.Editors.IntegerInput>(pen, "PenWidth").Value = 9);
 			Assert.Equal(9, ((PathVObject)Viewer.CurrentLayer.VObjects[0]).Pen.Width);
+			// Fill "none" leaves only the outline; solid brings the colour back.
+			ComboBox fill = Get<ComboBox>(pen, "cboBrushType");
+			Job(() => fill.SelectedIndex = 2);
+			Assert.Null(((PathVObject)Viewer.CurrentLayer.VObjects[0]).Brush);
+			Assert.Equal(0, Pixel(200, 150).A);
+			Job(() => fill.SelectedIndex = 0);
+			Assert.Equal(Color.Blue.ToArgb(), Pixel(200, 150).ToArgb());
 
 			// Move: drag the selected shape by its body.
 			RectangleF drawn = Viewer.CurrentLayer.VObjects[0].GetVObjectBounds();
@@ -316,6 +338,10 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal("Hello", text.Text);
 			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(panel, "cbp_textColor").SelectedColor = Color.Red);
 			Assert.Equal(Color.Red.ToArgb(), ((SolidBrush)text.Brush).Color.ToArgb());
+			Job(() => Get<ComboBox>(panel, "cmbHorizontalAlignLine").SelectedIndex = 1);
+			Assert.Equal(StringAlignment.Center, text.Format.Alignment);
+			Job(() => Get<ComboBox>(panel, "cmbTextGradientStyle").SelectedIndex = 1);
+			Assert.IsType<System.Drawing.Drawing2D.LinearGradientBrush>(text.Brush);
 			string asked = null;
 			Job(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { EventArgs.Empty }),
 				StudioFixture.Answer<AddText>(d =>
@@ -329,10 +355,28 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal("World", text.Text);
 			Assert.Equal("World", f.Ui(() => panel.txtText.Text));
 
+			// The object's rename panel (its button is hidden in the pane) renames the selected object.
+			Job(() => f.Call("RenameObject_ButtonClick", null, EventArgs.Empty));
+			AddLayers rename = Assert.IsType<AddLayers>(Settings());
+			Job(() =>
+			{
+				rename.txtAddLayers.Text = "title";
+				StudioFixture.Click(Get<Button>(rename, "btnAddOK"));
+			});
+			Assert.Equal("title", text.Name);
+			Assert.Equal("Title", f.Ui(() => Pane.listBoxObject.Items[0].ToString()));
+
+			// A click on the rectangle's row makes its layer current and selects the rectangle, with its panel.
+			ClickRow(1);
+			Assert.Equal("Rectangle1", Viewer.CurrentLayer.Name);
+			Assert.IsType<RectangleVObject>(Assert.Single(Viewer.CurrentDesigner.VObjects));
+			Assert.IsType<PenBrushColorSettings>(Settings());
+
 			// The Delete key on the viewer deletes the selected shape with its layer.
 			Job(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new KeyEventArgs(Keys.Delete) }));
-			Assert.Equal(new[] { "Rectangle1" }, Names().Skip(before));
+			Assert.Equal(new[] { "Text1" }, Names().Skip(before));
 			Assert.Equal(before + 1, Rows().Length);
+			Assert.NotEqual(Color.Blue.ToArgb(), Pixel(600, 450).ToArgb());
 			NoErrors();
 		}
 
