@@ -342,7 +342,7 @@ namespace N3dText
         }
 
         /// <summary>
-        /// The image at path, loaded once; null when there is none. An animation shows its
+        /// The image at path, loaded once (again after ForgetImage); null when there is none. An animation shows its
         /// current frame.
         /// </summary>
         internal Image GetImage(string path)
@@ -358,6 +358,18 @@ namespace N3dText
                 images[path] = image;
             }
             return image;
+        }
+
+        /// <summary>
+        /// Drops the image loaded from path, so the file is read again: a fill given a file takes
+        /// what it holds then.
+        /// </summary>
+        internal void ForgetImage(string path)
+        {
+            if (!string.IsNullOrEmpty(path))
+            {
+                images.Remove(path);
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -110,12 +110,14 @@ namespace N3dText
 
         public void SetImage(string FileName)
         {
+            Owner.ForgetImage(FileName);
             imageFile = FileName ?? "";
             Type = FEType.fetImage;
         }
 
         public void SetAnimation(string FileName, int Speed)
         {
+            Owner.ForgetImage(FileName);
             animationFile = FileName ?? "";
             animationSpeed = Speed;
             Type = FEType.fetAnimation;

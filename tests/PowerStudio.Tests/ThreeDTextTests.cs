@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AxN3DTEXTLib;
+using DevComponents.DotNetBar;
+using N3DTEXTLib;
+using Xunit;
+
+namespace TelraTor.PowerStudioTests
+{
+	/// <summary>The 3D text tab: its left pane's panels, the ribbon's drag modes, offsets, angles, transparency and
+	/// lighting, text styles from files and Add3DText, each through the studio's own items and handlers. What a job
+	/// changes is read back from the control: its saved state and its saved picture.</summary>
+	[Collection("Studio")]
+	public class ThreeDTextTests
+	{
+		// Tab switches read the quick toolbar's saved buttons from an INI section whose (hidden) name is empty.
+		private const string QuickToolbar = "LoadQuickToolbarFromSettings";
+		private const int W = 400, H = 200;
+		private readonly StudioFixture f;
+
+		public ThreeDTextTests(StudioFixture fixture)
+		{
+			f = fixture;
+		}
+
+		private PowerstudioViewers Viewers { get { return f.Field<PowerstudioViewers>("psviewer"); } }
+		private AxN3dText Text3d { get { return Viewers._n3dText; } }
+		private _3dTextLeftpane Pane { get { return f.Field<_3dTextLeftpane>("textLeftPane3d"); } }
+		/// <summary>The panel the left pane put in the 3D controls pane.</summary>
+		private Control Shown { get { return f.Ui(() => Viewers.pnl3dControls.Controls.Cast<Control>().Single()); } }
+
+		private static T Member<T>(object owner, string name)
+		{
+			for (Type t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
+		}
+
+		private static uint Ole(Color c)
+		{
+			return (uint)ColorTranslator.ToOle(c);
+		}
+
+		private static bool Near(Color expected, Color actual, int tolerance = 24)
+		{
+			return Math.Abs(expected.R - actual.R) <= tolerance && Math.Abs(expected.G - actual.G) <= tolerance && Math.Abs(expected.B - actual.B) <= tolerance;
+		}
+
+		private static void AssertNear(Color expected, Color actual, int tolerance = 24)
+		{
+			Assert.True(Near(expected, actual, tolerance), "expected " + expected + ", got " + actual);
+		}
+
+		/// <summary>The 3D text tab open with a block glyph, seen from the front, black on white, unlit.</summary>
+		private void Start()
+		{
+			if (!f.Ui(() => f.Field<RibbonTabItem>("rbnTab3dText").Checked))
+				f.Job(() => f.Click("rbnTab3dText"));
+			f.Ui(() =>
+			{
+				Text3d.Text = "\u2588";
+				Text3d.TextExtrusion = 0f;
+				IDual3DView view = Text3d.Get3DView();
+				view.SetPredefinedProjection(PredefinedProjection.pp2D);
+				view.OffsetX = view.OffsetY = 0f;
+				view.Zoom = 100f;
+				Text3d.LightModel().EnableLighting = false;
+				Text3d.Settings().UseJittering = false;
+				Text3d.FillEffect().Transparency = 0;
+				Text3d.FillEffect().SetSolidColor(Ole(Color.Black));
+				Text3d.Background().FillEffect().SetSolidColor(Ole(Color.White));
+				return 0;
+			});
+		}
+
+		/// <summary>The control's picture at W x H, as its export writes it.</summary>
+		private Bitmap Picture()
+		{
+			string file = Path.Combine(f.Work, "3d-" + Guid.NewGuid().ToString("N") + ".bmp");
+			Assert.True(f.Ui(() =>
+			{
+				object name = file;
+				return Text3d.ImportExport().SaveBitmapImage(ref name, false, W, H, 24);
+			}));
+			return new Bitmap(new MemoryStream(File.ReadAllBytes(file)));
+		}
+
+		/// <summary>The control's state as its export saves it: one "part.property" entry each.</summary>
+		private Dictionary<string, string> State()
+		{
+			string file = Path.Combine(f.Work, "3d-" + Guid.NewGuid().ToString("N") + ".txt");
+			Assert.True(f.Ui(() =>
+			{
+				object name = file;
+				return Text3d.ImportExport().Save(ref name);
+			}));
+			return File.ReadAllLines(file).Skip(1).Select(l => l.Split(new[] { '=' }, 2)).ToDictionary(p => p[0], p => p[1]);
+		}
+
+		/// <summary>Clicks an item of the 3D text left pane.</summary>
+		private List<Form> PaneClick(string item, params Func<Form, bool>[] answers)
+		{
+			return f.Job(() => StudioFixture.Click(Member<BaseItem>(Pane, item)), answers);
+		}
+
+		[Fact]
+		public void TabOpens_WithItsPaneAndTheControl_PresetFillsOnTheFirstVisit_TypedTextShown()
+		{
+			f.Job(() => f.Click("rbnTabLibrary"));
+			f.SetField("ThreeDClickCount", 0);
+			f.Job(() => f.Click("rbnTab3dText"));
+			f.AssertNoErrors(QuickToolbar);
+			f.Job(() => f.Field<Control>("WidthTextBox").Text = "\u2588");
+			f.Shot("3d-tab");
+
+			Assert.Same(f.Field<Panel>("LeftPanel"), f.Ui(() => Pane.Parent));
+			Assert.True(f.Ui(() => Pane.Visible && Text3d.Visible && Viewers.dockContainer3dControls.Visible));
+			Assert.Equal("\u2588", Text3d.Text);
+			Dictionary<string, string> state = State();
+			Assert.Equal("fetAdvancedGradient", state["Background.Type"]);
+			Assert.Equal("fetGradient", state["Fill.Type"]);
+			Assert.Equal("fegsGRADIENT", state["Fill.GradientStyle"]);
+			// The text runs from yellow in its centre to green at its edge (under the studio's white lights).
+			using (Bitmap p = Picture())
+			{
+				AssertNear(Color.FromArgb(210, 210, 40), p.GetPixel(W / 2, H / 2), 50);
+				Assert.True(p.GetPixel(W / 2 - 50, H / 2 - 75).G > 2 * p.GetPixel(W / 2 - 50, H / 2 - 75).R);
+			}
+		}
+
+		[Fact]
+		public void TexturePanels_PutTheChosenImageOnTheTextOrTheBackground()
+		{
+			Start();
+			string plain = Path.Combine(f.Work, "violet.png");
+			using (Bitmap b = new Bitmap(8, 8))
+			{
+				using (Graphics g = Graphics.FromImage(b))
+					g.Clear(Color.BlueViolet);
+				b.Save(plain);
+			}
+			string quarters = f.MakeImage("quarters.png", 40, 40);
+
+			PaneClick("buttonItem29");
+			Assert.IsType<_3dTextTexture>(Shown);
+			f.Job(() => StudioFixture.Click(Member<object>(Shown, "btnBrowseTexture")), StudioFixture.FileAnswer(plain));
+			PaneClick("buttonItem41");
+			f.Job(() => StudioFixture.Click(Member<object>(Shown, "btnBrowseTexture")), StudioFixture.FileAnswer(quarters));
+			f.Shot("3d-textures");
+
+			f.AssertNoErrors();
+			Dictionary<string, string> state = State();
+			Assert.Equal(plain, state["Fill.ImageFile"]);
+			Assert.Equal(quarters, state["Background.ImageFile"]);
+			using (Bitmap p = Picture())
+			{
+				AssertNear(Color.BlueViolet, p.GetPixel(W / 2, H / 2), 2);
+				// The background image is stretched over the whole control, its quarters in place.
+				AssertNear(Color.Red, p.GetPixel(W / 4, H / 4), 2);
+				AssertNear(Color.Lime, p.GetPixel(W * 3 / 4, H / 4), 2);
+				AssertNear(Color.Yellow, p.GetPixel(W * 3 / 4, H * 3 / 4), 2);
+			}
+		}
+
+		[Fact]
+		public void ScreenCapturePanels_CaptureTheScreenIntoTheTextOrBackgroundTexture()
+		{
+			Start();
+			string ini = StudioFixture.CommonData("ActionClipSoftware/Config.ini");
+			Directory.CreateDirectory(Path.GetDirectoryName(ini));
+			foreach (var variant in new[] { new { Item = "buttonitem90", Part = "Fill", X = W / 2, Y = H / 2 }, new { Item = "button3didrectionclockwise", Part = "Background", X = 10, Y = 10 } })
+			{
+				// The panel starts from the capture kind saved in the shared Config.ini (as its list saves it): active client.
+				string saved = File.Exists(ini) ? File.ReadAllText(ini) : "";
+				File.WriteAllText(ini, System.Text.RegularExpressions.Regex.Replace(saved, @"\[SaveScreenCapture3dText\][^\[]*", "") + "\n[SaveScreenCapture3dText]\nTextureCaptureComboIndex=0\n");
+				PaneClick(variant.Item);
+				Assert.IsType<_3dTextScreenCapture>(Shown);
+				Control panel = Shown;
+				f.Job(() => Member<ComboBox>(panel, "captureFromComboBox").SelectedIndex = 2);
+				f.AssertNoErrors();
+				Dictionary<string, string> state = State();
+				Assert.Equal("fetImage", state[variant.Part + ".Type"]);
+				// The full screen was captured (the studio on it) and is drawn stretched over the text or the control.
+				using (Bitmap screen = new Bitmap(new MemoryStream(File.ReadAllBytes(state[variant.Part + ".ImageFile"]))))
+				using (Bitmap p = Picture())
+				{
+					Assert.Equal(Screen.PrimaryScreen.Bounds.Size, screen.Size);
+					Rectangle r = variant.Part == "Fill" ? Glyph(p) : new Rectangle(0, 0, W, H);
+					int sw = screen.Width / r.Width + 1, sh = screen.Height / r.Height + 1;
+					Color[] block = Enumerable.Range(0, sw * sh).Select(i => screen.GetPixel((variant.X - r.X) * screen.Width / r.Width + i % sw, (variant.Y - r.Y) * screen.Height / r.Height + i / sw)).ToArray();
+					AssertNear(Color.FromArgb((int)block.Average(c => c.R), (int)block.Average(c => c.G), (int)block.Average(c => c.B)), p.GetPixel(variant.X, variant.Y), 40);
+				}
+			}
+			f.Shot("3d-capture");
+		}
+
+		/// <summary>Text box at the glyph's middle row and column: the first and last pixels unlike the corner.</summary>
+		private static Rectangle Glyph(Bitmap p)
+		{
+			Color back = p.GetPixel(1, 1);
+			int[] xs = Enumerable.Range(0, W).Where(x => !Near(back, p.GetPixel(x, H / 2), 8)).ToArray();
+			int[] ys = Enumerable.Range(0, H).Where(y => !Near(back, p.GetPixel(W / 2, y), 8)).ToArray();
+			return Rectangle.FromLTRB(xs.Min(), ys.Min(), xs.Max() + 1, ys.Max() + 1);
+		}
+
+		[Fact]
+		public void FillPanels_SetTheTextAndBackgroundFills_TheirControlsChangeThem()
+		{
+			Start();
+			// Solid text: the panel opens on dark orange and turns lighting off; its picker gives another colour.
+			Text3d.LightModel().EnableLighting = true;
+			PaneClick("buttonItem30");
+			f.AssertNoErrors();
+			Assert.IsType<_3dTextureEfftscntrl>(Shown);
+			Assert.False(Text3d.LightModel().EnableLighting);
+			using (Bitmap p = Picture())
+				AssertNear(Color.DarkOrange, p.GetPixel(W / 2, H / 2), 2);
+			f.Job(() => Member<ColorPickerButton>(Shown, "cbtn_3dPickBackGroundColor").SelectedColor = Color.Teal);
+			using (Bitmap p = Picture())
+				AssertNear(Color.Teal, p.GetPixel(W / 2, H / 2), 2);
+
+			// Solid background: fire brick.
+			PaneClick("buttonItem38");
+			using (Bitmap p = Picture())
+			{
+				AssertNear(Color.Firebrick, p.GetPixel(3, 3), 2);
+				AssertNear(Color.Teal, p.GetPixel(W / 2, H / 2), 2);
+			}
+
+			// Gradient colour: gold, red, gold from the text's top to its bottom.
+			PaneClick("buttonItem31");
+			Assert.IsType<_3dTetureEffectsGradientColor>(Shown);
+			using (Bitmap p = Picture())
+			{
+				Rectangle g = Glyph(p);
+				AssertNear(Color.Gold, p.GetPixel(W / 2, g.Top + 2), 30);
+				AssertNear(Color.Red, p.GetPixel(W / 2, g.Top + g.Height / 2), 30);
+				AssertNear(Color.Gold, p.GetPixel(W / 2, g.Bottom - 3), 30);
+			}
+			f.Job(() => Member<ColorPickerButton>(Shown, "cbBorderFrom").SelectedColor = Color.Blue);
+			using (Bitmap p = Picture())
+				AssertNear(Color.Blue, p.GetPixel(W / 2, Glyph(p).Top + Glyph(p).Height / 2), 30);
+
+			// Patterns: the text in dark salmon and deep pink, the background in dark blue and dark green.
+			PaneClick("buttonItem32");
+			PaneClick("buttonItem40");
+			using (Bitmap p = Picture())
+			{
+				Color[] text = Enumerable.Range(0, 400).Select(i => p.GetPixel(W / 2 + i % 20, H / 2 + i / 20)).ToArray();
+				Color[] back = Enumerable.Range(0, 400).Select(i => p.GetPixel(2 + i % 20, 2 + i / 20)).ToArray();
+				Assert.Contains(text, c => Near(Color.DarkSalmon, c, 2));
+				Assert.Contains(text, c => Near(Color.DeepPink, c, 2));
+				Assert.Contains(back, c => Near(Color.DarkBlue, c, 2));
+				Assert.Contains(back, c => Near(Color.DarkGreen, c, 2));
+			}
+
+			// Gradient background: the linear style picked runs from forest green at the top to honeydew.
+			PaneClick("buttonItem39");
+			f.Job(() => Member<ComboBox>(Shown, "cmbStyle").SelectedIndex = 5);
+			Assert.Equal("fetGradient", State()["Background.Type"]);
+			using (Bitmap p = Picture())
+			{
+				AssertNear(Color.ForestGreen, p.GetPixel(3, 1), 30);
+				AssertNear(Color.Honeydew, p.GetPixel(3, H - 2), 30);
+			}
+
+			// Advanced gradient background: the scheme picked in the list, dark at the top and light at the bottom.
+			PaneClick("button3d3Csingle");
+			f.Job(() => Member<ComboBox>(Shown, "advancedGradientlistbox").SelectedIndex = 5);
+			Dictionary<string, string> state = State();
+			Assert.Equal("fetAdvancedGradient", state["Background.Type"]);
+			Assert.Equal(PAGradientScheme.PAGradientSchemeLightShards, Enum.Parse(typeof(PAGradientScheme), state["Background.AdvancedScheme"]));
+			using (Bitmap p = Picture())
+				Assert.True(p.GetPixel(3, 3).GetBrightness() < p.GetPixel(3, H - 3).GetBrightness());
+			f.Shot("3d-fills");
+			f.AssertNoErrors();
+		}
+	}
+}
