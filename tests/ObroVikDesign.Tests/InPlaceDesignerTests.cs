@@ -11,7 +11,7 @@ namespace ObroVikDesign.Tests
 	/// <summary>The module's designer view: the in-place pane of the selected component, and the edits made through it.</summary>
 	public class InPlaceDesignerTests
 	{
-		private static void ShowDesigner(DesignHost d, Action<VisualDesigner> user)
+		internal static void ShowDesigner(DesignHost d, Action<VisualDesigner> user)
 		{
 			using (Form window = new Form { ClientSize = new Size(900, 640) })
 			using (VisualDesigner visual = new VisualDesigner(null))
