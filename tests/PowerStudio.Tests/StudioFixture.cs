@@ -178,6 +178,12 @@ namespace TelraTor.PowerStudioTests
 			FindField(typeof(PowerStudio), name).SetValue(Studio, value);
 		}
 
+		/// <summary>A field of any object (any visibility), such as a control inside a panel or dialog.</summary>
+		public static T FieldOf<T>(object owner, string name)
+		{
+			return (T)FindField(owner.GetType(), name).GetValue(owner);
+		}
+
 		public T ModuleField<T>(string name)
 		{
 			return (T)FindField(typeof(AddinModule), name).GetValue(Module);
