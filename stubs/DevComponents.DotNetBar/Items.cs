@@ -690,5 +690,7 @@ namespace DevComponents.DotNetBar
         internal override Size Measure(Graphics g, int availableWidth) { return ItemPainter.MeasureText(g, Text, null, 16, 8); }
         internal override void Paint(Graphics g, BaseItemControl host) { ItemPainter.PaintTab(g, this, host, (host as Bar)?.SelectedDockContainerItem == this); }
         internal override void ClickItem(Control host) { if (host is Bar bar && Enabled) { bar.SelectedDockContainerItem = this; OnClick(EventArgs.Empty); } }
+        /// <summary>A page shown again brings back its bar, which closing its last page (Bar.CloseDockTab) hid.</summary>
+        public override bool Visible { get { return base.Visible; } set { base.Visible = value; if (value && ContainerControl is Bar bar && !bar.wantVisible) bar.Visible = true; } }
     }
 }

@@ -62,6 +62,13 @@ namespace Leadtools.WinForms
             UpdateScrolling();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && image != null)
+                image.Changed -= OnImageChanged;
+            base.Dispose(disposing);
+        }
+
         public RasterImage FloaterImage
         {
             get { return floaterImage; }
