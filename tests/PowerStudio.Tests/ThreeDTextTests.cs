@@ -203,6 +203,90 @@ namespace TelraTor.PowerStudioTests
 			f.Shot("3d-capture");
 		}
 
+		/// <summary>How many pixels of the row are unlike the background in the corner.</summary>
+		private static int Width(Bitmap p, int y)
+		{
+			Color back = p.GetPixel(1, 1);
+			return Enumerable.Range(0, W).Count(x => !Near(back, p.GetPixel(x, y), 8));
+		}
+
+		[Fact]
+		public void ViewPanels_Projection_Depths_Extrusion_Jitter_AndLighting_ShapeTheText()
+		{
+			Start();
+			f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(Color.Red)));
+			Rectangle front;
+			using (Bitmap p = Picture())
+				front = Glyph(p);
+
+			// Projection: Arch Top keeps the text's top and narrows its bottom.
+			PaneClick("buttoneffects");
+			Control projection = Shown;
+			Assert.IsType<_3dTextProjection>(projection);
+			f.Job(() => Member<ComboBox>(projection, "comboBoxProjectionType").SelectedIndex = 2);
+			using (Bitmap p = Picture())
+				Assert.True(Width(p, front.Bottom - 3) < Width(p, front.Top + 3) * 0.85, Width(p, front.Bottom - 3) + " / " + Width(p, front.Top + 3));
+			f.Job(() => Member<ComboBox>(projection, "comboBoxProjectionType").SelectedIndex = 1);
+			// Depth: one angle; Depth+: the horizontal and the vertical depth angles.
+			f.Job(() => Member<ComboBox>(projection, "comboBoxExType").SelectedIndex = 1);
+			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Value = 30);
+			Dictionary<string, string> state = State();
+			Assert.Equal("PTProjectionType_Depth", state["View.ProjectionType"]);
+			Assert.Equal("30", state["View.XDepthAngle"]);
+			f.Job(() => Member<ComboBox>(projection, "comboBoxExType").SelectedIndex = 2);
+			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Value = 10);
+			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(projection, "slider2").Value = 80);
+			state = State();
+			Assert.Equal("PTProjectionType_XYDepth", state["View.ProjectionType"]);
+			Assert.Equal("10", state["View.XDepthAngle"]);
+			Assert.Equal("80", state["View.YDepthAngle"]);
+
+			// Extrusion: the sides step out along those angles, right and down, in the text's darker colour.
+			PaneClick("buttonitem99");
+			f.Job(() => Member<TrackBar>(Shown, "depthTrackBar").Value = 20);
+			Assert.Equal(0.2f, Text3d.TextExtrusion, 3);
+			using (Bitmap p = Picture())
+			{
+				AssertNear(ControlPaint.Dark(Color.Red), p.GetPixel(front.Right + 4, front.Bottom + 4), 10);
+				AssertNear(Color.White, p.GetPixel(front.Left - 4, front.Top - 4), 2);
+			}
+			f.Job(() => Member<TrackBar>(Shown, "depthTrackBar").Value = 0);
+
+			// Jitter: copies of the text around it, faint beside its edge.
+			Rectangle plain;
+			using (Bitmap p = Picture())
+				plain = Glyph(p);
+			PaneClick("button3d3Csweep");
+			Control jitter = Shown;
+			Assert.True(Text3d.Settings().UseJittering);
+			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(jitter, "_sliderSamples").Value = 8);
+			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(jitter, "_sliderDeviation").Value = 12);
+			using (Bitmap p = Picture())
+			{
+				Color beside = p.GetPixel(plain.Right + 6, H / 2);
+				Assert.True(beside.G < 250 && beside.R > beside.G, beside + " " + plain + " " + Glyph(p));
+			}
+			f.Ui(() => Text3d.Settings().UseJittering = false);
+
+			// Lighting: lit by the scheme picked, a red spot tints the white text.
+			f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(Color.White)));
+			PaneClick("buttoninsetdepth");
+			Control lights = Shown;
+			Assert.IsType<LighteningControls>(lights);
+			f.Job(() => Member<CheckBox>(lights, "enableCheckBox").Checked = true);
+			f.Job(() => Member<ComboBox>(lights, "schemeComboBox").SelectedItem = LightScheme.lsSpotRed);
+			state = State();
+			Assert.Equal("True", state["Light.EnableLighting"]);
+			Assert.Equal("lsSpotRed", state["Light.Scheme"]);
+			using (Bitmap p = Picture())
+			{
+				Color lit = p.GetPixel(W / 2, H / 2);
+				Assert.True(lit.R > lit.G + 20 && lit.G == lit.B, lit.ToString());
+			}
+			f.Shot("3d-view");
+			f.AssertNoErrors();
+		}
+
 		/// <summary>Text box at the glyph's middle row and column: the first and last pixels unlike the corner.</summary>
 		private static Rectangle Glyph(Bitmap p)
 		{

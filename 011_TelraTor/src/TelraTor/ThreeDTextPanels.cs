@@ -58,7 +58,8 @@ namespace TelraTor
     }
 
     /// <summary>
-    /// The depth of the 3D text's extrusion; flat (single-dimensional) text has none to set.
+    /// The depth of the 3D text's extrusion in hundredths of the text's height; flat
+    /// (single-dimensional) text has none to set.
     /// </summary>
     public sealed class _3dTextExtrusion : UserControl
     {
@@ -75,7 +76,7 @@ namespace TelraTor
             {
                 if (text != null)
                 {
-                    text.TextExtrusion = depthTrackBar.Value;
+                    text.TextExtrusion = depthTrackBar.Value / 100f;
                     text.Update();
                 }
             };
@@ -85,7 +86,7 @@ namespace TelraTor
         public void GetCntrls(Panel panel, AxN3dText text3d, bool singleDimensional)
         {
             text = null;
-            depthTrackBar.Value = Math.Max(0, Math.Min(100, (int)text3d.TextExtrusion));
+            depthTrackBar.Value = Math.Max(0, Math.Min(100, (int)(text3d.TextExtrusion * 100f)));
             depthTrackBar.Enabled = !singleDimensional;
             text = text3d;
         }

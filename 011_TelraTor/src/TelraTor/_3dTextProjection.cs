@@ -377,9 +377,9 @@ namespace TelraTor
             try
             {
                 // Index 0 is Perspective, so slider1 feeds PerspectivePercent; at index 1 (Depth)
-                // it feeds XDepthAngle instead. At index 2 (Depth+) neither branch runs, so
-                // slider1 updates only its own caption while slider2 alone reaches the view.
-                if (comboBoxExType.SelectedIndex == 1)
+                // and 2 (Depth+, its horizontal depth beside slider2's vertical) it feeds
+                // XDepthAngle instead.
+                if (comboBoxExType.SelectedIndex >= 1)
                 {
                     ((N3DTEXTLib.IDual3DView)my3dText.Get3DView()).XDepthAngle = (float)slider1.Value;
                 }
