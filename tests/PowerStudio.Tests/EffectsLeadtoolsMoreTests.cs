@@ -39,38 +39,17 @@ namespace TelraTor.PowerStudioTests
 			return f.Ui(() => f.Field<Panel>("contentPanel").Controls.OfType<T>().Single());
 		}
 
-		private static object Get(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo fi = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
-				if (fi != null)
-					return fi.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		private static T Get<T>(object o, string name)
-		{
-			return (T)Get(o, name);
-		}
-
-		/// <summary>The pixels of the Leadtools viewer's image (a copy).</summary>
+		/// <summary>The pixels of the Leadtools viewer's image.</summary>
 		private Bitmap Raster()
 		{
-			return f.Ui(() => Pixels(Viewers.rstrOriginalViewer.Image));
-		}
-
-		private static Bitmap Pixels(Leadtools.RasterImage image)
-		{
-			return new Bitmap((Bitmap)typeof(Leadtools.RasterImage).GetProperty("Bitmap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(image, null));
+			return f.Ui(() => f.Pixels(Viewers.rstrOriginalViewer.Image));
 		}
 
 		private Color Pixel(Leadtools.RasterImage image, int x, int y)
 		{
 			return f.Ui(() =>
 			{
-				using (Bitmap b = Pixels(image))
+				using (Bitmap b = f.Pixels(image))
 					return b.GetPixel(x, y);
 			});
 		}
@@ -94,17 +73,17 @@ namespace TelraTor.PowerStudioTests
 
 		private void Value(object panel, string slider, int value)
 		{
-			f.Job(() => Get<DevComponents.DotNetBar.Controls.Slider>(panel, slider).Value = value);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(panel, slider).Value = value);
 		}
 
 		private void Colour(object panel, string picker, Color colour)
 		{
-			f.Job(() => Get<ColorPickerButton>(panel, picker).SelectedColor = colour);
+			f.Job(() => StudioFixture.FieldOf<ColorPickerButton>(panel, picker).SelectedColor = colour);
 		}
 
 		private List<Form> Press(object panel, string button, params Func<Form, bool>[] answers)
 		{
-			return f.Job(() => StudioFixture.Click(Get(panel, button)), answers);
+			return f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(panel, button)), answers);
 		}
 
 		/// <summary>The colour at (x, y) of the Leadtools viewer's image, checked to be the same in the Graphics Mill viewer.</summary>
@@ -159,7 +138,7 @@ namespace TelraTor.PowerStudioTests
 			{
 				Open(Plain("star.png", Color.White));
 				DrawStarcntrl panel = Panel<DrawStarcntrl>("SizeButtonThirtySix");
-				f.Job(() => Get<ComboBox>(panel, "comboBoxCenterpoint").SelectedIndex = 4);
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "comboBoxCenterpoint").SelectedIndex = 4);
 				Colour(panel, "cbColorPickerUpperColorFill", Color.Red);
 				Colour(panel, "cbColorPickerLowerColorFill", Color.Red);
 				Value(panel, "slOpacity", 100);
@@ -173,7 +152,7 @@ namespace TelraTor.PowerStudioTests
 					{
 						Point[] at = { new Point(20, 15) };
 						preview.Transform.TransformPoints(at);
-						typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at[0].X, at[0].Y, 0) });
+						StudioFixture.Drag(preview, at[0], at[0]);
 					});
 				}
 				Press(panel, "buttonX1");
@@ -271,7 +250,7 @@ namespace TelraTor.PowerStudioTests
 			Open(Quarters("polar.png"));
 			Polarcommand panel = Panel<Polarcommand>("SizeButtonEight");
 			Colour(panel, "clbVpicker", Color.Magenta);
-			f.Job(() => Get<ComboBox>(panel, "cmbBlindType").SelectedIndex = 1);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "cmbBlindType").SelectedIndex = 1);
 			Press(panel, "btnApply");
 			f.Shot("polar");
 
@@ -290,9 +269,9 @@ namespace TelraTor.PowerStudioTests
 				Open(Quarters("shear.png"));
 				ShearImage panel = Panel<ShearImage>("SizeButtonFive");
 				Colour(panel, "btnColorpicker", Color.Magenta);
-				f.Job(() => StudioFixture.Click(Get(panel, "chkverticle")));
+				f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(panel, "chkverticle")));
 				if (horizontal)
-					f.Job(() => StudioFixture.Click(Get(panel, "chkhorzntl")));
+					f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(panel, "chkhorzntl")));
 				Value(panel, "trkSlider", 20);
 				Press(panel, "btnSubmit");
 				f.Shot("shear-" + (horizontal ? "rows" : "columns"));
@@ -314,7 +293,7 @@ namespace TelraTor.PowerStudioTests
 			{
 				Open(Quarters("ocean.png"));
 				OceanEffect panel = Panel<OceanEffect>("ProgressButtonSix");
-				f.Job(() => Get<ComboBox>(panel, "comboBoxEx1").SelectedIndex = transparent);
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "comboBoxEx1").SelectedIndex = transparent);
 				Press(panel, "btnOk");
 				f.Shot("ocean-" + transparent);
 
@@ -374,7 +353,7 @@ namespace TelraTor.PowerStudioTests
 				Open(Plain("underlay.png", Color.White));
 				UnderlayEffect panel = Panel<UnderlayEffect>("ProgressButtonThree");
 				if (tiled)
-					f.Job(() => StudioFixture.Click(Get(panel, "chkbxNormal")));
+					f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(panel, "chkbxNormal")));
 				Press(panel, "btnOpenImage", FromFile(), StudioFixture.FileAnswer(texture));
 				Press(panel, "btnPreview");
 				f.Shot("underlay-" + (tiled ? "tiled" : "stretched"));
@@ -440,7 +419,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			Open(Quarters("motion.png"));
 			MotionBlur panel = Panel<MotionBlur>("SizeButtonTwentyNine");
-			f.Job(() => Get<TrackBar>(panel, "strengthTrackBar").Value = 20);
+			f.Job(() => StudioFixture.FieldOf<TrackBar>(panel, "strengthTrackBar").Value = 20);
 			// The preview, in the raster viewer the Leadtools handlers show, is blurred already.
 			Assert.True(f.Ui(() => f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer").Visible));
 			Assert.Equal(Color.Red.ToArgb(), Pixel(f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer").Image, 150, 100).ToArgb());
@@ -464,7 +443,7 @@ namespace TelraTor.PowerStudioTests
 					g.FillRectangle(gradient, 0, 0, 600, 360);
 			}));
 			RomanMosaic panel = Panel<RomanMosaic>("SizeButtonThirtyOne");
-			f.Job(() => Get<TrackBar>(panel, "strengthTrackBar").Value = 20);
+			f.Job(() => StudioFixture.FieldOf<TrackBar>(panel, "strengthTrackBar").Value = 20);
 			Press(panel, "applyButton");
 			f.Shot("romanmosaic");
 
@@ -500,7 +479,7 @@ namespace TelraTor.PowerStudioTests
 			{
 				Open(Quarters("flip.png"));
 				FlipImage panel = Panel<FlipImage>("SizeButtonEleven");
-				f.Job(() => Get<ComboBox>(panel, "cmbo_OpertionType").SelectedIndex = way);
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "cmbo_OpertionType").SelectedIndex = way);
 				Press(panel, "SqButOK");
 				f.Shot("flip-" + way);
 
@@ -517,8 +496,8 @@ namespace TelraTor.PowerStudioTests
 			Open(Quarters("resize.png"));
 			f.Job(() => f.Call("OnResizeImageClick", null, EventArgs.Empty));
 			ResizeImage panel = f.Ui(() => f.Field<Panel>("contentPanel").Controls.OfType<ResizeImage>().Single());
-			f.Job(() => Get<DevComponents.Editors.IntegerInput>(panel, "widthInput").Value = 300);
-			f.Job(() => Get<DevComponents.Editors.IntegerInput>(panel, "heightInput").Value = 90);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.Editors.IntegerInput>(panel, "widthInput").Value = 300);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.Editors.IntegerInput>(panel, "heightInput").Value = 90);
 			Press(panel, "applyButton");
 			f.Shot("resize");
 
@@ -607,7 +586,7 @@ namespace TelraTor.PowerStudioTests
 			Press(blend, "btnOpenImage", StudioFixture.Answer<NewImage>(d => d.CancelButton.PerformClick()));
 			Assert.False((bool)StudioFixture.State("AlphaBlendPending"));
 			// The opacity moved: the panel asks for an image.
-			List<Form> asked = f.Job(() => Get<DevComponents.DotNetBar.Controls.Slider>(blend, "sldrAlphaBlend").Value = 100, StudioFixture.MessageAnswer(DialogResult.OK));
+			List<Form> asked = f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(blend, "sldrAlphaBlend").Value = 100, StudioFixture.MessageAnswer(DialogResult.OK));
 			Assert.Single(asked);
 			Press(blend, "btnAlphaBlend");
 			f.AssertNoErrors("UpdateHistogram");
