@@ -34,23 +34,30 @@ namespace TelraTor.PowerStudioTests
 		/// <summary>Opens the test picture in the slide designer, as File/Open does.</summary>
 		private void Open()
 		{
-			string path = Path.Combine(f.Work, "gm-effect.png");
-			using (Bitmap b = new Bitmap(W, H, PixelFormat.Format24bppRgb))
+			string path = Picture("gm-effect.png", W, H, g =>
 			{
-				using (Graphics g = Graphics.FromImage(b))
-				{
-					g.Clear(A);
-					using (SolidBrush right = new SolidBrush(B))
-						g.FillRectangle(right, W / 2, 0, W / 2, H);
-					using (SolidBrush band = new SolidBrush(C))
-						g.FillRectangle(band, 0, 130, W, 10);
-					g.FillRectangle(Brushes.White, 40, 40, 4, 4);
-				}
-				b.Save(path, ImageFormat.Png);
-			}
+				g.Clear(A);
+				using (SolidBrush right = new SolidBrush(B))
+					g.FillRectangle(right, W / 2, 0, W / 2, H);
+				using (SolidBrush band = new SolidBrush(C))
+					g.FillRectangle(band, 0, 130, W, 10);
+				g.FillRectangle(Brushes.White, 40, 40, 4, 4);
+			});
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
 			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(path), StudioFixture.MessageAnswer(DialogResult.No));
 			Assert.Equal(W, Viewers.bmpViewerOriginal.Bitmap.Width);
+		}
+
+		private string Picture(string name, int width, int height, Action<Graphics> draw)
+		{
+			string path = Path.Combine(f.Work, name);
+			using (Bitmap b = new Bitmap(width, height, PixelFormat.Format24bppRgb))
+			{
+				using (Graphics g = Graphics.FromImage(b))
+					draw(g);
+				b.Save(path, ImageFormat.Png);
+			}
+			return path;
 		}
 
 		/// <summary>Runs a job and keeps the errors it logged (StudioFixture.Errors holds those of the last job only).</summary>
@@ -85,7 +92,7 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		/// <summary>Sets a property of one of the panel's controls on the UI thread, as the user's move of it does.</summary>
-		private void Set(object panel, string control, string property, object value, params Func<Form, bool>[] answers)
+		private void Set(object panel, string control, string property, object value)
 		{
 			Job(() =>
 			{
@@ -99,7 +106,7 @@ namespace TelraTor.PowerStudioTests
 						return;
 					}
 				}
-			}, answers);
+			});
 		}
 
 		private void Press(object panel, string button, params Func<Form, bool>[] answers)
@@ -156,9 +163,10 @@ namespace TelraTor.PowerStudioTests
 			return Color.FromArgb(r, g, b);
 		}
 
+		/// <summary>How far the hue turned, in degrees from -180 to 180.</summary>
 		private static float HueTurn(Color from, Color to)
 		{
-			return ((to.GetHue() - from.GetHue()) % 360 + 360) % 360;
+			return ((to.GetHue() - from.GetHue()) % 360 + 540) % 360 - 180;
 		}
 
 		public static IEnumerable<object[]> OneSliderVariants()
@@ -642,18 +650,6 @@ namespace TelraTor.PowerStudioTests
 				d.Controls.OfType<RadioButton>().Last().Checked = true;
 				d.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
 			});
-		}
-
-		private string Picture(string name, int width, int height, Action<Graphics> draw)
-		{
-			string path = Path.Combine(f.Work, name);
-			using (Bitmap b = new Bitmap(width, height, PixelFormat.Format24bppRgb))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					draw(g);
-				b.Save(path, ImageFormat.Png);
-			}
-			return path;
 		}
 
 		[Fact]
