@@ -41,18 +41,21 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void PrintPreview_OfThe3DText_FromItsMenu_PreviewsTheTextOrAsksForAPrinter()
+		public void PrintPreview_PreviewsThePicturePrintedByTheImagePrinter_OrDoesNothingWithoutAPrinter()
 		{
-			f.Job(() => f.Click("rbnTab3dText"));
-			List<string> texts = new List<string>();
-			List<Form> windows = f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<ToolStripMenuItem>(Viewers, "printPreviewMenuItem")),
-				StudioFixture.MessageAnswer(DialogResult.OK, texts), StudioFixture.Answer<PrintImageDialog>(d => f.Shot("print-preview-3dtext")));
+			FileJobsTests.OpenImage(f, f.MakeImage("preview.png", 300, 200));
+			PrintPreviewDialog preview = null;
+			List<Form> windows = f.Job(() => f.Call("OnPrintPreviewClick", null, EventArgs.Empty), StudioFixture.Answer<PrintPreviewDialog>(d =>
+			{
+				preview = d;
+				f.Shot("print-preview-picture");
+			}));
 
-			f.AssertNoErrors();
+			f.AssertNoErrors("UpdateHistogram");
 			if (PrinterSettings.InstalledPrinters.Count == 0)
-				Assert.Equal("Please, Install printer first!", Assert.Single(texts));
+				Assert.Empty(windows);
 			else
-				Assert.IsType<PrintImageDialog>(Assert.Single(windows));
+				Assert.Same(f.Field<PrintDocument>("Printer"), Assert.IsType<PrintPreviewDialog>(Assert.Single(windows)).Document);
 		}
 
 		[Fact]
