@@ -152,6 +152,15 @@ namespace Aurigma.GraphicsMill.WinControls
             foreach (KeyValuePair<int, VObjectAction> a in _actions.All) a.Value.Enabled = r.ReadBoolean();
         }
 
+        /// <summary>Puts the object's transform before the drawing's (as MultiplyTransform does: libgdiplus loses a
+        /// scaled MultiplyTransform under a clip, as the viewer's workspace clip is).</summary>
+        internal static void Place(Graphics g, Matrix transform)
+        {
+            Matrix m = g.Transform;
+            m.Multiply(transform);
+            g.Transform = m;
+        }
+
         /// <summary>Writes the object with its type so Read can make it again.</summary>
         internal static void Write(BinaryWriter w, VObject o)
         {
@@ -349,7 +358,7 @@ namespace Aurigma.GraphicsMill.WinControls
         public override void Draw(Graphics g)
         {
             GraphicsState state = g.Save();
-            g.MultiplyTransform(Transform);
+            Place(g, Transform);
             if (Brush != null && !string.IsNullOrEmpty(_text)) g.DrawString(_text, _font, Brush, Area, Format);
             g.Restore(state);
         }
@@ -397,7 +406,7 @@ namespace Aurigma.GraphicsMill.WinControls
         public override void Draw(Graphics g)
         {
             GraphicsState state = g.Save();
-            g.MultiplyTransform(Transform);
+            Place(g, Transform);
             g.DrawImage(_bitmap.Gdi, LocalBounds);
             g.Restore(state);
         }

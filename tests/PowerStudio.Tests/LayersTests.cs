@@ -170,6 +170,21 @@ namespace TelraTor.PowerStudioTests
 			Drag(x1, y1, x2, y2);
 		}
 
+		/// <summary>The colour the viewer paints on screen at a workspace point.</summary>
+		private Color Shown(float x, float y)
+		{
+			return f.Ui(() =>
+			{
+				Point p = Viewer.WorkspaceToControl(new Rectangle((int)x, (int)y, 1, 1), Aurigma.GraphicsMill.Unit.Pixel).Location;
+				using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(Viewer.Width, Viewer.Height))
+				{
+					using (Graphics g = Graphics.FromImage(b))
+						typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new PaintEventArgs(g, Viewer.ClientRectangle) });
+					return b.GetPixel(p.X, p.Y);
+				}
+			});
+		}
+
 		private Control Settings()
 		{
 			return f.Ui(() => Pane.pnlControls.Controls.Cast<Control>().FirstOrDefault());
@@ -412,6 +427,37 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(red, Pixel(110, 110));
 			File.Delete(file);
 			NoErrors();
+		}
+
+		[Fact]
+		public void PictureToLayer_PutsTheOpenedPictureSeeThroughOverTheWorkspace_OnANewLayer()
+		{
+			string image = f.MakeImage("layer-picture.png", 200, 120);
+			Job(() => f.Click("rbnTabSlideDesigner"));
+			Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			int before = Viewer.Layers.Count;
+			Job(() => f.Call("OnAddImageClick", null, EventArgs.Empty), StudioFixture.Answer<BuilderImageTransparency>(d =>
+			{
+				Get<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
+				Get<Button>(d, "buttonX2").PerformClick();
+			}));
+			f.Shot("layers-picture");
+			Assert.True(f.Field<DevComponents.DotNetBar.RibbonTabItem>("rbnTabImage").Checked);
+			Assert.Equal(before + 1, Viewer.Layers.Count);
+			Assert.Equal("Image1", Viewer.CurrentLayer.Name);
+			ImageVObject picture = Assert.IsType<ImageVObject>(Assert.Single(Viewer.CurrentLayer.VObjects));
+			RectangleF bounds = picture.GetVObjectBounds();
+			Assert.Equal(Viewer.WorkspaceWidth, bounds.Width, 0);
+			Assert.Equal(Viewer.WorkspaceHeight, bounds.Height, 0);
+			// Red top left, yellow bottom right, at 40 percent opacity.
+			Color topLeft = Pixel(100, 100), bottomRight = Pixel(900, 700);
+			Assert.True(topLeft.R > 200 && topLeft.G < 60, topLeft.ToString());
+			Assert.True(bottomRight.R > 200 && bottomRight.G > 200 && bottomRight.B < 60, bottomRight.ToString());
+			Assert.InRange(topLeft.A, 95, 110);
+			// On screen too: the see-through red over the white workspace.
+			Color shown = Shown(100, 100);
+			Assert.True(shown.R > 200 && shown.G > 100 && shown.G < 200, shown.ToString());
+			NoErrors("UpdateHistogram", "LoadQuickToolbarFromSettings");
 		}
 
 		[Fact]
