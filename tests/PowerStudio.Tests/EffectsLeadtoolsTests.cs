@@ -229,18 +229,33 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void LeadtoolsPanel_WithNoImageOpen_AsksForOneAndOpensNone()
+		public void Refusals_NoImageOpen_OrTintOnAGreyPicture_AskAndOpenNoPanel()
 		{
 			f.Job(() =>
 			{
 				Viewers.rstrOriginalViewer.Image = null;
 				f.Field<Panel>("contentPanel").Controls.Clear();
 			});
+			Refused("SizeButtonTen");
+			// AdjustTint works on colours only.
+			Bitmap grey = new Bitmap(256, 160, PixelFormat.Format8bppIndexed);
+			ColorPalette palette = grey.Palette;
+			for (int i = 0; i < 256; i++)
+				palette.Entries[i] = Color.FromArgb(i, i, i);
+			grey.Palette = palette;
+			Open(grey, ImageFormat.Bmp);
+			Assert.True(f.Ui(() => Viewers.bmpViewerOriginal.Bitmap.IsGrayScale));
+			Refused("ToolButtonFour");
+			Assert.False(f.Ui(() => f.Field<ButtonItem>("ToolButtonFour").Checked));
+		}
+
+		private void Refused(string item)
+		{
 			List<string> asked = new List<string>();
 			f.Job(() =>
 			{
-				f.Field<ButtonItem>("SizeButtonTen").Checked = false;
-				f.Click("SizeButtonTen");
+				f.Field<ButtonItem>(item).Checked = false;
+				f.Click(item);
 			}, StudioFixture.MessageAnswer(DialogResult.OK, asked));
 			f.AssertNoErrors();
 			Assert.Single(asked);
@@ -305,11 +320,11 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		/// <summary>Opens the picture in the studio as its Open command does.</summary>
-		private void Open(Bitmap picture)
+		private void Open(Bitmap picture, ImageFormat format = null)
 		{
-			string path = Path.Combine(f.Work, "lt-" + Guid.NewGuid().ToString("N") + ".png");
+			string path = Path.Combine(f.Work, "lt-" + Guid.NewGuid().ToString("N") + (format == null ? ".png" : ".bmp"));
 			using (picture)
-				picture.Save(path, ImageFormat.Png);
+				picture.Save(path, format ?? ImageFormat.Png);
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
 			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(path), StudioFixture.MessageAnswer(DialogResult.No));
 			Assert.Equal(path, PowerStudio.sBackImageFile);
