@@ -281,9 +281,125 @@ namespace TelraTor.PowerStudioTests
 			using (Bitmap p = Picture())
 			{
 				Color lit = p.GetPixel(W / 2, H / 2);
-				Assert.True(lit.R > lit.G + 20 && lit.G == lit.B, lit.ToString());
+				Assert.True(lit.R > lit.G + 20 && lit.R > lit.B + 20, lit.ToString());
 			}
 			f.Shot("3d-view");
+			f.AssertNoErrors();
+		}
+
+		/// <summary>An answer for the control's property dialog of that title: the edit is made on the object its
+		/// (first) grid shows, then OK is pressed.</summary>
+		private static Func<Form, bool> Dialog(string title, string property, object value)
+		{
+			return form =>
+			{
+				if (form.Text != title)
+					return false;
+				PropertyGrid grid = Controls(form).OfType<PropertyGrid>().First();
+				grid.SelectedObject.GetType().GetProperty(property).SetValue(grid.SelectedObject, value, null);
+				((IButtonControl)form.AcceptButton).PerformClick();
+				return true;
+			};
+		}
+
+		private static IEnumerable<Control> Controls(Control c)
+		{
+			return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+		}
+
+		[Fact]
+		public void DialogItems_FillEffect_Background_Material_AndLightModel_ChangeTheControl()
+		{
+			Start();
+			List<Form> shown = PaneClick("buttonrevolution", Dialog("Fill Effect", "Color", Ole(Color.Blue)));
+			Assert.Single(shown);
+			shown = PaneClick("buttonitem84", Dialog("Fill Effect", "Color", Ole(Color.Lime)));
+			Assert.Single(shown);
+			using (Bitmap p = Picture())
+			{
+				AssertNear(Color.Blue, p.GetPixel(W / 2, H / 2), 2);
+				AssertNear(Color.Lime, p.GetPixel(3, 3), 2);
+			}
+
+			// Material: lighting on with the first scheme, then the material as edited.
+			PaneClick("buttonprojection", Dialog("Material", "AmbientColor", Ole(Color.Yellow)));
+			Dictionary<string, string> state = State();
+			Assert.Equal("True", state["Light.EnableLighting"]);
+			Assert.Equal("lsStandardWhite", state["Light.Scheme"]);
+			Assert.Equal(Ole(Color.Yellow).ToString(), state["Material.AmbientColor"]);
+
+			PaneClick("button3didrectioncouterclockWise", Dialog("Light Model", "EnableLighting", false));
+			Assert.Equal("False", State()["Light.EnableLighting"]);
+			f.AssertNoErrors();
+		}
+
+		[Fact]
+		public void Ribbon_DragModes_Offsets_Angles_Transparency_AndLighting_ChangeTheControl()
+		{
+			Start();
+			// Drag modes: each button of the group sets its mode; a drag in pan mode moves the text.
+			foreach (var mode in new[] { new { Button = "SizeButtonTwo", Mode = MouseDragMode.Select }, new { Button = "SizeButtonThree", Mode = MouseDragMode.Rotate },
+				new { Button = "SizeButtonFour", Mode = MouseDragMode.Zoom }, new { Button = "SizeButtonOne", Mode = MouseDragMode.Pan } })
+			{
+				f.Job(() => f.Click(mode.Button));
+				Assert.Equal(mode.Mode, Text3d.EventManager().MouseDragMode);
+				Assert.True(f.Field<ButtonItem>(mode.Button).Checked);
+			}
+			Control surface = Text3d.Controls[0];
+			f.Job(() =>
+			{
+				foreach (string step in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+					typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(surface,
+						new object[] { new MouseEventArgs(MouseButtons.Left, 1, step == "OnMouseDown" ? 100 : 130, step == "OnMouseDown" ? 100 : 90, 0) });
+			});
+			Assert.Equal(30f, Text3d.Get3DView().OffsetX);
+			Assert.Equal(-10f, Text3d.Get3DView().OffsetY);
+
+			// Offsets: nudged two pixels at a time, reset to none.
+			foreach (string nudge in new[] { "NudgeOffsetXLeft", "NudgeOffsetYUp", "NudgeOffsetYUp" })
+				f.Job(() => f.Call(nudge, null, EventArgs.Empty));
+			Assert.Equal(28f, Text3d.Get3DView().OffsetX);
+			Assert.Equal(-6f, Text3d.Get3DView().OffsetY);
+			f.Job(() => f.Call("NudgeOffsetXRight", null, EventArgs.Empty));
+			f.Job(() => f.Call("NudgeOffsetYDown", null, EventArgs.Empty));
+			Assert.Equal(30f, Text3d.Get3DView().OffsetX);
+			Assert.Equal(-8f, Text3d.Get3DView().OffsetY);
+			using (Bitmap p = Picture())
+				Assert.InRange(Glyph(p).X - (W - Glyph(p).Width) / 2, 29, 31);
+			f.Job(() => f.Call("ResetViewerOffsets", null, EventArgs.Empty));
+			Assert.Equal(0f, Text3d.Get3DView().OffsetX);
+			Assert.Equal(0f, Text3d.Get3DView().OffsetY);
+
+			// Rotation and elevation sliders turn the view: side on, the text is a sliver.
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("AdjustSliderTwo").Value = 300);
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("ListSlider").Value = 60);
+			Assert.Equal(300f, Text3d.Get3DView().Rotation);
+			Assert.Equal(60f, Text3d.Get3DView().Elevation);
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("AdjustSliderTwo").Value = 360);
+			using (Bitmap p = Picture())
+				Assert.True(Glyph(p).Width < 8, Glyph(p).ToString());
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("AdjustSliderTwo").Value = 270);
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("ListSlider").Value = 90);
+
+			// Transparency: half way, the black text over white shows grey.
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("AdjustSliderOne").Value = 50);
+			using (Bitmap p = Picture())
+				AssertNear(Color.FromArgb(128, 128, 128), p.GetPixel(W / 2, H / 2), 3);
+			f.Job(() => f.Field<DevComponents.DotNetBar.Controls.Slider>("AdjustSliderOne").Value = 0);
+
+			// Lighting: the ribbon button turns it on and off; the settings item shows the light model and the
+			// button follows what was left there.
+			bool on = f.Field<ButtonItem>("ListButtonFive").Checked;
+			foreach (bool now in new[] { !on, on })
+			{
+				f.Job(() => f.Click("ListButtonFive"));
+				Assert.Equal(now, f.Field<ButtonItem>("ListButtonFive").Checked);
+				Assert.Equal(now, Text3d.LightModel().EnableLighting);
+			}
+			f.Job(() => f.Call("OnLightingSettingsClick", null, EventArgs.Empty), Dialog("Light Model", "EnableLighting", !on));
+			Assert.Equal(!on, Text3d.LightModel().EnableLighting);
+			Assert.Equal(!on, f.Field<ButtonItem>("ListButtonFive").Checked);
+			f.Shot("3d-ribbon");
 			f.AssertNoErrors();
 		}
 

@@ -969,7 +969,6 @@ namespace TelraTor
             this.SizeButtonFour.Name = "SizeButtonFour";
             this.SizeButtonFour.OptionGroup = "drag";
             this.ListButtonFive.Name = "ListButtonFive";
-            this.ListButtonFive.AutoCheckOnClick = true;
             // 
             // textRibbonBarTwo
             // 
@@ -1162,8 +1161,10 @@ namespace TelraTor
             this.AdjustSliderOne.Size = new System.Drawing.Size(160, 22);
             this.AdjustSliderTwo.Name = "AdjustSliderTwo";
             this.AdjustSliderTwo.Size = new System.Drawing.Size(160, 22);
+            this.AdjustSliderTwo.Maximum = 360;
             this.ListSlider.Name = "ListSlider";
             this.ListSlider.Size = new System.Drawing.Size(160, 22);
+            this.ListSlider.Maximum = 360;
             this.FontTextBox.Name = "FontTextBox";
             this.FontTextBox.Size = new System.Drawing.Size(160, 20);
             // 
@@ -2078,10 +2079,10 @@ namespace TelraTor
             this.SizeButtonThirtyFour.CheckedChanged += new System.EventHandler(this.ApplyRadialWaveEffect);
             this.SizeButtonThirtyFive.CheckedChanged += new System.EventHandler(this.ApplyBriskTextureEffect);
             this.alphaBlendButton.CheckedChanged += new System.EventHandler(this.AlphaBlendItem_Click);
-            this.SizeButtonOne.CheckedChanged += new System.EventHandler(this.SelectDragModeNone);
-            this.SizeButtonTwo.CheckedChanged += new System.EventHandler(this.SelectDragModeFirst);
-            this.SizeButtonThree.CheckedChanged += new System.EventHandler(this.SelectDragModeSecond);
-            this.SizeButtonFour.CheckedChanged += new System.EventHandler(this.SelectDragModeThird);
+            this.SizeButtonOne.Click += new System.EventHandler(this.SelectDragModeNone);
+            this.SizeButtonTwo.Click += new System.EventHandler(this.SelectDragModeFirst);
+            this.SizeButtonThree.Click += new System.EventHandler(this.SelectDragModeSecond);
+            this.SizeButtonFour.Click += new System.EventHandler(this.SelectDragModeThird);
             this.rbnTabImage.Click += new System.EventHandler(this.OnThreeDTextClick);
             this.rbnTab3dText.Click += new System.EventHandler(this.OnThreeDTextTabSelected);
             this.rbnTabSlideDesigner.Click += new System.EventHandler(this.ActivateTextTab);
