@@ -78,15 +78,6 @@ namespace TelraTor.PowerStudioTests
 			timer.Start();
 		}
 
-		private static Func<Form, bool> NameAnswer(string name)
-		{
-			return StudioFixture.Answer<Layername>(d =>
-			{
-				d.value = name;
-				d.btnOk.PerformClick();
-			});
-		}
-
 		/// <summary>A mouse event on the viewer at a workspace point (call inside a job).</summary>
 		private void Mouse(string what, float x, float y, MouseButtons button = MouseButtons.Left)
 		{
@@ -147,7 +138,7 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		/// <summary>Opens the layer list's menu (on the selected row) and clicks the item; gives back whether it was enabled.</summary>
-		private bool Menu(string item)
+		private bool Menu(string item, params Func<Form, bool>[] answers)
 		{
 			ContextMenuStrip menu = f.Field<ContextMenuStrip>("layerContextMenu");
 			ToolStripMenuItem entry = f.Field<ToolStripMenuItem>(item);
@@ -159,7 +150,7 @@ namespace TelraTor.PowerStudioTests
 				menu.Close();
 				if (enabled)
 					entry.PerformClick();
-			}, StudioFixture.MessageAnswer(DialogResult.OK));
+			}, answers);
 			return enabled;
 		}
 
@@ -188,7 +179,6 @@ namespace TelraTor.PowerStudioTests
 		private Control Settings()
 		{
 			return f.Ui(() => Pane.pnlControls.Controls.Cast<Control>().FirstOrDefault());
-			NoErrors();
 		}
 
 		[Fact]
@@ -205,13 +195,11 @@ namespace TelraTor.PowerStudioTests
 			Assert.True(red.R > 150 && red.G < 60 && red.B < 60 && red.A == 255, red.ToString());
 			Assert.IsType<PenBrushColorSettings>(Settings());
 
-			Job(() => f.Click("ImageButtonTwelve"));
-			Drag(400, 100, 600, 300);
+			Shape("ImageButtonTwelve", 400, 100, 600, 300);
 			Color green = Pixel(500, 200);
 			Assert.True(green.G > green.R && green.G > green.B, green.ToString());
 
-			Job(() => f.Click("ImageButtonThirteen"));
-			Drag(100, 400, 300, 400);
+			Shape("ImageButtonThirteen", 100, 400, 300, 400);
 			Assert.IsType<LineVObject>(Assert.Single(Viewer.CurrentLayer.VObjects));
 			Color line = Pixel(200, 400);
 			Assert.True(line.R > 200 && line.G < 50, line.ToString());
@@ -259,6 +247,7 @@ namespace TelraTor.PowerStudioTests
 			Job(() => PaneClick("renameLayerButton"), StudioFixture.Answer<Layername>(d =>
 			{
 				offered = d.value;
+				f.Shot("layers-rename-dialog");
 				d.value = "box";
 				d.btnOk.PerformClick();
 			}));
@@ -402,7 +391,7 @@ namespace TelraTor.PowerStudioTests
 			File.Delete(file);
 			int before = Viewer.Layers.Count;
 			List<string> told = new List<string>();
-			Job(() => f.Call("OnLoadLayerClick", null, EventArgs.Empty), StudioFixture.MessageAnswer(DialogResult.OK, told));
+			Assert.True(Menu("ContextMenuItemFive", StudioFixture.MessageAnswer(DialogResult.OK, told)));
 			Assert.Single(told);
 			Assert.Equal(before, Viewer.Layers.Count);
 
