@@ -138,11 +138,12 @@ namespace TelraTor.PowerStudioTests
 					Assert.True(Near(shown.GetPixel(x, y), raster.GetPixel(x, y), 1), "in step at " + x + "," + y + ": " + shown.GetPixel(x, y) + " " + raster.GetPixel(x, y));
 		}
 
-		/// <summary>No errors were logged but the handlers' own of their settings lookup (no effect item has a Tag) and
-		/// the histogram's (its channel names are hidden strings, so it finds no channel).</summary>
+		/// <summary>No errors were logged but the handlers' own of their settings lookup (no effect item has a Tag),
+		/// the histogram's (its channel names are hidden strings, so it finds no channel) and the quick access
+		/// toolbar's on a tab change (its settings file and keys are hidden strings).</summary>
 		private void AssertNoErrors(params string[] handlers)
 		{
-			List<string> left = errors.Where(e => !e.Contains("UpdateHistogram")
+			List<string> left = errors.Where(e => !e.Contains("UpdateHistogram") && !e.Contains("LoadQuickToolbarFromSettings")
 				&& !(e.StartsWith("System.NullReferenceException") && handlers.Any(h => e.Split('\n').Skip(1).First().Contains("PowerStudio." + h + " ")))).ToList();
 			errors.Clear();
 			Assert.True(left.Count == 0, string.Join(Environment.NewLine + Environment.NewLine, left));
@@ -642,27 +643,49 @@ namespace TelraTor.PowerStudioTests
 			AssertNoErrors("OnInvertClick", "TransparencyEffectItem_Click");
 		}
 
-		/// <summary>Answers the new-image dialog with its last option (an image from a file) and OK.</summary>
-		private static Func<Form, bool> FromFile()
+		/// <summary>Answers the new-image dialog with one of its options (3: an image from a file; 1: the library's
+		/// backgrounds) and OK.</summary>
+		private static Func<Form, bool> NewImageOption(int option)
 		{
 			return StudioFixture.Answer<NewImage>(d =>
 			{
-				d.Controls.OfType<RadioButton>().Last().Checked = true;
+				d.Controls.OfType<RadioButton>().ElementAt(option).Checked = true;
 				d.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
 			});
 		}
 
-		[Fact]
-		public void MaskTransform_SourceThroughMask_CopiedWhereTheMaskIsWhite()
+		/// <summary>Presses the panel's button that asks for a second picture and gives it the file: from the file
+		/// dialog, or (fromBackgrounds) as the backgrounds list item double-clicked after choosing the library.</summary>
+		private void Choose(object panel, string button, string file, bool fromBackgrounds)
+		{
+			if (!fromBackgrounds)
+			{
+				Press(panel, button, NewImageOption(3), StudioFixture.FileAnswer(file));
+				return;
+			}
+			Press(panel, button, NewImageOption(1));
+			Job(() =>
+			{
+				Leadtools.WinForms.RasterImageList list = Viewers.rstrImgListBackground;
+				using (Image picture = Image.FromFile(file))
+					list.Items.Add(new Leadtools.WinForms.RasterImageListItem(new Leadtools.RasterImage(picture), 1, "") { Tag = file, Selected = true });
+				f.Call("BackgrounImage_DoubleClick", list, EventArgs.Empty);
+			});
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void MaskTransform_SourceThroughMask_CopiedWhereTheMaskIsWhite(bool fromBackgrounds)
 		{
 			Open();
 			string mask = Picture("gm-mask.png", W, H, g => { g.Clear(Color.Black); g.FillRectangle(Brushes.White, 0, 0, W / 2, H); });
 			string source = Picture("gm-source.png", 60, 60, g => g.Clear(Rgb(0, 200, 0)));
 			MaskTransformEffect panel = OpenPanel<MaskTransformEffect>("ListButtonThirteen");
 			Press(panel, "btnOpen", StudioFixture.FileAnswer(mask));
-			Press(panel, "btnMaskOpen", FromFile(), StudioFixture.FileAnswer(source));
+			Choose(panel, "btnMaskOpen", source, fromBackgrounds);
 			Press(panel, "btnApply");
-			using (Bitmap shown = Applied("masktransform"))
+			using (Bitmap shown = Applied("masktransform-" + fromBackgrounds))
 			{
 				// The source fills the square the panel marks (80, 60, 80 x 80) where the mask is white.
 				AssertColor(Rgb(0, 200, 0), shown.GetPixel(100, 100), 1, "source under white mask");
@@ -673,16 +696,18 @@ namespace TelraTor.PowerStudioTests
 			AssertNoErrors("ApplyMaskTransformEffect");
 		}
 
-		[Fact]
-		public void OverLay_ImageOpenedAtHalfOpacity_BlendedIntoTheMarkedSquare()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void OverLay_ImageAtHalfOpacity_BlendedIntoTheMarkedSquare(bool fromBackgrounds)
 		{
 			Open();
 			string overlay = Picture("gm-overlay.png", 60, 60, g => g.Clear(Rgb(0, 200, 0)));
 			OverLay panel = OpenPanel<OverLay>("ListButtonEight");
-			Press(panel, "btnxOpen", FromFile(), StudioFixture.FileAnswer(overlay));
+			Choose(panel, "btnxOpen", overlay, fromBackgrounds);
 			Set(panel, "trckbarTransparentBackground", "Value", 50);
 			Press(panel, "btnxBackgroundReset");
-			using (Bitmap shown = Applied("overlay"))
+			using (Bitmap shown = Applied("overlay-" + fromBackgrounds))
 			{
 				AssertColor(Rgb(100, 150, 30), shown.GetPixel(100, 100), 2, "half overlay, half picture");
 				AssertColor(A, shown.GetPixel(60, 100), 0, "outside the square");
