@@ -134,6 +134,31 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void SaveLayer_ByCutInTheImageTab_IsLoadedIntoTheCurrentLayerByPaste()
+		{
+			MultiLayerViewer layers = Viewers.MultiLayerbmpViewer;
+			Func<string, Func<Form, bool>> name = n => StudioFixture.Answer<Layername>(d =>
+			{
+				d.value = n;
+				d.btnOk.PerformClick();
+			});
+			f.Job(() => f.Click("rbnTabImage"));
+			f.Job(() => f.Call("AddLayersToViewer", null, EventArgs.Empty), name("Sea"));
+			f.Ui(() => layers.CurrentLayer.VObjects.Add(new RectangleVObject(0, 0, 50, 50)));
+			f.Job(() => f.Click("CutButton"));
+			f.AssertNoErrors();
+			Assert.True(File.Exists(StudioFixture.CommonData("PowerStudio/savelayer.bin")));
+
+			f.Job(() => f.Call("AddLayersToViewer", null, EventArgs.Empty), name("Empty"));
+			f.Job(() => f.Click("PasteButton"));
+
+			f.AssertNoErrors();
+			Assert.Equal("Loaded-layer Sea", layers.CurrentLayer.Name);
+			Assert.Single(layers.CurrentLayer.VObjects);
+			Assert.Contains("Loaded-layer Sea", f.Field<MultilayerLeftpane>("leftPane").chkListBoxLayers.Items.Cast<string>());
+		}
+
+		[Fact]
 		public void ThreeDText_SavedFromItsTab_OpensAgainWithItsText()
 		{
 			AxN3DTEXTLib.AxN3dText text = Viewers._n3dText;
