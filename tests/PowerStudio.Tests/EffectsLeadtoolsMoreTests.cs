@@ -462,6 +462,8 @@ namespace TelraTor.PowerStudioTests
 				g.FillEllipse(Brushes.Red, 400, 100, 40, 40);
 			}));
 			RedEyeRemove panel = Panel<RedEyeRemove>("ListButtonNine");
+			// The selection is drawn on the viewer.
+			Assert.Same(f.Field<object>("SelectionRubberband"), f.Ui(() => Viewers.bmpViewerOriginal.Rubberband));
 			f.Job(() => f.Field<Aurigma.GraphicsMill.WinControls.RectangleRubberband>("SelectionRubberband").Rectangle = new Rectangle(90, 90, 60, 60));
 			Press(panel, "applyButton");
 			f.Shot("redeye");
@@ -480,6 +482,9 @@ namespace TelraTor.PowerStudioTests
 				Open(Quarters("flip.png"));
 				FlipImage panel = Panel<FlipImage>("SizeButtonEleven");
 				f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "cmbo_OpertionType").SelectedIndex = way);
+				// The flipped preview shows in the raster preview viewer, in place of the Graphics Mill one.
+				Assert.True(f.Ui(() => f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer").Visible && !f.Field<Control>("bitmapViewer").Visible));
+				Assert.Equal((way == 0 ? Color.Lime : Color.Blue).ToArgb(), Pixel(f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer").Image, 5, 5).ToArgb());
 				Press(panel, "SqButOK");
 				f.Shot("flip-" + way);
 
@@ -558,6 +563,18 @@ namespace TelraTor.PowerStudioTests
 				b.Save(path, ImageFormat.Bmp);
 			}
 			return path;
+		}
+
+		[Fact]
+		public void EffectsPane_BackFromTheImageTab_ShowsThePanelAgain()
+		{
+			string image = Quarters("pane.png");
+			Open(image);
+			f.Job(() => f.Click("rbnTabImage"));
+			Assert.False(f.Ui(() => f.Field<DockContainerItem>("dockTabShapeResize").Visible));
+			Open(image);
+			ShearImage panel = Panel<ShearImage>("SizeButtonFive");
+			Assert.True(f.Ui(() => panel.Visible));
 		}
 
 		[Fact]
