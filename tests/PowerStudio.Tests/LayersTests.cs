@@ -122,8 +122,8 @@ namespace TelraTor.PowerStudioTests
 			Job(() => Pane.chkListBoxLayers.SelectedIndex = row);
 		}
 
-		/// <summary>A left click on a row of the layer list: the mouse goes down over it, then the row is selected.</summary>
-		private void ClickRow(int row)
+		/// <summary>A click on a row of the layer list: the mouse goes down and up over it (a left click then selects the row).</summary>
+		private void ClickRow(int row, MouseButtons button = MouseButtons.Left)
 		{
 			Job(() =>
 			{
@@ -132,8 +132,9 @@ namespace TelraTor.PowerStudioTests
 				Point at = new Point(r.X + 30, r.Y + r.Height / 2);
 				Cursor.Position = list.PointToScreen(at);
 				foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
-					typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
-				list.SelectedIndex = row;
+					typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(button, 1, at.X, at.Y, 0) });
+				if (button == MouseButtons.Left)
+					list.SelectedIndex = row;
 			});
 		}
 
@@ -269,17 +270,26 @@ namespace TelraTor.PowerStudioTests
 			Assert.Single(refused);
 			Assert.Equal("box", Viewer.Layers[before].Name);
 
-			// Shift the rectangle's layer up (button), then down again (layer menu).
+			// Shift up and down, by the pane's buttons and by the layer menu (a right click picks its row).
+			Func<string[]> pair = () => Names().Skip(before).ToArray();
 			SelectRow(1);
 			Job(() => PaneClick("shiftLayerUpButton"));
 			f.Shot("layers-shifted");
-			Assert.Equal(new[] { "Ellipse1", "box" }, Names().Skip(before));
+			Assert.Equal(new[] { "Ellipse1", "box" }, pair());
 			Assert.Equal(new[] { "Box", "Ellipse1" }, Rows().Take(2));
 			Assert.Equal("box", Viewer.CurrentLayer.Name);
 			Assert.False(ellipseOnTop());
+			ClickRow(1, MouseButtons.Right);
+			Assert.Equal(1, f.Ui(() => Pane.chkListBoxLayers.SelectedIndex));
+			Assert.True(Menu("ContextMenuItemOne"));
+			Assert.Equal(new[] { "box", "Ellipse1" }, pair());
+			Assert.True(ellipseOnTop());
+			SelectRow(0);
+			Job(() => PaneClick("shiftLayerDownButton"));
+			Assert.Equal(new[] { "Ellipse1", "box" }, pair());
 			SelectRow(0);
 			Assert.True(Menu("ContextMenuItemTwo"));
-			Assert.Equal(new[] { "box", "Ellipse1" }, Names().Skip(before));
+			Assert.Equal(new[] { "box", "Ellipse1" }, pair());
 			Assert.True(ellipseOnTop());
 
 			// Unticking a row hides its layer.
@@ -315,6 +325,8 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(Color.Blue.ToArgb(), Pixel(200, 150).ToArgb());
 			Job(() => Get<DevComponents.Editors.IntegerInput>(pen, "PenWidth").Value = 9);
 			Assert.Equal(9, ((PathVObject)Viewer.CurrentLayer.VObjects[0]).Pen.Width);
+			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(pen, "PenBrush2").SelectedColor = Color.Yellow);
+			Assert.Equal(Color.Yellow.ToArgb(), ((System.Drawing.Drawing2D.LinearGradientBrush)((PathVObject)Viewer.CurrentLayer.VObjects[0]).Brush).LinearColors[0].ToArgb());
 			// Fill "none" leaves only the outline; solid brings the colour back.
 			ComboBox fill = Get<ComboBox>(pen, "cboBrushType");
 			Job(() => fill.SelectedIndex = 2);
