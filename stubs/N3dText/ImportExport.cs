@@ -102,9 +102,11 @@ namespace N3dText
         {
             try
             {
+                // Written through a stream, so the file name maps as the program's other files do.
                 using (Bitmap bitmap = Owner.RenderBitmap(useWindowDimensions, width, height, transparentBackground, bitsPerPixel))
+                using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 {
-                    bitmap.Save(fileName, format);
+                    bitmap.Save(stream, format);
                 }
                 return true;
             }

@@ -403,6 +403,62 @@ namespace TelraTor.PowerStudioTests
 			f.AssertNoErrors();
 		}
 
+		[Fact]
+		public void TextStylesFromFiles_SavedStylesComeBackFromTheirItems()
+		{
+			Start();
+			string red = Path.Combine(f.Work, "red.tex3d"), blue = Path.Combine(f.Work, "blue.tex3d");
+			foreach (var style in new[] { new { File = red, Color = Color.Red }, new { File = blue, Color = Color.Blue } })
+			{
+				f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(style.Color)));
+				f.SetField("IsGridShown", false);
+				f.Job(() => f.Click("SaveButton"), StudioFixture.FileAnswer(style.File));
+			}
+			// The styles saved last come first.
+			Assert.Equal(blue, f.Field<ButtonItem>("effectItemOne").Description);
+			Assert.Equal(red, f.Field<ButtonItem>("effectItemTwo").Description);
+
+			f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(Color.Lime)));
+			f.Job(() => f.Click("effectItemTwo"));
+			f.AssertNoErrors(QuickToolbar);
+			Assert.True(f.Field<RibbonTabItem>("rbnTab3dText").Checked);
+			using (Bitmap p = Picture())
+				AssertNear(Color.Red, p.GetPixel(W / 2, H / 2), 2);
+			Assert.Equal(red, f.Field<ButtonItem>("effectItemOne").Description);
+
+			// A style file that is gone leaves the text as it is and says so.
+			File.Delete(blue);
+			List<string> texts = new List<string>();
+			f.Job(() => f.Click("effectItemTwo"), StudioFixture.MessageAnswer(DialogResult.OK, texts));
+			Assert.Single(texts);
+			using (Bitmap p = Picture())
+				AssertNear(Color.Red, p.GetPixel(W / 2, H / 2), 2);
+		}
+
+		[Fact]
+		public void Add3DText_PutsThePictureOfTheTextOnTheImageTabLayer()
+		{
+			Start();
+			f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(Color.Red)));
+			var layers = Viewers.MultiLayerbmpViewer;
+			List<Form> shown = f.Job(() => f.Call("HandleImport3DTextClick", null, EventArgs.Empty),
+				StudioFixture.Answer<BuilderImageTransparency>(d => Member<IButtonControl>(d, "buttonX2").PerformClick()));
+			f.Shot("3d-add");
+
+			f.AssertNoErrors(QuickToolbar);
+			Assert.IsType<BuilderImageTransparency>(Assert.Single(shown));
+			Assert.True(f.Field<RibbonTabItem>("rbnTabImage").Checked);
+			// On a layer of its own, made current.
+			Aurigma.GraphicsMill.WinControls.ImageVObject added = f.Ui(() => (Aurigma.GraphicsMill.WinControls.ImageVObject)layers.CurrentLayer.VObjects.Cast<object>().Single());
+			Assert.Same(layers.CurrentLayer, f.Ui(() => layers.Layers[layers.Layers.Count - 1]));
+			// The text's picture at the control's size, its middle in the text's colour.
+			using (Bitmap b = new Bitmap((Bitmap)Member<Aurigma.GraphicsMill.Bitmap>(added, "_bitmap")))
+			{
+				Assert.Equal(Text3d.ClientSize, b.Size);
+				AssertNear(Color.Red, b.GetPixel(b.Width / 2, b.Height / 2), 2);
+			}
+		}
+
 		/// <summary>Text box at the glyph's middle row and column: the first and last pixels unlike the corner.</summary>
 		private static Rectangle Glyph(Bitmap p)
 		{
