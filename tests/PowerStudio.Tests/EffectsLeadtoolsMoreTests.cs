@@ -465,7 +465,11 @@ namespace TelraTor.PowerStudioTests
 			// The selection is drawn on the viewer.
 			Assert.Same(f.Field<object>("SelectionRubberband"), f.Ui(() => Viewers.bmpViewerOriginal.Rubberband));
 			f.Job(() => f.Field<Aurigma.GraphicsMill.WinControls.RectangleRubberband>("SelectionRubberband").Rectangle = new Rectangle(90, 90, 60, 60));
+			Aurigma.GraphicsMill.Bitmap bitmap = Viewers.bmpViewerOriginal.Bitmap;
 			Press(panel, "applyButton");
+			// The studio's own bitmap changes (its undo history and change events stay with it).
+			Assert.Same(bitmap, Viewers.bmpViewerOriginal.Bitmap);
+			Assert.True(f.Ui(() => bitmap.CanUndo));
 			f.Shot("redeye");
 
 			f.AssertNoErrors("UpdateHistogram");

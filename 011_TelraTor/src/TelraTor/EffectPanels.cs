@@ -175,7 +175,8 @@ namespace TelraTor
                         }
                     }
                 }
-                bmpOriginal.Bitmap = (Aurigma.GraphicsMill.Bitmap)pixels;
+                // Drawn into the viewer's own bitmap, which keeps its undo history and change events.
+                ((Aurigma.GraphicsMill.Bitmap)pixels).Draw(bmpOriginal.Bitmap, 0, 0, CombineMode.Copy);
                 new ViewerSynchronizer().SaveOrginalBitmapState(bmpOriginal, bmpPreview, rstrOriginal, rstrPreview);
             }
             catch (Exception ex)
