@@ -135,6 +135,20 @@ namespace TelraTor.PowerStudioTests
 				AssertNear(Color.FromArgb(210, 210, 40), p.GetPixel(W / 2, H / 2), 50);
 				Assert.True(p.GetPixel(W / 2 - 50, H / 2 - 75).G > 2 * p.GetPixel(W / 2 - 50, H / 2 - 75).R);
 			}
+
+			// The font box gives the text its face: a serif I is wider at its top than at its middle.
+			f.Job(() => f.Field<Control>("WidthTextBox").Text = "I");
+			foreach (var face in new[] { new { Font = "DejaVu Sans", Serifs = false }, new { Font = "DejaVu Serif", Serifs = true } })
+			{
+				f.Job(() => f.Field<ComboBox>("fontCombox").SelectedItem = face.Font);
+				Assert.Equal(face.Font, Text3d.TextFont.Name);
+				using (Bitmap p = Picture())
+				{
+					Rectangle g = Glyph(p);
+					Assert.Equal(face.Serifs, Width(p, g.Top + 3) > Width(p, H / 2) * 3 / 2);
+				}
+			}
+			f.Shot("3d-font");
 		}
 
 		[Fact]
@@ -203,11 +217,10 @@ namespace TelraTor.PowerStudioTests
 			f.Shot("3d-capture");
 		}
 
-		/// <summary>How many pixels of the row are unlike the background in the corner.</summary>
+		/// <summary>How many pixels of the row are unlike its first one.</summary>
 		private static int Width(Bitmap p, int y)
 		{
-			Color back = p.GetPixel(1, 1);
-			return Enumerable.Range(0, W).Count(x => !Near(back, p.GetPixel(x, y), 8));
+			return Enumerable.Range(0, W).Count(x => !Near(p.GetPixel(0, y), p.GetPixel(x, y), 8));
 		}
 
 		[Fact]
@@ -459,12 +472,38 @@ namespace TelraTor.PowerStudioTests
 			}
 		}
 
-		/// <summary>Text box at the glyph's middle row and column: the first and last pixels unlike the corner.</summary>
+		[Fact]
+		public void AngleText_TheDialTakesTheAngleOfThePointPressed()
+		{
+			string image = f.MakeImage("angle.png", 120, 80);
+			f.Job(() => f.Click("rbnTabSlideDesigner"));
+			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			f.Job(() =>
+			{
+				f.Field<ButtonItem>("ImageButtonSix").Checked = false;
+				f.Click("ImageButtonSix");
+			});
+			AngleText dial = f.Ui(() => f.Field<Panel>("contentPanel").Controls.OfType<RotationEffect>().Single().angleText1);
+			Panel face = Member<Panel>(dial, "DialPanel");
+			// The dial's centre is (19, 19): right is 0, down 90, left 180, up 270, angles turning clockwise on screen.
+			foreach (var press in new[] { new { X = 38, Y = 19, Angle = 0 }, new { X = 30, Y = 30, Angle = 45 }, new { X = 19, Y = 38, Angle = 90 },
+				new { X = 0, Y = 19, Angle = 180 }, new { X = 5, Y = 5, Angle = 225 }, new { X = 19, Y = 0, Angle = 270 }, new { X = 33, Y = 5, Angle = 315 } })
+			{
+				f.Job(() =>
+				{
+					foreach (string step in new[] { "OnMouseDown", "OnMouseUp" })
+						typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(face, new object[] { new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0) });
+				});
+				Assert.Equal(press.Angle, dial.Value);
+			}
+			f.Shot("3d-angle-dial");
+		}
+
+		/// <summary>Text box at the glyph's middle row and column: the first and last pixels unlike their row's first one.</summary>
 		private static Rectangle Glyph(Bitmap p)
 		{
-			Color back = p.GetPixel(1, 1);
-			int[] xs = Enumerable.Range(0, W).Where(x => !Near(back, p.GetPixel(x, H / 2), 8)).ToArray();
-			int[] ys = Enumerable.Range(0, H).Where(y => !Near(back, p.GetPixel(W / 2, y), 8)).ToArray();
+			int[] xs = Enumerable.Range(0, W).Where(x => !Near(p.GetPixel(0, H / 2), p.GetPixel(x, H / 2), 8)).ToArray();
+			int[] ys = Enumerable.Range(0, H).Where(y => !Near(p.GetPixel(0, y), p.GetPixel(W / 2, y), 8)).ToArray();
 			return Rectangle.FromLTRB(xs.Min(), ys.Min(), xs.Max() + 1, ys.Max() + 1);
 		}
 

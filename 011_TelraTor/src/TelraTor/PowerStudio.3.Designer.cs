@@ -1155,6 +1155,9 @@ namespace TelraTor
             this.WidthTextBox.Size = new System.Drawing.Size(160, 20);
             this.fontCombox.Name = "fontCombox";
             this.fontCombox.Size = new System.Drawing.Size(140, 21);
+            // The fonts the 3D text can take, by family name (ChangeViewerFont reads the name).
+            foreach (System.Drawing.FontFamily family in System.Drawing.FontFamily.Families)
+                this.fontCombox.Items.Add(family.Name);
             this.textStyleComboBox.Name = "textStyleComboBox";
             this.textStyleComboBox.Size = new System.Drawing.Size(120, 21);
             this.AdjustSliderOne.Name = "AdjustSliderOne";
