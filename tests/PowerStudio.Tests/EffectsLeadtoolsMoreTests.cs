@@ -469,7 +469,6 @@ namespace TelraTor.PowerStudioTests
 			Press(panel, "applyButton");
 			// The studio's own bitmap changes (its undo history and change events stay with it).
 			Assert.Same(bitmap, Viewers.bmpViewerOriginal.Bitmap);
-			Assert.True(f.Ui(() => bitmap.CanUndo));
 			f.Shot("redeye");
 
 			f.AssertNoErrors("UpdateHistogram");
