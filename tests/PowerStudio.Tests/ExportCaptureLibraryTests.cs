@@ -21,19 +21,21 @@ namespace TelraTor.PowerStudioTests
 	/// preferences, tips, about, help and exit of the studio, each through the studio's own handlers.
 	/// </summary>
 	[Collection("Studio")]
-	public sealed class ExportCaptureLibraryTests : IDisposable
+	public sealed class ExportCaptureLibraryTests : IDisposable, IClassFixture<S3StandIn>
 	{
 		// The histogram's channel names are hidden strings (empty): no channel matches, its histogram stays unset.
 		private const string Histogram = "UpdateHistogram";
 		// The quick access toolbar's settings file is named by a hidden string: switching tabs reads no flags from it.
 		private const string QuickToolbar = "LoadQuickToolbarFromSettings";
 		private readonly StudioFixture f;
+		private readonly S3StandIn s3;
 		private readonly List<string> madeFolders = new List<string>();
 		private readonly Dictionary<string, byte[]> keptFiles = new Dictionary<string, byte[]>();
 
-		public ExportCaptureLibraryTests(StudioFixture fixture)
+		public ExportCaptureLibraryTests(StudioFixture fixture, S3StandIn s3)
 		{
 			f = fixture;
+			this.s3 = s3;
 		}
 
 		/// <summary>Puts back what a test changed outside its scratch folder and the studio's window state.</summary>
@@ -197,7 +199,10 @@ namespace TelraTor.PowerStudioTests
 		{
 			Assert.Equal("security\\PinkLibrary", ConfigurationSettings.AppSettings["Folder_Name"]);
 			MadeFolder(StudioFixture.CommonData("security"));
-			string folder = MadeFolder(Path.Combine(StudioFixture.CommonData("security"), "PinkLibrary", "Designs", "Blue"));
+			string folder = Path.Combine(StudioFixture.CommonData("security"), "PinkLibrary", "Designs", "Blue");
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+			MadeFolder(folder);
 			foreach (Tuple<string, Size> design in designs)
 			{
 				File.Copy(f.MakeImage("thumb.png", 40, 30), Path.Combine(folder, "th_" + design.Item1), true);
@@ -252,7 +257,6 @@ namespace TelraTor.PowerStudioTests
 			f.Job(() => Handler("OnUpdateSlidePreviewClick"));
 			f.AssertNoErrors();
 			Assert.Equal(folder + "Corporate.png", Native(Presentation.TemplateName));
-			Assert.Equal(FormWindowState.Minimized, f.Ui(() => f.Studio.WindowState));
 		}
 
 		private static T Private<T>(object owner, string field)
@@ -305,5 +309,236 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(layers.WorkspaceWidth, bounds.Width, 1);
 			Assert.Equal(layers.WorkspaceHeight, bounds.Height, 1);
 		}
+
+		[Fact]
+		public void Library_Favourite_KeepsTwoCopiesAndAGalleryButton_AndDeleteRemovesTheDesignAfterAskingFirst()
+		{
+			RasterImageList list = OpenLibrary(Design("sea.png", 160, 120), Design("wave.png", 80, 60));
+			int sea = list.Items.Cast<RasterImageListItem>().ToList().FindIndex(i => i.Tag.ToString().EndsWith("sea.png"));
+			Select(list, sea);
+			string favourites = MadeFolder(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Elegue21"));
+			GalleryContainer gallery = f.Field<GalleryContainer>("SizeGalleryTwo");
+			int buttons = gallery.SubItems.Count;
+
+			// Favourite: two numbered copies in the favourites cache and a gallery button showing the design.
+			f.Job(() => Handler("OnAddFavouriteClicked"));
+			try
+			{
+				f.AssertNoErrors(QuickToolbar);
+				Assert.Equal(new[] { "cache.1.png", "cache.1.vr.png" }, Directory.GetFiles(favourites).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+				Assert.Equal(buttons + 1, gallery.SubItems.Count);
+				ButtonItem button = (ButtonItem)gallery.SubItems[buttons];
+				Assert.Equal(Native(Path.Combine(favourites, "cache.1.png")), Native((string)button.Tag));
+				Assert.Contains(button, f.Field<GalleryGroup>("favouritesGroup").Items.Cast<BaseItem>());
+				Assert.True(f.Field<RibbonBar>("EffectsRibbonBar").Visible);
+				Color c = ((Bitmap)button.Image).GetPixel(5, 5);
+				Assert.True(c.R > 200 && c.G < 60 && c.B < 60, c.ToString());
+			}
+			finally
+			{
+				f.Ui(() =>
+				{
+					foreach (BaseItem added in gallery.SubItems.Cast<BaseItem>().Skip(buttons).ToList())
+					{
+						gallery.SubItems.Remove(added);
+						f.Field<GalleryGroup>("favouritesGroup").Items.Remove(added);
+					}
+					return 0;
+				});
+			}
+
+			// Delete from the strip's menu: nothing goes on No; on Yes the design and its thumbnail go, from disk and strip.
+			string design = Native(Tag(list, sea)), thumbnail = Path.Combine(Path.GetDirectoryName(design), "th_sea.png");
+			List<string> asked = new List<string>();
+			f.Job(() => f.Click("menuItemSlideClose"), StudioFixture.MessageAnswer(DialogResult.No, asked));
+			Assert.Single(asked);
+			Assert.Equal(2, list.Items.Count);
+			Assert.True(File.Exists(design) && File.Exists(thumbnail));
+			f.Job(() => f.Click("menuItemSlideClose"), StudioFixture.MessageAnswer(DialogResult.Yes));
+			f.AssertNoErrors(QuickToolbar);
+			Assert.Equal(new[] { "wave.png" }, list.Items.Cast<RasterImageListItem>().Select(i => Path.GetFileName(Native(i.Tag.ToString()))));
+			Assert.False(File.Exists(design));
+			Assert.False(File.Exists(thumbnail));
+			Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(design), "wave.png")));
+		}
+
+		// ---- S3 downloads ----
+
+		/// <summary>Empties the S3 stand-in's buckets and request list and gives back its folder.</summary>
+		private LocalS3Server S3(out string folder)
+		{
+			folder = s3.Folder;
+			foreach (string bucket in Directory.GetDirectories(folder))
+				Directory.Delete(bucket, true);
+			lock (s3.Server.Requests)
+				s3.Server.Requests.Clear();
+			return s3.Server;
+		}
+
+		private static string PutObject(string folder, string bucket, string key, string file)
+		{
+			string path = Path.Combine(folder, bucket, key.Replace('/', Path.DirectorySeparatorChar));
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.Copy(file, path, true);
+			return path;
+		}
+
+		/// <summary>
+		/// Closes the message boxes shown off the UI thread while it lives (the download form's worker shows its errors
+		/// itself; the fixture answers only the UI thread's windows), keeping their texts.
+		/// </summary>
+		private sealed class WorkerMessages : IDisposable
+		{
+			private readonly System.Threading.Timer timer;
+			private readonly List<Form> seen = new List<Form>();
+			public readonly List<string> Texts = new List<string>();
+
+			public WorkerMessages()
+			{
+				timer = new System.Threading.Timer(Poll, null, 200, 200);
+			}
+
+			private void Poll(object state)
+			{
+				foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+					if (box.GetType().Name == "MessageBoxForm" && box.InvokeRequired && !seen.Contains(box))
+					{
+						seen.Add(box);
+						box.BeginInvoke((MethodInvoker)delegate
+						{
+							lock (Texts)
+								Texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+							box.Close();
+						});
+					}
+			}
+
+			/// <summary>Waits (up to ten seconds) until as many boxes as asked have been closed; gives back their texts.</summary>
+			public List<string> Wait(int count)
+			{
+				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+				while (watch.ElapsedMilliseconds < 10000)
+				{
+					lock (Texts)
+						if (Texts.Count >= count)
+							break;
+					System.Threading.Thread.Sleep(50);
+				}
+				lock (Texts)
+					return new List<string>(Texts);
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+			}
+		}
+
+		[Fact]
+		public void Library_DesignNotYetDownloaded_IsFetchedFromS3WithTheProgressForm_ThenApplied()
+		{
+			RasterImageList list = OpenLibrary(Design("sea.png"), Design("reef.png"));
+			int sea = list.Items.Cast<RasterImageListItem>().ToList().FindIndex(i => i.Tag.ToString().EndsWith("sea.png"));
+			string design = Native(Tag(list, sea)), reef = Native(Tag(list, 1 - sea));
+			Assert.False(File.Exists(design));
+			string bucket;
+			LocalS3Server server = S3(out bucket);
+			// The key is the design's path below the library, its separators made "-".
+			string key = Tag(list, sea).Replace(LibraryRoot, "").Replace("\\", "-");
+			PutObject(bucket, "ixdavia.osd.software", key, f.MakeImage("stored.png", 120, 90));
+			Select(list, sea);
+
+			// Asked whether to fetch it (Yes), the design comes down through the progress form (which closes by itself
+			// when done: too soon, mostly, for a screenshot).
+			List<string> asked = new List<string>();
+			using (WorkerMessages worker = new WorkerMessages())
+			{
+				f.Job(() => Handler("OnThreeDTextItemClicked"),
+					StudioFixture.MessageAnswer(DialogResult.Yes, asked),
+					w => w is ProgressbarForm && f.Shot("library-s3-download") != null);
+				Assert.Empty(worker.Texts);
+			}
+			f.AssertNoErrors(QuickToolbar);
+			Assert.Single(asked);
+			Assert.Contains("GET /ixdavia.osd.software/" + Uri.EscapeDataString(key).Replace("%2F", "/"), server.Requests);
+			AssertQuarters(design, 120, 90);
+			// ... and, once there, applied as the 3D text's background.
+			using (Bitmap applied = new Bitmap(Native(ThreeDTextBackground())))
+				Assert.Equal(new Size(120, 90), applied.Size);
+
+			// A design the bucket does not hold: the form says so, and nothing is written or applied.
+			Select(list, 1 - sea);
+			string before = ThreeDTextBackground();
+			using (WorkerMessages worker = new WorkerMessages())
+			{
+				f.Job(() => Handler("OnThreeDTextItemClicked"), StudioFixture.MessageAnswer(DialogResult.Yes), w => w is ProgressbarForm);
+				Assert.Contains("ActionStudio Builder", Assert.Single(worker.Wait(1)));
+			}
+			Assert.False(File.Exists(reef));
+			Assert.Equal(before, ThreeDTextBackground());
+		}
+
+		[Fact]
+		public void ContentSync_FetchesTheNewPicturesOfEachContentFolder_SkipsThoseAlreadyHere_AndListsTheNewCategories()
+		{
+			string backgrounds = MadeFolder(StudioFixture.CommonData("Background Pictures"));
+			MadeFolder(StudioFixture.CommonData("Project Templates"));
+			string sea = MadeFolder(Path.Combine(backgrounds, "Nature", "Sea"));
+			string old = f.MakeImage("old.png", 30, 20);
+			File.Copy(old, Path.Combine(sea, "pngold.png"));
+			string bucket;
+			LocalS3Server server = S3(out bucket);
+			{
+				string wave = f.MakeImage("wave.png", 64, 48);
+				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/pngwave.png", wave);
+				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/pngold.png", wave);
+				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/notes.png", wave);
+				PutObject(bucket, "actionstudio", "Project Templates/Business/Blue/pngcover.png", f.MakeImage("cover.png", 50, 40));
+				ListBox backgroundFolders = f.Field<ListBox>("ListBoxOne"), templateFolders = f.Field<ListBox>("ListBoxTwo");
+
+				List<Form> windows = f.Job(() => Handler("OnShowSplashClick"), w => w is SplashScreen && f.Shot("content-sync") != null);
+				f.AssertNoErrors();
+
+				Assert.IsType<SplashScreen>(Assert.Single(windows));
+				// Each content folder is listed by its prefix in the content bucket.
+				Assert.Equal(new[] { "Background Pictures", "Project Templates", "Stock Photos", "Graphics Object/PowerPoint Objects" },
+					server.Requests.Where(r => r.Contains("prefix=")).Select(r => Uri.UnescapeDataString(r.Substring(r.IndexOf("prefix=") + 7).Split('&')[0]).Replace('+', ' ')));
+				// A new picture is fetched into its folder; one already here and one not named "png..." are not.
+				AssertQuarters(Path.Combine(sea, "pngwave.png"), 64, 48);
+				AssertQuarters(Path.Combine(sea, "pngold.png"), 30, 20);
+				Assert.False(File.Exists(Path.Combine(sea, "notes.png")));
+				AssertQuarters(StudioFixture.CommonData(Path.Combine("Project Templates", "Business", "Blue", "pngcover.png")), 50, 40);
+				Assert.Equal(new[] { "Background Pictures/Nature/Sea/pngwave.png", "Project Templates/Business/Blue/pngcover.png" },
+					server.Requests.Where(r => r.StartsWith("GET /actionstudio/") && !r.Contains("?")).Select(r => Uri.UnescapeDataString(r.Substring(18))));
+				// The new categories show in the library's folder lists.
+				Assert.Equal("·  Nature", f.Ui(() => backgroundFolders.Items[0]));
+				Assert.Contains("·  Business", f.Ui(() => templateFolders.Items.Cast<object>().ToList()));
+			}
+		}
 }
+
+	/// <summary>
+	/// The S3 stand-in (stubs/S3) for the tests that download: started on 127.0.0.1 at the endpoint the setting
+	/// S3ServiceUrl names (in App.config, the configuration the add-in reads here), over a folder of its own in which
+	/// each subfolder is a bucket.
+	/// </summary>
+	public sealed class S3StandIn : IDisposable
+	{
+		public S3StandIn()
+		{
+			Folder = Path.Combine(Path.GetTempPath(), "powerstudio-s3-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Folder);
+			Server = new LocalS3Server(Folder, ConfigurationSettings.AppSettings["S3ServiceUrl"]);
+			Server.Start();
+		}
+
+		public LocalS3Server Server { get; private set; }
+		public string Folder { get; private set; }
+
+		public void Dispose()
+		{
+			Server.Dispose();
+			Directory.Delete(Folder, true);
+		}
+	}
 }

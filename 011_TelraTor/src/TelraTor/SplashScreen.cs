@@ -132,13 +132,13 @@ namespace TelraTor
                     {
                         foreach (DirectoryInfo subdir in dir.GetDirectories())
                         {
-                            string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir + @"\" + subdir + @"\", @"*.*");
+                            string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir.Name + @"\" + subdir.Name + @"\", @"*.*");
                             foreach (string sFile in s)
                             {
                                 // Forward slashes and a path relative to the shared application
                                 // data folder, e.g. "Background Pictures/Nature/Sea/wave.png", so
                                 // the entry compares equal to the S3 key.
-                                _defBackground.Add(@"Background Pictures" + "/" + dir + "/" + subdir + "/" + sFile.Remove(0, sFile.LastIndexOf(@"\") + 1).ToString());
+                                _defBackground.Add(@"Background Pictures" + "/" + dir.Name + "/" + subdir.Name + "/" + sFile.Remove(0, sFile.LastIndexOf(Path.DirectorySeparatorChar) + 1).ToString());
                             }
                         }
                     }
@@ -160,11 +160,11 @@ namespace TelraTor
                     {
                         foreach (DirectoryInfo subdir in dir.GetDirectories())
                         {
-                            string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir + @"\" + subdir + @"\", @"*.*");
+                            string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir.Name + @"\" + subdir.Name + @"\", @"*.*");
 
                             foreach (string sFile in s)
                             {
-                                _defOffTaskTemplate.Add(@"Project Templates" + "/" + dir + "/" + subdir + "/" + sFile.Remove(0, sFile.LastIndexOf(@"\") + 1).ToString());
+                                _defOffTaskTemplate.Add(@"Project Templates" + "/" + dir.Name + "/" + subdir.Name + "/" + sFile.Remove(0, sFile.LastIndexOf(Path.DirectorySeparatorChar) + 1).ToString());
                             }
                         }
                     }
@@ -184,11 +184,11 @@ namespace TelraTor
                     {
                         foreach (DirectoryInfo subdir in dir.GetDirectories())
                         {
-                            string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir + @"\" + subdir + @"\", @"*.*");
+                            string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir.Name + @"\" + subdir.Name + @"\", @"*.*");
 
                             foreach (string sFile in s)
                             {
-                                _defOffTaskStock.Add(@"Stock Photos" + "/" + dir + "/" + subdir + "/" + sFile.Remove(0, sFile.LastIndexOf(@"\") + 1).ToString());
+                                _defOffTaskStock.Add(@"Stock Photos" + "/" + dir.Name + "/" + subdir.Name + "/" + sFile.Remove(0, sFile.LastIndexOf(Path.DirectorySeparatorChar) + 1).ToString());
                             }
                         }
                     }
@@ -210,11 +210,11 @@ namespace TelraTor
                     // types.
                     foreach (DirectoryInfo dir in dirInfo.GetDirectories())
                     {
-                        string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir + @"\", @"*.*");
+                        string[] s = System.IO.Directory.GetFiles(strDirectoryName + @"\" + dir.Name + @"\", @"*.*");
 
                         foreach (string sFile in s)
                         {
-                            _defOffTaskObject.Add(@"PowerPoint Objects" + "/" + dir + "/" + sFile.Remove(0, sFile.LastIndexOf(@"\") + 1).ToString());
+                            _defOffTaskObject.Add(@"Graphics Object/PowerPoint Objects" + "/" + dir.Name + "/" + sFile.Remove(0, sFile.LastIndexOf(Path.DirectorySeparatorChar) + 1).ToString());
                         }
                     }
                 }
@@ -489,11 +489,11 @@ namespace TelraTor
                         {
                             // Entries carry the "·  " prefix, so the duplicate check must use the
                             // same prefix.
-                            if (!_defaultBackgroundFolder.Items.Contains(@"·  " + dir.ToString()))
+                            if (!_defaultBackgroundFolder.Items.Contains(@"·  " + dir.Name))
                             {
                                 // New background categories go to the top of the list, while the
                                 // other lists append at the end.
-                                _defaultBackgroundFolder.Items.Insert(0, @"·  " + dir.ToString());
+                                _defaultBackgroundFolder.Items.Insert(0, @"·  " + dir.Name);
 
 
                             }
@@ -521,9 +521,9 @@ namespace TelraTor
                 {
                     if (dir.Attributes != FileAttributes.Hidden)
                     {
-                        if (!_defaultTemplateFolder.Items.Contains(@"·  " + dir.ToString()))
+                        if (!_defaultTemplateFolder.Items.Contains(@"·  " + dir.Name))
                         {
-                            _defaultTemplateFolder.Items.Add(@"·  " + dir.ToString());
+                            _defaultTemplateFolder.Items.Add(@"·  " + dir.Name);
 
 
                         }
@@ -546,9 +546,9 @@ namespace TelraTor
                 {
                     if (dir.Attributes != FileAttributes.Hidden)
                     {
-                        if (!_defaultStockPhotosFolder.Items.Contains(@"·  " + dir.ToString()))
+                        if (!_defaultStockPhotosFolder.Items.Contains(@"·  " + dir.Name))
                         {
-                            _defaultStockPhotosFolder.Items.Add(@"·  " + dir.ToString());
+                            _defaultStockPhotosFolder.Items.Add(@"·  " + dir.Name);
 
 
                         }
@@ -575,9 +575,9 @@ namespace TelraTor
                     {
                         // Object categories are listed without the "·  " prefix, unlike the other
                         // three lists.
-                        if (!_defaultObjectFolder.Items.Contains(dir.ToString()))
+                        if (!_defaultObjectFolder.Items.Contains(dir.Name))
                         {
-                            _defaultObjectFolder.Items.Add(dir.ToString());
+                            _defaultObjectFolder.Items.Add(dir.Name);
                         }
                     }
 
