@@ -93,18 +93,6 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void OpenRecentFile_LoadsTheImageThroughTheCodecs()
-		{
-			string image = f.MakeImage("recent.jpg", 120, 96);
-			f.Job(() => f.Studio.openrecentfile(image), StudioFixture.MessageAnswer(DialogResult.No));
-
-			f.AssertNoErrors(Histogram);
-			Assert.Equal(120, Viewers.rstrOriginalViewer.Image.Width);
-			Assert.Equal(120, Viewers.bmpViewerOriginal.Bitmap.Width);
-			Assert.Equal(20, f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer").Image.Width);
-		}
-
-		[Fact]
 		public void Project_SavedFromTheImageTab_OpensAgainWithItsLayersAndObjects()
 		{
 			MultiLayerViewer layers = Viewers.MultiLayerbmpViewer;

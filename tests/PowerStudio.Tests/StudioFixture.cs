@@ -432,24 +432,33 @@ namespace TelraTor.PowerStudioTests
 				return;
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 			{
-				if (!f.Visible || f is PowerStudio || f.InvokeRequired || job.Before.Contains(f) || job.Seen.Contains(f))
+				if (!f.Visible || f is PowerStudio || f is SplashLoad || job.Before.Contains(f) || job.Seen.Contains(f))
 					continue;
 				job.Seen.Add(f);
-				try
-				{
-					Func<Form, bool> answer = job.Answers.FirstOrDefault(a => a(f));
-					if (answer != null)
-						job.Answers.Remove(answer);
-					else
-						f.Close();
-				}
-				catch (Exception error)
-				{
-					// A failing answer fails the job; the window is closed so nothing waits on it.
-					job.Error = job.Error ?? error;
-					if (!f.IsDisposed)
-						f.Close();
-				}
+				// A window of another thread (a worker's message box) is answered on its own thread.
+				if (f.InvokeRequired)
+					f.BeginInvoke((MethodInvoker)(() => Answer(job, f)));
+				else
+					Answer(job, f);
+			}
+		}
+
+		private static void Answer(JobState job, Form f)
+		{
+			try
+			{
+				Func<Form, bool> answer = job.Answers.FirstOrDefault(a => a(f));
+				if (answer != null)
+					job.Answers.Remove(answer);
+				else
+					f.Close();
+			}
+			catch (Exception error)
+			{
+				// A failing answer fails the job; the window is closed so nothing waits on it.
+				job.Error = job.Error ?? error;
+				if (!f.IsDisposed)
+					f.Close();
 			}
 		}
 
