@@ -435,11 +435,9 @@ namespace TelraTor.PowerStudioTests
 				if (!f.Visible || f is PowerStudio || f is SplashLoad || job.Before.Contains(f) || job.Seen.Contains(f))
 					continue;
 				job.Seen.Add(f);
-				// A window of another thread (a worker's message box) is answered on its own thread.
-				if (f.InvokeRequired)
-					f.BeginInvoke((MethodInvoker)(() => Answer(job, f)));
-				else
-					Answer(job, f);
+				// Answered on the window's own thread (a worker's message box has its own) once this tick is
+				// over, so windows an answer opens are answered too.
+				f.BeginInvoke((MethodInvoker)(() => Answer(job, f)));
 			}
 		}
 
