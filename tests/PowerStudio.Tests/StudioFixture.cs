@@ -41,6 +41,12 @@ namespace TelraTor.PowerStudioTests
 
 		public StudioFixture()
 		{
+			// The HOME of powerstudio.runsettings: a recent-file list an earlier run left there can come back
+			// damaged from Mono's file dialog, so each run starts without one.
+			string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+			Directory.CreateDirectory(home);
+			if (home.StartsWith(Path.GetTempPath()))
+				File.Delete(Path.Combine(home, ".recently-used"));
 			Work = Path.Combine(Path.GetTempPath(), "powerstudio-tests-" + Process.GetCurrentProcess().Id);
 			Directory.CreateDirectory(Work);
 			Shots = Environment.GetEnvironmentVariable("POWERSTUDIO_SHOTS") ?? Path.Combine(Work, "shots");
