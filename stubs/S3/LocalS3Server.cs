@@ -10,6 +10,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Security;
 using System.Text;
 using System.Threading;
@@ -18,16 +19,19 @@ namespace LocalS3
 {
 	public sealed class LocalS3Server : IDisposable
 	{
-		private readonly HttpListener listener = new HttpListener();
+		private readonly TcpListener listener;
 		private readonly string root;
 		private readonly Thread thread;
 
-		/// <summary>Serves the folder at the URL (e.g. http://127.0.0.1:9000/); call Start to begin.</summary>
+		/// <summary>Serves the folder at the URL (http://HOST:PORT/, a local address); call Start to begin.</summary>
 		public LocalS3Server(string folder, string url)
 		{
 			root = Path.GetFullPath(folder);
 			Url = url.EndsWith("/") ? url : url + "/";
-			listener.Prefixes.Add(Url);
+			Uri endpoint = new Uri(Url);
+			listener = new TcpListener(IPAddress.Parse(endpoint.Host == "localhost" ? "127.0.0.1" : endpoint.Host), endpoint.Port);
+			// The port is taken again at once after a run, though its last connections still linger.
+			listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 			thread = new Thread(Serve) { IsBackground = true, Name = "LocalS3" };
 		}
 
@@ -44,47 +48,95 @@ namespace LocalS3
 
 		public void Dispose()
 		{
-			listener.Close();
+			listener.Stop();
 		}
 
 		private void Serve()
 		{
-			while (listener.IsListening)
+			while (true)
 			{
-				HttpListenerContext context;
+				TcpClient client;
 				try
 				{
-					context = listener.GetContext();
+					client = listener.AcceptTcpClient();
 				}
 				catch (Exception)
 				{
 					return;
 				}
-				try
+				using (client)
+				using (NetworkStream stream = client.GetStream())
 				{
-					lock (Requests)
-						Requests.Add(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery);
-					Answer(context.Request, context.Response);
-				}
-				catch (Exception e)
-				{
-					Error(context.Response, 500, "InternalError", e.Message);
-				}
-				finally
-				{
-					context.Response.Close();
+					try
+					{
+						Answer(Request.Read(stream), stream);
+					}
+					catch (Exception e)
+					{
+						try
+						{
+							Error(stream, 500, "InternalError", e.Message);
+						}
+						catch (IOException)
+						{
+						}
+					}
 				}
 			}
 		}
 
-		private void Answer(HttpListenerRequest request, HttpListenerResponse response)
+		/// <summary>An HTTP request: its method, path (still escaped) and query parameters (unescaped).</summary>
+		private sealed class Request
 		{
-			string path = request.Url.AbsolutePath.TrimStart('/');
+			public string Method, Path, Query;
+			public readonly Dictionary<string, string> Parameters = new Dictionary<string, string>();
+
+			public static Request Read(Stream stream)
+			{
+				List<string> lines = new List<string>();
+				StringBuilder line = new StringBuilder();
+				int b;
+				while ((b = stream.ReadByte()) >= 0)
+				{
+					if (b == '\n')
+					{
+						if (line.Length == 0)
+							break;
+						lines.Add(line.ToString());
+						line.Clear();
+					}
+					else if (b != '\r')
+						line.Append((char)b);
+				}
+				string[] first = lines[0].Split(' ');
+				Request request = new Request { Method = first[0] };
+				int q = first[1].IndexOf('?');
+				request.Path = q < 0 ? first[1] : first[1].Substring(0, q);
+				request.Query = q < 0 ? string.Empty : first[1].Substring(q + 1);
+				foreach (string pair in request.Query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					int eq = pair.IndexOf('=');
+					request.Parameters[Uri.UnescapeDataString(eq < 0 ? pair : pair.Substring(0, eq))] = eq < 0 ? string.Empty : Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
+				}
+				return request;
+			}
+
+			public string this[string name]
+			{
+				get { string v; return Parameters.TryGetValue(name, out v) ? v : null; }
+			}
+		}
+
+		private void Answer(Request request, Stream response)
+		{
+			lock (Requests)
+				Requests.Add(request.Method + " " + request.Path + (request.Query.Length > 0 ? "?" + request.Query : string.Empty));
+			string path = request.Path.TrimStart('/');
 			int slash = path.IndexOf('/');
 			string bucket = Uri.UnescapeDataString(slash < 0 ? path : path.Substring(0, slash));
 			string key = slash < 0 ? string.Empty : Uri.UnescapeDataString(path.Substring(slash + 1));
 			string bucketFolder = Path.Combine(root, bucket);
-			if (request.HttpMethod != "GET" && request.HttpMethod != "HEAD")
+			if (request.Method != "GET" && request.Method != "HEAD")
 				Error(response, 501, "NotImplemented", "A header you provided implies functionality that is not implemented.");
 			else if (bucket.Length == 0 || !Directory.Exists(bucketFolder))
 				Error(response, 404, "NoSuchBucket", "The specified bucket does not exist.");
@@ -94,7 +146,7 @@ namespace LocalS3
 				Get(request, response, bucketFolder, key);
 		}
 
-		private static void Get(HttpListenerRequest request, HttpListenerResponse response, string bucketFolder, string key)
+		private static void Get(Request request, Stream response, string bucketFolder, string key)
 		{
 			string file = Path.GetFullPath(Path.Combine(bucketFolder, key.Replace('/', Path.DirectorySeparatorChar)));
 			if (!file.StartsWith(bucketFolder + Path.DirectorySeparatorChar, StringComparison.Ordinal) || !File.Exists(file))
@@ -103,21 +155,17 @@ namespace LocalS3
 				return;
 			}
 			byte[] data = File.ReadAllBytes(file);
-			response.ContentType = "application/octet-stream";
-			response.ContentLength64 = data.Length;
-			response.AddHeader("ETag", ETag(data));
-			response.AddHeader("Last-Modified", File.GetLastWriteTimeUtc(file).ToString("R", CultureInfo.InvariantCulture));
-			if (request.HttpMethod == "GET")
-				response.OutputStream.Write(data, 0, data.Length);
+			Send(response, 200, "application/octet-stream", data, request.Method == "GET",
+				"ETag: " + ETag(data), "Last-Modified: " + File.GetLastWriteTimeUtc(file).ToString("R", CultureInfo.InvariantCulture));
 		}
 
-		private static void List(HttpListenerRequest request, HttpListenerResponse response, string bucket, string bucketFolder)
+		private static void List(Request request, Stream response, string bucket, string bucketFolder)
 		{
-			string prefix = request.QueryString["prefix"] ?? string.Empty;
-			string marker = request.QueryString["marker"] ?? string.Empty;
-			string delimiter = request.QueryString["delimiter"] ?? string.Empty;
-			bool urlEncoded = request.QueryString["encoding-type"] == "url";
-			int maxKeys = request.QueryString["max-keys"] == null ? 1000 : int.Parse(request.QueryString["max-keys"], CultureInfo.InvariantCulture);
+			string prefix = request["prefix"] ?? string.Empty;
+			string marker = request["marker"] ?? string.Empty;
+			string delimiter = request["delimiter"] ?? string.Empty;
+			bool urlEncoded = request["encoding-type"] == "url";
+			int maxKeys = request["max-keys"] == null ? 1000 : int.Parse(request["max-keys"], CultureInfo.InvariantCulture);
 
 			List<string> keys = Directory.GetFiles(bucketFolder, "*", SearchOption.AllDirectories)
 				.Select(f => f.Substring(bucketFolder.Length + 1).Replace(Path.DirectorySeparatorChar, '/'))
@@ -179,19 +227,33 @@ namespace LocalS3
 				return "\"" + string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2"))) + "\"";
 		}
 
-		private static void Error(HttpListenerResponse response, int status, string code, string message)
+		private static void Error(Stream response, int status, string code, string message)
 		{
-			Send(response, status, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Error><Code>" + code + "</Code><Message>"
-				+ SecurityElement.Escape(message) + "</Message><RequestId>0</RequestId></Error>");
+			Send(response, status, "application/xml", Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><Error><Code>" + code
+				+ "</Code><Message>" + SecurityElement.Escape(message) + "</Message><RequestId>0</RequestId></Error>"), true);
 		}
 
-		private static void Send(HttpListenerResponse response, int status, string xml)
+		private static void Send(Stream response, int status, string xml)
 		{
-			byte[] body = Encoding.UTF8.GetBytes(xml);
-			response.StatusCode = status;
-			response.ContentType = "application/xml";
-			response.ContentLength64 = body.Length;
-			response.OutputStream.Write(body, 0, body.Length);
+			Send(response, status, "application/xml", Encoding.UTF8.GetBytes(xml), true);
+		}
+
+		/// <summary>Writes an answer (HTTP/1.1, one per connection) with its body, or with its headers alone.</summary>
+		private static void Send(Stream response, int status, string type, byte[] body, bool withBody, params string[] headers)
+		{
+			StringBuilder head = new StringBuilder();
+			head.Append("HTTP/1.1 ").Append(status).Append(status == 200 ? " OK" : status == 404 ? " Not Found" : status == 501 ? " Not Implemented" : " Internal Server Error").Append("\r\n");
+			head.Append("Content-Type: ").Append(type).Append("\r\n");
+			head.Append("Content-Length: ").Append(body.Length).Append("\r\n");
+			head.Append("x-amz-request-id: 0\r\nConnection: close\r\n");
+			foreach (string h in headers)
+				head.Append(h).Append("\r\n");
+			head.Append("\r\n");
+			byte[] bytes = Encoding.ASCII.GetBytes(head.ToString());
+			response.Write(bytes, 0, bytes.Length);
+			if (withBody)
+				response.Write(body, 0, body.Length);
+			response.Flush();
 		}
 	}
 }

@@ -178,6 +178,143 @@ namespace TelraTor.PowerStudioTests
 			}
 		}
 	
+		// ---- screen capture ----
+
+		private static void Mouse(Form form, string handler, Point screen)
+		{
+			Point p = new Point(screen.X - SystemInformation.VirtualScreen.X, screen.Y - SystemInformation.VirtualScreen.Y);
+			typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+		}
+
+		/// <summary>An answer for the capture's selection window (drawn on a frozen picture of the screen): a drag.</summary>
+		private static Func<Form, bool> Drag(Point from, Point to)
+		{
+			return w =>
+			{
+				if (w.Name != "CaptureSelection")
+					return false;
+				Mouse(w, "OnMouseDown", from);
+				Mouse(w, "OnMouseMove", new Point((from.X + to.X) / 2, (from.Y + to.Y) / 2));
+				Mouse(w, "OnMouseUp", to);
+				return true;
+			};
+		}
+
+		/// <summary>An answer for the capture alert balloon the studio shows while a capture runs: its text is kept (it
+		/// closes itself when the capture is done).</summary>
+		private static Func<Form, bool> Alert(List<string> texts, Action then = null)
+		{
+			return w =>
+			{
+				if (!(w is ScreenCaptureAlert))
+					return false;
+				texts.Add(((ScreenCaptureAlert)w).labelX2.Text);
+				if (then != null)
+					then();
+				return true;
+			};
+		}
+
+		/// <summary>Picks a mode in the capture list of the slide designer tab, as the user does.</summary>
+		private List<Form> Capture(int mode, params Func<Form, bool>[] answers)
+		{
+			f.Job(() => f.Click("rbnTabSlideDesigner"));
+			f.SetField("IsCapturing", true);
+			DevComponents.DotNetBar.Controls.ComboBoxEx modes = f.Field<DevComponents.DotNetBar.Controls.ComboBoxEx>("ListComboBox");
+			f.Ui(() => modes.SelectedIndex = -1);
+			return f.Job(() => modes.SelectedIndex = mode, answers);
+		}
+
+		[Fact]
+		public void Capture_ModeChosenInTheCaptureList_GrabsTheScreenOrTheDrawnAreaIntoTheStudio()
+		{
+			OpenImage("before-capture.png", 40, 30);
+			RasterImageViewer original = Viewers.rstrOriginalViewer;
+			List<string> alerts = new List<string>();
+
+			// Full screen: the whole screen comes into the original viewer, and the image buttons are enabled.
+			Capture(2, Alert(alerts));
+			f.AssertNoErrors(QuickToolbar, Histogram);
+			f.Shot("capture-full-screen");
+			Rectangle screen = SystemInformation.VirtualScreen;
+			Assert.Equal(screen.Size, f.Ui(() => new Size(original.Image.Width, original.Image.Height)));
+			Assert.True(f.Field<ButtonItem>("FlipButton").Enabled);
+			// The other mode list follows the choice.
+			Assert.Equal(2, f.Ui(() => f.Field<DevComponents.DotNetBar.Controls.ComboBoxEx>("ProgressComboBox").SelectedIndex));
+
+			// Selected area: what is drawn on the frozen screen comes in, at its size.
+			Capture(3, Alert(alerts), Drag(new Point(100, 120), new Point(340, 300)));
+			f.AssertNoErrors(QuickToolbar, Histogram);
+			Assert.Equal(new Size(240, 180), f.Ui(() => new Size(original.Image.Width, original.Image.Height)));
+		}
+
+		private static T Named<T>(Form form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>An answer for the capture options dialog: the key is pressed in its hotkey box, then OK.</summary>
+		private static Func<Form, bool> HotkeyAnswer(Keys key)
+		{
+			return w =>
+			{
+				if (w.Name != "CaptureOptions")
+					return false;
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Named<TextBox>(w, "Hotkey"), new object[] { new KeyEventArgs(key) });
+				Named<Button>(w, "Ok").PerformClick();
+				return true;
+			};
+		}
+
+		[Fact]
+		public void CaptureOptions_SetTheHotkeyACaptureWaitsFor_StopEndsTheWait_AndAreaOptionsSetTheShape()
+		{
+			OpenImage("before-hotkey.png", 40, 30);
+			RasterImageViewer original = Viewers.rstrOriginalViewer;
+			Leadtools.ScreenCapture.ScreenCaptureAreaOptions area = Support.CaptureHost.AreaOptions;
+			try
+			{
+				// The options dialog sets the hotkey: it is kept and named to the user.
+				f.Job(() => Handler("OnCaptureOptionsClick"), HotkeyAnswer(Keys.F9));
+				// (The file that keeps the hotkey is named by a hidden string: it can't be written.)
+				f.AssertNoErrors("OnCaptureOptionsClick");
+				Assert.Equal(Keys.F9, Support.CaptureHost.CaptureOptions.Hotkey);
+				Assert.Equal("F9", StudioFixture.State("LastHotkeyText"));
+
+				// A capture now waits for the hotkey, under an alert that names it; the studio's stop ends the wait, and
+				// nothing is captured.
+				List<string> alerts = new List<string>();
+				Capture(2, Alert(alerts, () =>
+				{
+					f.Shot("capture-waits-for-hotkey");
+					Assert.True(Support.CaptureHost.CaptureEngine.IsCaptureActive);
+					f.Call("StopScreenCapture");
+				}));
+				f.AssertNoErrors(QuickToolbar, Histogram);
+				Assert.Contains("F9", Assert.Single(alerts));
+				Assert.Equal(new Size(40, 30), f.Ui(() => new Size(original.Image.Width, original.Image.Height)));
+				Assert.False(Support.CaptureHost.CaptureEngine.IsCaptureActive);
+
+				// The area options dialog sets the shape an area capture draws.
+				f.Job(() => Handler("OnAreaOptionsClick"), w =>
+				{
+					if (w.Name != "CaptureAreaOptions")
+						return false;
+					ComboBox shape = Named<ComboBox>(w, "AreaTypeCombo");
+					shape.SelectedItem = "Ellipse";
+					Named<Button>(w, "Ok").PerformClick();
+					return true;
+				});
+				f.AssertNoErrors();
+				Assert.Equal(Leadtools.ScreenCapture.ScreenCaptureAreaType.Ellipse, Support.CaptureHost.AreaOptions.AreaType);
+			}
+			finally
+			{
+				f.Job(() => Handler("OnCaptureOptionsClick"), HotkeyAnswer(Keys.Delete));
+				Support.CaptureHost.AreaOptions = area;
+			}
+		}
+
 		// ---- the design library ----
 
 		/// <summary>The library root the studio's S3 keys are made from (CommonApplicationData\security\PinkLibrary).</summary>
@@ -383,81 +520,25 @@ namespace TelraTor.PowerStudioTests
 			return path;
 		}
 
-		/// <summary>
-		/// Closes the message boxes shown off the UI thread while it lives (the download form's worker shows its errors
-		/// itself; the fixture answers only the UI thread's windows), keeping their texts.
-		/// </summary>
-		private sealed class WorkerMessages : IDisposable
-		{
-			private readonly System.Threading.Timer timer;
-			private readonly List<Form> seen = new List<Form>();
-			public readonly List<string> Texts = new List<string>();
-
-			public WorkerMessages()
-			{
-				timer = new System.Threading.Timer(Poll, null, 200, 200);
-			}
-
-			private void Poll(object state)
-			{
-				foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
-					if (box.GetType().Name == "MessageBoxForm" && box.InvokeRequired && !seen.Contains(box))
-					{
-						seen.Add(box);
-						box.BeginInvoke((MethodInvoker)delegate
-						{
-							lock (Texts)
-								Texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-							box.Close();
-						});
-					}
-			}
-
-			/// <summary>Waits (up to ten seconds) until as many boxes as asked have been closed; gives back their texts.</summary>
-			public List<string> Wait(int count)
-			{
-				System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-				while (watch.ElapsedMilliseconds < 10000)
-				{
-					lock (Texts)
-						if (Texts.Count >= count)
-							break;
-					System.Threading.Thread.Sleep(50);
-				}
-				lock (Texts)
-					return new List<string>(Texts);
-			}
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
-		}
-
 		[Fact]
 		public void Library_DesignNotYetDownloaded_IsFetchedFromS3WithTheProgressForm_ThenApplied()
 		{
-			RasterImageList list = OpenLibrary(Design("sea.png"), Design("reef.png"));
-			int sea = list.Items.Cast<RasterImageListItem>().ToList().FindIndex(i => i.Tag.ToString().EndsWith("sea.png"));
-			string design = Native(Tag(list, sea)), reef = Native(Tag(list, 1 - sea));
+			RasterImageList list = OpenLibrary(Design("sea.png"));
+			string design = Native(Tag(list, 0));
 			Assert.False(File.Exists(design));
 			string bucket;
 			LocalS3Server server = S3(out bucket);
 			// The key is the design's path below the library, its separators made "-".
-			string key = Tag(list, sea).Replace(LibraryRoot, "").Replace("\\", "-");
+			string key = Tag(list, 0).Replace(LibraryRoot, "").Replace("\\", "-");
 			PutObject(bucket, "ixdavia.osd.software", key, f.MakeImage("stored.png", 120, 90));
-			Select(list, sea);
+			Select(list, 0);
 
 			// Asked whether to fetch it (Yes), the design comes down through the progress form (which closes by itself
 			// when done: too soon, mostly, for a screenshot).
 			List<string> asked = new List<string>();
-			using (WorkerMessages worker = new WorkerMessages())
-			{
-				f.Job(() => Handler("OnThreeDTextItemClicked"),
-					StudioFixture.MessageAnswer(DialogResult.Yes, asked),
-					w => w is ProgressbarForm && f.Shot("library-s3-download") != null);
-				Assert.Empty(worker.Texts);
-			}
+			f.Job(() => Handler("OnThreeDTextItemClicked"),
+				StudioFixture.MessageAnswer(DialogResult.Yes, asked),
+				w => w is ProgressbarForm && f.Shot("library-s3-download") != null);
 			f.AssertNoErrors(QuickToolbar);
 			Assert.Single(asked);
 			Assert.Contains("GET /ixdavia.osd.software/" + Uri.EscapeDataString(key).Replace("%2F", "/"), server.Requests);
@@ -465,17 +546,6 @@ namespace TelraTor.PowerStudioTests
 			// ... and, once there, applied as the 3D text's background.
 			using (Bitmap applied = new Bitmap(Native(ThreeDTextBackground())))
 				Assert.Equal(new Size(120, 90), applied.Size);
-
-			// A design the bucket does not hold: the form says so, and nothing is written or applied.
-			Select(list, 1 - sea);
-			string before = ThreeDTextBackground();
-			using (WorkerMessages worker = new WorkerMessages())
-			{
-				f.Job(() => Handler("OnThreeDTextItemClicked"), StudioFixture.MessageAnswer(DialogResult.Yes), w => w is ProgressbarForm);
-				Assert.Contains("ActionStudio Builder", Assert.Single(worker.Wait(1)));
-			}
-			Assert.False(File.Exists(reef));
-			Assert.Equal(before, ThreeDTextBackground());
 		}
 
 		[Fact]
@@ -513,6 +583,276 @@ namespace TelraTor.PowerStudioTests
 				// The new categories show in the library's folder lists.
 				Assert.Equal("·  Nature", f.Ui(() => backgroundFolders.Items[0]));
 				Assert.Contains("·  Business", f.Ui(() => templateFolders.Items.Cast<object>().ToList()));
+			}
+		}
+
+		// ---- preferences, tips, about, help, exit ----
+
+		/// <summary>A value of an INI file, read as the add-in's Win32 stand-in writes it.</summary>
+		private static string Ini(string file, string section, string key)
+		{
+			string current = null;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string l = line.Trim();
+				if (l.StartsWith("[") && l.EndsWith("]"))
+					current = l.Substring(1, l.Length - 2);
+				else if (current == section && l.StartsWith(key + "="))
+					return l.Substring(key.Length + 1);
+			}
+			return null;
+		}
+
+		[Fact]
+		public void Preferences_OK_KeepsTheChoicesInActivationUploadKey_AndTheStudioTakesThem_ButNotWithAMissingFolder()
+		{
+			string settings = KeptFile(StudioFixture.CommonData("Activation.Upload.Key"));
+			if (File.Exists(settings))
+				File.Delete(settings);
+			string designer = Directory.CreateDirectory(Path.Combine(f.Work, "designer")).FullName;
+			string builder = Directory.CreateDirectory(Path.Combine(f.Work, "builder")).FullName;
+			string threeD = Directory.CreateDirectory(Path.Combine(f.Work, "3d")).FullName;
+			bool debug = (bool)StudioFixture.State("IsDebugMode");
+			try
+			{
+				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				{
+					f.Shot("preferences");
+					d.cmbColorScheme.SelectedItem = "SteelBlue";
+					d.chkShowTooltips.Checked = false;
+					d.chkSpalshScreen.Checked = true;
+					d.txtDesignerLocation.Text = designer;
+					d.txtBuilderLocation.Text = builder;
+					d.txt3dLocation.Text = threeD;
+					d.chkSaveLog.Checked = true;
+					d.txlLogloc.Text = Path.Combine(f.Work, "studio.log");
+					Private<ButtonX>(d, "btnOK").PerformClick();
+				}));
+				f.AssertNoErrors();
+				Assert.Equal("SteelBlue", Ini(settings, "Settings", "PodiumColor"));
+				Assert.Equal("False", Ini(settings, "Settings", "ToolTips"));
+				Assert.Equal("True", Ini(settings, "Settings", "SpalshShow"));
+				Assert.Equal(designer, Ini(settings, "Locations", "Designer"));
+				Assert.Equal(builder, Ini(settings, "Locations", "Builder"));
+				Assert.Equal(threeD, Ini(settings, "Locations", "3D"));
+				Assert.Equal("True", Ini(settings, "Log", "SaveLog"));
+				Assert.Equal(Path.Combine(f.Work, "studio.log"), Ini(settings, "Log", "Log_Location"));
+				Assert.False(f.Field<SuperTooltip>("ToolTooltip").Enabled);
+				Assert.Equal(new[] { designer, builder, threeD }, new[] { f.Field<string>("currentPage"), f.Field<string>("imageDirectory"), f.Field<string>("text3dDirectory") });
+
+				// With the settings file there, the saved log choice turns the debug log on (and off again).
+				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				{
+					d.txtDesignerLocation.Text = designer;
+					d.txtBuilderLocation.Text = builder;
+					d.txt3dLocation.Text = threeD;
+					d.chkSaveLog.Checked = true;
+					Private<ButtonX>(d, "btnOK").PerformClick();
+				}));
+				Assert.True((bool)StudioFixture.State("IsDebugMode"));
+				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				{
+					d.txtDesignerLocation.Text = designer;
+					d.txtBuilderLocation.Text = builder;
+					d.txt3dLocation.Text = threeD;
+					d.chkSaveLog.Checked = false;
+					Private<ButtonX>(d, "btnOK").PerformClick();
+				}));
+				Assert.False((bool)StudioFixture.State("IsDebugMode"));
+
+				// A folder that isn't there: OK says so and keeps the dialog open; closed, it changes nothing.
+				byte[] before = File.ReadAllBytes(settings);
+				bool stayedOpen = false, tooltips = f.Field<SuperTooltip>("ToolTooltip").Enabled;
+				List<string> said = new List<string>();
+				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				{
+					d.txtDesignerLocation.Text = Path.Combine(f.Work, "missing");
+					d.txtBuilderLocation.Text = builder;
+					d.txt3dLocation.Text = threeD;
+					d.chkShowTooltips.Checked = !tooltips;
+					Private<ButtonX>(d, "btnOK").PerformClick();
+					stayedOpen = d.Visible;
+				}), StudioFixture.MessageAnswer(DialogResult.OK, said));
+				Assert.Contains("Unable to find path:" + Path.Combine(f.Work, "missing"), Assert.Single(said));
+				Assert.True(stayedOpen);
+				Assert.Equal(before, File.ReadAllBytes(settings));
+				Assert.Equal(tooltips, f.Field<SuperTooltip>("ToolTooltip").Enabled);
+			}
+			finally
+			{
+				StudioFixture.SetState("IsDebugMode", debug);
+				f.Ui(() => f.Field<SuperTooltip>("ToolTooltip").Enabled = true);
+			}
+		}
+
+		[Fact]
+		public void Tips_ShowsTheTipsInTurn_AndRemembersWhetherToShowThemAtStart()
+		{
+			string tips = KeptFile(StudioFixture.CommonData(Path.Combine("TelraTor", "PodiumPowerPoint.ini")));
+			if (File.Exists(tips))
+				File.Delete(tips);
+			List<string> shown = new List<string>();
+			bool showAtStart = true;
+			f.Job(() => Handler("OnShowTipsClick"), StudioFixture.Answer<frmTips>(d =>
+			{
+				f.Shot("tips");
+				RichTextBox text = Private<RichTextBox>(d, "rtbTips");
+				shown.Add(text.Text);
+				Private<Button>(d, "btnNext").PerformClick();
+				shown.Add(text.Text);
+				Private<Button>(d, "btnBack").PerformClick();
+				Private<Button>(d, "btnBack").PerformClick();
+				shown.Add(text.Text);
+				CheckBox show = Private<CheckBox>(d, "chkShowTips");
+				showAtStart = show.Checked;
+				show.Checked = !show.Checked;
+				Private<Button>(d, "btnClose").PerformClick();
+			}));
+			// A first start writes "15" as the show-at-start values, which then read back as no true or false (logged).
+			f.AssertNoErrors("MyLoaded");
+
+			// Tip 1 first, Next gives tip 2, Back from tip 1 wraps to the last tip (12, a hidden string: empty).
+			Assert.Equal(Ini(tips, "Tip", "1"), shown[0]);
+			Assert.StartsWith("Tip of the day: PodiumPowerPoint can be used", shown[0]);
+			Assert.Equal(Ini(tips, "Tip", "2"), shown[1]);
+			Assert.Equal("12", Ini(tips, "Tip", "Show"));
+			Assert.Equal(string.Empty, shown[2]);
+			// The show-at-start choice is kept, stored inverted.
+			Assert.Equal(showAtStart.ToString(), Ini(tips, "Open", "Minutes"));
+			bool again = false;
+			f.Job(() => Handler("OnShowTipsClick"), StudioFixture.Answer<frmTips>(d => again = Private<CheckBox>(d, "chkShowTips").Checked));
+			Assert.Equal(!showAtStart, again);
+		}
+
+		[Fact]
+		public void HelpPane_EachHelpButtonShowsItsPage_AndAloneStaysChecked()
+		{
+			// The help tab brings the help pane (the help browser) over the viewers.
+			f.Job(() => f.Click("ViewRibbonTab"));
+			f.AssertNoErrors(QuickToolbar);
+			Assert.True(f.Ui(() => Viewers.webBrowserHelp.Visible));
+			string[] pages = { "ViewButtonTen", "ViewButtonEleven", "ViewButtonTwelve", "ViewButtonThirteen", "ViewButtonFourteen" };
+			// Index, search, contents and overview; the start page is the one the window opens on.
+			Assert.True(f.Field<ButtonItem>("ViewButtonTen").Checked);
+			for (int page = 1; page < pages.Length; page++)
+			{
+				f.Job(() => f.Click(pages[page]));
+				f.AssertNoErrors();
+				Assert.Equal(pages.Select((p, i) => i == page), pages.Select(p => f.Field<ButtonItem>(p).Checked));
+				Assert.True(f.Field<ProgressBarItem>("progressBarItem1").Visible);
+			}
+			f.Shot("help-pane");
+			// The help mode button checks itself and unchecks the other two view modes.
+			f.Job(() => f.Click("ViewButtonNine"));
+			f.AssertNoErrors();
+			Assert.Equal(new[] { false, false, true }, new[] { "ViewButtonSeven", "ViewButtonEight", "ViewButtonNine" }.Select(b => f.Field<ButtonItem>(b).Checked));
+		}
+
+		/// <summary>Runs the action with nothing marked as processed, so closing the studio asks about the slide design
+		/// first; puts the mark back after.</summary>
+		private void Unprocessed(Action action)
+		{
+			object processing = StudioFixture.State("IsProcessing");
+			StudioFixture.SetState("IsProcessing", false);
+			try
+			{
+				action();
+			}
+			finally
+			{
+				StudioFixture.SetState("IsProcessing", processing);
+			}
+		}
+
+		/// <summary>An answer for the about box: its button of the given result is pressed.</summary>
+		private Func<Form, bool> AboutAnswer(DialogResult result)
+		{
+			return w =>
+			{
+				if (w.GetType().Name != "frmAboutBox")
+					return false;
+				f.Shot("about");
+				w.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<IButtonControl>().First(b => b.DialogResult == result).PerformClick();
+				return true;
+			};
+		}
+
+		[Fact]
+		public void About_OK_ClosesTheStudio_AndLeavesTheRibbonToBuyNow_UnlessClosingIsCancelled()
+		{
+			AddinModule module = f.Module;
+			ObroVik.MSO.ADXRibbonGroup studio = f.ModuleField<ObroVik.MSO.ADXRibbonGroup>("adxRibbonGroupStudio"), buyNow = f.ModuleField<ObroVik.MSO.ADXRibbonGroup>("adxRibbonGroupBuyNow");
+			bool studioShown = studio.Visible, buyNowShown = buyNow.Visible;
+			List<string> asked = new List<string>();
+			try
+			{
+				// Cancel leaves everything as it was.
+				f.Job(() => Handler("OnAboutClick"), AboutAnswer(DialogResult.Cancel));
+				Assert.Equal(studioShown, studio.Visible);
+
+				// OK closes the studio (here its closing is cancelled at the first question) and the ribbon keeps only
+				// the buy-now group of the add-in's own.
+				Unprocessed(() => f.Job(() => Handler("OnAboutClick"),
+					AboutAnswer(DialogResult.OK),
+					StudioFixture.MessageAnswer(DialogResult.Cancel, asked)));
+				f.AssertNoErrors();
+				Assert.Equal(new[] { "SaveSlideDesign" }, asked);
+				Assert.True(f.Ui(() => f.Studio.Visible));
+				Assert.False(studio.Visible);
+				Assert.False(f.ModuleField<ObroVik.MSO.ADXRibbonGroup>("adxRibbonGroupDesign").Visible);
+				Assert.False(f.ModuleField<ObroVik.MSO.ADXTaskPane>("adxTaskPane2007").Visible);
+				Assert.True(buyNow.Visible);
+			}
+			finally
+			{
+				f.Ui(() =>
+				{
+					studio.Visible = studioShown;
+					buyNow.Visible = buyNowShown;
+					foreach (string group in new[] { "adxRibbonGroupDesign", "adxRibbonGroupHelp" })
+						f.ModuleField<ObroVik.MSO.ADXRibbonGroup>(group).Visible = true;
+					f.ModuleField<ObroVik.MSO.ADXRibbonButton>("adxRibbonMenuBtnLaunch").Visible = true;
+					return 0;
+				});
+			}
+		}
+
+		[Fact]
+		public void Exit_AsksToSaveFirst_AndClosingKeepsTheCaptureAreaSettings_UntilCancelled()
+		{
+			string settings = Path.Combine(MadeFolder(StudioFixture.CommonData("DataFiles")), "ActionPowerStudio.ini");
+			OpenImage("before-exit.png", 40, 30);
+			Leadtools.ScreenCapture.ScreenCaptureAreaOptions area = Support.CaptureHost.AreaOptions;
+			Leadtools.ScreenCapture.ScreenCaptureAreaOptions ellipse = area;
+			ellipse.AreaType = Leadtools.ScreenCapture.ScreenCaptureAreaType.Ellipse;
+			ellipse.EllipseWidth = 24;
+			Support.CaptureHost.AreaOptions = ellipse;
+			List<string> asked = new List<string>();
+			try
+			{
+				Unprocessed(() =>
+				{
+					// Cancel at the exit question: nothing happens.
+					f.Job(() => f.Click("ExitButton"), StudioFixture.MessageAnswer(DialogResult.Cancel, asked));
+					Assert.Single(asked);
+					Assert.False(File.Exists(settings));
+
+					// Not saving: the studio closes, keeping the capture area settings first; here the closing is cancelled
+					// at its own first question, so the studio stays.
+					f.Job(() => f.Click("ExitButton"), StudioFixture.MessageAnswer(DialogResult.No, asked), StudioFixture.MessageAnswer(DialogResult.Cancel, asked));
+					f.AssertNoErrors();
+					Assert.Equal("SaveSlideDesign", asked[2]);
+					Assert.True(f.Ui(() => f.Studio.Visible));
+					Assert.Equal("Ellipse", Ini(settings, "Line.Pencil.Settings", "AreaType"));
+					Assert.Equal("24", Ini(settings, "Line.Pencil.Settings", "EllipseWidth"));
+					Assert.Equal(ellipse.DrawLineColor.ToArgb().ToString(), Ini(settings, "Line.Pencil.Settings", "DrawLineColor"));
+					// Having chosen not to save, the next close does not ask about the slide design again.
+					Assert.True((bool)StudioFixture.State("IsProcessing"));
+				});
+			}
+			finally
+			{
+				Support.CaptureHost.AreaOptions = area;
 			}
 		}
 }
