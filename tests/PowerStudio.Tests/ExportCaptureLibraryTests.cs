@@ -27,8 +27,9 @@ namespace TelraTor.PowerStudioTests
 		private const string Histogram = "UpdateHistogram";
 		// The quick access toolbar's settings file is named by a hidden string: switching tabs reads no flags from it.
 		private const string QuickToolbar = "LoadQuickToolbarFromSettings";
-		// The 3D text pane's mouse handler fails when the pane comes up under the pointer (its own fault, not these jobs').
-		private const string ThreeDPaneMouse = "itemPanel1_MouseMove";
+		// The 3D text pane's mouse handler fails (and reports it) when the pane comes up under the pointer: its own fault,
+		// not these jobs'.
+		private const string ThreeDPaneMouse = "_3dTextLeftpane";
 		private readonly StudioFixture f;
 		private readonly S3StandIn s3;
 		private readonly List<string> madeFolders = new List<string>();
