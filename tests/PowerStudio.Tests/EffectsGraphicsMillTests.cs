@@ -34,7 +34,7 @@ namespace TelraTor.PowerStudioTests
 		/// <summary>Opens the test picture in the slide designer, as File/Open does.</summary>
 		private void Open()
 		{
-			string path = Picture("gm-effect.png", W, H, g =>
+			string path = f.MakeImage("gm-effect.png", W, H, g =>
 			{
 				g.Clear(A);
 				using (SolidBrush right = new SolidBrush(B))
@@ -44,20 +44,8 @@ namespace TelraTor.PowerStudioTests
 				g.FillRectangle(Brushes.White, 40, 40, 4, 4);
 			});
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(path), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(path);
 			Assert.Equal(W, Viewers.bmpViewerOriginal.Bitmap.Width);
-		}
-
-		private string Picture(string name, int width, int height, Action<Graphics> draw)
-		{
-			string path = Path.Combine(f.Work, name);
-			using (Bitmap b = new Bitmap(width, height, PixelFormat.Format24bppRgb))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					draw(g);
-				b.Save(path, ImageFormat.Png);
-			}
-			return path;
 		}
 
 		/// <summary>Runs a job and keeps the errors it logged (StudioFixture.Errors holds those of the last job only).</summary>
@@ -679,8 +667,8 @@ namespace TelraTor.PowerStudioTests
 		public void MaskTransform_SourceThroughMask_CopiedWhereTheMaskIsWhite(bool fromBackgrounds)
 		{
 			Open();
-			string mask = Picture("gm-mask.png", W, H, g => { g.Clear(Color.Black); g.FillRectangle(Brushes.White, 0, 0, W / 2, H); });
-			string source = Picture("gm-source.png", 60, 60, g => g.Clear(Rgb(0, 200, 0)));
+			string mask = f.MakeImage("gm-mask.png", W, H, g => { g.Clear(Color.Black); g.FillRectangle(Brushes.White, 0, 0, W / 2, H); });
+			string source = f.MakeImage("gm-source.png", 60, 60, g => g.Clear(Rgb(0, 200, 0)));
 			MaskTransformEffect panel = OpenPanel<MaskTransformEffect>("ListButtonThirteen");
 			Press(panel, "btnOpen", StudioFixture.FileAnswer(mask));
 			Choose(panel, "btnMaskOpen", source, fromBackgrounds);
@@ -702,7 +690,7 @@ namespace TelraTor.PowerStudioTests
 		public void OverLay_ImageAtHalfOpacity_BlendedIntoTheMarkedSquare(bool fromBackgrounds)
 		{
 			Open();
-			string overlay = Picture("gm-overlay.png", 60, 60, g => g.Clear(Rgb(0, 200, 0)));
+			string overlay = f.MakeImage("gm-overlay.png", 60, 60, g => g.Clear(Rgb(0, 200, 0)));
 			OverLay panel = OpenPanel<OverLay>("ListButtonEight");
 			Choose(panel, "btnxOpen", overlay, fromBackgrounds);
 			Set(panel, "trckbarTransparentBackground", "Value", 50);

@@ -28,7 +28,7 @@ namespace TelraTor.PowerStudioTests
 		private void Open(string image)
 		{
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(image);
 		}
 
 		/// <summary>Clicks the ribbon item (unchecked first, so the click checks it) and gives back the panel it shows.</summary>
@@ -57,18 +57,6 @@ namespace TelraTor.PowerStudioTests
 		private Bitmap Shown()
 		{
 			return f.Ui(() => (Bitmap)Viewers.bmpViewerOriginal.Bitmap);
-		}
-
-		private string MakeImage(string name, int w, int h, Action<Graphics> draw)
-		{
-			string path = Path.Combine(f.Work, name);
-			using (Bitmap b = new Bitmap(w, h, PixelFormat.Format24bppRgb))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					draw(g);
-				b.Save(path, ImageFormat.Png);
-			}
-			return path;
 		}
 
 		private void Value(object panel, string slider, int value)
@@ -112,7 +100,7 @@ namespace TelraTor.PowerStudioTests
 
 		private string Plain(string name, Color colour)
 		{
-			return MakeImage(name, 600, 360, g => g.Clear(colour));
+			return f.MakeImage(name, 600, 360, g => g.Clear(colour));
 		}
 
 		/// <summary>Quarters as StudioFixture.MakeImage, 600 x 360 (the previews are a sixth of it).</summary>
@@ -343,7 +331,7 @@ namespace TelraTor.PowerStudioTests
 		[Fact]
 		public void Underlay_MultipliesTheChosenImageInStretchedOrTiled()
 		{
-			string texture = MakeImage("underlay-texture.png", 2, 1, g =>
+			string texture = f.MakeImage("underlay-texture.png", 2, 1, g =>
 			{
 				g.FillRectangle(Brushes.Red, 0, 0, 1, 1);
 				g.FillRectangle(Brushes.Blue, 1, 0, 1, 1);
@@ -369,7 +357,7 @@ namespace TelraTor.PowerStudioTests
 		[Fact]
 		public void AutoColorLevel_StretchesTheLevelsOverTheWholeRange()
 		{
-			Open(MakeImage("levels.png", 600, 360, g =>
+			Open(f.MakeImage("levels.png", 600, 360, g =>
 			{
 				g.Clear(Rgb(64, 80, 96));
 				using (Brush light = new SolidBrush(Rgb(192, 176, 160)))
@@ -437,7 +425,7 @@ namespace TelraTor.PowerStudioTests
 		[Fact]
 		public void RomanMosaic_FillsEachCellWithItsMeanColour()
 		{
-			Open(MakeImage("roman.png", 600, 360, g =>
+			Open(f.MakeImage("roman.png", 600, 360, g =>
 			{
 				using (Brush gradient = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(600, 0), Color.Black, Color.White))
 					g.FillRectangle(gradient, 0, 0, 600, 360);
@@ -455,7 +443,7 @@ namespace TelraTor.PowerStudioTests
 		[Fact]
 		public void RedEyeRemove_TakesTheRedOutOfTheSelectionOnly()
 		{
-			Open(MakeImage("redeye.png", 600, 360, g =>
+			Open(f.MakeImage("redeye.png", 600, 360, g =>
 			{
 				g.Clear(Color.Gray);
 				g.FillEllipse(Brushes.Red, 100, 100, 40, 40);

@@ -325,7 +325,7 @@ namespace TelraTor.PowerStudioTests
 			using (picture)
 				picture.Save(path, format ?? ImageFormat.Png);
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(path), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(path);
 			Assert.Equal(path, PowerStudio.sBackImageFile);
 		}
 

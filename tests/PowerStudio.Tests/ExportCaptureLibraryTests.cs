@@ -102,7 +102,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			string image = f.MakeImage(name, width, height);
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(image);
 			f.AssertNoErrors(Histogram);
 			return image;
 		}

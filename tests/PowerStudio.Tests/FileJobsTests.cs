@@ -33,7 +33,7 @@ namespace TelraTor.PowerStudioTests
 		internal static void OpenImage(StudioFixture f, string image)
 		{
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(image);
 		}
 
 		[Fact]
@@ -41,7 +41,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			string image = f.MakeImage("open.png", 200, 120);
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			var windows = f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			var windows = f.OpenFile(image);
 			f.Shot("open-image");
 
 			f.AssertNoErrors(Histogram);
@@ -111,7 +111,7 @@ namespace TelraTor.PowerStudioTests
 
 			int count = layers.Layers.Count;
 			f.Job(() => layers.Layers.Remove(layers.Layers[count - 1]));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(project), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(project);
 			f.Shot("open-project");
 
 			f.AssertNoErrors();
@@ -159,7 +159,7 @@ namespace TelraTor.PowerStudioTests
 			Assert.True(File.Exists(file));
 
 			f.Ui(() => text.Text = "Changed");
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(file), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(file);
 			f.Shot("open-3dtext");
 
 			f.AssertNoErrors();

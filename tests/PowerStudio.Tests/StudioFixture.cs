@@ -320,19 +320,33 @@ namespace TelraTor.PowerStudioTests
 		/// yellow (bottom right), so turns, flips and crops can be told apart. The format follows the extension.</summary>
 		public string MakeImage(string fileName, int width, int height)
 		{
+			return MakeImage(fileName, width, height, g =>
+			{
+				g.FillRectangle(Brushes.Red, 0, 0, width / 2, height / 2);
+				g.FillRectangle(Brushes.Lime, width / 2, 0, width - width / 2, height / 2);
+				g.FillRectangle(Brushes.Blue, 0, height / 2, width / 2, height - height / 2);
+				g.FillRectangle(Brushes.Yellow, width / 2, height / 2, width - width / 2, height - height / 2);
+			});
+		}
+
+		/// <summary>Writes a 24-bit test image in Work, drawn by draw. The format follows the extension.</summary>
+		public string MakeImage(string fileName, int width, int height, Action<Graphics> draw)
+		{
 			string path = Path.Combine(Work, fileName);
 			using (Bitmap b = new Bitmap(width, height, PixelFormat.Format24bppRgb))
 			{
 				using (Graphics g = Graphics.FromImage(b))
-				{
-					g.FillRectangle(Brushes.Red, 0, 0, width / 2, height / 2);
-					g.FillRectangle(Brushes.Lime, width / 2, 0, width - width / 2, height / 2);
-					g.FillRectangle(Brushes.Blue, 0, height / 2, width / 2, height - height / 2);
-					g.FillRectangle(Brushes.Yellow, width / 2, height / 2, width - width / 2, height - height / 2);
-				}
+					draw(g);
 				b.Save(path, FormatOf(path));
 			}
 			return path;
+		}
+
+		/// <summary>Opens an image file in the studio as File, Open does (ConfirmAndOpenFile), answering No when it
+		/// asks to save the current one; gives back the windows that opened.</summary>
+		public List<Form> OpenFile(string path)
+		{
+			return Job(() => Call("ConfirmAndOpenFile", null, EventArgs.Empty), FileAnswer(path), MessageAnswer(DialogResult.No));
 		}
 
 		/// <summary>The pixels of a raster image (written out through the codecs and read back).</summary>

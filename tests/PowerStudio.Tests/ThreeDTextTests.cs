@@ -477,7 +477,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			string image = f.MakeImage("angle.png", 120, 80);
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			f.Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			f.OpenFile(image);
 			f.Job(() =>
 			{
 				f.Field<ButtonItem>("ImageButtonSix").Checked = false;
