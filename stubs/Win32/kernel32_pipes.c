@@ -1,10 +1,13 @@
 /*
- * Stands in for the Windows kernel32.dll calls that LogicNP.CryptoLogger's PipeLogTarget makes
- * through NamedPipeStream (src/Internal/NativeMethods.cs): CreateFile, WriteFile, CloseHandle and
- * FormatMessage. A pipe path \\.\pipe\NAME opens the local named pipe NAME the way Mono serves
- * named pipes on this machine: a Unix socket <temp folder>/CoreFxPipe_NAME, listened on by
+ * Stands in for the Windows kernel32.dll calls that LogicNP.CryptoLogger makes: CreateFile,
+ * WriteFile, CloseHandle and FormatMessage for PipeLogTarget through NamedPipeStream
+ * (src/Internal/NativeMethods.cs), and OutputDebugString for OutputDebugStringLogTarget.
+ * A pipe path \\.\pipe\NAME opens the local named pipe NAME the way Mono serves named pipes on
+ * this machine: a Unix socket <temp folder>/CoreFxPipe_NAME, listened on by
  * System.IO.Pipes.NamedPipeServerStream. Handles are socket descriptors; errors set errno, which
- * Mono hands back as the last Win32 error. LogicNP.CryptoLogger.dll.config maps kernel32.dll here.
+ * Mono hands back as the last Win32 error. The debugger output (a host that can't be had here) is
+ * standard error: each OutputDebugString text is a line there, as a debug viewer shows it.
+ * LogicNP.CryptoLogger.dll.config maps kernel32.dll here.
  */
 #include <errno.h>
 #include <stdint.h>
@@ -92,4 +95,10 @@ int FormatMessage(int flags, void *source, int messageId, int languageId, char *
         return 0;
     memcpy(buffer, text, (size_t)length + 1);
     return length;
+}
+
+/* The DllImport names OutputDebugString with the default (ANSI) charset, so the A entry point is bound. */
+void OutputDebugStringA(const char *text)
+{
+    fprintf(stderr, "%s\n", text);
 }

@@ -78,16 +78,16 @@ namespace CryptoLogger.Tests
         [Fact]
         public void FailingTarget_IsReportedAndTheOtherTargetsStillGetTheEntry()
         {
-            // No debugger output exists on this machine: OutputDebugString fails and that target's
-            // error path reports it. Without an HttpContext the ASP.NET target writes nothing.
+            // A read-only stream can't be written, so that target's error path reports it. Without
+            // an HttpContext the ASP.NET target writes nothing.
             var errors = new List<Exception>();
             var memory = new MemoryStream();
-            var debugger = new OutputDebugStringLogTarget();
-            using (Logger logger = Support.NewLogger(errors, debugger, new AspNetTraceLogTarget(), Support.BinaryStream(memory)))
+            var readOnly = Support.BinaryStream(new MemoryStream(new byte[0], false));
+            using (Logger logger = Support.NewLogger(errors, readOnly, new AspNetTraceLogTarget(), Support.BinaryStream(memory)))
                 logger.MainSession.LogMessage("still written");
 
             var error = Assert.IsType<LogTargetException>(Assert.Single(errors));
-            Assert.Same(debugger, error.LogTarget);
+            Assert.Same(readOnly, error.LogTarget);
             Assert.Equal(new[] { "Debug Message [Main] still written" }, Support.Entries(memory));
         }
     }

@@ -6,6 +6,7 @@ using System.IO.Pipes;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 using CryptoLoggerExample;
 using LogicNP.CryptoLogger;
@@ -144,6 +145,37 @@ namespace CryptoLogger.Tests
                 Assert.True(reader.Join(5000));
             }
             Assert.Equal(new[] { "Debug Message [Main] piped" }, EntryReader.Read(bytes.ToArray(), 0));
+        }
+
+        [DllImport("libc")]
+        private static extern int dup(int fd);
+
+        [DllImport("libc")]
+        private static extern int dup2(int fd, int fd2);
+
+        [Fact]
+        public void OutputDebugString_WritesALinePerEntryToStandardError()
+        {
+            string path = Path.Combine(Support.NewFolder(), "stderr.txt");
+            int standardError = dup(2);
+            using (var file = new FileStream(path, FileMode.Create))
+            {
+                dup2((int)file.SafeFileHandle.DangerousGetHandle(), 2);
+                try
+                {
+                    using (Logger logger = Support.NewLogger(errors, new OutputDebugStringLogTarget()))
+                    {
+                        logger.MainSession.LogMessage("one");
+                        logger.MainSession.LogMessage("two");
+                    }
+                }
+                finally
+                {
+                    dup2(standardError, 2);
+                }
+            }
+            Assert.Empty(errors);
+            Assert.Equal(Pattern + "\n" + Pattern + "\n", File.ReadAllText(path));
         }
 
         [Fact]
