@@ -291,9 +291,14 @@ namespace CryptoLoggerExample
 
         private static void RunAspnet()
         {
+            System.Web.HttpContext request = AspNetRequest.Begin("http://localhost/default.aspx");
             using (Logger logger = NewLogger(new AspNetTraceLogTarget()))
+            {
                 logger.MainSession.LogMessage("to the ASP.NET trace");
-            Console.WriteLine("  no HttpContext here, so nothing was written");
+                logger.MainSession.LogWarning("a warning to the ASP.NET trace");
+            }
+            System.Web.HttpContext.Current = null;
+            Print(AspNetRequest.Records(request));
         }
 
         private static void RunFilters()

@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Web;
 using CryptoLoggerExample;
 using LogicNP.CryptoLogger;
 using Xunit;
@@ -176,6 +177,26 @@ namespace CryptoLogger.Tests
             }
             Assert.Empty(errors);
             Assert.Equal(Pattern + "\n" + Pattern + "\n", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void AspNetTrace_WritesToTheRequestsTraceAndWarnsFromWarningUp()
+        {
+            HttpContext request = AspNetRequest.Begin("http://localhost/default.aspx");
+            try
+            {
+                using (Logger logger = Support.NewLogger(errors, new AspNetTraceLogTarget()))
+                {
+                    logger.MainSession.LogMessage("one");
+                    logger.MainSession.LogWarning("two");
+                }
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+            Assert.Empty(errors);
+            Assert.Equal(new[] { "Main: " + Pattern, "Main: " + Pattern + " (warning)" }, AspNetRequest.Records(request));
         }
 
         [Fact]
