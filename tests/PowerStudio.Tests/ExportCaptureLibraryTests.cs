@@ -537,8 +537,8 @@ namespace TelraTor.PowerStudioTests
 			Assert.False(File.Exists(design));
 			string bucket;
 			LocalS3Server server = S3(out bucket);
-			// The key is the design's path below the library, its separators made "-".
-			string key = Tag(list, 0).Replace(LibraryRoot, "").Replace("\\", "-");
+			// The key is the design's path below the library, its separators made "-", as on Windows.
+			string key = "Designs-Blue-sea.png";
 			PutObject(bucket, "ixdavia.osd.software", key, f.MakeImage("stored.png", 120, 90));
 			Select(list, 0);
 

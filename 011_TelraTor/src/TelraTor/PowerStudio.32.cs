@@ -545,7 +545,7 @@ namespace TelraTor
 					// Turns the library path into a flat name by removing the library root and
 					// replacing separators with "-".
 					string strDestination = strSource.Replace(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\security\\PinkLibrary\\", "");
-					strDestination = strDestination.Replace("\\", "-");
+					strDestination = strDestination.Replace('\\', '-').Replace(Path.DirectorySeparatorChar, '-');
 					strDestination.Trim();
 					// When no network is available, processing is not started and the user sees a
 					// message instead.
@@ -609,7 +609,7 @@ namespace TelraTor
 					
 					string strSource = rasterImageList.SelectedItems[0].Tag.ToString();
 					string strDestination = strSource.Replace(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\security\\PinkLibrary\\", "");
-					strDestination = strDestination.Replace("\\", "-");
+					strDestination = strDestination.Replace('\\', '-').Replace(Path.DirectorySeparatorChar, '-');
 					strDestination.Trim();
 
 					if (IsNetworkAvailable())
