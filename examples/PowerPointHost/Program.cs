@@ -5,6 +5,7 @@
 //   MONO_IOMAP=all xvfb-run -a mono examples/PowerPointHost/bin/Debug/net48/PowerPointHost.exe [file.pptx]
 using System;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace PowerPointHost
@@ -16,7 +17,10 @@ namespace PowerPointHost
 		{
 			// Errors the add-in framework reports (a task pane the host can't make, ...) go to the console.
 			Trace.Listeners.Add(new ConsoleTraceListener(true));
-			OfficeHost host = new OfficeHost(args.Length > 0 ? args[0] : null);
+			// A presentation PowerPoint can't open (missing, or not a .pptx) is reported and ends the host.
+			OfficeHost host = null;
+			try { host = new OfficeHost(args.Length > 0 ? args[0] : null); }
+			catch (COMException e) { Console.Error.WriteLine(e.Message); Environment.Exit(1); }
 			host.Start();
 			Application.Run(new RibbonWindow(host));
 		}

@@ -188,7 +188,10 @@ namespace Microsoft.Office.Interop.PowerPoint
 			if (!File.Exists(FileName))
 				throw new COMException("PowerPoint can't open the file " + FileName + ".");
 			int slides = 0;
-			using (ZipArchive zip = ZipFile.OpenRead(FileName))
+			ZipArchive zip;
+			try { zip = ZipFile.OpenRead(FileName); }
+			catch (InvalidDataException) { throw new COMException("PowerPoint can't open the file " + FileName + "."); }
+			using (zip)
 				foreach (ZipArchiveEntry e in zip.Entries)
 					if (e.FullName.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) && e.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
 						slides++;

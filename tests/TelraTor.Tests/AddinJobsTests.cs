@@ -377,6 +377,27 @@ namespace TelraTor.Tests
 		}
 
 		[Fact]
+		public void Host_GivenAMissingFileOrOneNotAPresentation_SaysItCantOpenItAndEndsWithAnError()
+		{
+			string notZip = Path.Combine(Path.GetTempPath(), "telrator-tests-" + Guid.NewGuid().ToString("N") + ".pptx");
+			File.WriteAllText(notZip, "not a presentation");
+			try
+			{
+				foreach (string file in new[] { notZip + ".missing.pptx", notZip })
+					using (Process host = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(PowerPointHost.OfficeHost).Assembly.Location + "\" \"" + file + "\"") { UseShellExecute = false, RedirectStandardError = true }))
+					{
+						Assert.Contains("PowerPoint can't open the file " + file + ".", host.StandardError.ReadToEnd());
+						host.WaitForExit();
+						Assert.Equal(1, host.ExitCode);
+					}
+			}
+			finally
+			{
+				File.Delete(notZip);
+			}
+		}
+
+		[Fact]
 		public void Design_InTheSlideMasterView_GoesOntoTheMaster()
 		{
 			string folder = MakeDesign();
