@@ -57,6 +57,8 @@ namespace TelraTor
             }
 
 
+            // The start's layer changes are handed on through BeginInvoke, which needs the window's handle.
+            CreateHandle();
             InitializeApplication();
         }
         public static string sBackImageFile = string.Empty;
