@@ -63,7 +63,8 @@ namespace ObroVikDesign.Tests
 				editor.Edit(new ADXRibbonCollectionEditor(typeof(ADXRibbonControlCollection)));
 
 				ADXRibbonGroup group = Assert.IsType<ADXRibbonGroup>(Assert.Single(tab.Controls));
-				Assert.Equal(new[] { "Effects", "" }, group.Controls.Select(c => c.Caption));
+				// The ribbon controls' designer labels a new control with its name.
+				Assert.Equal(new[] { "Effects", "adxRibbonButton1" }, group.Controls.Select(c => c.Caption));
 				Assert.IsType<ADXRibbonButton>(group.Controls[1]);
 				// A control added under a parent shows on the parent's ribbons and has the tab as its root.
 				Assert.Equal(ADXRibbons.msrPowerPointPresentation, group.Controls[1].Ribbons);

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Diagnostics;
+using System.Drawing.Design;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -18,7 +20,7 @@ namespace ObroVik.MSO
 	/// raises its lifecycle events: AddinInitialize on connection, AddinStartupComplete when the
 	/// host has started, AddinBeginShutdown and AddinFinalize when it is unloaded.
 	/// </summary>
-	[ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+	[ComVisible(true), ClassInterface(ClassInterfaceType.None), Designer("ObroVik.Design.AddinModuleDesigner, ObroVik.Design.2005", typeof(IRootDesigner))]
 	public partial class ADXAddinModule : Component, IDTExtensibility2, Office.ICustomTaskPaneConsumer
 	{
 		private static ADXAddinModule currentInstance;
@@ -83,13 +85,16 @@ namespace ObroVik.MSO
 		public string AddinName { get; set; }
 		public string Description { get; set; }
 		/// <summary>Written to the registry: 3 loads the add-in when the host starts.</summary>
+		[Editor("ObroVik.Design.ADXLoadBehaviorEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public int LoadBehavior { get; set; }
 		/// <summary>Registers under the machine's keys instead of the current user's.</summary>
 		public bool RegisterForAllUsers { get; set; }
 		/// <summary>Lets the module's ADXKeyboardShortcut components catch their keys.</summary>
 		public bool HandleShortcuts { get; set; }
 		/// <summary>The hosts the add-in registers for.</summary>
+		[Editor("ObroVik.Design.ADXSupportedAppsEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXOfficeHostApp SupportedApps { get; set; }
+		[Editor("ObroVik.Design.ADXTaskPaneCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXTaskPanesCollection TaskPanes { get; private set; }
 
 		public event ADXEvents_EventHandler AddinInitialize;

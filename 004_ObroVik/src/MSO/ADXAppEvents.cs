@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing.Design;
 using System.Windows.Forms;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
@@ -63,7 +64,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A key combination (ShortcutText such as "Ctrl+Shift+K") that raises Action while the module handles shortcuts.</summary>
-	[ToolboxItem(false), DesignTimeVisible(false)]
+	[ToolboxItem(false), DesignTimeVisible(false), Designer("ObroVik.Design.ADXShortcutsDesigner, ObroVik.Design.2005")]
 	public partial class ADXKeyboardShortcut : Component
 	{
 		private string shortcutText = string.Empty;
@@ -78,6 +79,7 @@ namespace ObroVik.MSO
 			container.Add(this);
 		}
 
+		[Editor("ObroVik.Design.ADXShortcutEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public string ShortcutText
 		{
 			get { return shortcutText; }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using Office = Microsoft.Office.Core;
 
 namespace ObroVik.MSO
@@ -12,10 +13,12 @@ namespace ObroVik.MSO
 	{
 	}
 
+	[Editor("ObroVik.Design.ADXCommandBarControlCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 	public partial class ADXCommandBarControlCollection : ADXBaseControlCollection
 	{
 	}
 
+	[Editor("ObroVik.Design.ADXCommandBarPopupControlCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 	public partial class ADXCommandBarPopupControlCollection : ADXBaseControlCollection
 	{
 	}
@@ -24,7 +27,7 @@ namespace ObroVik.MSO
 	/// A control on one of the module's command bars. Once the bar is built in the host, a changed
 	/// Caption, Visible or Enabled goes to the host's control too.
 	/// </summary>
-	[ToolboxItem(false), DesignTimeVisible(false)]
+	[ToolboxItem(false), DesignTimeVisible(false), Designer("ObroVik.Design.ADXCommandBarControlDesigner, ObroVik.Design.2005")]
 	public abstract partial class ADXCommandBarControl : Component
 	{
 		private string caption = string.Empty;
@@ -52,6 +55,7 @@ namespace ObroVik.MSO
 		}
 
 		/// <summary>Tells the control apart from others in the host.</summary>
+		[Editor("ObroVik.Design.ADXNewGuidEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public string ControlTag { get; set; }
 
 		[DefaultValue(true)]
@@ -99,6 +103,7 @@ namespace ObroVik.MSO
 		}
 	}
 
+	[Designer("ObroVik.Design.ADXCommandBarButtonDesigner, ObroVik.Design.2005")]
 	public partial class ADXCommandBarButton : ADXCommandBarControl
 	{
 		public ADXCommandBarButton() { }
@@ -137,6 +142,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A menu item that opens its own controls.</summary>
+	[Designer("ObroVik.Design.ADXCommandBarPopupDesigner, ObroVik.Design.2005")]
 	public partial class ADXCommandBarPopup : ADXCommandBarControl
 	{
 		private ADXCommandBarPopupControlCollection controls;
@@ -159,7 +165,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A toolbar the module adds to the host when the host has no ribbon.</summary>
-	[ToolboxItem(false), DesignTimeVisible(false)]
+	[ToolboxItem(false), DesignTimeVisible(false), Designer("ObroVik.Design.ADXCommandBarDesigner, ObroVik.Design.2005")]
 	public partial class ADXCommandBar : Component
 	{
 		private ADXCommandBarControlCollection controls;
@@ -179,7 +185,9 @@ namespace ObroVik.MSO
 
 		public string CommandBarName { get; set; }
 		public string CommandBarTag { get; set; }
+		[Editor("ObroVik.Design.ADXCommandBarCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXCommandBarControlCollection Controls { get { return controls; } set { controls = value; } }
+		[Editor("ObroVik.Design.ADXSupportedAppsEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXOfficeHostApp SupportedApps { get; set; }
 		[DefaultValue(true)]
 		public bool Visible { get; set; }
@@ -202,6 +210,12 @@ namespace ObroVik.MSO
 	{
 		public ADXMainMenu() { }
 		public ADXMainMenu(IContainer container) : base(container) { }
+
+		// The bar's own properties again, for the main menu's editors.
+		[Editor("ObroVik.Design.ADXMainMenuEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
+		public new string CommandBarName { get { return base.CommandBarName; } set { base.CommandBarName = value; } }
+		[Editor("ObroVik.Design.ADXMainMenuCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
+		public new ADXCommandBarControlCollection Controls { get { return base.Controls; } set { base.Controls = value; } }
 
 		/// <summary>The one host whose menu this is.</summary>
 		public ADXOfficeHostApp SupportedApp { get; set; }

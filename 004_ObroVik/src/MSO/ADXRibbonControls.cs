@@ -2,11 +2,13 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Windows.Forms;
 
 namespace ObroVik.MSO
 {
 	/// <summary>The child controls of a ribbon tab, group, menu or gallery; a change is shown by the host's ribbon.</summary>
+	[TypeConverter("ObroVik.Design.ADXRibbonControlCollectionConverter, ObroVik.Design.2005")]
 	public partial class ADXRibbonControlCollection : Collection<ADXRibbonCustomControl>
 	{
 		internal ADXRibbonControlCollection(ADXRibbonCustomControl owner)
@@ -54,7 +56,7 @@ namespace ObroVik.MSO
 	/// the module's callbacks; each read raises PropertyChanging first. A property changed after the
 	/// ribbon is loaded makes the host read the control again.
 	/// </summary>
-	[ToolboxItem(false), DesignTimeVisible(false)]
+	[ToolboxItem(false), DesignTimeVisible(false), Designer("ObroVik.Design.ADXRibbonComponentDesigner, ObroVik.Design.2005")]
 	public abstract partial class ADXRibbonCustomControl : Component
 	{
 		private string id = string.Empty;
@@ -111,7 +113,7 @@ namespace ObroVik.MSO
 		}
 
 		/// <summary>The index of the control's picture in ImageList; -1 for none.</summary>
-		[DefaultValue(-1)]
+		[DefaultValue(-1), Editor("ObroVik.Design.ADXImageIndexEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public int Image
 		{
 			get { return image; }
@@ -127,6 +129,7 @@ namespace ObroVik.MSO
 		public Color ImageTransparentColor { get; set; }
 
 		/// <summary>The host ribbons the control appears on.</summary>
+		[Editor("ObroVik.Design.ADXRibbonsEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXRibbonsConvertor, ObroVik.Design.2005")]
 		public ADXRibbons Ribbons { get; set; }
 
 		/// <summary>The collection the control was added to, or null.</summary>
@@ -176,6 +179,7 @@ namespace ObroVik.MSO
 		public ADXRibbonTab() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonTab(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
+		[Editor("ObroVik.Design.ADXRibbonCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXRibbonControlCollection Controls { get; set; }
 		internal override string ElementName { get { return "tab"; } }
 	}
@@ -244,6 +248,7 @@ namespace ObroVik.MSO
 		public ADXRibbonCustomDropDown(IContainer container) : base(container) { Items = new ADXRibbonControlCollection(this); }
 
 		/// <summary>The items, each an ADXRibbonButton with its own caption and picture.</summary>
+		[Editor("ObroVik.Design.ADXRibbonItemCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXRibbonItemCollectionConverter, ObroVik.Design.2005")]
 		public ADXRibbonControlCollection Items { get; set; }
 
 		public ADXRibbonXControlSize Size
@@ -346,6 +351,7 @@ namespace ObroVik.MSO
 		public ADXRibbonOfficeMenu() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonOfficeMenu(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
+		[Editor("ObroVik.Design.ADXRibbonCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXRibbonControlCollection Controls { get; set; }
 		internal override string ElementName { get { return "officeMenu"; } }
 	}

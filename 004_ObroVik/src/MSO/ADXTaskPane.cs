@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Drawing.Design;
 using Office = Microsoft.Office.Core;
 
 namespace ObroVik.MSO
@@ -31,8 +32,10 @@ namespace ObroVik.MSO
 			container.Add(this);
 		}
 
+		[Editor("ObroVik.Design.ADXProgIdEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public string ControlProgID { get; set; }
 		public string Title { get; set; }
+		[Editor("ObroVik.Design.ADXSupportedAppsEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXOfficeHostApp SupportedApps { get; set; }
 
 		[DefaultValue(200)]

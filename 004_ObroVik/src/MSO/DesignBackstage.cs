@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing.Design;
 
 namespace ObroVik.MSO
 {
@@ -12,6 +13,7 @@ namespace ObroVik.MSO
 		public ADXBackstageView() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXBackstageView(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
+		[Editor("ObroVik.Design.ADXRibbonBackstageCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXRibbonControlCollection Controls { get; set; }
 
 		internal override string ElementName { get { return "backstage"; } }
@@ -94,6 +96,7 @@ namespace ObroVik.MSO
 		public ADXBackstageTaskGroup() { }
 		public ADXBackstageTaskGroup(IContainer container) : base(container) { }
 
+		[Editor("ObroVik.Design.ADXBackstageAllowedTaskGroupSizesEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXBackstageAllowedTaskGroupSizesConvertor, ObroVik.Design.2005")]
 		public ADXBackstageAllowedTaskSizes AllowedTaskSizes { get; set; } = ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskAllSizes;
 
 		internal override string ElementName { get { return "taskGroup"; } }
@@ -122,6 +125,7 @@ namespace ObroVik.MSO
 		public ADXBackstageTaskFormGroup() { }
 		public ADXBackstageTaskFormGroup(IContainer container) : base(container) { }
 
+		[Editor("ObroVik.Design.ADXBackstageAllowedTaskFormGroupSizesEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXBackstageAllowedTaskFormGroupSizesConvertor, ObroVik.Design.2005")]
 		public ADXBackstageAllowedTaskSizes AllowedTaskSizes { get; set; } = ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskAllSizes;
 
 		internal override string ElementName { get { return "taskFormGroup"; } }
@@ -232,6 +236,7 @@ namespace ObroVik.MSO
 		protected ADXBackstageItemList() { Items = new ADXRibbonControlCollection(this); }
 		protected ADXBackstageItemList(IContainer container) : base(container) { Items = new ADXRibbonControlCollection(this); }
 
+		[TypeConverter("ObroVik.Design.ADXBackstageItemCollectionConverter, ObroVik.Design.2005")]
 		public ADXRibbonControlCollection Items { get; set; }
 		internal override Type[] AllowedChildren(string collectionName) { return new[] { typeof(ADXRibbonItem) }; }
 	}

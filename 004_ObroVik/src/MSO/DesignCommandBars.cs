@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Windows.Forms;
 
 namespace ObroVik.MSO
@@ -150,7 +151,7 @@ namespace ObroVik.MSO
 
 	public partial class ADXCommandBarButton
 	{
-		[DefaultValue(-1)]
+		[DefaultValue(-1), Editor("ObroVik.Design.ADXImageIndexEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public int Image { get; set; } = -1;
 		public ImageList ImageList { get; set; }
 		public ADXMsoButtonState State { get; set; }
@@ -174,18 +175,21 @@ namespace ObroVik.MSO
 		public int Style { get; set; }
 	}
 
+	[Designer("ObroVik.Design.ADXCommandBarComboBoxDesigner, ObroVik.Design.2005")]
 	public class ADXCommandBarComboBox : ADXCustomCommandBarComboBox
 	{
 		public ADXCommandBarComboBox() { }
 		public ADXCommandBarComboBox(IContainer container) : base(container) { }
 	}
 
+	[Designer("ObroVik.Design.ADXCommandBarDropDownListDesigner, ObroVik.Design.2005")]
 	public class ADXCommandBarDropDownList : ADXCustomCommandBarComboBox
 	{
 		public ADXCommandBarDropDownList() { }
 		public ADXCommandBarDropDownList(IContainer container) : base(container) { }
 	}
 
+	[Designer("ObroVik.Design.ADXCommandBarEditDesigner, ObroVik.Design.2005")]
 	public class ADXCommandBarEdit : ADXCustomCommandBarComboBox
 	{
 		public ADXCommandBarEdit() { }
@@ -193,6 +197,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A command bar control that hosts a .NET control.</summary>
+	[Designer("ObroVik.Design.ADXCommandBarAdvancedControlDesigner, ObroVik.Design.2005")]
 	public class ADXCommandBarAdvancedControl : ADXCommandBarControl
 	{
 		public ADXCommandBarAdvancedControl() { }
@@ -202,7 +207,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A built-in control of the host, found by Id on a bar, that the module handles.</summary>
-	[ToolboxItem(false), DesignTimeVisible(false)]
+	[ToolboxItem(false), DesignTimeVisible(false), Designer("ObroVik.Design.ADXBuiltInControlDesigner, ObroVik.Design.2005")]
 	public class ADXBuiltInControl : Component
 	{
 		public ADXBuiltInControl() { ControlTag = string.Empty; }
@@ -218,6 +223,12 @@ namespace ObroVik.MSO
 	{
 		public ADXContextMenu() { }
 		public ADXContextMenu(IContainer container) : base(container) { }
+
+		// The bar's own properties again, for the context menu's editors.
+		[Editor("ObroVik.Design.ADXContextMenuEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
+		public new string CommandBarName { get { return base.CommandBarName; } set { base.CommandBarName = value; } }
+		[Editor("ObroVik.Design.ADXContextMenuCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
+		public new ADXCommandBarControlCollection Controls { get { return base.Controls; } set { base.Controls = value; } }
 	}
 
 	public class ADXOlExplorerCommandBar : ADXCommandBar

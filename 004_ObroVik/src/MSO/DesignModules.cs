@@ -1,7 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Windows.Forms;
 
 namespace ObroVik.MSO
@@ -83,7 +85,7 @@ namespace ObroVik.MSO
 		public ADXAddinAdditionalModuleItem() { }
 		public ADXAddinAdditionalModuleItem(IContainer container) : base(container) { }
 
-		[DefaultValue("")]
+		[DefaultValue(""), Editor("ObroVik.Design.ADXProgIdEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string ModuleProgID { get; set; } = string.Empty;
 	}
 
@@ -99,7 +101,7 @@ namespace ObroVik.MSO
 		public ADXOlFolderPage() { }
 		public ADXOlFolderPage(IContainer container) : base(container) { }
 
-		[DefaultValue("")]
+		[DefaultValue(""), Editor("ObroVik.Design.ADXProgIdEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string PageType { get; set; } = string.Empty;
 	}
 
@@ -115,12 +117,14 @@ namespace ObroVik.MSO
 		private ADXOlFolderPages folderPages;
 
 		/// <summary>The additional modules the module loads with it.</summary>
+		[Editor("ObroVik.Design.ADXAddinAdditionalModuleCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXAddinAdditionalModuleItems Modules
 		{
 			get { return modules ?? (modules = new ADXAddinAdditionalModuleItems(this)); }
 			set { modules = value; }
 		}
 
+		[Editor("ObroVik.Design.ADXOlFolderPageCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXOlFolderPages FolderPages
 		{
 			get { return folderPages ?? (folderPages = new ADXOlFolderPages(this)); }
@@ -132,6 +136,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A module of another assembly that the add-in module loads with it.</summary>
+	[Designer("ObroVik.Design.AddinContainerDesigner, ObroVik.Design.2005", typeof(IRootDesigner))]
 	public class ADXAddinAdditionalModule : Component
 	{
 		public ADXAddinAdditionalModule() { }
@@ -160,7 +165,7 @@ namespace ObroVik.MSO
 		[DefaultValue("")]
 		public string FolderName { get; set; } = string.Empty;
 		public ADXOLSolutionFolderType FolderType { get; set; } = ADXOLSolutionFolderType.olFolderInbox;
-		[DefaultValue(-1)]
+		[DefaultValue(-1), Editor("ObroVik.Design.ADXImageIndexEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public int Image { get; set; } = -1;
 		public ImageList ImageList { get; set; }
 		public Color ImageTransparentColor { get; set; }
@@ -172,6 +177,7 @@ namespace ObroVik.MSO
 		}
 	}
 
+	[Editor("ObroVik.Design.ADXOLSolutionFoldersEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXOLSolutionFoldersConverter, ObroVik.Design.2005")]
 	public class ADXOLSolutionFolders : ADXOwnedCollection<object, ADXOLSolutionFolder>
 	{
 		public ADXOLSolutionFolders() { }
@@ -188,6 +194,7 @@ namespace ObroVik.MSO
 		public ADXOLSolutionModule() { }
 		public ADXOLSolutionModule(IContainer container) { container.Add(this); }
 
+		[TypeConverter("ObroVik.Design.ADXOLSolutionsModuleFolderCollectionConverter, ObroVik.Design.2005")]
 		public ADXOLSolutionFolders Folders
 		{
 			get { return folders ?? (folders = new ADXOLSolutionFolders(this)); }
@@ -198,18 +205,19 @@ namespace ObroVik.MSO
 
 	#region Document modules
 	/// <summary>A module bound to one Word document.</summary>
+	[Designer("ObroVik.Design.MSFormsWordDesigner, ObroVik.Design.2005", typeof(IRootDesigner))]
 	public class ADXWordDocumentModule : Component
 	{
 		public ADXWordDocumentModule() { }
 		public ADXWordDocumentModule(IContainer container) { container.Add(this); }
 
 		/// <summary>The path of the document.</summary>
-		[DefaultValue("")]
+		[DefaultValue(""), Editor("ObroVik.Design.ADXWordDocumentNameEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string Document { get; set; } = string.Empty;
 		/// <summary>The custom document property that tells the module's documents apart.</summary>
-		[DefaultValue("")]
+		[DefaultValue(""), Editor("ObroVik.Design.ADXDocumentPropertiesEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string PropertyId { get; set; } = string.Empty;
-		[DefaultValue("")]
+		[DefaultValue(""), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string PropertyValue { get; set; } = string.Empty;
 
 		/// <summary>The document's file name.</summary>
@@ -226,12 +234,16 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A module bound to one worksheet of a workbook.</summary>
+	[Designer("ObroVik.Design.MSFormsExcelDesigner, ObroVik.Design.2005", typeof(IRootDesigner))]
 	public class ADXExcelSheetModule : ADXWordDocumentModule
 	{
 		public ADXExcelSheetModule() { }
 		public ADXExcelSheetModule(IContainer container) : base(container) { }
 
-		[DefaultValue("")]
+		/// <summary>The path of the workbook: the document's property again, for the workbook's editor.</summary>
+		[DefaultValue(""), Editor("ObroVik.Design.ADXExcelWorkbookNameEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
+		public new string Document { get { return base.Document; } set { base.Document = value; } }
+		[DefaultValue(""), Editor("ObroVik.Design.ADXExcelWorksheetNameEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string Worksheet { get; set; } = string.Empty;
 	}
 
@@ -242,12 +254,13 @@ namespace ObroVik.MSO
 	#endregion
 
 	#region XLL modules
+	[Designer("ObroVik.Design.ADXExcelParameterDesigner, ObroVik.Design.2005")]
 	public class ADXExcelParameterDescriptor : ADXOwnedComponent<ADXExcelFunctionDescriptor, ADXExcelParameterDescriptor>
 	{
 		public ADXExcelParameterDescriptor() { }
 		public ADXExcelParameterDescriptor(IContainer container) : base(container) { }
 
-		[DefaultValue("")]
+		[DefaultValue(""), Editor("ObroVik.Design.ADXExcelParameterDescriptorEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string ParameterName { get; set; } = string.Empty;
 	}
 
@@ -259,6 +272,7 @@ namespace ObroVik.MSO
 		public ADXExcelParameterDescriptors Copy() { return CopyTo(new ADXExcelParameterDescriptors()); }
 	}
 
+	[Designer("ObroVik.Design.ADXExcelFunctionDesigner, ObroVik.Design.2005")]
 	public class ADXExcelFunctionDescriptor : ADXOwnedComponent<ADXExcelFunctionCategory, ADXExcelFunctionDescriptor>
 	{
 		private ADXExcelParameterDescriptors parameters;
@@ -266,9 +280,10 @@ namespace ObroVik.MSO
 		public ADXExcelFunctionDescriptor() { }
 		public ADXExcelFunctionDescriptor(IContainer container) : base(container) { }
 
-		[DefaultValue("")]
+		[DefaultValue(""), Editor("ObroVik.Design.ADXExcelFunctionDescriptorEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXForCheckingPurposesConverter, ObroVik.Design.2005")]
 		public string FunctionName { get; set; } = string.Empty;
 
+		[TypeConverter("ObroVik.Design.ADXExcelParameterCollectionConverter, ObroVik.Design.2005")]
 		public ADXExcelParameterDescriptors ParameterDescriptors
 		{
 			get { return parameters ?? (parameters = new ADXExcelParameterDescriptors(this)); }
@@ -285,6 +300,7 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A category of Excel's function wizard holding the module's functions.</summary>
+	[Designer("ObroVik.Design.ADXExcelFunctionCategoryDesigner, ObroVik.Design.2005")]
 	public class ADXExcelFunctionCategory : Component
 	{
 		private ADXExcelFunctionDescriptors functions;
@@ -295,6 +311,7 @@ namespace ObroVik.MSO
 		[DefaultValue("")]
 		public string CategoryName { get; set; } = string.Empty;
 
+		[TypeConverter("ObroVik.Design.ADXExcelFunctionCollectionConverter, ObroVik.Design.2005")]
 		public ADXExcelFunctionDescriptors FunctionDescriptors
 		{
 			get { return functions ?? (functions = new ADXExcelFunctionDescriptors(this)); }
@@ -303,12 +320,14 @@ namespace ObroVik.MSO
 	}
 
 	/// <summary>A module of Excel's XLL add-ins.</summary>
+	[Designer("ObroVik.Design.XLLModuleDesigner, ObroVik.Design.2005", typeof(IRootDesigner))]
 	public class ADXXLLModule : Component
 	{
 		public ADXXLLModule() { }
 		public ADXXLLModule(IContainer container) { container.Add(this); }
 	}
 
+	[Designer("ObroVik.Design.XLLContainerDesigner, ObroVik.Design.2005", typeof(IRootDesigner))]
 	public class ADXXLLAdditionalModule : Component
 	{
 		public ADXXLLAdditionalModule() { }
@@ -318,6 +337,7 @@ namespace ObroVik.MSO
 
 	#region MS Forms controls
 	/// <summary>An MS Forms control on a document, created by its ProgID.</summary>
+	[Designer("ObroVik.Design.ADXMSFormsControlDesigner, ObroVik.Design.2005")]
 	public class ADXMSFormsControl : Component
 	{
 		private readonly string progId;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -265,6 +266,7 @@ namespace ObroVik.MSO
 		public ADXRibbonComboBox() { Items = new ADXRibbonControlCollection(this); }
 		public ADXRibbonComboBox(IContainer container) : base(container) { Items = new ADXRibbonControlCollection(this); }
 
+		[Editor("ObroVik.Design.ADXRibbonItemCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor)), TypeConverter("ObroVik.Design.ADXRibbonItemCollectionConverter, ObroVik.Design.2005")]
 		public ADXRibbonControlCollection Items { get; set; }
 		[DefaultValue(true)]
 		public bool ShowItemCaption { get; set; } = true;
@@ -328,6 +330,7 @@ namespace ObroVik.MSO
 		public ADXRibbonContextMenu() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonContextMenu(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
+		[Editor("ObroVik.Design.ADXRibbonCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXRibbonControlCollection Controls { get; set; }
 
 		internal override string ElementName { get { return "contextMenu"; } }
@@ -340,6 +343,7 @@ namespace ObroVik.MSO
 		public ADXRibbonQuickAccessToolbar() { Controls = new ADXRibbonControlCollection(this); }
 		public ADXRibbonQuickAccessToolbar(IContainer container) : base(container) { Controls = new ADXRibbonControlCollection(this); }
 
+		[Editor("ObroVik.Design.ADXRibbonCollectionEditor, ObroVik.Design.2005", typeof(UITypeEditor))]
 		public ADXRibbonControlCollection Controls { get; set; }
 
 		internal override string ElementName { get { return "qat"; } }
