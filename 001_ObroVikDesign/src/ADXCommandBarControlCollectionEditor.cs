@@ -15,14 +15,10 @@ namespace ObroVik.Design
         System.ComponentModel.Design.CollectionEditor
     {
         /// <summary>
-        /// Item types offered by the Add button's drop-down, filled once per editor instance in the
-        /// constructor.
+        /// Item types offered by the Add button's drop-down, set by the field initializer: Mono's
+        /// CollectionEditor asks CreateNewItemTypes from its constructor, before this one's body runs.
         /// </summary>
-        private System.Type[] types;
-        public ADXCommandBarControlCollectionEditor(Type type)
-            : base(type)
-        {
-            types = new Type[] {
+        private System.Type[] types = new Type[] {
                 typeof(ADXCommandBarButton),
                 typeof(ADXCommandBarComboBox),                
                 typeof(ADXCommandBarEdit),  
@@ -31,6 +27,9 @@ namespace ObroVik.Design
                 typeof(ADXCommandBarControl),
                 typeof(ADXCommandBarAdvancedControl)
             };
+        public ADXCommandBarControlCollectionEditor(Type type)
+            : base(type)
+        {
         }
 
         /// <summary>

@@ -16,9 +16,16 @@ namespace ObroVik.Design
     {
         /// <summary>
         /// Popups may hold only these item types, a narrower list than the top-level command bar
-        /// editor.
+        /// editor. Set by the field initializer: Mono's CollectionEditor asks CreateNewItemTypes from
+        /// its constructor, before this one's body runs.
         /// </summary>
-        private System.Type[] types;
+        private System.Type[] types = new Type[] {
+                typeof(ADXCommandBarButton),
+                typeof(ADXCommandBarComboBox),
+                typeof(ADXCommandBarEdit),
+                typeof(ADXCommandBarPopup),
+                typeof(ADXCommandBarControl)
+            };
         /// <summary>
         /// Kept so EditValue can tell whether this instance's form is already open.
         /// </summary>
@@ -29,13 +36,6 @@ namespace ObroVik.Design
             : base(type)
         {
             this.collectionType = type;
-            this.types = new Type[] {
-                typeof(ADXCommandBarButton),
-                typeof(ADXCommandBarComboBox),
-                typeof(ADXCommandBarEdit),
-                typeof(ADXCommandBarPopup),
-                typeof(ADXCommandBarControl)
-            };
         }
 
         protected override System.Type[] CreateNewItemTypes()

@@ -19,9 +19,10 @@ namespace ObroVik.Design
 		private static extern int PostMessage(IntPtr hWnd, int wMsg, IntPtr wParam, IntPtr lParam);
 		private bool dirty, applyClicked;
 		/// <summary>
-		/// The only type offered by the Add button.
+		/// The only type offered by the Add button; set by the field initializer, as Mono's
+		/// CollectionEditor asks CreateNewItemTypes from its constructor.
 		/// </summary>
-		private Type[] types;
+		private Type[] types = new Type[]{typeof(MSO.ADXRibbonItem)};
 		private IDesignerHost host;
 		/// <summary>
 		/// Points at the editor whose form is currently shown; it is set on Shown and cleared on
@@ -33,7 +34,6 @@ namespace ObroVik.Design
 
 		public ADXRibbonItemCollectionEditor(Type type) : base(type)
 		{
-			this.types = new Type[]{typeof(MSO.ADXRibbonItem)};
 		}
 
 		protected override Type[] CreateNewItemTypes()
@@ -117,11 +117,12 @@ namespace ObroVik.Design
 
         /// <summary>
         /// Closing the form in any way, such as with the caption button, is routed through the OK
-        /// button, so the base class applies edits the same way it does on OK.
+        /// button, so the base class applies edits the same way it does on OK. Mono's form names no
+        /// okCancelTableLayoutPanel, so there the OK button is not found and the form closes as it is.
         /// </summary>
         private void form_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (!this.applyClicked)
+            if (!this.applyClicked && okButton != null)
             {
                 okButton.PerformClick();
             }
