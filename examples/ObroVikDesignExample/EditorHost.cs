@@ -29,6 +29,12 @@ namespace ObroVikDesignExample
 		/// <summary>Runs with the editor's form once it is shown.</summary>
 		public Action<Form> OnShown { get; set; }
 
+		/// <summary>Opens the editor the property's attributes name, as the property grid does.</summary>
+		public object Edit()
+		{
+			return Edit((UITypeEditor)property.GetEditor(typeof(UITypeEditor)));
+		}
+
 		/// <summary>
 		/// Opens editor on the property; a changed value is set back through the property. The
 		/// editors look their preview server up by ProgID; Mono can't (it throws where Windows

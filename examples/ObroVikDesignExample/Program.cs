@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
+using System.Drawing.Design;
 using System.IO;
 using System.Windows.Forms;
 using ObroVik.Design;
@@ -12,8 +13,10 @@ namespace ObroVikDesignExample
 	/// <summary>
 	/// Plays Visual Studio's part for the add-in designers: a design surface holding an add-in
 	/// module with a command bar, a ribbon tab and a context menu, whose controls are edited
-	/// through the designers' collection editors. Each editor form is driven as a user would
-	/// (tool bar, tree, property grid, OK) and photographed; the controls it leaves are printed.
+	/// through the designers' collection editors. The surface gives each component the designer,
+	/// and each property the editor, that the component's attributes name. Each editor form is
+	/// driven as a user would (tool bar, tree, property grid, OK) and photographed; the controls
+	/// it leaves are printed.
 	/// Usage: ObroVikDesignExample.exe [folder for the screenshots]
 	/// </summary>
 	internal static class Program
@@ -29,6 +32,7 @@ namespace ObroVikDesignExample
 			AppDomain.CurrentDomain.ResourceResolve += (sender, e) =>
 				e.Name == "System.ComponentModel.Design.CollectionEditor.resources" ? typeof(Program).Assembly : null;
 
+			// The module's own root designer (AddinModuleDesigner) can't be made under Mono: the host gives it a plain one.
 			TypeDescriptor.AddAttributes(typeof(ADXAddinModule), new DesignerAttribute(typeof(HostRootDesigner), typeof(IRootDesigner)));
 			DesignSurface surface = new DesignSurface();
 			((IServiceContainer)surface.GetService(typeof(IServiceContainer))).AddService(typeof(INameCreationService), new NameCreator());
@@ -41,6 +45,9 @@ namespace ObroVikDesignExample
 			tab.Caption = "Studio";
 			ADXContextMenu menu = (ADXContextMenu)host.CreateComponent(typeof(ADXContextMenu), "adxContextMenu1");
 			menu.CommandBarName = "Cell";
+			foreach (IComponent c in new IComponent[] { bar, tab, menu })
+				Console.WriteLine(c.Site.Name + ": designer " + host.GetDesigner(c).GetType().Name + ", Controls editor "
+					+ TypeDescriptor.GetProperties(c)["Controls"].GetEditor(typeof(UITypeEditor)).GetType().Name);
 
 			EditorHost barEditor = new EditorHost(surface, bar, "Controls");
 			barEditor.OnShown = form =>
@@ -59,7 +66,7 @@ namespace ObroVikDesignExample
 				FormDriver.Screenshot(form, Path.Combine(shots, "commandbar-editor.png"));
 				FormDriver.Ok(form);
 			};
-			barEditor.Edit(new ADXCommandBarCollectionEditor(typeof(ADXCommandBarControlCollection)));
+			barEditor.Edit();
 			Print("Command bar " + bar.CommandBarName, bar.Controls);
 
 			EditorHost tabEditor = new EditorHost(surface, tab, "Controls");
@@ -79,7 +86,7 @@ namespace ObroVikDesignExample
 				FormDriver.Screenshot(form, Path.Combine(shots, "ribbon-editor.png"));
 				FormDriver.Ok(form);
 			};
-			tabEditor.Edit(new ADXRibbonCollectionEditor(typeof(ADXRibbonControlCollection)));
+			tabEditor.Edit();
 			PrintRibbon(tab, "");
 
 			EditorHost menuEditor = new EditorHost(surface, menu, "Controls");
@@ -95,7 +102,7 @@ namespace ObroVikDesignExample
 				FormDriver.Screenshot(form, Path.Combine(shots, "contextmenu-editor.png"));
 				FormDriver.Ok(form);
 			};
-			menuEditor.Edit(new ADXContextMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
+			menuEditor.Edit();
 			Print("Context menu " + menu.CommandBarName, menu.Controls);
 
 			// The module's designer view: the surface of "add" commands over the component view,
