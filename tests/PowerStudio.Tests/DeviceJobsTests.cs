@@ -45,7 +45,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			FileJobsTests.OpenImage(f, f.MakeImage("preview.png", 300, 200));
 			PrintPreviewDialog preview = null;
-			List<Form> windows = f.Job(() => f.Call("OnPrintPreviewClick", null, EventArgs.Empty), StudioFixture.Answer<PrintPreviewDialog>(d =>
+			List<Form> windows = f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<ToolStripMenuItem>(Viewers, "printPreviewMenuItem")), StudioFixture.Answer<PrintPreviewDialog>(d =>
 			{
 				preview = d;
 				f.Shot("print-preview-picture");
@@ -63,7 +63,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			RasterImageList list = Viewers.rstrImgListBackground;
 			int before = list.Items.Count;
-			f.Job(() => f.Call("OnLibraryTabClick2", null, EventArgs.Empty));
+			f.Job(() => f.Click("ProgressButtonFive"));
 			f.Shot("scan");
 
 			Assert.True(f.Field<DevComponents.DotNetBar.RibbonTabItem>("rbnTabLibrary").Checked);

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace TelraTor.PowerStudioTests
 {
-	/// <summary>Undo and redo, zoom and view, resize, crop, flip, rotate and the clipboard, each through the
-	/// studio's own handlers on an image opened in the slide designer.</summary>
+	/// <summary>Undo and redo, zoom and view, resize, crop, flip, rotate and the clipboard, each by its control of the
+	/// studio on an image opened in the slide designer.</summary>
 	[Collection("Studio")]
 	public class EditJobsTests
 	{
@@ -53,11 +53,11 @@ namespace TelraTor.PowerStudioTests
 		public void FlipAndRotate_TurnThePictureInEveryViewer()
 		{
 			Open(200, 120);
-			f.Job(() => f.Call("OnFlipHorizontalClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("AdjustButtonFive"));
 			Assert.Equal(Color.Lime.ToArgb(), Original(10, 10).ToArgb());
-			f.Job(() => f.Call("OnFlipVerticalClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("AdjustButtonSix"));
 			Assert.Equal(Color.Yellow.ToArgb(), Original(10, 10).ToArgb());
-			f.Job(() => f.Call("OnRotateRightClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("RotateButton"));
 			f.Shot("flip-rotate");
 
 			f.AssertNoErrors(Histogram);
@@ -72,7 +72,7 @@ namespace TelraTor.PowerStudioTests
 		public void UndoAndRedo_OfThePicture_StepBackAndForthThroughItsChanges()
 		{
 			Open(200, 120);
-			f.Job(() => f.Call("OnFlipHorizontalClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("AdjustButtonFive"));
 			Assert.True(f.Field<DevComponents.DotNetBar.ButtonItem>("SlideButtonOne").Enabled);
 
 			f.Job(() => f.Click("SlideButtonOne"));
@@ -92,7 +92,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			MultiLayerViewer layers = Viewers.MultiLayerbmpViewer;
 			f.Job(() => f.Click("rbnTabImage"));
-			f.Job(() => f.Call("OnRibbonTabChecked", null, EventArgs.Empty), StudioFixture.MessageAnswer(DialogResult.No));
+			f.Job(() => f.Click("NewButton"), StudioFixture.MessageAnswer(DialogResult.No));
 			f.Job(() => f.Click("ImageButtonEleven"));
 			f.Job(() => StudioFixture.Drag(layers, new Point(60, 60), new Point(160, 120)));
 			f.Shot("layer-drawn");
@@ -120,11 +120,11 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(1.5f, Viewers.bmpViewerOriginal.Zoom);
 			Assert.Equal(1.5, Viewers.rstrOriginalViewer.ScaleFactor);
 
-			f.Job(() => f.Call("OnActualSizeClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("btnZoomOut"));
 			Assert.Equal(RasterPaintSizeMode.Normal, Viewers.rstrOriginalViewer.SizeMode);
-			f.Job(() => f.Call("OnFitPageClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("btnZoomCalculate"));
 			Assert.Equal(RasterPaintSizeMode.Fit, Viewers.rstrOriginalViewer.SizeMode);
-			f.Job(() => f.Call("OnFitViewerClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("ViewButtonEighteen"));
 			f.AssertNoErrors(Histogram);
 			Assert.Equal(RasterPaintSizeMode.Stretch, Viewers.rstrOriginalViewer.SizeMode);
 			Assert.Equal(Aurigma.GraphicsMill.WinControls.ZoomMode.BestFit, Viewers.bmpViewerOriginal.ZoomMode);
@@ -134,7 +134,7 @@ namespace TelraTor.PowerStudioTests
 		public void Resize_SetsThePictureToTheSizeTypedInTheDialog()
 		{
 			Open(200, 120);
-			var windows = f.Job(() => f.Call("OnResizeClick", null, EventArgs.Empty), StudioFixture.Answer<ResizeImageDialog>(d =>
+			var windows = f.Job(() => f.Click("AdjustButtonThree"), StudioFixture.Answer<ResizeImageDialog>(d =>
 			{
 				Assert.Equal(200, d.intgImgWidth.Value);
 				d.intgImgWidth.Value = 100;
@@ -153,7 +153,7 @@ namespace TelraTor.PowerStudioTests
 		public void Crop_ToTheDrawnRectangle_KeepsOnlyThatPart()
 		{
 			Open(200, 120);
-			f.Job(() => f.Call("StartCropMode", null, EventArgs.Empty));
+			f.Job(() => f.Click("AdjustButtonFour"));
 			RasterImageViewer viewer = Viewers.rstrOriginalViewer;
 			Size client = f.Ui(() => viewer.ClientSize);
 			f.Job(() => StudioFixture.Drag(viewer, new Point(client.Width / 2 + 2, 2), new Point(client.Width - 2, client.Height / 2 - 2)));
@@ -195,7 +195,7 @@ namespace TelraTor.PowerStudioTests
 		public void Clipboard_Copy_TakesThePictureAndLeavesTheCanvasWhite()
 		{
 			Open(80, 60);
-			f.Job(() => f.Call("OnEditClicked", null, EventArgs.Empty));
+			f.Job(() => f.Click("CopyButton"));
 			f.AssertNoErrors(Histogram);
 			Assert.Equal(Color.White.ToArgb(), Raster(Viewers.rstrOriginalViewer.Image, 10, 10).ToArgb());
 			Assert.Equal(Color.White.ToArgb(), Original(10, 10).ToArgb());

@@ -509,7 +509,7 @@ namespace TelraTor.PowerStudioTests
 			foreach (Keys key in new[] { Keys.Escape, Keys.Return })
 			{
 				Open(Quarters("resize-dialog.png"));
-				f.Job(() => f.Call("OnResizeClick", null, EventArgs.Empty), StudioFixture.Answer<ResizeImageDialog>(d =>
+				f.Job(() => f.Click("AdjustButtonThree"), StudioFixture.Answer<ResizeImageDialog>(d =>
 				{
 					d.intgImgWidth.Value = 150;
 					d.intgImgHeight.Value = 120;

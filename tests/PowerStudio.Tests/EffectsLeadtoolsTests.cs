@@ -69,7 +69,7 @@ namespace TelraTor.PowerStudioTests
 				Assert.True(cell.Average(c => c.R) > 2 * cell.Average(c => c.G), "tinted to the cell's colour");
 			});
 			// Ripple has no ribbon item: its handler opens it.
-			Check(() => f.Call("ApplyRippleEffect", null, EventArgs.Empty), "btnApply", Grid, p => Set(p, "sldNumber1", 8), a => AlongRadius(a, new Point(128, 80)), "ApplyRippleEffect");
+			Check(() => f.Click("SizeButtonForty"), "btnApply", Grid, p => Set(p, "sldNumber1", 8), a => AlongRadius(a, new Point(128, 80)), "ApplyRippleEffect");
 		}
 
 		[Fact]

@@ -18,7 +18,7 @@ namespace TelraTor.PowerStudioTests
 {
 	/// <summary>
 	/// Export to the slides, screen capture, the design library with its S3 downloads and content sync, and the
-	/// preferences, tips, about, help and exit of the studio, each through the studio's own handlers.
+	/// preferences, tips, about, help and exit of the studio, each by its control where it has one.
 	/// </summary>
 	[Collection("Studio")]
 	public sealed class ExportCaptureLibraryTests : IDisposable, IClassFixture<S3StandIn>
@@ -125,7 +125,7 @@ namespace TelraTor.PowerStudioTests
 			try
 			{
 				// Slide background: with no slide selected the last slide stops following the master and takes the picture.
-				f.Job(() => Handler("SaveClick"));
+				f.Job(() => f.Click("slideDesignerButton"));
 				f.Shot("export-slide-background");
 				f.AssertNoErrors();
 				Slide last = Presentation.Slides[Presentation.Slides.Count];
@@ -148,7 +148,7 @@ namespace TelraTor.PowerStudioTests
 					return 0;
 				});
 				int before = Presentation.Slides[1].Shapes.Count;
-				f.Job(() => Handler("ApplyClick"));
+				f.Job(() => f.Click("SlideButtonThree"));
 				f.AssertNoErrors();
 				Assert.Equal(before + 1, Presentation.Slides[1].Shapes.Count);
 				Shape picture = Presentation.Slides[1].Shapes[before + 1];
@@ -162,18 +162,18 @@ namespace TelraTor.PowerStudioTests
 				f.SetField("tabname", "Orginalimg");
 				f.Job(() => f.Call("UpdateImageInfo"));
 				f.Ui(() => powerQuality.Checked = true);
-				f.Job(() => Handler("ApplyBackgroundClick"));
+				f.Job(() => f.Click("SlideButtonFour"));
 				f.AssertNoErrors();
 				Assert.Equal(image, Presentation.SlideMaster.Background.Fill.PictureFile);
 				Assert.All(Presentation.Slides.Cast<Slide>(), s => Assert.Equal(MsoTriState.msoTrue, s.FollowMasterBackground));
 
 				// In the handout master view it is the handout master, and in the notes master view a picture on the notes master.
 				window.ViewType = PpViewType.ppViewHandoutMaster;
-				f.Job(() => Handler("ApplyBackgroundClick"));
+				f.Job(() => f.Click("SlideButtonFour"));
 				Assert.Equal(image, Presentation.HandoutMaster.Background.Fill.PictureFile);
 				window.ViewType = PpViewType.ppViewNotesMaster;
 				f.Ui(() => dotToDot.Checked = true);
-				f.Job(() => Handler("ApplyBackgroundClick"));
+				f.Job(() => f.Click("SlideButtonFour"));
 				f.AssertNoErrors();
 				Shape onNotes = Presentation.NotesMaster.Shapes.Cast<Shape>().Last();
 				Assert.Equal(image, onNotes.PictureFile);
@@ -283,7 +283,7 @@ namespace TelraTor.PowerStudioTests
 			try
 			{
 				// The options dialog sets the hotkey: it is kept and named to the user.
-				f.Job(() => Handler("OnCaptureOptionsClick"), HotkeyAnswer(Keys.F9));
+				f.Job(() => f.Click("ProgressButtonOne"), HotkeyAnswer(Keys.F9));
 				// (The file that keeps the hotkey is named by a hidden string: it can't be written.)
 				f.AssertNoErrors("OnCaptureOptionsClick");
 				Assert.Equal(Keys.F9, Support.CaptureHost.CaptureOptions.Hotkey);
@@ -304,7 +304,7 @@ namespace TelraTor.PowerStudioTests
 				Assert.False(Support.CaptureHost.CaptureEngine.IsCaptureActive);
 
 				// The area options dialog sets the shape an area capture draws.
-				f.Job(() => Handler("OnAreaOptionsClick"), w =>
+				f.Job(() => f.Click("ProgressButtonTwo"), w =>
 				{
 					if (w.Name != "CaptureAreaOptions")
 						return false;
@@ -318,7 +318,7 @@ namespace TelraTor.PowerStudioTests
 			}
 			finally
 			{
-				f.Job(() => Handler("OnCaptureOptionsClick"), HotkeyAnswer(Keys.Delete));
+				f.Job(() => f.Click("ProgressButtonOne"), HotkeyAnswer(Keys.Delete));
 				Support.CaptureHost.AreaOptions = area;
 			}
 		}
@@ -400,7 +400,7 @@ namespace TelraTor.PowerStudioTests
 
 			// Apply template: the presentation takes the template (found through its picture of the same name).
 			Select(list, list.Items.Cast<RasterImageListItem>().ToList().FindIndex(i => i.Tag.ToString().EndsWith(".pot")));
-			f.Job(() => Handler("OnUpdateSlidePreviewClick"));
+			f.Job(() => f.Click("PopupMenuItemThree"));
 			f.AssertNoErrors();
 			Assert.Equal(folder + "Corporate.png", Native(Presentation.TemplateName));
 		}
@@ -440,7 +440,7 @@ namespace TelraTor.PowerStudioTests
 			// Transparency: the picture made see-through in its dialog goes onto a layer of its own, named after the image
 			// object tool, stretched over the workspace.
 			Aurigma.GraphicsMill.WinControls.MultiLayerViewer layers = Viewers.MultiLayerbmpViewer;
-			f.Job(() => Handler("OnImageTransparencyClicked"), StudioFixture.Answer<BuilderImageTransparency>(d =>
+			f.Job(() => f.Click("PopupMenuItemTwo"), StudioFixture.Answer<BuilderImageTransparency>(d =>
 			{
 				Private<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
 				f.Shot("library-transparency-dialog");
@@ -467,7 +467,7 @@ namespace TelraTor.PowerStudioTests
 			int buttons = gallery.SubItems.Count;
 
 			// Favourite: two numbered copies in the favourites cache and a gallery button showing the design.
-			f.Job(() => Handler("OnAddFavouriteClicked"));
+			f.Job(() => f.Click("PopupMenuItemOne"));
 			try
 			{
 				f.AssertNoErrors(QuickToolbar, ThreeDPaneMouse);
@@ -575,7 +575,7 @@ namespace TelraTor.PowerStudioTests
 				PutObject(bucket, "actionstudio", "Project Templates/Business/Blue/pngcover.png", f.MakeImage("cover.png", 50, 40));
 				ListBox backgroundFolders = f.Field<ListBox>("ListBoxOne"), templateFolders = f.Field<ListBox>("ListBoxTwo");
 
-				List<Form> windows = f.Job(() => Handler("OnShowSplashClick"), w => w is SplashScreen && f.Shot("content-sync") != null);
+				List<Form> windows = f.Job(() => f.Click("libraryItemOne"), w => w is SplashScreen && f.Shot("content-sync") != null);
 				f.AssertNoErrors();
 
 				Assert.IsType<SplashScreen>(Assert.Single(windows));
@@ -624,7 +624,7 @@ namespace TelraTor.PowerStudioTests
 			bool debug = (bool)StudioFixture.State("IsDebugMode");
 			try
 			{
-				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				f.Job(() => f.Click("ViewButtonSeventeen"), StudioFixture.Answer<frmPreference>(d =>
 				{
 					f.Shot("preferences");
 					d.cmbColorScheme.SelectedItem = "SteelBlue";
@@ -650,7 +650,7 @@ namespace TelraTor.PowerStudioTests
 				Assert.Equal(new[] { designer, builder, threeD }, new[] { f.Field<string>("currentPage"), f.Field<string>("imageDirectory"), f.Field<string>("text3dDirectory") });
 
 				// With the settings file there, the saved log choice turns the debug log on (and off again).
-				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				f.Job(() => f.Click("ViewButtonSeventeen"), StudioFixture.Answer<frmPreference>(d =>
 				{
 					d.txtDesignerLocation.Text = designer;
 					d.txtBuilderLocation.Text = builder;
@@ -659,7 +659,7 @@ namespace TelraTor.PowerStudioTests
 					Private<ButtonX>(d, "btnOK").PerformClick();
 				}));
 				Assert.True((bool)StudioFixture.State("IsDebugMode"));
-				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				f.Job(() => f.Click("ViewButtonSeventeen"), StudioFixture.Answer<frmPreference>(d =>
 				{
 					d.txtDesignerLocation.Text = designer;
 					d.txtBuilderLocation.Text = builder;
@@ -673,7 +673,7 @@ namespace TelraTor.PowerStudioTests
 				byte[] before = File.ReadAllBytes(settings);
 				bool stayedOpen = false, tooltips = f.Field<SuperTooltip>("ToolTooltip").Enabled;
 				List<string> said = new List<string>();
-				f.Job(() => Handler("OnPreferencesClicked"), StudioFixture.Answer<frmPreference>(d =>
+				f.Job(() => f.Click("ViewButtonSeventeen"), StudioFixture.Answer<frmPreference>(d =>
 				{
 					d.txtDesignerLocation.Text = Path.Combine(f.Work, "missing");
 					d.txtBuilderLocation.Text = builder;
@@ -702,7 +702,7 @@ namespace TelraTor.PowerStudioTests
 				File.Delete(tips);
 			List<string> shown = new List<string>();
 			bool showAtStart = true;
-			f.Job(() => Handler("OnShowTipsClick"), StudioFixture.Answer<frmTips>(d =>
+			f.Job(() => f.Click("ViewButtonFifteen"), StudioFixture.Answer<frmTips>(d =>
 			{
 				f.Shot("tips");
 				RichTextBox text = Private<RichTextBox>(d, "rtbTips");
@@ -729,7 +729,7 @@ namespace TelraTor.PowerStudioTests
 			// The show-at-start choice is kept, stored inverted.
 			Assert.Equal(showAtStart.ToString(), Ini(tips, "Open", "Minutes"));
 			bool again = false;
-			f.Job(() => Handler("OnShowTipsClick"), StudioFixture.Answer<frmTips>(d => again = Private<CheckBox>(d, "chkShowTips").Checked));
+			f.Job(() => f.Click("ViewButtonFifteen"), StudioFixture.Answer<frmTips>(d => again = Private<CheckBox>(d, "chkShowTips").Checked));
 			Assert.Equal(!showAtStart, again);
 		}
 
@@ -796,12 +796,12 @@ namespace TelraTor.PowerStudioTests
 			try
 			{
 				// Cancel leaves everything as it was.
-				f.Job(() => Handler("OnAboutClick"), AboutAnswer(DialogResult.Cancel));
+				f.Job(() => f.Click("ViewButtonSixteen"), AboutAnswer(DialogResult.Cancel));
 				Assert.Equal(studioShown, studio.Visible);
 
 				// OK closes the studio (here its closing is cancelled at the first question) and the ribbon keeps only
 				// the buy-now group of the add-in's own.
-				Unprocessed(() => f.Job(() => Handler("OnAboutClick"),
+				Unprocessed(() => f.Job(() => f.Click("ViewButtonSixteen"),
 					AboutAnswer(DialogResult.OK),
 					StudioFixture.MessageAnswer(DialogResult.Cancel, asked)));
 				f.AssertNoErrors();

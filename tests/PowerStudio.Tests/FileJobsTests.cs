@@ -57,7 +57,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			string image = f.MakeImage("new.bmp", 64, 48);
 			f.Job(() => f.Click("rbnTabSlideDesigner"));
-			var windows = f.Job(() => f.Call("OnRibbonTabChecked", null, EventArgs.Empty),
+			var windows = f.Job(() => f.Click("NewButton"),
 				StudioFixture.Answer<NewImage>(d =>
 				{
 					d.Controls.OfType<RadioButton>().Last().Checked = true;

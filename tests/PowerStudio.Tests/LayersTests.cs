@@ -435,9 +435,9 @@ namespace TelraTor.PowerStudioTests
 		{
 			string image = f.MakeImage("layer-picture.png", 200, 120);
 			Job(() => f.Click("rbnTabSlideDesigner"));
-			Job(() => f.Call("ConfirmAndOpenFile", null, EventArgs.Empty), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
+			Job(() => f.Click("OpenButton"), StudioFixture.FileAnswer(image), StudioFixture.MessageAnswer(DialogResult.No));
 			int before = Viewer.Layers.Count;
-			Job(() => f.Call("OnAddImageClick", null, EventArgs.Empty), StudioFixture.Answer<BuilderImageTransparency>(d =>
+			Job(() => f.Click("ImageButtonSixteen"), StudioFixture.Answer<BuilderImageTransparency>(d =>
 			{
 				Get<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
 				Get<Button>(d, "buttonX2").PerformClick();
@@ -466,7 +466,7 @@ namespace TelraTor.PowerStudioTests
 		{
 			Shape("ImageButtonEleven", 100, 100, 300, 200);
 			Color red = Pixel(110, 110);
-			Job(() => f.Call("OnSaveLayersToSlide", null, EventArgs.Empty));
+			Job(() => f.Click("ImageButtonSeventeen"));
 			f.Shot("layers-to-slide-designer");
 			// The rendered layers are kept in the save viewer and the slide designer opens on them.
 			using (System.Drawing.Bitmap saved = (System.Drawing.Bitmap)f.Field<PowerstudioViewers>("psviewer").bmpViewerTempSave.Bitmap)

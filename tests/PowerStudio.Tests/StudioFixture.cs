@@ -342,11 +342,11 @@ namespace TelraTor.PowerStudioTests
 			return path;
 		}
 
-		/// <summary>Opens an image file in the studio as File, Open does (ConfirmAndOpenFile), answering No when it
+		/// <summary>Opens an image file in the studio by File, Open (OpenButton), answering No when it
 		/// asks to save the current one; gives back the windows that opened.</summary>
 		public List<Form> OpenFile(string path)
 		{
-			return Job(() => Call("ConfirmAndOpenFile", null, EventArgs.Empty), FileAnswer(path), MessageAnswer(DialogResult.No));
+			return Job(() => Click("OpenButton"), FileAnswer(path), MessageAnswer(DialogResult.No));
 		}
 
 		/// <summary>The pixels of a raster image (written out through the codecs and read back).</summary>

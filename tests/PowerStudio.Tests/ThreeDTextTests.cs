@@ -369,17 +369,17 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(-10f, Text3d.Get3DView().OffsetY);
 
 			// Offsets: nudged two pixels at a time, reset to none.
-			foreach (string nudge in new[] { "NudgeOffsetXLeft", "NudgeOffsetYUp", "NudgeOffsetYUp" })
-				f.Job(() => f.Call(nudge, null, EventArgs.Empty));
+			foreach (string nudge in new[] { "ListButtonOne", "ListButtonThree", "ListButtonThree" })
+				f.Job(() => f.Click(nudge));
 			Assert.Equal(28f, Text3d.Get3DView().OffsetX);
 			Assert.Equal(-6f, Text3d.Get3DView().OffsetY);
-			f.Job(() => f.Call("NudgeOffsetXRight", null, EventArgs.Empty));
-			f.Job(() => f.Call("NudgeOffsetYDown", null, EventArgs.Empty));
+			f.Job(() => f.Click("ListButtonTwo"));
+			f.Job(() => f.Click("ListButtonFour"));
 			Assert.Equal(30f, Text3d.Get3DView().OffsetX);
 			Assert.Equal(-8f, Text3d.Get3DView().OffsetY);
 			using (Bitmap p = Picture())
 				Assert.InRange(Glyph(p).X - (W - Glyph(p).Width) / 2, 29, 31);
-			f.Job(() => f.Call("ResetViewerOffsets", null, EventArgs.Empty));
+			f.Job(() => f.Click("textButtonTwo"));
 			Assert.Equal(0f, Text3d.Get3DView().OffsetX);
 			Assert.Equal(0f, Text3d.Get3DView().OffsetY);
 
@@ -409,7 +409,7 @@ namespace TelraTor.PowerStudioTests
 				Assert.Equal(now, f.Field<ButtonItem>("ListButtonFive").Checked);
 				Assert.Equal(now, Text3d.LightModel().EnableLighting);
 			}
-			f.Job(() => f.Call("OnLightingSettingsClick", null, EventArgs.Empty), Dialog("Light Model", "EnableLighting", !on));
+			f.Job(() => f.Click("ListButtonSix"), Dialog("Light Model", "EnableLighting", !on));
 			Assert.Equal(!on, Text3d.LightModel().EnableLighting);
 			Assert.Equal(!on, f.Field<ButtonItem>("ListButtonFive").Checked);
 			f.Shot("3d-ribbon");
@@ -454,7 +454,7 @@ namespace TelraTor.PowerStudioTests
 			Start();
 			f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(Color.Red)));
 			var layers = Viewers.MultiLayerbmpViewer;
-			List<Form> shown = f.Job(() => f.Call("HandleImport3DTextClick", null, EventArgs.Empty),
+			List<Form> shown = f.Job(() => f.Click("threeDButtonOne"),
 				StudioFixture.Answer<BuilderImageTransparency>(d => Member<IButtonControl>(d, "buttonX2").PerformClick()));
 			f.Shot("3d-add");
 

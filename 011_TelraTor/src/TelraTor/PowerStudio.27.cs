@@ -141,6 +141,7 @@ namespace TelraTor
                         // inner catch only logs it.
                         btnFav.Tag = localAppDataPath;
                         btnFav.CanCustomize = false;
+                        btnFav.Click += new EventHandler(HandleTabImageClick);
 
                         // The description holds the gallery's item count before this button is
                         // added, giving each favourite a zero-based position.

@@ -153,13 +153,20 @@ namespace TelraTor
             this.SlideButtonTwo = new DevComponents.DotNetBar.ButtonItem();
             this.SlideButtonThree = new DevComponents.DotNetBar.ButtonItem();
             this.SlideButtonFour = new DevComponents.DotNetBar.ButtonItem();
+            this.slideDesignerButton = new DevComponents.DotNetBar.ButtonItem();
             this.editRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.CutButton = new DevComponents.DotNetBar.ButtonItem();
+            this.CopyButton = new DevComponents.DotNetBar.ButtonItem();
             this.PasteButton = new DevComponents.DotNetBar.ButtonItem();
             this.DeleteButton = new DevComponents.DotNetBar.ButtonItem();
             this.AdjustRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.AdjustButtonOne = new DevComponents.DotNetBar.ButtonItem();
             this.AdjustButtonTwo = new DevComponents.DotNetBar.ButtonItem();
+            this.AdjustButtonThree = new DevComponents.DotNetBar.ButtonItem();
+            this.AdjustButtonFour = new DevComponents.DotNetBar.ButtonItem();
+            this.AdjustButtonFive = new DevComponents.DotNetBar.ButtonItem();
+            this.AdjustButtonSix = new DevComponents.DotNetBar.ButtonItem();
+            this.RotateButton = new DevComponents.DotNetBar.ButtonItem();
             this.AdjustButtonFourteen = new DevComponents.DotNetBar.ButtonItem();
             this.AdjustButtonFifteen = new DevComponents.DotNetBar.ButtonItem();
             this.ViewButtonEighteen = new DevComponents.DotNetBar.ButtonItem();
@@ -180,6 +187,9 @@ namespace TelraTor
             this.ProgressRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.ProgressButtonFour = new DevComponents.DotNetBar.ButtonItem();
             this.ProgressButtonFive = new DevComponents.DotNetBar.ButtonItem();
+            this.ProgressButtonOne = new DevComponents.DotNetBar.ButtonItem();
+            this.ProgressButtonTwo = new DevComponents.DotNetBar.ButtonItem();
+            this.ProgressButtonEight = new DevComponents.DotNetBar.ButtonItem();
             this.ListControlItemTwo = new DevComponents.DotNetBar.ControlContainerItem();
             this.ProgressControlItemOne = new DevComponents.DotNetBar.ControlContainerItem();
             this.ListControlItemThree = new DevComponents.DotNetBar.ControlContainerItem();
@@ -202,15 +212,20 @@ namespace TelraTor
             this.ImageButtonThirteen = new DevComponents.DotNetBar.ButtonItem();
             this.ImageButtonFourteen = new DevComponents.DotNetBar.ButtonItem();
             this.ImageButtonFifteen = new DevComponents.DotNetBar.ButtonItem();
+            this.ImageButtonSixteen = new DevComponents.DotNetBar.ButtonItem();
+            this.ImageButtonSeventeen = new DevComponents.DotNetBar.ButtonItem();
             this.activeButtonItem = new DevComponents.DotNetBar.ButtonItem();
             this.navigatorRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.zoomInItem = new DevComponents.DotNetBar.ButtonItem();
             this.zoomOutItem = new DevComponents.DotNetBar.ButtonItem();
             this.navigatorButton = new DevComponents.DotNetBar.ButtonItem();
             this.zoomRectangleItem = new DevComponents.DotNetBar.ButtonItem();
+            this.navigatorButtonTwo = new DevComponents.DotNetBar.ButtonItem();
             this.borderRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.ListControlItemFour = new DevComponents.DotNetBar.ControlContainerItem();
             this.ListControlItemFive = new DevComponents.DotNetBar.ControlContainerItem();
+            this.borderButtonOne = new DevComponents.DotNetBar.ButtonItem();
+            this.borderButtonTwo = new DevComponents.DotNetBar.ButtonItem();
             this.ImageRibbonBarTwo = new DevComponents.DotNetBar.RibbonBar();
             this.fillTypeCombo = new DevComponents.DotNetBar.ComboBoxItem();
             this.solidcolorbtn = new DevComponents.DotNetBar.ItemContainer();
@@ -224,16 +239,25 @@ namespace TelraTor
             this.threeDControlItemOne = new DevComponents.DotNetBar.ControlContainerItem();
             this.threeDControlItemTwo = new DevComponents.DotNetBar.ControlContainerItem();
             this.ListControlItemSix = new DevComponents.DotNetBar.ControlContainerItem();
+            this.threeDButtonOne = new DevComponents.DotNetBar.ButtonItem();
+            this.threeDButtonTwo = new DevComponents.DotNetBar.ButtonItem();
+            this.textButtonOne = new DevComponents.DotNetBar.ButtonItem();
             this.threeDTextRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.SizeButtonOne = new DevComponents.DotNetBar.ButtonItem();
             this.SizeButtonTwo = new DevComponents.DotNetBar.ButtonItem();
             this.SizeButtonThree = new DevComponents.DotNetBar.ButtonItem();
             this.SizeButtonFour = new DevComponents.DotNetBar.ButtonItem();
             this.ListButtonFive = new DevComponents.DotNetBar.ButtonItem();
+            this.ListButtonSix = new DevComponents.DotNetBar.ButtonItem();
             this.textRibbonBarTwo = new DevComponents.DotNetBar.RibbonBar();
             this.ListControlItemSeven = new DevComponents.DotNetBar.ControlContainerItem();
             this.ListControlItemEight = new DevComponents.DotNetBar.ControlContainerItem();
             this.ListControlItemNine = new DevComponents.DotNetBar.ControlContainerItem();
+            this.ListButtonOne = new DevComponents.DotNetBar.ButtonItem();
+            this.ListButtonTwo = new DevComponents.DotNetBar.ButtonItem();
+            this.ListButtonThree = new DevComponents.DotNetBar.ButtonItem();
+            this.ListButtonFour = new DevComponents.DotNetBar.ButtonItem();
+            this.textButtonTwo = new DevComponents.DotNetBar.ButtonItem();
             this.EffectsRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.buttonItem17 = new DevComponents.DotNetBar.ButtonItem();
             this.SizeGalleryTwo = new DevComponents.DotNetBar.GalleryContainer();
@@ -241,6 +265,7 @@ namespace TelraTor
             this.btnSlideLeft = new DevComponents.DotNetBar.ButtonItem();
             this.btnSlideRight = new DevComponents.DotNetBar.ButtonItem();
             this.panelToggleButton = new DevComponents.DotNetBar.ButtonItem();
+            this.libraryItemOne = new DevComponents.DotNetBar.ButtonItem();
             this.FontRibbonBar = new DevComponents.DotNetBar.RibbonBar();
             this.FontSizeSlider = new DevComponents.DotNetBar.SliderItem();
             this.ProgressControlItemTwo = new DevComponents.DotNetBar.ControlContainerItem();
@@ -259,6 +284,8 @@ namespace TelraTor
             this.ForeColorPicker = new DevComponents.DotNetBar.ColorPickerDropDown();
             this.ViewRibbonBarFour = new DevComponents.DotNetBar.RibbonBar();
             this.ViewButtonSeventeen = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonFifteen = new DevComponents.DotNetBar.ButtonItem();
+            this.ViewButtonSixteen = new DevComponents.DotNetBar.ButtonItem();
             this.ViewRibbonBarSix = new DevComponents.DotNetBar.RibbonBar();
             this.ViewRibbonBarSeven = new DevComponents.DotNetBar.RibbonBar();
             this.zoomComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
@@ -382,6 +409,7 @@ namespace TelraTor
             this.SizeButtonThirtySeven = new DevComponents.DotNetBar.ButtonItem();
             this.SizeButtonThirtyEight = new DevComponents.DotNetBar.ButtonItem();
             this.SizeButtonThirtyNine = new DevComponents.DotNetBar.ButtonItem();
+            this.SizeButtonForty = new DevComponents.DotNetBar.ButtonItem();
             this.ToolItemContainerTwo = new DevComponents.DotNetBar.ItemContainer();
             this.ListButtonSeven = new DevComponents.DotNetBar.ButtonItem();
             this.ListButtonEight = new DevComponents.DotNetBar.ButtonItem();
@@ -409,6 +437,9 @@ namespace TelraTor
             this.alphaBlendButton = new DevComponents.DotNetBar.ButtonItem();
             this.ToolLabelTwo = new DevComponents.DotNetBar.LabelItem();
             this.LeftItemPanel = new DevComponents.DotNetBar.ItemPanel();
+            this.ToolButtonOne = new DevComponents.DotNetBar.ButtonItem();
+            this.ToolButtonTwo = new DevComponents.DotNetBar.ButtonItem();
+            this.ToolButtonThree = new DevComponents.DotNetBar.ButtonItem();
             this.LeftPanel = new System.Windows.Forms.Panel();
             this.ribbonLayoutBar = new DevComponents.DotNetBar.Bar();
             this.backgroundClk = new DevComponents.DotNetBar.DockContainerItem();
@@ -706,11 +737,13 @@ namespace TelraTor
             this.SlideButtonOne,
             this.SlideButtonTwo,
             this.SlideButtonThree,
-            this.SlideButtonFour});
+            this.SlideButtonFour,
+            this.slideDesignerButton});
             this.SlideButtonOne.Name = "SlideButtonOne";
             this.SlideButtonTwo.Name = "SlideButtonTwo";
             this.SlideButtonThree.Name = "SlideButtonThree";
             this.SlideButtonFour.Name = "SlideButtonFour";
+            this.slideDesignerButton.Name = "slideDesignerButton";
             // 
             // editRibbonBar
             // 
@@ -718,9 +751,11 @@ namespace TelraTor
             this.editRibbonBar.Dock = System.Windows.Forms.DockStyle.Left;
             this.editRibbonBar.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.CutButton,
+            this.CopyButton,
             this.PasteButton,
             this.DeleteButton});
             this.CutButton.Name = "CutButton";
+            this.CopyButton.Name = "CopyButton";
             this.PasteButton.Name = "PasteButton";
             this.DeleteButton.Name = "DeleteButton";
             // 
@@ -731,6 +766,11 @@ namespace TelraTor
             this.AdjustRibbonBar.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.AdjustButtonOne,
             this.AdjustButtonTwo,
+            this.AdjustButtonThree,
+            this.AdjustButtonFour,
+            this.AdjustButtonFive,
+            this.AdjustButtonSix,
+            this.RotateButton,
             this.AdjustButtonFourteen,
             this.AdjustButtonFifteen,
             this.ViewButtonEighteen,
@@ -738,6 +778,11 @@ namespace TelraTor
             this.btnZoomCalculate});
             this.AdjustButtonOne.Name = "AdjustButtonOne";
             this.AdjustButtonTwo.Name = "AdjustButtonTwo";
+            this.AdjustButtonThree.Name = "AdjustButtonThree";
+            this.AdjustButtonFour.Name = "AdjustButtonFour";
+            this.AdjustButtonFive.Name = "AdjustButtonFive";
+            this.AdjustButtonSix.Name = "AdjustButtonSix";
+            this.RotateButton.Name = "RotateButton";
             this.AdjustButtonFourteen.Name = "AdjustButtonFourteen";
             this.AdjustButtonFifteen.Name = "AdjustButtonFifteen";
             this.ViewButtonEighteen.Name = "ViewButtonEighteen";
@@ -792,11 +837,17 @@ namespace TelraTor
             this.ProgressRibbonBar.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.ProgressButtonFour,
             this.ProgressButtonFive,
+            this.ProgressButtonOne,
+            this.ProgressButtonTwo,
+            this.ProgressButtonEight,
             this.ListControlItemTwo,
             this.ProgressControlItemOne,
             this.ListControlItemThree});
             this.ProgressButtonFour.Name = "ProgressButtonFour";
             this.ProgressButtonFive.Name = "ProgressButtonFive";
+            this.ProgressButtonOne.Name = "ProgressButtonOne";
+            this.ProgressButtonTwo.Name = "ProgressButtonTwo";
+            this.ProgressButtonEight.Name = "ProgressButtonEight";
             this.ListControlItemTwo.Name = "ListControlItemTwo";
             this.ListControlItemTwo.Control = this.ListComboBox;
             this.ProgressControlItemOne.Name = "ProgressControlItemOne";
@@ -856,12 +907,16 @@ namespace TelraTor
             this.ImageButtonThirteen,
             this.ImageButtonFourteen,
             this.ImageButtonFifteen,
+            this.ImageButtonSixteen,
+            this.ImageButtonSeventeen,
             this.activeButtonItem});
             this.ImageButtonEleven.Name = "ImageButtonEleven";
             this.ImageButtonTwelve.Name = "ImageButtonTwelve";
             this.ImageButtonThirteen.Name = "ImageButtonThirteen";
             this.ImageButtonFourteen.Name = "ImageButtonFourteen";
             this.ImageButtonFifteen.Name = "ImageButtonFifteen";
+            this.ImageButtonSixteen.Name = "ImageButtonSixteen";
+            this.ImageButtonSeventeen.Name = "ImageButtonSeventeen";
             // The image object tool: the picture objects (and transparency pictures) it adds are named by its Tag.
             this.activeButtonItem.Name = "activeButtonItem";
             this.activeButtonItem.Tag = "Image";
@@ -879,7 +934,8 @@ namespace TelraTor
             this.zoomInItem,
             this.zoomOutItem,
             this.navigatorButton,
-            this.zoomRectangleItem});
+            this.zoomRectangleItem,
+            this.navigatorButtonTwo});
             this.zoomInItem.Name = "zoomInItem";
             this.zoomInItem.OptionGroup = "navigator";
             this.zoomOutItem.Name = "zoomOutItem";
@@ -888,6 +944,8 @@ namespace TelraTor
             this.navigatorButton.OptionGroup = "navigator";
             this.zoomRectangleItem.Name = "zoomRectangleItem";
             this.zoomRectangleItem.OptionGroup = "navigator";
+            this.navigatorButtonTwo.Name = "navigatorButtonTwo";
+            this.navigatorButtonTwo.OptionGroup = "navigator";
             // 
             // borderRibbonBar
             // 
@@ -895,11 +953,15 @@ namespace TelraTor
             this.borderRibbonBar.Dock = System.Windows.Forms.DockStyle.Left;
             this.borderRibbonBar.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.ListControlItemFour,
-            this.ListControlItemFive});
+            this.ListControlItemFive,
+            this.borderButtonOne,
+            this.borderButtonTwo});
             this.ListControlItemFour.Name = "ListControlItemFour";
             this.ListControlItemFour.Control = this.borderHeightInput;
             this.ListControlItemFive.Name = "ListControlItemFive";
             this.ListControlItemFive.Control = this.borderWidthInput;
+            this.borderButtonOne.Name = "borderButtonOne";
+            this.borderButtonTwo.Name = "borderButtonTwo";
             // 
             // ImageRibbonBarTwo
             // 
@@ -942,13 +1004,19 @@ namespace TelraTor
             this.textRibbonBarOne.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.threeDControlItemOne,
             this.threeDControlItemTwo,
-            this.ListControlItemSix});
+            this.ListControlItemSix,
+            this.threeDButtonOne,
+            this.threeDButtonTwo,
+            this.textButtonOne});
             this.threeDControlItemOne.Name = "threeDControlItemOne";
             this.threeDControlItemOne.Control = this.WidthTextBox;
             this.threeDControlItemTwo.Name = "threeDControlItemTwo";
             this.threeDControlItemTwo.Control = this.fontCombox;
             this.ListControlItemSix.Name = "ListControlItemSix";
             this.ListControlItemSix.Control = this.textStyleComboBox;
+            this.threeDButtonOne.Name = "threeDButtonOne";
+            this.threeDButtonTwo.Name = "threeDButtonTwo";
+            this.textButtonOne.Name = "textButtonOne";
             // 
             // threeDTextRibbonBar
             // 
@@ -959,7 +1027,8 @@ namespace TelraTor
             this.SizeButtonTwo,
             this.SizeButtonThree,
             this.SizeButtonFour,
-            this.ListButtonFive});
+            this.ListButtonFive,
+            this.ListButtonSix});
             this.SizeButtonOne.Name = "SizeButtonOne";
             this.SizeButtonOne.OptionGroup = "drag";
             this.SizeButtonTwo.Name = "SizeButtonTwo";
@@ -969,6 +1038,7 @@ namespace TelraTor
             this.SizeButtonFour.Name = "SizeButtonFour";
             this.SizeButtonFour.OptionGroup = "drag";
             this.ListButtonFive.Name = "ListButtonFive";
+            this.ListButtonSix.Name = "ListButtonSix";
             // 
             // textRibbonBarTwo
             // 
@@ -977,13 +1047,23 @@ namespace TelraTor
             this.textRibbonBarTwo.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.ListControlItemSeven,
             this.ListControlItemEight,
-            this.ListControlItemNine});
+            this.ListControlItemNine,
+            this.ListButtonOne,
+            this.ListButtonTwo,
+            this.ListButtonThree,
+            this.ListButtonFour,
+            this.textButtonTwo});
             this.ListControlItemSeven.Name = "ListControlItemSeven";
             this.ListControlItemSeven.Control = this.AdjustSliderOne;
             this.ListControlItemEight.Name = "ListControlItemEight";
             this.ListControlItemEight.Control = this.AdjustSliderTwo;
             this.ListControlItemNine.Name = "ListControlItemNine";
             this.ListControlItemNine.Control = this.ListSlider;
+            this.ListButtonOne.Name = "ListButtonOne";
+            this.ListButtonTwo.Name = "ListButtonTwo";
+            this.ListButtonThree.Name = "ListButtonThree";
+            this.ListButtonFour.Name = "ListButtonFour";
+            this.textButtonTwo.Name = "textButtonTwo";
             // 
             // EffectsRibbonBar
             // 
@@ -1007,10 +1087,12 @@ namespace TelraTor
             this.ViewRibbonBar.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.btnSlideLeft,
             this.btnSlideRight,
-            this.panelToggleButton});
+            this.panelToggleButton,
+            this.libraryItemOne});
             this.btnSlideLeft.Name = "btnSlideLeft";
             this.btnSlideRight.Name = "btnSlideRight";
             this.panelToggleButton.Name = "panelToggleButton";
+            this.libraryItemOne.Name = "libraryItemOne";
             // 
             // FontRibbonBar
             // 
@@ -1074,8 +1156,12 @@ namespace TelraTor
             this.ViewRibbonBarFour.Name = "ViewRibbonBarFour";
             this.ViewRibbonBarFour.Dock = System.Windows.Forms.DockStyle.Left;
             this.ViewRibbonBarFour.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
-            this.ViewButtonSeventeen});
+            this.ViewButtonSeventeen,
+            this.ViewButtonFifteen,
+            this.ViewButtonSixteen});
             this.ViewButtonSeventeen.Name = "ViewButtonSeventeen";
+            this.ViewButtonFifteen.Name = "ViewButtonFifteen";
+            this.ViewButtonSixteen.Name = "ViewButtonSixteen";
             this.ViewRibbonBarSix.Name = "ViewRibbonBarSix";
             this.ViewRibbonBarSix.Dock = System.Windows.Forms.DockStyle.Left;
             this.ViewRibbonBarSeven.Name = "ViewRibbonBarSeven";
@@ -1329,6 +1415,7 @@ namespace TelraTor
             this.SizeButtonThirtySeven,
             this.SizeButtonThirtyEight,
             this.SizeButtonThirtyNine,
+            this.SizeButtonForty,
             this.ToolItemContainerTwo,
             this.ListButtonSeven,
             this.ListButtonEight,
@@ -1481,6 +1568,8 @@ namespace TelraTor
             this.SizeButtonThirtyEight.OptionGroup = "effects";
             this.SizeButtonThirtyNine.Name = "SizeButtonThirtyNine";
             this.SizeButtonThirtyNine.OptionGroup = "effects";
+            this.SizeButtonForty.Name = "SizeButtonForty";
+            this.SizeButtonForty.OptionGroup = "effects";
             // 
             // ToolItemContainerTwo
             // 
@@ -1542,6 +1631,13 @@ namespace TelraTor
             this.LeftItemPanel.Name = "LeftItemPanel";
             this.LeftItemPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.LeftItemPanel.Size = new System.Drawing.Size(220, 24);
+            this.LeftItemPanel.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
+            this.ToolButtonOne,
+            this.ToolButtonTwo,
+            this.ToolButtonThree});
+            this.ToolButtonOne.Name = "ToolButtonOne";
+            this.ToolButtonTwo.Name = "ToolButtonTwo";
+            this.ToolButtonThree.Name = "ToolButtonThree";
             // 
             // LeftPanel
             // 
@@ -2081,6 +2177,12 @@ namespace TelraTor
             this.SizeButtonThirtyTwo.CheckedChanged += new System.EventHandler(this.ApplyFourSliderEffect);
             this.SizeButtonThirtyFour.CheckedChanged += new System.EventHandler(this.ApplyRadialWaveEffect);
             this.SizeButtonThirtyFive.CheckedChanged += new System.EventHandler(this.ApplyBriskTextureEffect);
+            // The ripple panel reads no check of its button, so it opens on the click, not on each check change.
+            this.SizeButtonForty.Click += new System.EventHandler(this.ApplyRippleEffect);
+            // The buttons above the effects list scroll it to its first, second and third group.
+            this.ToolButtonOne.Click += new System.EventHandler(this.OnFirstGroupItemsClick);
+            this.ToolButtonTwo.Click += new System.EventHandler(this.OnSecondGroupItemsClick);
+            this.ToolButtonThree.Click += new System.EventHandler(this.OnThirdGroupItemsClick);
             this.alphaBlendButton.CheckedChanged += new System.EventHandler(this.AlphaBlendItem_Click);
             this.SizeButtonOne.Click += new System.EventHandler(this.SelectDragModeNone);
             this.SizeButtonTwo.Click += new System.EventHandler(this.SelectDragModeFirst);
@@ -2112,6 +2214,15 @@ namespace TelraTor
             this.ListSlider.ValueChanged += new System.EventHandler(this.OnElevationChanged);
             this.AdjustSliderOne.ValueChanged += new System.EventHandler(this.OnTransparencyChanged);
             this.ListButtonFive.Click += new System.EventHandler(this.OnLightingToggleClick);
+            this.ListButtonSix.Click += new System.EventHandler(this.OnLightingSettingsClick);
+            this.threeDButtonOne.Click += new System.EventHandler(this.HandleImport3DTextClick);
+            this.threeDButtonTwo.Click += new System.EventHandler(this.HandleAdd3DTextPngClick);
+            this.textButtonOne.Click += new System.EventHandler(this.SaveThreeDTextAndMinimize);
+            this.ListButtonOne.Click += new System.EventHandler(this.NudgeOffsetXLeft);
+            this.ListButtonTwo.Click += new System.EventHandler(this.NudgeOffsetXRight);
+            this.ListButtonThree.Click += new System.EventHandler(this.NudgeOffsetYUp);
+            this.ListButtonFour.Click += new System.EventHandler(this.NudgeOffsetYDown);
+            this.textButtonTwo.Click += new System.EventHandler(this.ResetViewerOffsets);
             this.m_vOriginalViewerZoom.ValueChanged += new System.EventHandler(this.OnZoomChanged);
             this.FontSizeSlider.ValueChanged += new System.EventHandler(this.ZoomButtonClick);
             this.zoomComboBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnZoomTextKeyPress);
@@ -2120,6 +2231,7 @@ namespace TelraTor
             this.zoomInItem.Click += new System.EventHandler(this.OnZoomInClick);
             this.zoomRectangleItem.Click += new System.EventHandler(this.OnZoomRectangleClick);
             this.navigatorButton.Click += new System.EventHandler(this.OnPanClick);
+            this.navigatorButtonTwo.Click += new System.EventHandler(this.OnNoNavigatorClick);
             this.borderHeightInput.ValueChanged += new System.EventHandler(this.OnWidthChanged);
             this.borderWidthInput.ValueChanged += new System.EventHandler(this.OnHeightChanged);
             this.ViewRadioButtonThree.CheckedChanged += new System.EventHandler(this.OnNoResizeChecked);
@@ -2139,6 +2251,13 @@ namespace TelraTor
             this.ViewButtonTwelve.Click += new System.EventHandler(this.OnHelpSearchClick);
             this.ViewButtonThirteen.Click += new System.EventHandler(this.OnHelpContentsClick);
             this.ViewButtonFourteen.Click += new System.EventHandler(this.OnHelpOverviewClick);
+            this.ViewButtonTen.Click += new System.EventHandler(this.OnHelpUrlClick);
+            this.ViewButtonSeven.Click += new System.EventHandler(this.OnLaunchGuideClick);
+            this.ViewButtonEight.Click += new System.EventHandler(this.OnOpenDocumentClick);
+            this.ViewButtonSeventeen.Click += new System.EventHandler(this.OnPreferencesClicked);
+            this.ViewButtonFifteen.Click += new System.EventHandler(this.OnShowTipsClick);
+            this.ViewButtonSixteen.Click += new System.EventHandler(this.OnAboutClick);
+            this.libraryItemOne.Click += new System.EventHandler(this.OnShowSplashClick);
             this.recentItemOne.Click += new System.EventHandler(this.OnPreviewItemClicked);
             this.recentItemTwo.Click += new System.EventHandler(this.OnSecondPreviewItemClicked);
             this.recentItemThree.Click += new System.EventHandler(this.OnSlideImageItemClick);
@@ -2161,6 +2280,10 @@ namespace TelraTor
             this.rasterImageList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnImageListKeyDown);
             this.PopupMenu.Opening += new System.ComponentModel.CancelEventHandler(this.UpdateMenuState);
             this.menuItemSlideClose.Click += new System.EventHandler(this.DeleteSelectedImage);
+            this.PopupMenuItemOne.Click += new System.EventHandler(this.OnAddFavouriteClicked);
+            this.PopupMenuItemTwo.Click += new System.EventHandler(this.OnImageTransparencyClicked);
+            this.PopupMenuItemThree.Click += new System.EventHandler(this.OnUpdateSlidePreviewClick);
+            this.PopupMenuItemFour.Click += new System.EventHandler(this.OnApplyPendingFolderClick);
             this.activeButtonItem.Click += new System.EventHandler(this.OnImageObjectClick);
             this.layerContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnLayerMenuOpening);
             // The layer list's menu, in the order of its handlers: shift up, shift down, delete, save, load.
@@ -2175,25 +2298,58 @@ namespace TelraTor
             this.ImageButtonThirteen.Click += new System.EventHandler(this.OnLineShapeClick);
             this.ImageButtonFourteen.Click += new System.EventHandler(this.OnPolyLineShapeClick);
             this.ImageButtonFifteen.Click += new System.EventHandler(this.OnTextObjectClick);
+            this.ImageButtonSixteen.Click += new System.EventHandler(this.OnAddImageClick);
+            this.ImageButtonSeventeen.Click += new System.EventHandler(this.OnSaveLayersToSlide);
+            this.borderButtonOne.Click += new System.EventHandler(this.OnNewStandardLayoutClick);
+            this.borderButtonTwo.Click += new System.EventHandler(this.OnNewFullHdLayoutClick);
             this.imageContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnTabChanging);
             this.listContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.OnContextMenuOpening);
             this.fillTypeCombo.SelectedIndexChanged += new System.EventHandler(this.OnModeSelectionChanged);
             this.gradientStartColorPicker.SelectedColorChanged += new System.EventHandler(this.OnBackgroundColorSelected);
             this.gradientEndColorPicker.SelectedColorChanged += new System.EventHandler(this.OnSecondaryBackgroundColorSelected);
+            this.ViewColorPicker.SelectedColorChanged += new System.EventHandler(this.ResetFillAndUpdate);
+            this.ProgressIntegerInput.ValueChanged += new System.EventHandler(this.OnRefreshToolState);
+            this.gradientAngleInput.ValueChanged += new System.EventHandler(this.OnSettingsMenuClick);
             this.ProgressComboBox.SelectedIndexChanged += new System.EventHandler(this.SyncListSelectionToSettings);
             this.ListComboBox.SelectedIndexChanged += new System.EventHandler(this.SyncTabSlideDesignerSelection);
             this.FlipButton.Click += new System.EventHandler(this.OnTabChanged);
             this.redoButton.Click += new System.EventHandler(this.RefreshTabState);
             this.SlideButtonOne.Click += new System.EventHandler(this.OnLibraryTabChecked);
             this.SlideButtonTwo.Click += new System.EventHandler(this.OnSlideTabChecked);
+            this.SlideButtonThree.Click += new System.EventHandler(this.ApplyClick);
+            this.SlideButtonFour.Click += new System.EventHandler(this.ApplyBackgroundClick);
+            this.slideDesignerButton.Click += new System.EventHandler(this.SaveClick);
+            this.AdjustButtonThree.Click += new System.EventHandler(this.OnResizeClick);
+            this.AdjustButtonFour.Click += new System.EventHandler(this.StartCropMode);
+            this.AdjustButtonFive.Click += new System.EventHandler(this.OnFlipHorizontalClicked);
+            this.AdjustButtonSix.Click += new System.EventHandler(this.OnFlipVerticalClicked);
+            this.RotateButton.Click += new System.EventHandler(this.OnRotateRightClicked);
+            this.ViewButtonEighteen.Click += new System.EventHandler(this.OnFitViewerClicked);
+            this.btnZoomOut.Click += new System.EventHandler(this.OnActualSizeClicked);
+            this.btnZoomCalculate.Click += new System.EventHandler(this.OnFitPageClicked);
+            this.AdjustButtonFourteen.Click += new System.EventHandler(this.OnView1024Click);
+            this.AdjustButtonFifteen.Click += new System.EventHandler(this.OnView1080Click);
+            this.ProgressButtonFour.Click += new System.EventHandler(this.OnPowerPointMenuClick);
+            this.ProgressButtonFive.Click += new System.EventHandler(this.OnLibraryTabClick2);
+            this.ProgressButtonOne.Click += new System.EventHandler(this.OnCaptureOptionsClick);
+            this.ProgressButtonTwo.Click += new System.EventHandler(this.OnAreaOptionsClick);
+            this.ProgressButtonEight.Click += new System.EventHandler(this.SelectTwainSource);
+            // Each tool button runs the mode UpdateInteractiveModeState checks it for: the rectangle region, the
+            // ellipse region, no mode, pan and the floater.
             this.OkButton.Click += new System.EventHandler(this.SetArrowInteractiveMode);
-            this.CancelButton.Click += new System.EventHandler(this.SetPanMode);
+            this.CancelButton.Click += new System.EventHandler(this.SetRectangleSelectMode);
+            this.ProgressButtonXThree.Click += new System.EventHandler(this.SetEllipseSelectMode);
+            this.ProgressButtonXFour.Click += new System.EventHandler(this.SetPanMode);
+            this.ProgressButtonX.Click += new System.EventHandler(this.ResetZoomAndSelection);
+            this.rbntabZoom.Click += new System.EventHandler(this.EnableFloaterMove);
             this.CutButton.Click += new System.EventHandler(this.OnCutClicked);
+            this.CopyButton.Click += new System.EventHandler(this.OnEditClicked);
             this.PasteButton.Click += new System.EventHandler(this.OnPasteClicked);
             this.ExitButton.Click += new System.EventHandler(this.OnExitClicked);
             this.PrintButton.Click += new System.EventHandler(this.OnHistogramResize2);
             this.SaveButton.Click += new System.EventHandler(this.SaveCurrentImageClick);
-            this.OpenButton.Click += new System.EventHandler(this.OnLibraryTabClick);
+            this.OpenButton.Click += new System.EventHandler(this.ConfirmAndOpenFile);
+            this.NewButton.Click += new System.EventHandler(this.OnRibbonTabChecked);
             this.chbKeepImageSize.CheckedChanged += new DevComponents.DotNetBar.CheckBoxChangeEventHandler(this.ToggleViewType);
             this.ResumeLayout(false);
         }

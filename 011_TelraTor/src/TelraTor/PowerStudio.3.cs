@@ -51,7 +51,7 @@ namespace TelraTor {
     	psviewer.webBrowserHelp.ProgressChanged += new System.Windows.Forms.WebBrowserProgressChangedEventHandler(HandleProgressChanged);
     	psviewer.webBrowserHelp.CanGoBackChanged += new EventHandler(CheckBrowserNavigation);
     	psviewer.webBrowserHelp.CanGoForwardChanged += new EventHandler(CheckBrowserNavigation);
-    	psviewer.printPreviewMenuItem_Click += new EventHandler(OnPrintClick);
+    	psviewer.printPreviewMenuItem_Click += new EventHandler(OnPrintPreviewClick);
     	// ControlRemoved on the 3D panel is routed to OnControlAdded, so any change to that
     	// handler also affects removals.
     	psviewer.pnl3dControls.ControlRemoved += new System.Windows.Forms.ControlEventHandler(OnControlAdded);

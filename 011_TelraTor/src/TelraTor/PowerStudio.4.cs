@@ -413,6 +413,7 @@ public sealed partial class PowerStudio : DevComponents.DotNetBar.Office2007Ribb
 						t.Text = t.Name;
 						t.Tag = f;
 						t.CanCustomize = false;
+						t.Click += new System.EventHandler(HandleTabImageClick);
 						// Description holds the running index of accepted files only, so skipped
 						// files leave no gaps in the numbering.
 						t.Description = i.ToString();
