@@ -1172,6 +1172,8 @@ namespace TelraTor
             this.sldrPercentageZoom.Size = new System.Drawing.Size(140, 22);
             this.zoomtrackbar.Name = "zoomtrackbar";
             this.zoomtrackbar.Size = new System.Drawing.Size(120, 30);
+            // ResetZoomAndSelection sets it to 100 percent: it runs to 200, as the other zoom sliders do.
+            this.zoomtrackbar.Maximum = 200;
             this.zoomPercentInput.Name = "zoomPercentInput";
             this.zoomPercentInput.Size = new System.Drawing.Size(60, 20);
             this.brightnessText.Name = "brightnessText";
