@@ -268,8 +268,10 @@ namespace DevComponents.DotNetBar
                 var mi = new ToolStripMenuItem(i.Text.Length > 0 || !(i is ButtonItem bi && bi.Image != null) ? i.Text : "") { Enabled = i.Enabled, ToolTipText = i.Tooltip };
                 if (i is ButtonItem b) { mi.Image = b.Image; mi.Checked = b.Checked; }
                 else if (i is CheckBoxItem c) mi.Checked = c.Checked;
-                if (i.HasPopup) Fill(mi.DropDownItems, i, host);
-                else { BaseItem item = i; mi.Click += (s, e) => item.ClickItem(host); }
+                BaseItem item = i;
+                // A menu item with sub items opens them and, as a menu item does, raises its own Click too.
+                if (i.HasPopup) { Fill(mi.DropDownItems, i, host); mi.Click += (s, e) => item.RaiseClick(); }
+                else mi.Click += (s, e) => item.ClickItem(host);
                 items.Add(mi);
             }
         }

@@ -2351,6 +2351,7 @@ namespace TelraTor
             this.PrintButton.Click += new System.EventHandler(this.OnHistogramResize2);
             this.SaveButton.Click += new System.EventHandler(this.SaveCurrentImageClick);
             this.OpenButton.Click += new System.EventHandler(this.ConfirmAndOpenFile);
+            this.SaveAsButton.Click += new System.EventHandler(this.OnLibraryTabClick);
             this.NewButton.Click += new System.EventHandler(this.OnRibbonTabChecked);
             this.chbKeepImageSize.CheckedChanged += new DevComponents.DotNetBar.CheckBoxChangeEventHandler(this.ToggleViewType);
             this.ResumeLayout(false);
