@@ -185,12 +185,13 @@ namespace Microsoft.Office.Interop.PowerPoint
 		public Presentation Open(string FileName, MsoTriState ReadOnly = MsoTriState.msoFalse,
 			MsoTriState Untitled = MsoTriState.msoFalse, MsoTriState WithWindow = MsoTriState.msoTrue)
 		{
-			if (!File.Exists(FileName))
+			// A missing file, or one that is not a zip package, is refused the same way.
+			ZipArchive zip = null;
+			try { if (File.Exists(FileName)) zip = ZipFile.OpenRead(FileName); }
+			catch (InvalidDataException) { }
+			if (zip == null)
 				throw new COMException("PowerPoint can't open the file " + FileName + ".");
 			int slides = 0;
-			ZipArchive zip;
-			try { zip = ZipFile.OpenRead(FileName); }
-			catch (InvalidDataException) { throw new COMException("PowerPoint can't open the file " + FileName + "."); }
 			using (zip)
 				foreach (ZipArchiveEntry e in zip.Entries)
 					if (e.FullName.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) && e.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
