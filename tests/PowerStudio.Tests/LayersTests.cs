@@ -316,6 +316,18 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void FillColour_PaintsTheObjectNamed3dTextOpaque()
+		{
+			Shape("ImageButtonEleven", 100, 100, 300, 200);
+			PathVObject text = (PathVObject)Viewer.CurrentLayer.VObjects[0];
+			text.Name = "3dText";
+			Job(() => f.Field<DevComponents.DotNetBar.ColorPickerDropDown>("ViewColorPicker").SelectedColor = Color.Green);
+			Assert.Equal(Color.Green.ToArgb(), ((SolidBrush)text.Brush).Color.ToArgb());
+			Assert.Equal(Color.Green.ToArgb(), Pixel(200, 150).ToArgb());
+			NoErrors();
+		}
+
+		[Fact]
 		public void SettingsPanels_RecolourMoveRetypeAndRenameTheDrawnShape_AndDeleteRemovesIt()
 		{
 			int before = Viewer.Layers.Count;

@@ -208,15 +208,21 @@ namespace TelraTor.Tests
 			{
 				pp.Click("ribbonButtonActivate");
 				string code = null;
+				bool enabledAtOpen = true, enabledByWord = false;
 				List<Form> dialogs = Dialogs.Answer(() => pp.Click("ribbonButtonOptions"), f =>
 				{
+					Button deactivate = Dialogs.Field<Button>(f, "deactivateButton");
+					enabledAtOpen = deactivate.Enabled;
 					Dialogs.Field<TextBox>(f, "confirmTextBox").Text = "MashActivate";
-					Dialogs.Field<Button>(f, "deactivateButton").PerformClick();
+					enabledByWord = deactivate.Enabled;
+					deactivate.PerformClick();
 					code = Dialogs.Field<TextBox>(f, "codeTextBox").Text;
 					f.Close();
 				});
 
 				Assert.IsType<frmDeactivation>(Assert.Single(dialogs));
+				Assert.False(enabledAtOpen);
+				Assert.True(enabledByWord);
 				// No activation server is set, so nothing is posted: the code for a manual deactivation is shown.
 				Assert.Matches("^([^_]{5}_){6}..-[0-9A-F]{40}$", code);
 				Assert.False(pp.Field<ObroVik.MSO.ADXTaskPane>("adxTaskPane2007").Visible);

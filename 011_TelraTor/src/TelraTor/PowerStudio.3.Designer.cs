@@ -1237,7 +1237,10 @@ namespace TelraTor
             this.borderWidthInput.Size = new System.Drawing.Size(70, 20);
             this.gradientAngleInput.Name = "gradientAngleInput";
             this.gradientAngleInput.Size = new System.Drawing.Size(60, 20);
+            this.ProgressIntegerInput.MaxValue = 255;
+            this.ProgressIntegerInput.MinValue = 0;
             this.ProgressIntegerInput.Name = "ProgressIntegerInput";
+            this.ProgressIntegerInput.Value = 255;
             this.ProgressIntegerInput.Size = new System.Drawing.Size(60, 20);
             this.WidthTextBox.Name = "WidthTextBox";
             this.WidthTextBox.Size = new System.Drawing.Size(160, 20);
