@@ -68,23 +68,12 @@ namespace TelraTor.PowerStudioTests
 			return (T)f.Field<Panel>("contentPanel").Controls.Cast<Control>().Single();
 		}
 
-		private static object Member(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
 		/// <summary>Sets a property of one of the panel's controls on the UI thread, as the user's move of it does.</summary>
 		private void Set(object panel, string control, string property, object value)
 		{
 			Job(() =>
 			{
-				object c = Member(panel, control);
+				object c = StudioFixture.FieldOf<object>(panel, control);
 				for (Type t = c.GetType(); ; t = t.BaseType)
 				{
 					PropertyInfo p = t.GetProperty(property, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
@@ -99,14 +88,14 @@ namespace TelraTor.PowerStudioTests
 
 		private void Press(object panel, string button, params Func<Form, bool>[] answers)
 		{
-			Job(() => StudioFixture.Click(Member(panel, button)), answers);
+			Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(panel, button)), answers);
 		}
 
 		/// <summary>Raises a mouse event of one of the panel's controls, as the mouse does.</summary>
 		private void Mouse(object panel, string control, string e, int x, int y)
 		{
 			Job(() => typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(Member(panel, control), new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) }));
+				.Invoke(StudioFixture.FieldOf<object>(panel, control), new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) }));
 		}
 
 		/// <summary>The viewer's picture (Graphics Mill) as a System.Drawing bitmap, after the job's shot.</summary>
@@ -119,7 +108,7 @@ namespace TelraTor.PowerStudioTests
 		/// <summary>The Leadtools viewer's picture shows the Graphics Mill viewer's picture, pixel for pixel.</summary>
 		private void AssertInStep(Bitmap shown)
 		{
-			Bitmap raster = (Bitmap)Member(Viewers.rstrOriginalViewer.Image, "bitmap");
+			Bitmap raster = (Bitmap)StudioFixture.FieldOf<object>(Viewers.rstrOriginalViewer.Image, "bitmap");
 			Assert.Equal(shown.Size, raster.Size);
 			for (int y = 0; y < shown.Height; y += 7)
 				for (int x = 0; x < shown.Width; x += 7)

@@ -405,11 +405,6 @@ namespace TelraTor.PowerStudioTests
 			Assert.Equal(folder + "Corporate.png", Native(Presentation.TemplateName));
 		}
 
-		private static T Private<T>(object owner, string field)
-		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-		}
-
 		/// <summary>The picture the 3D text's background is filled with (the stand-in control keeps its file).</summary>
 		private string ThreeDTextBackground()
 		{
@@ -442,9 +437,9 @@ namespace TelraTor.PowerStudioTests
 			Aurigma.GraphicsMill.WinControls.MultiLayerViewer layers = Viewers.MultiLayerbmpViewer;
 			f.Job(() => f.Click("PopupMenuItemTwo"), StudioFixture.Answer<BuilderImageTransparency>(d =>
 			{
-				Private<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
+				StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
 				f.Shot("library-transparency-dialog");
-				Private<ButtonX>(d, "buttonX2").PerformClick();
+				StudioFixture.FieldOf<ButtonX>(d, "buttonX2").PerformClick();
 			}));
 			f.AssertNoErrors(QuickToolbar, ThreeDPaneMouse);
 			Aurigma.GraphicsMill.WinControls.Layer layer = f.Ui(() => layers.CurrentLayer);
@@ -635,7 +630,7 @@ namespace TelraTor.PowerStudioTests
 					d.txt3dLocation.Text = threeD;
 					d.chkSaveLog.Checked = true;
 					d.txlLogloc.Text = Path.Combine(f.Work, "studio.log");
-					Private<ButtonX>(d, "btnOK").PerformClick();
+					StudioFixture.FieldOf<ButtonX>(d, "btnOK").PerformClick();
 				}));
 				f.AssertNoErrors();
 				Assert.Equal("SteelBlue", Ini(settings, "Settings", "PodiumColor"));
@@ -656,7 +651,7 @@ namespace TelraTor.PowerStudioTests
 					d.txtBuilderLocation.Text = builder;
 					d.txt3dLocation.Text = threeD;
 					d.chkSaveLog.Checked = true;
-					Private<ButtonX>(d, "btnOK").PerformClick();
+					StudioFixture.FieldOf<ButtonX>(d, "btnOK").PerformClick();
 				}));
 				Assert.True((bool)StudioFixture.State("IsDebugMode"));
 				f.Job(() => f.Click("ViewButtonSeventeen"), StudioFixture.Answer<frmPreference>(d =>
@@ -665,7 +660,7 @@ namespace TelraTor.PowerStudioTests
 					d.txtBuilderLocation.Text = builder;
 					d.txt3dLocation.Text = threeD;
 					d.chkSaveLog.Checked = false;
-					Private<ButtonX>(d, "btnOK").PerformClick();
+					StudioFixture.FieldOf<ButtonX>(d, "btnOK").PerformClick();
 				}));
 				Assert.False((bool)StudioFixture.State("IsDebugMode"));
 
@@ -679,7 +674,7 @@ namespace TelraTor.PowerStudioTests
 					d.txtBuilderLocation.Text = builder;
 					d.txt3dLocation.Text = threeD;
 					d.chkShowTooltips.Checked = !tooltips;
-					Private<ButtonX>(d, "btnOK").PerformClick();
+					StudioFixture.FieldOf<ButtonX>(d, "btnOK").PerformClick();
 					stayedOpen = d.Visible;
 				}), StudioFixture.MessageAnswer(DialogResult.OK, said));
 				Assert.Contains("Unable to find path:" + Path.Combine(f.Work, "missing"), Assert.Single(said));
@@ -705,17 +700,17 @@ namespace TelraTor.PowerStudioTests
 			f.Job(() => f.Click("ViewButtonFifteen"), StudioFixture.Answer<frmTips>(d =>
 			{
 				f.Shot("tips");
-				RichTextBox text = Private<RichTextBox>(d, "rtbTips");
+				RichTextBox text = StudioFixture.FieldOf<RichTextBox>(d, "rtbTips");
 				shown.Add(text.Text);
-				Private<Button>(d, "btnNext").PerformClick();
+				StudioFixture.FieldOf<Button>(d, "btnNext").PerformClick();
 				shown.Add(text.Text);
-				Private<Button>(d, "btnBack").PerformClick();
-				Private<Button>(d, "btnBack").PerformClick();
+				StudioFixture.FieldOf<Button>(d, "btnBack").PerformClick();
+				StudioFixture.FieldOf<Button>(d, "btnBack").PerformClick();
 				shown.Add(text.Text);
-				CheckBox show = Private<CheckBox>(d, "chkShowTips");
+				CheckBox show = StudioFixture.FieldOf<CheckBox>(d, "chkShowTips");
 				showAtStart = show.Checked;
 				show.Checked = !show.Checked;
-				Private<Button>(d, "btnClose").PerformClick();
+				StudioFixture.FieldOf<Button>(d, "btnClose").PerformClick();
 			}));
 			// A first start writes "15" as the show-at-start values, which then read back as no true or false (logged).
 			f.AssertNoErrors("MyLoaded");
@@ -729,7 +724,7 @@ namespace TelraTor.PowerStudioTests
 			// The show-at-start choice is kept, stored inverted.
 			Assert.Equal(showAtStart.ToString(), Ini(tips, "Open", "Minutes"));
 			bool again = false;
-			f.Job(() => f.Click("ViewButtonFifteen"), StudioFixture.Answer<frmTips>(d => again = Private<CheckBox>(d, "chkShowTips").Checked));
+			f.Job(() => f.Click("ViewButtonFifteen"), StudioFixture.Answer<frmTips>(d => again = StudioFixture.FieldOf<CheckBox>(d, "chkShowTips").Checked));
 			Assert.Equal(!showAtStart, again);
 		}
 

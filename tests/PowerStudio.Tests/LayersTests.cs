@@ -106,17 +106,6 @@ namespace TelraTor.PowerStudioTests
 				return g.GetPixel(x, y);
 		}
 
-		private static T Get<T>(object owner, string field)
-		{
-			for (Type t = owner.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo fi = t.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-				if (fi != null)
-					return (T)fi.GetValue(owner);
-			}
-			throw new MissingFieldException(owner.GetType().Name, field);
-		}
-
 		private void SelectRow(int row)
 		{
 			Job(() => Pane.chkListBoxLayers.SelectedIndex = row);
@@ -333,14 +322,14 @@ namespace TelraTor.PowerStudioTests
 			int before = Viewer.Layers.Count;
 			Shape("ImageButtonEleven", 100, 100, 300, 200);
 			PenBrushColorSettings pen = Assert.IsType<PenBrushColorSettings>(Settings());
-			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(pen, "PenBrush1").SelectedColor = Color.Blue);
+			Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.ColorPickerButton>(pen, "PenBrush1").SelectedColor = Color.Blue);
 			Assert.Equal(Color.Blue.ToArgb(), Pixel(200, 150).ToArgb());
-			Job(() => Get<DevComponents.Editors.IntegerInput>(pen, "PenWidth").Value = 9);
+			Job(() => StudioFixture.FieldOf<DevComponents.Editors.IntegerInput>(pen, "PenWidth").Value = 9);
 			Assert.Equal(9, ((PathVObject)Viewer.CurrentLayer.VObjects[0]).Pen.Width);
-			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(pen, "PenBrush2").SelectedColor = Color.Yellow);
+			Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.ColorPickerButton>(pen, "PenBrush2").SelectedColor = Color.Yellow);
 			Assert.Equal(Color.Yellow.ToArgb(), ((System.Drawing.Drawing2D.LinearGradientBrush)((PathVObject)Viewer.CurrentLayer.VObjects[0]).Brush).LinearColors[0].ToArgb());
 			// Fill "none" leaves only the outline; solid brings the colour back.
-			ComboBox fill = Get<ComboBox>(pen, "cboBrushType");
+			ComboBox fill = StudioFixture.FieldOf<ComboBox>(pen, "cboBrushType");
 			Job(() => fill.SelectedIndex = 2);
 			Assert.Null(((PathVObject)Viewer.CurrentLayer.VObjects[0]).Brush);
 			Assert.Equal(0, Pixel(200, 150).A);
@@ -364,11 +353,11 @@ namespace TelraTor.PowerStudioTests
 			TextSettings panel = Assert.IsType<TextSettings>(Settings());
 			Job(() => panel.txtText.Text = "Hello");
 			Assert.Equal("Hello", text.Text);
-			Job(() => Get<DevComponents.DotNetBar.ColorPickerButton>(panel, "cbp_textColor").SelectedColor = Color.Red);
+			Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.ColorPickerButton>(panel, "cbp_textColor").SelectedColor = Color.Red);
 			Assert.Equal(Color.Red.ToArgb(), ((SolidBrush)text.Brush).Color.ToArgb());
-			Job(() => Get<ComboBox>(panel, "cmbHorizontalAlignLine").SelectedIndex = 1);
+			Job(() => StudioFixture.FieldOf<ComboBox>(panel, "cmbHorizontalAlignLine").SelectedIndex = 1);
 			Assert.Equal(StringAlignment.Center, text.Format.Alignment);
-			Job(() => Get<ComboBox>(panel, "cmbTextGradientStyle").SelectedIndex = 1);
+			Job(() => StudioFixture.FieldOf<ComboBox>(panel, "cmbTextGradientStyle").SelectedIndex = 1);
 			Assert.IsType<System.Drawing.Drawing2D.LinearGradientBrush>(text.Brush);
 			string asked = null;
 			Job(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { EventArgs.Empty }),
@@ -389,7 +378,7 @@ namespace TelraTor.PowerStudioTests
 			Job(() =>
 			{
 				rename.txtAddLayers.Text = "title";
-				StudioFixture.Click(Get<Button>(rename, "btnAddOK"));
+				StudioFixture.Click(StudioFixture.FieldOf<Button>(rename, "btnAddOK"));
 			});
 			Assert.Equal("title", text.Name);
 			Assert.Equal("Title", f.Ui(() => Pane.listBoxObject.Items[0].ToString()));
@@ -451,8 +440,8 @@ namespace TelraTor.PowerStudioTests
 			int before = Viewer.Layers.Count;
 			Job(() => f.Click("ImageButtonSixteen"), StudioFixture.Answer<BuilderImageTransparency>(d =>
 			{
-				Get<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
-				Get<Button>(d, "buttonX2").PerformClick();
+				StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(d, "sldTransparency").Value = 40;
+				StudioFixture.FieldOf<Button>(d, "buttonX2").PerformClick();
 			}));
 			f.Shot("layers-picture");
 			Assert.True(f.Field<DevComponents.DotNetBar.RibbonTabItem>("rbnTabImage").Checked);

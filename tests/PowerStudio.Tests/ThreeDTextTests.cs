@@ -34,17 +34,6 @@ namespace TelraTor.PowerStudioTests
 		/// <summary>The panel the left pane put in the 3D controls pane.</summary>
 		private Control Shown { get { return f.Ui(() => Viewers.pnl3dControls.Controls.Cast<Control>().Single()); } }
 
-		private static T Member<T>(object owner, string name)
-		{
-			for (Type t = owner.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return (T)field.GetValue(owner);
-			}
-			throw new MissingFieldException(owner.GetType().Name, name);
-		}
-
 		private static uint Ole(Color c)
 		{
 			return (uint)ColorTranslator.ToOle(c);
@@ -109,7 +98,7 @@ namespace TelraTor.PowerStudioTests
 		/// <summary>Clicks an item of the 3D text left pane.</summary>
 		private List<Form> PaneClick(string item, params Func<Form, bool>[] answers)
 		{
-			return f.Job(() => StudioFixture.Click(Member<BaseItem>(Pane, item)), answers);
+			return f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<BaseItem>(Pane, item)), answers);
 		}
 
 		[Fact]
@@ -166,9 +155,9 @@ namespace TelraTor.PowerStudioTests
 
 			PaneClick("buttonItem29");
 			Assert.IsType<_3dTextTexture>(Shown);
-			f.Job(() => StudioFixture.Click(Member<object>(Shown, "btnBrowseTexture")), StudioFixture.FileAnswer(plain));
+			f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(Shown, "btnBrowseTexture")), StudioFixture.FileAnswer(plain));
 			PaneClick("buttonItem41");
-			f.Job(() => StudioFixture.Click(Member<object>(Shown, "btnBrowseTexture")), StudioFixture.FileAnswer(quarters));
+			f.Job(() => StudioFixture.Click(StudioFixture.FieldOf<object>(Shown, "btnBrowseTexture")), StudioFixture.FileAnswer(quarters));
 			f.Shot("3d-textures");
 
 			f.AssertNoErrors();
@@ -199,7 +188,7 @@ namespace TelraTor.PowerStudioTests
 				PaneClick(variant.Item);
 				Assert.IsType<_3dTextScreenCapture>(Shown);
 				Control panel = Shown;
-				f.Job(() => Member<ComboBox>(panel, "captureFromComboBox").SelectedIndex = 2);
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "captureFromComboBox").SelectedIndex = 2);
 				f.AssertNoErrors();
 				Dictionary<string, string> state = State();
 				Assert.Equal("fetImage", state[variant.Part + ".Type"]);
@@ -236,19 +225,19 @@ namespace TelraTor.PowerStudioTests
 			PaneClick("buttoneffects");
 			Control projection = Shown;
 			Assert.IsType<_3dTextProjection>(projection);
-			f.Job(() => Member<ComboBox>(projection, "comboBoxProjectionType").SelectedIndex = 2);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(projection, "comboBoxProjectionType").SelectedIndex = 2);
 			using (Bitmap p = Picture())
 				Assert.True(Width(p, front.Bottom - 3) < Width(p, front.Top + 3) * 0.85, Width(p, front.Bottom - 3) + " / " + Width(p, front.Top + 3));
-			f.Job(() => Member<ComboBox>(projection, "comboBoxProjectionType").SelectedIndex = 1);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(projection, "comboBoxProjectionType").SelectedIndex = 1);
 			// Depth: one angle; Depth+: the horizontal and the vertical depth angles.
-			f.Job(() => Member<ComboBox>(projection, "comboBoxExType").SelectedIndex = 1);
-			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Value = 30);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(projection, "comboBoxExType").SelectedIndex = 1);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Value = 30);
 			Dictionary<string, string> state = State();
 			Assert.Equal("PTProjectionType_Depth", state["View.ProjectionType"]);
 			Assert.Equal("30", state["View.XDepthAngle"]);
-			f.Job(() => Member<ComboBox>(projection, "comboBoxExType").SelectedIndex = 2);
-			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Value = 10);
-			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(projection, "slider2").Value = 80);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(projection, "comboBoxExType").SelectedIndex = 2);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Value = 10);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(projection, "slider2").Value = 80);
 			state = State();
 			Assert.Equal("PTProjectionType_XYDepth", state["View.ProjectionType"]);
 			Assert.Equal("10", state["View.XDepthAngle"]);
@@ -256,14 +245,14 @@ namespace TelraTor.PowerStudioTests
 
 			// Extrusion: the sides step out along those angles, right and down, in the text's darker colour.
 			PaneClick("buttonitem99");
-			f.Job(() => Member<TrackBar>(Shown, "depthTrackBar").Value = 20);
+			f.Job(() => StudioFixture.FieldOf<TrackBar>(Shown, "depthTrackBar").Value = 20);
 			Assert.Equal(0.2f, Text3d.TextExtrusion, 3);
 			using (Bitmap p = Picture())
 			{
 				AssertNear(ControlPaint.Dark(Color.Red), p.GetPixel(front.Right + 4, front.Bottom + 4), 10);
 				AssertNear(Color.White, p.GetPixel(front.Left - 4, front.Top - 4), 2);
 			}
-			f.Job(() => Member<TrackBar>(Shown, "depthTrackBar").Value = 0);
+			f.Job(() => StudioFixture.FieldOf<TrackBar>(Shown, "depthTrackBar").Value = 0);
 
 			// Jitter: copies of the text around it, faint beside its edge.
 			Rectangle plain;
@@ -272,8 +261,8 @@ namespace TelraTor.PowerStudioTests
 			PaneClick("button3d3Csweep");
 			Control jitter = Shown;
 			Assert.True(Text3d.Settings().UseJittering);
-			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(jitter, "_sliderSamples").Value = 8);
-			f.Job(() => Member<DevComponents.DotNetBar.Controls.Slider>(jitter, "_sliderDeviation").Value = 12);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(jitter, "_sliderSamples").Value = 8);
+			f.Job(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(jitter, "_sliderDeviation").Value = 12);
 			using (Bitmap p = Picture())
 			{
 				Color beside = p.GetPixel(plain.Right + 6, H / 2);
@@ -286,8 +275,8 @@ namespace TelraTor.PowerStudioTests
 			PaneClick("buttoninsetdepth");
 			Control lights = Shown;
 			Assert.IsType<LighteningControls>(lights);
-			f.Job(() => Member<CheckBox>(lights, "enableCheckBox").Checked = true);
-			f.Job(() => Member<ComboBox>(lights, "schemeComboBox").SelectedItem = LightScheme.lsSpotRed);
+			f.Job(() => StudioFixture.FieldOf<CheckBox>(lights, "enableCheckBox").Checked = true);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(lights, "schemeComboBox").SelectedItem = LightScheme.lsSpotRed);
 			state = State();
 			Assert.Equal("True", state["Light.EnableLighting"]);
 			Assert.Equal("lsSpotRed", state["Light.Scheme"]);
@@ -455,7 +444,7 @@ namespace TelraTor.PowerStudioTests
 			f.Job(() => Text3d.FillEffect().SetSolidColor(Ole(Color.Red)));
 			var layers = Viewers.MultiLayerbmpViewer;
 			List<Form> shown = f.Job(() => f.Click("threeDButtonOne"),
-				StudioFixture.Answer<BuilderImageTransparency>(d => Member<IButtonControl>(d, "buttonX2").PerformClick()));
+				StudioFixture.Answer<BuilderImageTransparency>(d => StudioFixture.FieldOf<IButtonControl>(d, "buttonX2").PerformClick()));
 			f.Shot("3d-add");
 
 			f.AssertNoErrors(QuickToolbar);
@@ -465,7 +454,7 @@ namespace TelraTor.PowerStudioTests
 			Aurigma.GraphicsMill.WinControls.ImageVObject added = f.Ui(() => (Aurigma.GraphicsMill.WinControls.ImageVObject)layers.CurrentLayer.VObjects.Cast<object>().Single());
 			Assert.Same(layers.CurrentLayer, f.Ui(() => layers.Layers[layers.Layers.Count - 1]));
 			// The text's picture at the control's size, its middle in the text's colour.
-			using (Bitmap b = new Bitmap((Bitmap)Member<Aurigma.GraphicsMill.Bitmap>(added, "_bitmap")))
+			using (Bitmap b = new Bitmap((Bitmap)StudioFixture.FieldOf<Aurigma.GraphicsMill.Bitmap>(added, "_bitmap")))
 			{
 				Assert.Equal(Text3d.ClientSize, b.Size);
 				AssertNear(Color.Red, b.GetPixel(b.Width / 2, b.Height / 2), 2);
@@ -484,7 +473,7 @@ namespace TelraTor.PowerStudioTests
 				f.Click("ImageButtonSix");
 			});
 			AngleText dial = f.Ui(() => f.Field<Panel>("contentPanel").Controls.OfType<RotationEffect>().Single().angleText1);
-			Panel face = Member<Panel>(dial, "DialPanel");
+			Panel face = StudioFixture.FieldOf<Panel>(dial, "DialPanel");
 			// The dial's centre is (19, 19): right is 0, down 90, left 180, up 270, angles turning clockwise on screen.
 			foreach (var press in new[] { new { X = 38, Y = 19, Angle = 0 }, new { X = 30, Y = 30, Angle = 45 }, new { X = 19, Y = 38, Angle = 90 },
 				new { X = 0, Y = 19, Angle = 180 }, new { X = 5, Y = 5, Angle = 225 }, new { X = 19, Y = 0, Angle = 270 }, new { X = 33, Y = 5, Angle = 315 } })
@@ -519,7 +508,7 @@ namespace TelraTor.PowerStudioTests
 			Assert.False(Text3d.LightModel().EnableLighting);
 			using (Bitmap p = Picture())
 				AssertNear(Color.DarkOrange, p.GetPixel(W / 2, H / 2), 2);
-			f.Job(() => Member<ColorPickerButton>(Shown, "cbtn_3dPickBackGroundColor").SelectedColor = Color.Teal);
+			f.Job(() => StudioFixture.FieldOf<ColorPickerButton>(Shown, "cbtn_3dPickBackGroundColor").SelectedColor = Color.Teal);
 			using (Bitmap p = Picture())
 				AssertNear(Color.Teal, p.GetPixel(W / 2, H / 2), 2);
 
@@ -541,7 +530,7 @@ namespace TelraTor.PowerStudioTests
 				AssertNear(Color.Red, p.GetPixel(W / 2, g.Top + g.Height / 2), 30);
 				AssertNear(Color.Gold, p.GetPixel(W / 2, g.Bottom - 3), 30);
 			}
-			f.Job(() => Member<ColorPickerButton>(Shown, "cbBorderFrom").SelectedColor = Color.Blue);
+			f.Job(() => StudioFixture.FieldOf<ColorPickerButton>(Shown, "cbBorderFrom").SelectedColor = Color.Blue);
 			using (Bitmap p = Picture())
 				AssertNear(Color.Blue, p.GetPixel(W / 2, Glyph(p).Top + Glyph(p).Height / 2), 30);
 
@@ -560,7 +549,7 @@ namespace TelraTor.PowerStudioTests
 
 			// Gradient background: the linear style picked runs from forest green at the top to honeydew.
 			PaneClick("buttonItem39");
-			f.Job(() => Member<ComboBox>(Shown, "cmbStyle").SelectedIndex = 5);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbStyle").SelectedIndex = 5);
 			Assert.Equal("fetGradient", State()["Background.Type"]);
 			using (Bitmap p = Picture())
 			{
@@ -570,7 +559,7 @@ namespace TelraTor.PowerStudioTests
 
 			// Advanced gradient background: the scheme picked in the list, dark at the top and light at the bottom.
 			PaneClick("button3d3Csingle");
-			f.Job(() => Member<ComboBox>(Shown, "advancedGradientlistbox").SelectedIndex = 5);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "advancedGradientlistbox").SelectedIndex = 5);
 			Dictionary<string, string> state = State();
 			Assert.Equal("fetAdvancedGradient", state["Background.Type"]);
 			Assert.Equal(PAGradientScheme.PAGradientSchemeLightShards, Enum.Parse(typeof(PAGradientScheme), state["Background.AdvancedScheme"]));
