@@ -24,9 +24,8 @@ namespace ObroVik.Design
 		{
 			if (destinationType == typeof(string))
 			{
-				// This converter reads the current property value through the descriptor, and
-				// unboxes it as int, not long.
-				int enValue = (int)context.PropertyDescriptor.GetValue(context.Instance);
+				// The text is built from the value argument, converted to int, not long.
+				int enValue = Convert.ToInt32(value);
 				string sValue = ((enValue & (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskSmallSize) == (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskSmallSize ? "Small;" : "")
 					+ ((enValue & (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskMediumSize) == (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskMediumSize ? "Medium;" : "")
 					+ ((enValue & (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskLargeSize) == (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskLargeSize ? "Large;" : "");
@@ -115,7 +114,7 @@ namespace ObroVik.Design
 		{
 			if (destinationType == typeof(string))
 			{
-				int enValue = (int)context.PropertyDescriptor.GetValue(context.Instance);
+				int enValue = Convert.ToInt32(value);
 				string sValue = ((enValue & (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskSmallSize) == (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskSmallSize ? "Small;" : "")
 					+ ((enValue & (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskMediumSize) == (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskMediumSize ? "Medium;" : "")
 					+ ((enValue & (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskLargeSize) == (int)ADXBackstageAllowedTaskSizes.adxBackstageAllowedTaskLargeSize ? "Large;" : "");

@@ -19,7 +19,7 @@ namespace ObroVik.Design
 			if (destinationType == typeof(string))
 			{
 				string sValue = string.Empty;
-				int enValue = (int)context.PropertyDescriptor.GetValue(context.Instance);
+				int enValue = Convert.ToInt32(value);
 				sValue = ((enValue & (int)ObroVik.MSO.ADXCTPOutlookWindow.adxCTPOutlookWindowExplorer) == (int)ObroVik.MSO.ADXCTPOutlookWindow.adxCTPOutlookWindowExplorer ? "Explorers" + ";" : "")
 					 + ((enValue & (int)ObroVik.MSO.ADXCTPOutlookWindow.adxCTPOutlookWindowInspector) == (int)ObroVik.MSO.ADXCTPOutlookWindow.adxCTPOutlookWindowInspector ? "Inspectors" + ";" : "");
 				if (sValue.Length > 0)
