@@ -55,10 +55,9 @@ namespace ObroVik.Design
 						// to fit its list.
 						listBox.Height = 10;
 					}
-					// The items are rebuilt only when the host application is known. When
-					// SupportedApp is missing or ohaUnknown, the list keeps whatever items an
-					// earlier edit put in it.
-					if ((appllication != ADXOfficeHostApp.ohaUnknown) && (listBox != null))
+					// The items are rebuilt on every edit. When SupportedApp is missing or
+					// ohaUnknown, the list is left empty.
+					if (listBox != null)
 					{
 						// BeginUpdate and EndUpdate stop the box repainting after each of the many
 						// Add calls. The height is set per host while the updates are suspended.
@@ -474,8 +473,8 @@ namespace ObroVik.Design
 								break;
 							case ADXOfficeHostApp.ohaOutlook:
 								// Unlike the other hosts, this list is not in alphabetical order.
-								// The prefix match in FindString therefore returns the first match
-								// in this order.
+								// The current value is matched exactly, so the order does not
+								// affect which item is preselected.
 								listBox.Items.Add("Context Menu");
 								listBox.Items.Add("Folder Context Menu");
 								listBox.Items.Add("Attachment Context Menu");
@@ -500,12 +499,9 @@ namespace ObroVik.Design
 						// opens the list with nothing selected.
 						if ((val != string.Empty) && (val != null)) 
 						{
-							// FindString does a case-insensitive prefix match and returns the
-							// first item that matches. The lists are in alphabetical order, so for
-							// "Curve" the exact item "Curve" sits before "Curve Node" and is found
-							// first. For a partial value such as "Cur", the first longer name that
-							// starts with it is selected instead.
-							int i = listBox.FindString(val.Trim());
+							// IndexOf does an exact, case-sensitive match. A value that is not
+							// a listed name leaves nothing selected.
+							int i = listBox.Items.IndexOf(val.Trim());
 							if (i > -1)
 							{
 								listBox.SelectedIndex = i;
@@ -515,8 +511,7 @@ namespace ObroVik.Design
 						// handled in listBox_MouseUp or by the user dismissing it.
 						edSvc.DropDownControl(listBox);
 						// Closing the drop-down without clicking still counts as a choice. If a
-						// current value was preselected, or an item was left selected from the
-						// list's state, that item becomes the returned value.
+						// current value was preselected, that item becomes the returned value.
 						if(listBox.SelectedIndex != -1) 
 						{
 							value = (string)listBox.SelectedItem;

@@ -104,9 +104,9 @@ namespace ObroVik.Design
 						listBox.Height = 10;
 					}
 
-					// With SupportedApp missing or 0, the items from the previous edit stay. An
-					// app not listed in the switch leaves the list empty.
-					if (supportedApp != 0 && listBox != null)
+					// The items are rebuilt on every edit. With SupportedApp missing or 0, or an
+					// app not listed in the switch, the list is left empty.
+					if (listBox != null)
 					{
 						listBox.BeginUpdate();
 						listBox.Items.Clear();
@@ -154,10 +154,9 @@ namespace ObroVik.Design
 						string currentValue = (string)value;
 						if (currentValue != string.Empty && currentValue != null)
 						{
-							// FindString returns the first item that begins with the trimmed text,
-							// ignoring case. For PowerPoint, "Menu Bar" matches index 0, not the
-							// Slide Show entry.
-							int index = listBox.FindString(currentValue.Trim());
+							// IndexOf does an exact, case-sensitive match. A value that is not a
+							// listed name leaves nothing selected.
+							int index = listBox.Items.IndexOf(currentValue.Trim());
 							if (index > -1)
 							{
 								listBox.SelectedIndex = index;
