@@ -158,7 +158,7 @@ namespace ObroVik.Design
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOK.Enabled = false;
             this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnOK.Location = new System.Drawing.Point(120, 272);
@@ -592,6 +592,7 @@ namespace ObroVik.Design
                                         tbFullName.Text.Trim(), // Filename
                                         ExcelFileFormat.xlTemplate
                                     });
+                                this.DialogResult = System.Windows.Forms.DialogResult.OK;
                             }
                             else
                                 throw new ApplicationException("Error: The '" + path + "' workbook is already opened.");
@@ -709,6 +710,7 @@ namespace ObroVik.Design
                                         tbFullName.Text.Trim(),         // Filename
                                         WordSaveFormat.wdFormatTemplate // FileFormat
                                     });
+                                this.DialogResult = System.Windows.Forms.DialogResult.OK;
                             }
                             else
                                 throw new ApplicationException("Error: The '" + path + "' document is already opened.");
