@@ -222,7 +222,7 @@ namespace ObroVik.Design
                         this.context = context;
                         _host = (IDesignerHost)this.GetService(typeof(IDesignerHost));
                         //to prevent from displaying its own smart tag designer at this moment
-                        if (_host.GetDesigner(_host.RootComponent) is System.Windows.Forms.Design.ComponentDocumentDesigner)
+                        if (_host != null && _host.GetDesigner(_host.RootComponent) is System.Windows.Forms.Design.ComponentDocumentDesigner)
                         {
                             System.Windows.Forms.Design.ComponentDocumentDesigner cdd = _host.GetDesigner(_host.RootComponent) as System.Windows.Forms.Design.ComponentDocumentDesigner;
                             if (cdd.Control != null && cdd.Control.Parent is DesignerSurface)
