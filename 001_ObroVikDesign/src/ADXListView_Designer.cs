@@ -13,6 +13,7 @@ namespace ObroVik.Design
    internal class CustomCollectionEditor : System.ComponentModel.Design.CollectionEditor
 	{
       private int m_nUnique = 1;
+      private object m_EditValue;
       public CustomCollectionEditor(Type type): base (type)
 		{
       }
@@ -24,6 +25,7 @@ namespace ObroVik.Design
       {
          //get instance from our field
          ADXListView lv = (ADXListView)context.Instance;
+         m_EditValue = value;
          object result = base.EditValue (context, isp, value);
          lv.Refresh();
          return result;
@@ -34,13 +36,18 @@ namespace ObroVik.Design
       {
          string newname;
          object[] cols;
+         bool clash;
          do
          {
             newname = "Column" + m_nUnique.ToString();
-            cols = this.GetItems (newname);
+            cols = this.GetItems (m_EditValue);
+            clash = false;
+            foreach (object col in cols)
+               if (col is ADXListViewColumn && ((ADXListViewColumn)col).Name == newname)
+                  clash = true;
             m_nUnique++;
          }
-         while (cols.Length > 0);
+         while (clash);
          object newcol = base.CreateInstance (itemType);
          ((ADXListViewColumn)newcol).Name = newname;
          return newcol;
