@@ -670,6 +670,12 @@ namespace ObroVik.Design
                   this.createdItems.Remove(item.Value);
                   this.listBox.SelectedNode.Remove();
                   this.listBox.SelectedNode = null;
+                  object[] createdNewItems = new object[this.listBox.Nodes[0].Nodes.Count];
+                  for (int i = 0; i < createdNewItems.Length; i++)
+                  {
+                     createdNewItems[i] = ((ListItem)listBox.Nodes[0].Nodes[i].Tag).Value;
+                  }
+                  Items = createdNewItems;
                }
                else
                {
@@ -1233,11 +1239,23 @@ namespace ObroVik.Design
 
         if (drag is ADXOLSolutionFolder)
         {
-            dragCollection = (((ListItem)dragParentNode.Tag).Value as ADXOLSolutionFolder).Folders;
+            if (dragFolder != null)
+                dragCollection = dragFolder.Folders;
+            else if (((ListItem)dragParentNode.Tag).Value is ADXOLSolutionModule)
+                dragCollection = (((ListItem)dragParentNode.Tag).Value as ADXOLSolutionModule).Folders;
         }
 
         dragParentNode.Nodes.Remove(dragNode);
         dragCollection.Remove(drag as ADXOLSolutionFolder);
+        if (dragFolder == null)
+        {
+            object[] newItems = new object[this.listBox.Nodes[0].Nodes.Count];
+            for (int i = 0; i < newItems.Length; i++)
+            {
+                newItems[i] = ((ListItem)listBox.Nodes[0].Nodes[i].Tag).Value;
+            }
+            this.Items = newItems;
+        }
         
         if (dragFolder != null)
         {
