@@ -1641,6 +1641,10 @@ namespace ObroVik.Design
 						this.createdItems.Remove(tag.Value);
 						this.listBox.SelectedNode.Remove();
 						this.listBox.SelectedNode = null;
+						object[] createdRemainder = new object[this.listBox.Nodes[0].Nodes.Count];
+						for (int i = 0; i < createdRemainder.Length; i++)
+						{ createdRemainder[i] = ((ListItem)(this.listBox.Nodes[0].Nodes[i].Tag)).Value; }
+						Items = createdRemainder;
 					}
 					else
 					{
@@ -2381,7 +2385,18 @@ namespace ObroVik.Design
 						}
 						else
 						{
-							if (targetControl.Controls.Restricted == 0 || targetControl.Controls.Count < targetControl.Controls.Restricted)
+							ADXRibbonControlCollection targetChildren = targetControl.Controls;
+							if (Utilities.CompareADXStrings(primaryCollectionName, "FirstColumn"))
+							{ targetChildren = targetControl.FirstColumn; }
+							else if (Utilities.CompareADXStrings(primaryCollectionName, "SecondColumn"))
+							{ targetChildren = targetControl.SecondColumn; }
+							else if (Utilities.CompareADXStrings(primaryCollectionName, "PrimaryItem"))
+							{ targetChildren = targetControl.PrimaryItem; }
+							else if (Utilities.CompareADXStrings(primaryCollectionName, "TopItems"))
+							{ targetChildren = targetControl.TopItems; }
+							else if (Utilities.CompareADXStrings(primaryCollectionName, "BottomItems"))
+							{ targetChildren = targetControl.BottomItems; }
+							if (targetChildren != null && (targetChildren.Restricted == 0 || targetChildren.Count < targetChildren.Restricted))
 							{
 								e.Effect = DragDropEffects.Move;
 								return;
@@ -2405,7 +2420,9 @@ namespace ObroVik.Design
 						}
 						else
 						{
-							if (secondTargetControl.Controls.Restricted == 0 || secondTargetControl.Controls.Count < secondTargetControl.Controls.Restricted)
+							PropertyDescriptor secondProperty = TypeDescriptor.GetProperties(secondTargetControl)[secondaryCollectionName];
+							ADXRibbonControlCollection secondChildren = secondProperty == null ? null : secondProperty.GetValue(secondTargetControl) as ADXRibbonControlCollection;
+							if (secondChildren != null && (secondChildren.Restricted == 0 || secondChildren.Count < secondChildren.Restricted))
 							{ e.Effect = DragDropEffects.Move; }
 						}		
 					}
