@@ -29,10 +29,9 @@ namespace ObroVik.Design
 		{
 			if (destinationType == typeof(string))
 			{
-				// The text is built from the property's current value read through the descriptor,
-				// not from the value argument, so context and its PropertyDescriptor must be set.
-				// The value is unboxed as long, so the boxed property value must really be a long.
-				long enValue = (long)context.PropertyDescriptor.GetValue(context.Instance);
+				// The text is built from the value argument; context is not needed.
+				// The value is converted to long, so it must be an integral or enum value.
+				long enValue = Convert.ToInt64(value);
 				// Each flag is tested with a full-mask comparison, so a member that spans several
 				// bits is listed only when all of its bits are set. The order of these terms fixes
 				// the order of names in the text; for example, a value holding OutlookMailRead and
