@@ -16,8 +16,7 @@ namespace ObroVik.Design
     {
         private IWindowsFormsEditorService edSvc;
         /// <summary>
-        /// Created on first edit and reused, so the item set matches the first instance's type
-        /// only.
+        /// Recreated on each edit, so the item set matches the edited instance's type.
         /// </summary>
         private CheckedListBox listBox;
 
@@ -34,8 +33,12 @@ namespace ObroVik.Design
             {
                 try
                 {
-                    // Items are fixed at first use; a later edit for another instance type reuses
-                    // this list while indexing by the branch for that type.
+                    // Items are rebuilt on each edit so they match the branch for this instance type.
+                    if (listBox != null)
+                    {
+                        listBox.Dispose();
+                        listBox = null;
+                    }
                     if (listBox == null)
                     {
                         listBox = new CheckedListBox();
