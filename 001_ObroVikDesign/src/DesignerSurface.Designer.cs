@@ -62,6 +62,11 @@ namespace ObroVik.Design
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Microsoft.Win32.SystemEvents.UserPreferenceChanged -=
+                    new Microsoft.Win32.UserPreferenceChangedEventHandler(this.OnUserPreferenceChanged);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
