@@ -267,8 +267,8 @@ if(control is ADXRibbonDialogBoxLauncher)return 14;if(control is ADXRibbonTab)re
 return 20;if(control is ADXRibbonContextMenu)return 22;return -1;}protected override bool IsRemoveItemAllowed(){return this.deleteButton.Enabled;}protected
  override void UpdateEnabled(){bool valid=this.listBox.SelectedNode!=null && this.CollectionEditable;this.propertyBrowser.Enabled=valid;for(int i=0;i<this.topToolBar.Buttons.Count;
 i++){this.topToolBar.Buttons[i].Enabled=false;}this.styleButton.Enabled=true;for(int i=0;i<this.contextMenu.MenuItems.Count;i++){this.contextMenu.MenuItems[i].Enabled=false;
-}this.upButton.Enabled=false;this.downButton.Enabled=false;if(valid){if(this.listBox.SelectedNode.PrevNode!=null){this.upButton.Enabled=true;this.contextMenu.MenuItems[19].Enabled=true;
-}if(this.listBox.SelectedNode.NextNode!=null){ this.downButton.Enabled=true;this.contextMenu.MenuItems[20].Enabled=true;}ADXRibbonCustomControl parentControl=null;
+}this.upButton.Enabled=false;this.downButton.Enabled=false;if(valid){if(this.listBox.SelectedNode.PrevNode!=null){this.upButton.Enabled=true;this.contextMenu.MenuItems[20].Enabled=true;
+}if(this.listBox.SelectedNode.NextNode!=null){ this.downButton.Enabled=true;this.contextMenu.MenuItems[21].Enabled=true;}ADXRibbonCustomControl parentControl=null;
 if(this.listBox.SelectedNode.Parent!=null){parentControl=((ListItem)(this.listBox.SelectedNode.Parent.Tag)).Value as ADXRibbonCustomControl;}ADXRibbonCustomControl component;
 // A ControlsRestricted of 0 means no limit; otherwise adding is allowed only while the child count
 // is below it. For example, with a limit of 3, two children still allow an add and three do not.
