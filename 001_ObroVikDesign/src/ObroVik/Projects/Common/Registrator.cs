@@ -1946,6 +1946,7 @@ namespace ObroVik.Projects.Common
 			{
 				BuildMode mode = (BuildMode ) bMode;
 				this.primaryOutput = primaryOutput;
+				this.manifestAssemblyName = manifestAssemblyName;
 
 				ADXRuntimeType adxRuntimePrjType = (ADXRuntimeType) rtmType;
 				if (adxRuntimePrjType != ADXRuntimeType.VSTOCompatible)
