@@ -50,7 +50,7 @@ internal class OfficeDesigner : IAldaLixerInstance{
             // Each placed ADXCommandBar adds one combo box to the preview, tagged with its
             // CommandBarTag. BeginUpdate/EndUpdate wrap the change, and all other actions are
             // ignored.
-            if(component is ADXCommandBar){
+            if(component is ADXCommandBar && this.commandbarDesigner != null){
                // updates the commandbar's design-time copy
                ADXCommandBar commandbar = component as ADXCommandBar;
                this.commandbarDesigner.ToolBar.BeginUpdate("");
