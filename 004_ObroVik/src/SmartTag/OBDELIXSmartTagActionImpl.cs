@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ObroVik.Projects.Common;
@@ -32,6 +33,7 @@ namespace ObroVik.SmartTag
 		private SortedList smartTags;
 		private int tagCount;
 		private OBDELIXSmartTagModule module;
+		private static int moduleUsers;
 	
 		/// <summary>
 		/// The module is created once per process and kept in OBDELIXSmartTagGlobal; later
@@ -55,6 +57,7 @@ namespace ObroVik.SmartTag
 			if (module != null)
 			{
 				smartTags = new SortedList();
+				Interlocked.Increment(ref moduleUsers);
 				if (module.GetContainer() != null)
 				{
 					for (int i = 0; i < module.GetContainer().Components.Count; i++)
@@ -85,7 +88,8 @@ namespace ObroVik.SmartTag
 				if (module != null)
 				{
 					smartTags.Clear();
-					module.Dispose();
+					if (Interlocked.Decrement(ref moduleUsers) == 0)
+						module.Dispose();
 				}
 			}
 			GC.SuppressFinalize(this);
