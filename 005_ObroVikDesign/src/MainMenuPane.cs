@@ -428,7 +428,8 @@ namespace ObroVik.Design
             // it into the leaf's parent at the leaf's index, ahead of it. For example, dropping
             // onto a popup with 3 children gives destIndex 3, and dropping onto the second child
             // of a popup gives that popup with destIndex 1.
-            if (typeName.Equals("ADXMainMenu") || typeName.Equals("ADXCommandBarPopup"))
+            if (typeName.Equals("ADXMainMenu") || typeName.Equals("ADXOlExplorerMainMenu")
+                || typeName.Equals("ADXOlInspectorMainMenu") || typeName.Equals("ADXCommandBarPopup"))
             {
                 this.destNode = dropNode;
                 this.destIndex = dropNode.Nodes.Count;
