@@ -169,8 +169,8 @@ namespace ObroVik.Projects.Common
                     {
                         regType = WinAPI.REG_SZ;
                         pv = Marshal.StringToHGlobalUni((string) value);
-                        // The length is in bytes of UTF-16, so "abc" gives 6.
-                        length = ((string) value).Length*2;
+                        // The length is in bytes of UTF-16 including the terminator, so "abc" gives 8.
+                        length = (((string) value).Length + 1)*2;
                     }
                     else if (value is byte[])
                     {
