@@ -710,6 +710,7 @@ namespace ObroVik.Design
         {
             if (this.dataGridView != null)
             {
+                this.parent.VisibleChanged -= new EventHandler(parent_VisibleChanged);
                 this.parent.Controls.Remove(this.dataGridView);
                 this.dataGridView.Dispose();
                 this.dataGridView = null;
@@ -783,9 +784,9 @@ namespace ObroVik.Design
         
         /// <summary>
         /// Moves a row to the index given by the designer. The table has no move operation, so a
-        /// copy is inserted at index and the original is removed. Because the insert comes first,
-        /// the copy ends up one past index when it moves down. For example, moving from 0 to 2 in
-        /// four rows inserts at 2 and then removes at 0, leaving the copy at 1.
+        /// copy is inserted at index and the original is removed. The original is removed first,
+        /// so the copy ends up at index in both directions. For example, moving from 0 to 2 in
+        /// four rows removes at 0 and then inserts at 2, leaving the copy at 2.
         /// </summary>
         public override void SetParentControlView(int newParentId, int controlId, int index, string collectionName)
 		{
@@ -813,8 +814,8 @@ namespace ObroVik.Design
                             newobjitems = row.ItemArray;
                             DataRow newrow = t.NewRow();
                             newrow.ItemArray = newobjitems;
-                            t.Rows.InsertAt(newrow, index);
                             t.Rows.Remove(row);
+                            t.Rows.InsertAt(newrow, index);
                             // AcceptChanges stops the removed row from lingering as a Deleted row,
                             // which would otherwise still be counted and indexed by later lookups.
                             dataSet.AcceptChanges();
