@@ -580,7 +580,6 @@ namespace ObroVik.Design
 
 		private void PaneFontChanged(object sender, EventArgs e)
 		{
-			base.OnFontChanged(e);
 			this.AdjustListBoxItemHeight();
 		}
 
