@@ -50,14 +50,18 @@ namespace Leadtools.ScreenCapture
          // Builds the string from the fixed char buffer up to its first null character.
          _szReserved = new string(unmanaged->szReserved);
 
-         // The pointer is truncated to 32 bits before the null check and the dereference, so this
-         // only holds for addresses below 4 GB.
-         uint lpszExeName;
-         lpszExeName = unchecked((uint)unmanaged->lpszExeName.ToInt32());
+         if (unmanaged->pszResID != IntPtr.Zero)
+            _pszResID = new string((char *)unmanaged->pszResID.ToPointer());
+         else
+            _pszResID = null;
+
+         // The pointer is kept at full width for the null check and the dereference.
+         IntPtr lpszExeName;
+         lpszExeName = unmanaged->lpszExeName;
 
          // A null pointer leaves ExeName null instead of an empty string.
-         if (lpszExeName != 0)
-            _pszExeName = new string((char *)lpszExeName);
+         if (lpszExeName != IntPtr.Zero)
+            _pszExeName = new string((char *)lpszExeName.ToPointer());
          else
             _pszExeName = null;
       } // FromUnmanaged
@@ -68,10 +72,10 @@ namespace Leadtools.ScreenCapture
       /// </summary>
       unsafe internal static void FreeData(tagLEADCAPTUREINFO * unmanaged)
       {
-         if (unmanaged->pszResID.ToInt32() != 0)
+         if (unmanaged->pszResID != IntPtr.Zero)
             unmanaged->pszResID = (IntPtr)0;
 
-         if (unmanaged->lpszExeName.ToInt32() != 0)
+         if (unmanaged->lpszExeName != IntPtr.Zero)
          {
             unmanaged->lpszExeName = (IntPtr)0;
             unmanaged->lpszExeNameBuffer = (IntPtr)0;
