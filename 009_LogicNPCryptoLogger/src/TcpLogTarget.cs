@@ -92,7 +92,10 @@ namespace LogicNP.CryptoLogger {
     public override void LoadSettings(XmlNode targetNode) {
       base.LoadSettings(targetNode);
       this.HostNameValue = XmlSettings.GetXmlAttribute(targetNode, StringTable.ReadString(6565), this.HostNameValue);
-      this.PortValue = XmlSettings.GetXmlEnumAttribute<object>(targetNode, StringTable.ReadString(6582), this.PortValue);
+      int port;
+      if(int.TryParse(XmlSettings.GetXmlAttribute(targetNode, StringTable.ReadString(6582), Convert.ToString(this.PortValue)), out port)) {
+        this.PortValue = port;
+      }
     }
   }
 }
