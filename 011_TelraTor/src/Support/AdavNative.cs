@@ -232,7 +232,7 @@ namespace Support
         public static extern void AdavProjectClearLog(ObjectCreationDelegate p0);
 
         [DllImport("adav.dll", EntryPoint = "ADAV_ProjectConvertWriteSpeed", CallingConvention = CallingConvention.StdCall)]
-        public static extern double AdavProjectConvertWriteSpeed(DuplicateWaitObjectException p0, double p1, int p2, int p3);
+        public static extern double AdavProjectConvertWriteSpeed(ObjectCreationDelegate p0, double p1, int p2, int p3);
 
         [DllImport("adav.dll", EntryPoint = "ADAV_ProjectCopyGetIgnoreReadErrors", CallingConvention = CallingConvention.StdCall)]
         public static extern bool AdavProjectCopyGetIgnoreReadErrors(ObjectCreationDelegate p0);
@@ -596,7 +596,7 @@ namespace Support
         public static extern long AdavDataCursorGetLastAccessedTime(ObjectCreationDelegate p0);
 
         [DllImport("adav.dll", EntryPoint = "ADAV_DataCursorGetLastModifiedTime", CallingConvention = CallingConvention.StdCall)]
-        public static extern long AdavDataCursorGetLastModifiedTime(ObjectDisposedException p0);
+        public static extern long AdavDataCursorGetLastModifiedTime(ObjectCreationDelegate p0);
 
         [DllImport("adav.dll", EntryPoint = "ADAV_DataCursorGetName", CallingConvention = CallingConvention.StdCall)]
         public static extern string AdavDataCursorGetName(ObjectCreationDelegate p0);
