@@ -141,7 +141,7 @@ return(AdavNative.AdavProjectWrite(AdavNative.Handle4));}
   public static bool IsTrackSupported(int mode){
 return(AdavNative.AdavProjectSetWriteMode(AdavNative.Handle4,mode));}
   public static int GetSessionCount(){
-return(AdavNative.AdavProjectGetWriteMode(AdavNative.Handle2));}
+return(AdavNative.AdavProjectGetWriteMode(AdavNative.Handle4));}
   public static int GetTrackTotal(){
 return(AdavNative.AdavProjectGetEraseMethod(AdavNative.Handle4));}
   public static bool IsDiscFinalized(){
