@@ -1,6 +1,7 @@
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Shape = Microsoft.Office.Interop.PowerPoint.Shape;
 
@@ -25,11 +26,12 @@ namespace Support
 				// place.
 				Slide slide = pr.Slides.Add(pptApplication.ActiveWindow.Selection.SlideRange.SlideNumber, PpSlideLayout.ppLayoutTitle);
 				Shape tempShape = (Shape)slide.Shapes[1];
+				string imagePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "images.jpg");
 				// Uses the bounds of the layout's first shape, so the picture covers it.
-				slide.Shapes.AddPicture(@"C:\Users\jdoe\Desktop\images.jpg", MsoTriState.msoFalse,
+				slide.Shapes.AddPicture(imagePath, MsoTriState.msoFalse,
 					 MsoTriState.msoTrue, tempShape.Left, tempShape.Top, tempShape.Width, tempShape.Height);
 				// Puts the image path into the second shape's text.
-				slide.Shapes[2].TextFrame.TextRange.Text = @"C:\Users\jdoe\Desktop\images.jpg";
+				slide.Shapes[2].TextFrame.TextRange.Text = imagePath;
 				slide.Select();
 			}
 			catch (Exception ex)
