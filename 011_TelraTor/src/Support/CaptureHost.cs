@@ -297,7 +297,7 @@ namespace Support
         private void HandleCaptureFinish()
         {
             // Shuts the engine down globally, so a second StartCapture on this instance needs
-            // Startup again, which only the constructor calls.
+            // Startup again, which StartCapture(CaptureMode) calls before it.
             Leadtools.ScreenCapture.ScreenCaptureEngine.Shutdown();
         }
         // Generic handler to capture methods
