@@ -307,7 +307,7 @@ public sealed class AddNoisecs : UserControl
 	{
 		try
 		{
-			if (cboColor.SelectedIndex > 0)
+			if (cboColor.SelectedIndex > 0 || (type_ == TypeConst.Cylinder && cboColor.SelectedIndex == 0))
 			{
 				if (type_ == TypeConst.Cylinder)
 				{
@@ -361,7 +361,7 @@ public sealed class AddNoisecs : UserControl
 			else if (type_ == TypeConst.EdgeDetector && edgeDetectorCommandType != 0)
 			{
 				Leadtools.ImageProcessing.Effects.EdgeDetectorCommand edgeDetectorCommand = new Leadtools.ImageProcessing.Effects.EdgeDetectorCommand();
-				edgeDetectorCommand.Threshold = newValue / 2;
+				edgeDetectorCommand.Threshold = newValue;
 				edgeDetectorCommand.Filter = edgeDetectorCommandType;
 				edgeDetectorCommand.Run(rasViewerOriginalcs.Image);
 				updateLogfile(AppState.Logger2, PowerStudio.sSaveAction);
