@@ -292,10 +292,10 @@ namespace TelraTor
                 backgroundPath = string.Empty;
                 backgroundPath = AppDomain.CurrentDomain.BaseDirectory;
                 // Only folders two levels down (Media\Text\<a>\<b>) are scanned, and files sitting
-                // directly in <a> are ignored. If Media\Text is missing, GetDirectories throws,
-                // and none of the personal folders below are loaded.
+                // directly in <a> are ignored. If Media\Text is missing, nothing is scanned here
+                // and the personal folders below are still loaded.
                 DirectoryInfo di = new DirectoryInfo(backgroundPath + @"Media\Text");
-                DirectoryInfo[] dirs = di.GetDirectories();
+                DirectoryInfo[] dirs = di.Exists ? di.GetDirectories() : new DirectoryInfo[0];
                 imageIndex = 0;
                 for (int i = 0; i < dirs.Length; i++)
                 {
