@@ -558,10 +558,21 @@ namespace TelraTor
             }
             catch (Exception exc)
             {
-                // A failure inside logging calls LogEffect again on the same logger, so a logger
-                // that keeps failing recurses on every attempt.
+                // A failure inside logging calls LogEffect again once on the same logger; a failure
+                // during that second attempt is not retried.
                 Support.AppState.Logger.LogError(exc.ToString());
-                LogEffect(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
+                if (!bRetryingLogEffect)
+                {
+                    bRetryingLogEffect = true;
+                    try
+                    {
+                        LogEffect(Support.AppState.Logger, Support.StringResourceTable.ReadInternedString(975));
+                    }
+                    finally
+                    {
+                        bRetryingLogEffect = false;
+                    }
+                }
             }
         }
         #endregion
@@ -617,6 +628,7 @@ namespace TelraTor
 
         private Support.BackgroundImageManager clsEnt;
         private TelraTor.Class.clsGeneral clsGeneral = null;
+        private bool bRetryingLogEffect = false;
 
         System.Windows.Forms.Panel panel1 = new System.Windows.Forms.Panel();
         System.Windows.Forms.Panel panel2 = new System.Windows.Forms.Panel();

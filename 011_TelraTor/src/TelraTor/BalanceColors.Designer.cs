@@ -249,7 +249,8 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                sendErrorEmail(AppState.Logger, collaboratorEMail.UnhandledException);
+                if (sessionErrLog != AppState.Logger)
+                    sendErrorEmail(AppState.Logger, collaboratorEMail.UnhandledException);
             }
         }
 

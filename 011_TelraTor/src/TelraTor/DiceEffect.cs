@@ -303,7 +303,8 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                HandleException(AppState.Logger, PowerStudio.NonCriticalErrMsg);
+                if (p_session != AppState.Logger)
+                    HandleException(AppState.Logger, PowerStudio.NonCriticalErrMsg);
             }
         }
         #endregion Exception Handling

@@ -401,10 +401,11 @@ namespace TelraTor
             }
             catch (Exception err)
             {
-                // A failure inside logging logs again through this same method, so a logger that
-                // keeps throwing can recurse.
+                // A failure inside logging logs again through this same method once, on the error
+                // logger; a failure of the error logger itself is not logged again.
                 AppState.Logger.LogError(err.ToString());
-                WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
+                if (session != AppState.Logger)
+                    WriteLog(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 

@@ -385,7 +385,8 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                ClsLogErrorNew(AppState.Logger, "Unable to select appropriate effect");
+                if (session != AppState.Logger)
+                    ClsLogErrorNew(AppState.Logger, "Unable to select appropriate effect");
             }
         }
 
