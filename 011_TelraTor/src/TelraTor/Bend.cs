@@ -637,6 +637,7 @@ namespace TelraTor
                 // skip one redraw.
                 bEffectsApply = true;
                 slider1.Value = iSliderVal;
+                iSize = iSliderVal;
 
                 // The after viewer gets its own clone, so later previews do not alter the
                 // committed image.
