@@ -352,14 +352,13 @@ namespace TelraTor
                 BricksTextureCommand brickCommand = new BricksTextureCommand();
 
                 // The preview sliders work in preview pixels, so brick height is scaled to the
-                // full image by the integer ratio of the two heights plus the leftover remainder.
-                // For example, with a full height of 1200 and a preview height of 400 the ratio is
-                // 3 with remainder 0, so 6 becomes 18. With 1000 and 400 the ratio is 2 with
-                // remainder 200, so 6 becomes 212.
-                brickCommand.BricksHeight = (this.iBrickHeight) * (this.viewer1.Image.Height / this.viewer2.Image.Height) + this.viewer1.Image.Height % this.viewer2.Image.Height;
-                // Width is scaled the same way as height, using the integer ratio of the full and
-                // preview widths plus the remainder.
-                brickCommand.BricksWidth = (this.iBrickWidth) * (this.viewer1.Image.Width / this.viewer2.Image.Width) + this.viewer1.Image.Width % this.viewer2.Image.Width;
+                // full image by the ratio of the two heights.
+                // For example, with a full height of 1200 and a preview height of 400, 6 becomes
+                // 18. With 1000 and 400, 6 becomes 15.
+                brickCommand.BricksHeight = (this.iBrickHeight) * this.viewer1.Image.Height / this.viewer2.Image.Height;
+                // Width is scaled the same way as height, using the ratio of the full and
+                // preview widths.
+                brickCommand.BricksWidth = (this.iBrickWidth) * this.viewer1.Image.Width / this.viewer2.Image.Width;
                 // Edge width, mortar width and row difference are fixed at six times their preview
                 // values, with 35 in the preview becoming 210 here, whatever the actual ratio
                 // between the two images.
