@@ -3,6 +3,7 @@ namespace TelraTor
     using DevComponents.DotNetBar;
     using Support;
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Runtime.InteropServices;
@@ -32,6 +33,7 @@ namespace TelraTor
         private string strPojPath = string.Empty;
         private string strVolumeLabel = string.Empty;
         private string _Presentation = string.Empty;
+        private List<int> driveIndices = new List<int>();
 
         /// <summary>
         /// _AppPath is the folder holding the project. _presentation is the subfolder name later
@@ -70,6 +72,7 @@ namespace TelraTor
                         if (DiscBurnTasks.IsMediaBlank())
                         {
                             this.ProjectDriveList.Items.Add(DiscBurnTasks.GetMediaType() + DiscBurnTasks.GetMediaId());
+                            this.driveIndices.Add(i);
                         }
                     }
                     if (this.ProjectDriveList.Items.Count > 0)
@@ -92,7 +95,7 @@ namespace TelraTor
             {
                 // Recreates the write action whenever the user picks another entry, so Handle2
                 // follows the current selection.
-                AdavNative.Handle2 = DiscBurnTasks.CreateWriteAction(this.ProjectDriveList.SelectedIndex);
+                AdavNative.Handle2 = DiscBurnTasks.CreateWriteAction(this.driveIndices[this.ProjectDriveList.SelectedIndex]);
             }
             catch (Exception exception)
             {
@@ -186,11 +189,11 @@ namespace TelraTor
                                 }
                                 // Points the source path at the presentation's own folder inside
                                 // the project folder.
-                                this.strPojPath = this.strPojPath + @"\" + this._Presentation;
+                                string presentationPath = this.strPojPath + @"\" + this._Presentation;
                                 // The volume label is a fixed prefix, today's date, a separator
                                 // and the presentation name.
                                 this.strVolumeLabel = StringResourceTable.ReadInternedString(195128) + this.todaysDateLabel() + StringResourceTable.ReadInternedString(61203) + this._Presentation;
-                                bool completed = DiscBurnTasks.CopyProjectFile(this.strPojPath, this.strVolumeLabel);
+                                bool completed = DiscBurnTasks.CopyProjectFile(presentationPath, this.strVolumeLabel);
                                 // A progress value of zero or less is treated as a failed copy.
                                 // The user is told and nothing is burned.
                                 if (DiscBurnTasks.GetWriteProgress() > 0.0)
@@ -260,7 +263,14 @@ namespace TelraTor
         private void bgwBurn_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.FileWriteProgress.Visible = false;
-            LogWriter.WriteLogEntry(StringResourceTable.ReadInternedString(195635), StringResourceTable.ReadInternedString(194979), "BurnCdForm");
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.ToString());
+            }
+            else
+            {
+                LogWriter.WriteLogEntry(StringResourceTable.ReadInternedString(195635), StringResourceTable.ReadInternedString(194979), "BurnCdForm");
+            }
             bool flag = DiscBurnTasks.IsBusy();
             bool flag2 = DiscBurnTasks.IsMediaWritable();
             if (!this.bgwBurn.IsBusy)
@@ -330,6 +340,7 @@ namespace TelraTor
             this.ProjectDriveList.Name = "ProjectDriveList";
             this.ProjectDriveList.Size = new Size(0xd3, 0x15);
             this.ProjectDriveList.TabIndex = 8;
+            this.ProjectDriveList.SelectedIndexChanged += new EventHandler(this.ProjectDriveList_SelectedIndexChanged);
             this.spanningVisibility.AccessibleRole = AccessibleRole.PushButton;
             this.spanningVisibility.ColorTable = eButtonColor.OrangeWithBackground;
             this.spanningVisibility.Location = new Point(0x30, 0x27);
