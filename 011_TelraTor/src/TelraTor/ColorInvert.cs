@@ -165,7 +165,7 @@ namespace TelraTor
                             }
                             else
                             {
-                                tpNewPixelFormat = PixelFormat.Format16bppAGrayScale;
+                                tpNewPixelFormat = PixelFormat.Format16bppGrayScale;
                             }
                         }
                         else if (this.beforeViewer.Bitmap.HasAlpha)
