@@ -438,9 +438,8 @@ namespace TelraTor
             }
         }
         /// <summary>
-        /// Works like the Addition pair but on a 0..204 scale, and is used when plotting LUT
-        /// entries. Unswapped, X passes through and ConvertAxisYSubtraction draws value 100 at row
-        /// 104.
+        /// Works like the Addition pair but on a 0..204 scale. Unswapped, X passes through and
+        /// ConvertAxisYSubtraction draws value 100 at row 104.
         /// </summary>
         private int ConvertAxisXSubtraction(int value)
         {
@@ -502,10 +501,10 @@ namespace TelraTor
                 int i;
                 Pen blackPen = new Pen(System.Drawing.Color.Black, 1);
                 var brush = new System.Drawing.SolidBrush(Color.Black);
-                // Only LUT indexes 0..204 are plotted, one pixel each, through the 0..204 mapping.
-                for (i = 0; i <= 204; i++)
+                // All LUT indexes 0..255 are plotted, one pixel each, through the 0..255 mapping.
+                for (i = 0; i <= 255; i++)
                 {
-                    e.Graphics.FillRectangle(brush, ConvertAxisXSubtraction(i), ConvertAxisYSubtraction(_detext[i]), 1, 1);
+                    e.Graphics.FillRectangle(brush, ConvertAxisXAddition(i), ConvertAxisYAddition(_detext[i]), 1, 1);
                 }
 
                 #region MyRegion
@@ -1274,10 +1273,10 @@ namespace TelraTor
             try
             {
                 //Apply effects
-                var curvesTransf = new Aurigma.GraphicsMill.Transforms.Curves(mChannelsOnFlag, this._paintCurvesDots);
+                var curvesTransf = new Aurigma.GraphicsMill.Transforms.Curves(mChannelsOnFlag, this.LutToDots());
 
-                // The Curves transform is built from the control points and mChannelsOnFlag, not
-                // from _detext. Errors are logged and true is still returned, so UpdatePaintValues
+                // The Curves transform is built from every _detext entry and mChannelsOnFlag.
+                // Errors are logged and true is still returned, so UpdatePaintValues
                 // swaps in the bitmap either way.
                 curvesTransf.ApplyTransform(effectedImage);
             }
@@ -1330,7 +1329,7 @@ namespace TelraTor
             try
             {
                 //Apply effects
-                var curvesTransf = new Aurigma.GraphicsMill.Transforms.Curves(mChannelsOnFlag, this._paintCurvesDots);
+                var curvesTransf = new Aurigma.GraphicsMill.Transforms.Curves(mChannelsOnFlag, this.LutToDots());
                 // Applies the curve to before.Bitmap in place, then saves it and reloads the
                 // LEADTOOLS views from PowerStudio.sBackImageFile.
                 curvesTransf.ApplyTransform(before.Bitmap);
@@ -1372,6 +1371,16 @@ namespace TelraTor
             {
                 AppState.Logger.LogError(_ex.ToString());
             }
+        }
+
+        private PointF[] LutToDots()
+        {
+            PointF[] dots = new PointF[256];
+            for (int i = 0; i <= 255; i++)
+            {
+                dots[i] = new PointF(Convert.ToSingle(i) / 255, Convert.ToSingle(_detext[i]) / 255);
+            }
+            return dots;
         }
 
         private void values()
