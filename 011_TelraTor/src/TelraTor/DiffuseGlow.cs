@@ -212,8 +212,8 @@ namespace TelraTor
         Aurigma.GraphicsMill.WinControls.BitmapViewer bmpThumbViewer;
         /// <summary>
         /// While this is true, slider changes update their values and labels but do not rebuild the
-        /// preview. Only the range slider handler sets it back to false, so the range slider has to
-        /// be assigned last whenever the sliders are reset in a batch.
+        /// preview. The range slider handler sets it back to false, and batch resets also clear it
+        /// after assigning the range slider last.
         /// </summary>
         public bool bEffectsApply;
 
@@ -458,13 +458,14 @@ namespace TelraTor
 				this.viewerAfter.Image.MakeRegionEmpty();
 				// The committed image becomes the new source, so the next previews start from it.
 				DiffuseGlow.originalimage = this.viewerBefore.Image;
-				// Suppresses previews while the sliders are reset below. The range slider's
-				// handler clears the flag again.
+				// Suppresses previews while the sliders are reset below. The flag is cleared
+				// again after the range slider is reset.
 				this.bEffectsApply = true;
 				this.sliderPenetrationAmount.Value = 0x3e8;
 				this.sliderIntensity.Value = this.iSliderInitialVal;
 				this.sliderRate.Value = this.iSliderInitialVal;
 				this.sliderRange.Value = this.iSliderInitialVal;
+				this.bEffectsApply = false;
                 // The colour picker handler ignores bEffectsApply. This assignment can therefore
                 // rebuild the preview immediately, using the slider values that have already been
                 // reset.
@@ -521,6 +522,7 @@ namespace TelraTor
 				// The range slider is assigned last because its handler is the one that clears
 				// bEffectsApply.
 				this.sliderRange.Value = 0;
+				this.bEffectsApply = false;
 				this.colorPickerEffect.SelectedColor = System.Drawing.Color.White;
 			}
 			catch (Exception ex)
