@@ -342,7 +342,9 @@ namespace TelraTor
             catch (Exception ex)
             {
                 AppState.Logger.LogError(ex.ToString());
-                EffectsLogging(AppState.Logger, StringResourceTable.ReadInternedString(975));
+                // Retried once on the error logger, not again when that logger itself fails.
+                if (session != AppState.Logger)
+                    EffectsLogging(AppState.Logger, StringResourceTable.ReadInternedString(975));
             }
         }
 
