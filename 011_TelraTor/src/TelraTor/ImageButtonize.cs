@@ -446,6 +446,8 @@ namespace TelraTor
 			try
 			{
 				// Light maps to FadeType.Out and Darker maps to FadeType.In.
+				if (chkLight.Checked == false)
+					return;
 				shadingType = Aurigma.GraphicsMill.Transforms.FadeType.Out;
 				if (slImgBorder.Value > slImgBorder.Minimum)
 				{
@@ -463,6 +465,8 @@ namespace TelraTor
 		{
 			try
 			{
+				if (chkDark.Checked == false)
+					return;
 				shadingType = Aurigma.GraphicsMill.Transforms.FadeType.In;
 				if (slImgBorder.Value > slImgBorder.Minimum)
 				{
