@@ -39,7 +39,7 @@ namespace TelraTor
 			if (IsEmpty != true)
 			{
 				// Drawn in control coordinates so the image follows zoom and scroll.
-				m_image.Draw(e.Graphics, Viewer.WorkspaceToControl(Rectangle, Unit.Pixel), Aurigma.GraphicsMill.Transforms.CombineMode.Xor, 1, Aurigma.GraphicsMill.Transforms.InterpolationMode.High);
+				m_image.Draw(e.Graphics, Viewer.WorkspaceToControl(Rectangle, Unit.Pixel), Aurigma.GraphicsMill.Transforms.CombineMode.Copy, 1, Aurigma.GraphicsMill.Transforms.InterpolationMode.High);
 			}
 			base.OnViewerDoubleBufferPaint(e);
 		}
