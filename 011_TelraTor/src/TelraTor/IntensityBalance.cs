@@ -241,7 +241,8 @@ namespace TelraTor
 							oAdjustHsl = new AdjustHsl();
 						}
 						// In Intensity mode only Lightness is set; Hue and Saturation keep
-						// whatever the colour sliders last put on the shared AdjustHsl.
+						// whatever the colour sliders last put on the shared AdjustHsl since the
+						// last apply.
 						oAdjustHsl.Lightness = Convert.ToSingle(valueIntensity / 100f);
 						oAdjustHsl.ApplyTransform(effectedImage);
 					}
@@ -392,10 +393,10 @@ namespace TelraTor
 			try
 			{
 				string thumbpath = string.Empty;
-				// The transform runs only when at least one slider is above zero; a negative
-				// brightness on its own is not applied. The save and reload below run in either
+				// The transform runs only when at least one colour slider is above zero or the
+				// brightness is not zero. The save and reload below run in either
 				// case.
-				if (!(sldBlue.Value <= 0) || sldGreen.Value > 0 || sldRed.Value > 0 || sldBrightness.Value > 0)
+				if (!(sldBlue.Value <= 0) || sldGreen.Value > 0 || sldRed.Value > 0 || sldBrightness.Value != 0)
 				{
 					if (colorValues == TypeConstants.ColorIntensityBalance)
 					{
@@ -424,6 +425,7 @@ namespace TelraTor
 				// the applied result.
 				originalimage = beforeViewer.Bitmap;
 				bEffectsApply = true;
+				oAdjustHsl = null;
 				if (oLeadTools == null)
 				{
 					oLeadTools = new BackgroundImageManager();
