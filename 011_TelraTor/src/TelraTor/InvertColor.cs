@@ -196,9 +196,9 @@ namespace TelraTor
         {
             try
             {
-                // Only the exact text "Invert" selects the negative. Any other label text,
-                // including "Invert Color" set by SetControls, takes the grey branch.
-                if (lblEffectName.Text == "Invert")
+                // The text "Invert" or "Invert Color" (set by SetControls) selects the negative.
+                // Any other label text takes the grey branch.
+                if (lblEffectName.Text == "Invert" || lblEffectName.Text == "Invert Color")
                 {
                     InvertCommand objInvert = new InvertCommand();
                     objInvert.Run(effectedImage);
