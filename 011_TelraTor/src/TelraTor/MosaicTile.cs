@@ -95,9 +95,10 @@ namespace TelraTor
         private Aurigma.GraphicsMill.WinControls.BitmapViewer imgTemplate;
         /// <summary>
         /// While true, value changes do not rebuild the preview. Apply sets it so its own control
-        /// resets cause no preview work, and a click on any slider clears it.
+        /// resets cause no preview work, and a click on any slider or a later value change clears it.
         /// </summary>
         public bool bEffectsApply;
+        private bool bResettingControls;
         private BackgroundImageManager backgroundImageManager;
         private Class.clsGeneral clsGeneral;
 
@@ -209,6 +210,8 @@ namespace TelraTor
 	        {
                 iOpacity = opacitySlider.Value;
                 opacitySlider.Text = iOpacity.ToString();
+                if (!bResettingControls)
+                    bEffectsApply = false;
                 if (!bEffectsApply)
                 {
                     UpdatePaintValues();
@@ -227,6 +230,8 @@ namespace TelraTor
             {
                 iTileWidth = widthSlider.Value;
                 widthSlider.Text = iTileWidth.ToString();
+                if (!bResettingControls)
+                    bEffectsApply = false;
                 if (!bEffectsApply)
                 {
                     UpdatePaintValues();
@@ -245,6 +250,8 @@ namespace TelraTor
 	        {
                 iTileHeight = heightSlider.Value;
                 heightSlider.Text = iTileHeight.ToString();
+                if (!bResettingControls)
+                    bEffectsApply = false;
                 if (!bEffectsApply)
                 {                        
                     UpdatePaintValues();
@@ -263,6 +270,8 @@ namespace TelraTor
 	        {
                 iPenWidth = penWidthSlider.Value;
                 penWidthSlider.Text = iPenWidth.ToString();
+                if (!bResettingControls)
+                    bEffectsApply = false;
                 if (!bEffectsApply)
                 {
                     UpdatePaintValues();
@@ -322,10 +331,9 @@ namespace TelraTor
                             iTileHeight = 1;
                             iPenWidth = 1;
                         }
-                        // Preview tile sizes are scaled up by the integer size ratio between the
-                        // full image and the preview, plus the remainder. For example, a full
-                        // width of 1000 with a preview width of 300 gives a ratio of 3 and an
-                        // extra of 100, so a tile width of 5 becomes 5 * 3 + 100 = 115.
+                        // Preview tile sizes are scaled up by the size ratio between the full
+                        // image and the preview. For example, a full width of 1000 with a
+                        // preview width of 300 turns a tile width of 5 into 5 * 1000 / 300 = 16.
                         int iExtraWidth = imgBeforeViewer.Image.Width % imgAfterViewer.Image.Width;
                         int iExtraHeight = imgBeforeViewer.Image.Height % imgAfterViewer.Image.Height;
                         //run mosaic tiles effect
@@ -333,8 +341,8 @@ namespace TelraTor
                         mosaicTilesCommand.BorderColor = new RasterColor(plBorderColor);
                         mosaicTilesCommand.Flags = MosaicTilesCommandFlags.NoHorizontalSymmetry;
                         mosaicTilesCommand.Opacity = iOpacity;
-                        mosaicTilesCommand.TileWidth = (iTileWidth * (imgBeforeViewer.Image.Width / imgAfterViewer.Image.Width)) + iExtraWidth;
-                        mosaicTilesCommand.TileHeight = (iTileHeight * (imgBeforeViewer.Image.Height / imgAfterViewer.Image.Height)) + iExtraHeight;
+                        mosaicTilesCommand.TileWidth = iTileWidth * imgBeforeViewer.Image.Width / imgAfterViewer.Image.Width;
+                        mosaicTilesCommand.TileHeight = iTileHeight * imgBeforeViewer.Image.Height / imgAfterViewer.Image.Height;
                         mosaicTilesCommand.Origin = new Point(imgBeforeViewer.Image.GetRegionBounds(null).Width / 2 + imgBeforeViewer.Image.GetRegionBounds(null).Left, imgBeforeViewer.Image.GetRegionBounds(null).Height / 2 + imgBeforeViewer.Image.GetRegionBounds(null).Top);
                         mosaicTilesCommand.TilesColor = new RasterColor(plTilesColor);
                         mosaicTilesCommand.ShadowThreshold = 0;
@@ -359,6 +367,7 @@ namespace TelraTor
                 // This must be set before the control resets below, so their change events skip
                 // the preview.
                 bEffectsApply = true;
+                bResettingControls = true;
 
                 // Width, height and pen width are reset to one above the opacity minimum.
                 opacitySlider.Value = iSliderVal;
@@ -367,6 +376,7 @@ namespace TelraTor
                 penWidthSlider.Value = iSliderVal + 1;
                 pbBorderColor.SelectedColor = Color.Black; 
                 pbTilesColor.SelectedColor = Color.Black;
+                bResettingControls = false;
                 string sImage = string.Empty;
                 if( backgroundImageManager == null) 
                     backgroundImageManager = new BackgroundImageManager();
@@ -458,6 +468,8 @@ namespace TelraTor
             try 
 	        {
                 plBorderColor = pbBorderColor.SelectedColor;
+                if (!bResettingControls)
+                    bEffectsApply = false;
                 if (!bEffectsApply)
                 {
                     UpdatePaintValues();
@@ -475,6 +487,8 @@ namespace TelraTor
             try
             {
                 plTilesColor = pbTilesColor.SelectedColor;
+                if (!bResettingControls)
+                    bEffectsApply = false;
                 if (!bEffectsApply)
                 {
                     UpdatePaintValues();
