@@ -264,7 +264,10 @@ namespace TelraTor
             {
                 // Each overlay starts again from a fresh copy of the before bitmap. Moving the
                 // slider therefore replaces the previous overlay instead of blending on top of it.
+                Aurigma.GraphicsMill.Bitmap oldAfter = this.g_afterViewer.Bitmap;
                 this.g_afterViewer.Bitmap = (Aurigma.GraphicsMill.Bitmap)g_beforeViewer.Bitmap.Clone();
+                if (oldAfter != null)
+                    oldAfter.Dispose();
                 this.g_beforeViewer.Rubberband = this.g_RectRubberband;
                 this.g_afterViewer.Rubberband = this.g_RectRubberbandThumb;
             }
@@ -307,6 +310,7 @@ namespace TelraTor
                         AppState.OverLayPending = false;
                         bool bResult = g_beforeViewer.Focus();
                     }
+                    img.Dispose();
                 }
                 else
                 {
@@ -341,6 +345,7 @@ namespace TelraTor
                     AppState.OverLayPending = false;
                     bool bResult = g_beforeViewer.Focus();
                 }
+                img.Dispose();
             }
             catch (Exception ex)
             {
