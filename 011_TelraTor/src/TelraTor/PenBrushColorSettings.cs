@@ -152,6 +152,16 @@ namespace TelraTor
                         // before.
                         PenBrush2.SelectedColor = linearGradientBrush.LinearColors[0];
                         PenBrush3.SelectedColor = linearGradientBrush.LinearColors[1];
+                        // The angle is read back from the brush transform: the gradient runs
+                        // perpendicular to the mapped vertical lines, in degrees from 0 to 360.
+                        using (Matrix transform = linearGradientBrush.Transform)
+                        {
+                            float[] m = transform.Elements;
+                            double angle = Math.Atan2(-m[2], m[3]) * 180.0 / Math.PI;
+                            if (angle < 0)
+                                angle += 360;
+                            LinearAngle.Value = Convert.ToInt32(angle);
+                        }
                         _boolLinear = true;
                         // Both gradient ends share one alpha value, which is read from the first
                         // colour.
