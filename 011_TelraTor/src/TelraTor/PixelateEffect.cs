@@ -212,9 +212,9 @@ namespace TelraTor
                 {
                     UpdatePaintValues();
                 }
-                // The flag is cleared only in the mixture handler. ClickApply sets that slider
+                // The flag is cleared in the mixture handler. ClickApply sets that slider
                 // last, so the flag stays set through all three resets. If the mixture value is
-                // already equal to iSliderVal, no change event fires and the flag stays set.
+                // already equal to iSliderVal, no change event fires and ClickApply clears the flag.
                 if (bEffectsApply == true) bEffectsApply = false;
             }
             catch (Exception ex)
@@ -318,6 +318,7 @@ namespace TelraTor
                 intSlideHighlightChange.Value = iSliderVal;
                 intSlideShadowChange.Value = iSliderVal;
                 intSlideMidtoneChange.Value = iSliderVal;
+                bEffectsApply = false;
                 if (objFileExt == null) { objFileExt = new BackgroundImageManager(); }
                 string strfilepath = objFileExt.EnsureWorkingFolder();
                 // The working folder is prepared before the viewers are saved to the background
