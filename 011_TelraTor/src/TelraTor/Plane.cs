@@ -675,8 +675,7 @@ namespace TelraTor
                     objError.LogString(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + removeTextLabel.Text, t2color.SelectedColor.ToString());
                     if (checkBox1.Checked)
                     {
-                        // Logs the clicked point with the same multiplication by 6 that Next_Click
-                        // applies, so the log matches the applied position.
+                        // Logs the clicked point multiplied by 6.
                         objError.LogString(titleLabel.Text + StringResourceTable.ReadInternedString(1197) + PositionLabel.Text, StringResourceTable.ReadInternedString(5059) + ClickX * 6 + StringResourceTable.ReadInternedString(5108) + ClickY * 6 + StringResourceTable.ReadInternedString(5111));
                     }
                     else if (!checkBox1.Checked)
@@ -739,9 +738,9 @@ namespace TelraTor
 
                     if (bNotCustom == true)
                     {
-                        // The clicked point is multiplied by 6 here and in the log entry. The
+                        // The clicked point is scaled by the full-to-preview size ratio here. The
                         // preview in DoEffect uses the unscaled ClickX and ClickY.
-                        planeCmd.CenterPoint = new Point(ClickX * 6, ClickY * 6);
+                        planeCmd.CenterPoint = new Point(ClickX * viewerintialImg.Image.Width / viewerAftereImg.Image.Width, ClickY * viewerintialImg.Image.Height / viewerAftereImg.Image.Height);
 
                     }
 
@@ -782,9 +781,11 @@ namespace TelraTor
                 valuetoset.Value = iSliderInitialVal;
                 CountStartslider.Value = iSliderInitialVal;
                 // This reset must stay last because its handler is the one that clears
-                // bEffectsApply. The three resets before it run while the flag is set, so they do
+                // bEffectsApply, and the flag is also cleared after it in case no change fired.
+                // The three resets before it run while the flag is set, so they do
                 // not rebuild the preview.
                 stretchslider.Value = iSliderInitialVal;
+                bEffectsApply = false;
     
                 // The preview viewer gets its own clone, so later preview edits do not touch the
                 // applied image.
