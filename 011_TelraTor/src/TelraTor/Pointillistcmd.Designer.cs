@@ -445,7 +445,7 @@ namespace TelraTor
 					     switch(this._type)
 					     {
 						     case typeConstants.Pointillist:
-						     Leadtools.ImageProcessing.SpecialEffects.PointillistCommand pointill = new Leadtools.ImageProcessing.SpecialEffects.PointillistCommand(this.iSize*(this._beforeViewer.Image.Height/this._afterViewer.Image.Height),new Leadtools.RasterColor(this._pcolor),Leadtools.ImageProcessing.SpecialEffects.PointillistCommandFlags.UseBorder | Leadtools.ImageProcessing.SpecialEffects.PointillistCommandFlags.UseBackgroundColor );
+						     Leadtools.ImageProcessing.SpecialEffects.PointillistCommand pointill = new Leadtools.ImageProcessing.SpecialEffects.PointillistCommand(Math.Max(1, (int)Math.Round(this.iSize*((double)this._beforeViewer.Image.Height/this._afterViewer.Image.Height))),new Leadtools.RasterColor(this._pcolor),Leadtools.ImageProcessing.SpecialEffects.PointillistCommandFlags.UseBorder | Leadtools.ImageProcessing.SpecialEffects.PointillistCommandFlags.UseBackgroundColor );
 						     Leadtools.RasterImageChangedFlags changed = pointill.Run(this._beforeViewer.Image);
 						     cAddinOrUserLog(Support.AppState.Logger2, Support.StringResourceTable.ReadInternedString(8765));
 
