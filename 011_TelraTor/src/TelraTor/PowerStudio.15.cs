@@ -310,10 +310,13 @@ namespace TelraTor
                 try
                 {
                     // save thumb image to act disk
-                    this.PreviewPictureBox.Image.Dispose();
+                    if (this.PreviewPictureBox.Image != null)
+                    {
+                        this.PreviewPictureBox.Image.Dispose();
+                    }
                     String s = string.Empty;
                     s = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-                    s = s + "\\DataFiles\\post1.png";
+                    s = s + "\\DataFiles";
 
                     if (Directory.Exists(s))
                     {
@@ -472,7 +475,9 @@ namespace TelraTor
                         // ".png" is appended to the full file name, so "sky.jpg" is saved as
                         // "sky.jpg.png" next to the source.
                         PreviewPictureBox.Image.Save(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Actionpowerstudio\\Backgroundimages\\" + NF + ".png");
-                        PreviewPictureBox.Image.Dispose();
+                        System.Drawing.Image shownThumbnail = PreviewPictureBox.Image;
+                        PreviewPictureBox.Image = null;
+                        shownThumbnail.Dispose();
 
                         if (ImageButtonTwenty.Checked == true)
                         {
@@ -531,7 +536,9 @@ namespace TelraTor
                     // "bg.lay_Temp.jpg.png".
                     String NF = path.Substring((path.LastIndexOf(@"\")) + 1);
                     PreviewPictureBox.Image.Save(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Actionpowerstudio\\Backgroundimages\\" + NF + ".png");
-                    PreviewPictureBox.Image.Dispose();
+                    System.Drawing.Image shownThumbnail = PreviewPictureBox.Image;
+                    PreviewPictureBox.Image = null;
+                    shownThumbnail.Dispose();
 
                     if (ImageButtonTwenty.Checked == true)
                     {
