@@ -231,7 +231,13 @@ using System.Windows.Forms;
             {
                 try
                 {
+                    Control[] oldControls = new Control[leftPane.pnlControls.Controls.Count];
+                    leftPane.pnlControls.Controls.CopyTo(oldControls, 0);
                     leftPane.pnlControls.Controls.Clear();
+                    // The object list's group is only taken out, not disposed: it holds listBoxObject.
+                    foreach (Control oldControl in oldControls)
+                        if (oldControl != leftPane.groupPnlObjects)
+                            oldControl.Dispose();
                     controlAdd.Dock = DockStyle.Fill;
                     leftPane.pnlControls.Controls.Add(controlAdd);
                 }
@@ -437,11 +443,11 @@ using System.Windows.Forms;
                     Array.Sort( tempindex);
                     // Every index is resolved against Items.Count as shown. The list is rebuilt
                     // only after the loop, so earlier removals do not shift that count.
-                    for (int i = index.Length-1; i >= 0 ; i--)
+                    for (int i = 0; i < tempindex.Length; i++)
                     {
                         RemoveObjectFromLayer(
                             psviewer.MultiLayerbmpViewer.CurrentLayer.VObjects[
-                                leftPane.listBoxObject.Items.Count - 1 - index[i]]);
+                                leftPane.listBoxObject.Items.Count - 1 - tempindex[i]]);
                     }
                    
                     UpdateObjectsListBox();
