@@ -229,12 +229,12 @@ namespace TelraTor
                 // Sort list ascending
                 Array.Sort(listboxObjects);
 
-                //Make sure that the last item in the list isn't at the top of the stack
-                if (listboxObjects[tempSelectedListBoxItems.Length - 1] == 0)
+                //Make sure that the first item in the list isn't at the top of the stack
+                if (listboxObjects[0] == 0)
                 {
-                    // With the copy sorted ascending, the last element is the largest row index.
-                    // When even that is 0, every selected row is already row 0, which is the top
-                    // of the stack in this list, and nothing moves.
+                    // With the copy sorted ascending, the first element is the smallest row index.
+                    // When that is 0, a selected row is already row 0, which is the top of the
+                    // stack in this list, and nothing moves.
                     return;
                 }
 
