@@ -82,7 +82,7 @@ namespace TelraTor
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.ForwardDiagonal;
                 else if (value == StringResourceTable.ReadInternedString(20573))
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.Horizontal;
-                else if (value == "VerticalHatch")
+                else if (value == "Vertical" || value == "VerticalHatch")
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.Vertical;
                 else
                     CaptureFillPattern = ScreenCaptureAreaFillPattern.Solid;
