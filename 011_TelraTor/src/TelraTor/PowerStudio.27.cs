@@ -357,11 +357,13 @@ namespace TelraTor
                         RasterCodecs.Startup();
                         RasterCodecs codecs = new RasterCodecs();
                         ScreenImage = this.rasterCodecs.Load(path);
-                        // Only dimensions larger than the 3D text control are set on the command.
-                        // A dimension that already fits is left at the command's default.
+                        // Only dimensions larger than the 3D text control are reduced on the command.
+                        // A dimension that already fits keeps the image's own size.
                         if ((ScreenImage.Width > psviewer._n3dText.Width) || (ScreenImage.Height > psviewer._n3dText.Height))
                         {
                             SizeCommand command = new SizeCommand();
+                            command.Width = ScreenImage.Width;
+                            command.Height = ScreenImage.Height;
                             if (ScreenImage.Width > psviewer._n3dText.Width)
                             {
                                 command.Width = psviewer._n3dText.Width;
