@@ -536,12 +536,13 @@ namespace TelraTor
                         dialogResult = DevComponents.DotNetBar.MessageBoxEx.Show(StringResourceTable.ReadInternedString(41710), StringResourceTable.ReadInternedString(40762), MessageBoxButtons.YesNoCancel);
                         if (dialogResult == DialogResult.Yes) {
                             // After Yes, the view switches only if saving set IsProcessing. If it
-                            // did not, the panel is still cleared while the designer tab stays
-                            // selected.
+                            // did not, the method returns and the designer and its image stay as
+                            // they were.
                             this.SaveDocument();
-                            if (AppState.IsProcessing) {
-                                this.ReturnToImageLibrary();
+                            if (!AppState.IsProcessing) {
+                                return;
                             }
+                            this.ReturnToImageLibrary();
                         }
                         else {
                             // Cancel returns here, before ClearImagePanel, so the designer and its
