@@ -55,16 +55,16 @@ namespace  TelraTor
                     DirectoryInfo psDirectory = Directory.CreateDirectory(strTempFile);
                 }
                 strTempFile += "/temp.png";
-                // The resize is applied in place to the viewer's own bitmap, not to a copy, so
-                // after this call the viewer holds the 1024×768 image as well as the saved file.
-                // For example, a 3000×2000 picture stays 1024×768 in the viewer.
+                // The resize is applied to a copy of the viewer's bitmap, so the viewer keeps
+                // its original image and only the saved file is 1024×768.
+                Aurigma.GraphicsMill.Bitmap bmpExportCopy = new Aurigma.GraphicsMill.Bitmap((Bitmap)psviewer.bmpViewerOriginal.Bitmap);
                 Resize resize = new Resize(1024, 768);
-                resize.ApplyTransform(psviewer.bmpViewerOriginal.Bitmap);
+                resize.ApplyTransform(bmpExportCopy);
 
                 // This always writes the same file, TempSave/temp.png under the system temp
                 // folder. Each export overwrites the previous one, and the 3D text background
                 // reads it back from this path.
-                psviewer.bmpViewerOriginal.Bitmap.Save(strTempFile);
+                bmpExportCopy.Save(strTempFile);
 
                 tabname = "sliderdesigner";     
                 rbnTab3dText.Checked = true;
@@ -409,9 +409,9 @@ namespace  TelraTor
                     // matches the one used by the single-image export.
                     strTempFile += "/temp.png";
 
-                    // The bitmap saved below is built from the rendered workspace itself, then
-                    // resized to 1024×768 and written to the shared temp file.
-                    psviewer.bmpViewerTempSave.Bitmap = new Aurigma.GraphicsMill.Bitmap((Bitmap)bmpViewerTempBitmap);
+                    // The bitmap saved below is built from the white canvas with the render drawn
+                    // on it, then resized to 1024×768 and written to the shared temp file.
+                    psviewer.bmpViewerTempSave.Bitmap = new Aurigma.GraphicsMill.Bitmap((Bitmap)psviewer.bmpViewerTempSave.Bitmap);
                     Resize resize = new Resize(1024, 768);
                     resize.ApplyTransform(psviewer.bmpViewerTempSave.Bitmap);
                     psviewer.bmpViewerTempSave.Bitmap.Save(strTempFile);
