@@ -68,9 +68,9 @@ namespace TelraTor {
 				// message and the tab is left unchecked.
 				if (psviewer.rstrImgListBackground.SelectedItems.Count > 0)
 				{
-					// The font tab is checked before ThreeDTextActive runs, so any code that reads
-					// the checked tab sees the font tab.
-					this.FontRibbonTab.Checked = true;
+					// The 3D text tab is checked before ThreeDTextActive runs, so any code that reads
+					// the checked tab sees the 3D text tab.
+					this.rbnTab3dText.Checked = true;
 					ThreeDTextActive();
 				}
 				else
@@ -121,8 +121,10 @@ namespace TelraTor {
 				// default buttons.
 				while (i < this.MainRibbon.QuickToolbarItems.Count - 2)
 				{
+					int countBefore = this.MainRibbon.QuickToolbarItems.Count;
 					this.MainRibbon.RemoveItemFromQuickAccessToolbar(this.MainRibbon.QuickToolbarItems[i]);
-					this.ContrastValue++;
+					if (this.MainRibbon.QuickToolbarItems.Count == countBefore)
+						i++;
 				}
 
 				// Set the customizable buttons for the Library ribbon tab and load its saved buttons
