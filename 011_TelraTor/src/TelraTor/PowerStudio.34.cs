@@ -116,13 +116,13 @@ namespace TelraTor
 
 							// The gradient rectangle comes from the object's float bounds rounded
 							// by Convert.ToInt32, for example X 10.5 becomes 10 and 11.5 becomes
-							// 12. A zero width or height gives an empty rectangle, which
-							// LinearGradientBrush rejects.
+							// 12. Width and height are kept at least 1, since
+							// LinearGradientBrush rejects an empty rectangle.
 							pathVObject_3.Brush = new System.Drawing.Drawing2D.LinearGradientBrush(
 									new System.Drawing.Rectangle(Convert.ToInt32(pathVObject_3.GetVObjectBounds().X),
 										Convert.ToInt32(pathVObject_3.GetVObjectBounds().Y),
-										Convert.ToInt32(pathVObject_3.GetVObjectBounds().Width),
-										Convert.ToInt32(pathVObject_3.GetVObjectBounds().Height)
+										Math.Max(1, Convert.ToInt32(pathVObject_3.GetVObjectBounds().Width)),
+										Math.Max(1, Convert.ToInt32(pathVObject_3.GetVObjectBounds().Height))
 									),
 									//#ED1C24
 									Color.FromArgb(255, 237, 28, 36),
@@ -161,8 +161,8 @@ namespace TelraTor
 							pathVObject_1.Brush = new System.Drawing.Drawing2D.LinearGradientBrush(
 									new System.Drawing.Rectangle(Convert.ToInt32(pathVObject_1.GetVObjectBounds().X),
 										Convert.ToInt32(pathVObject_1.GetVObjectBounds().Y),
-										Convert.ToInt32(pathVObject_1.GetVObjectBounds().Width),
-										Convert.ToInt32(pathVObject_1.GetVObjectBounds().Height)
+										Math.Max(1, Convert.ToInt32(pathVObject_1.GetVObjectBounds().Width)),
+										Math.Max(1, Convert.ToInt32(pathVObject_1.GetVObjectBounds().Height))
 									),
 									System.Drawing.Color.FromArgb(255, 157, 218, 78),
 									System.Drawing.Color.FromArgb(255, 0, 0, 0),
@@ -193,8 +193,8 @@ namespace TelraTor
 							pathVObject_2.Brush = new System.Drawing.Drawing2D.LinearGradientBrush(
 									new System.Drawing.Rectangle(Convert.ToInt32(pathVObject_2.GetVObjectBounds().X),
 										Convert.ToInt32(pathVObject_2.GetVObjectBounds().Y),
-										Convert.ToInt32(pathVObject_2.GetVObjectBounds().Width),
-										Convert.ToInt32(pathVObject_2.GetVObjectBounds().Height)
+										Math.Max(1, Convert.ToInt32(pathVObject_2.GetVObjectBounds().Width)),
+										Math.Max(1, Convert.ToInt32(pathVObject_2.GetVObjectBounds().Height))
 									),
 									//#FFF200
 									Color.FromArgb(255, 255, 242, 0),
