@@ -622,9 +622,8 @@ namespace TelraTor
                 psviewer.bmpViewerOriginal.Bitmap.Load(filename);
                 bitmapViewer.Bitmap = (Bitmap)new System.Drawing.Bitmap(PreviewPictureBox.Image);
                 // The thumbnail is one sixth of the original's size, so 1200x900 becomes 200x150.
-                // The height comes from the viewer's Height, while the width comes from the
-                // bitmap.
-                bitmapViewer.Bitmap.Transforms.Resize(psviewer.bmpViewerOriginal.Bitmap.Width / 6, psviewer.bmpViewerOriginal.Height / 6);
+                // Both the width and the height come from the bitmap.
+                bitmapViewer.Bitmap.Transforms.Resize(psviewer.bmpViewerOriginal.Bitmap.Width / 6, psviewer.bmpViewerOriginal.Bitmap.Height / 6);
                 SetRasterPreviewVisibility(true, false);
                 contentPanel.Controls.Clear();
                 CancelButton.Enabled = true;
@@ -633,7 +632,9 @@ namespace TelraTor
                 sBackImageFile = filename;
                 // Disposal comes after every copy has been made from this image. Moving it earlier
                 // would leave the copies built from a disposed bitmap.
-                PreviewPictureBox.Image.Dispose();
+                System.Drawing.Image _previewImage = PreviewPictureBox.Image;
+                PreviewPictureBox.Image = null;
+                _previewImage.Dispose();
                 // The undo and redo buttons are synced to the freshly loaded bitmap's history.
                 SlideButtonOne.Enabled = FlipButton.Enabled = psviewer.bmpViewerOriginal.Bitmap.CanUndo;
                 SlideButtonTwo.Enabled = redoButton.Enabled = psviewer.bmpViewerOriginal.Bitmap.CanRedo;
