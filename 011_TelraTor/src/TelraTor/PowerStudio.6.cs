@@ -69,10 +69,10 @@ namespace TelraTor
                     // The Aurigma preview is converted from the System.Drawing bitmap, so
                     // PreviewPictureBox.Image must still be undisposed here.
                     bitmapViewer.Bitmap = (Aurigma.GraphicsMill.Bitmap)new System.Drawing.Bitmap(PreviewPictureBox.Image);
-                    // Width is taken from the Bitmap but height from the viewer control, so the
-                    // two come from different sources. Integer division truncates; for example a
+                    // Width and height are both taken from the Bitmap. Integer division
+                    // truncates; for example a
                     // 1000 x 750 source gives 166 x 125.
-                    bitmapViewer.Bitmap.Transforms.Resize(psviewer.bmpViewerOriginal.Bitmap.Width / 6, psviewer.bmpViewerOriginal.Height / 6);
+                    bitmapViewer.Bitmap.Transforms.Resize(psviewer.bmpViewerOriginal.Bitmap.Width / 6, psviewer.bmpViewerOriginal.Bitmap.Height / 6);
 
                     SetRasterPreviewVisibility(true, false);
 
@@ -88,7 +88,9 @@ namespace TelraTor
 
                     // This is safe only after the Aurigma conversion above, which was the last
                     // reader of this image.
-                    PreviewPictureBox.Image.Dispose();
+                    System.Drawing.Image loadedPreview = PreviewPictureBox.Image;
+                    PreviewPictureBox.Image = null;
+                    loadedPreview.Dispose();
 
                     // The value is compared first so that the slider's change handler does not
                     // fire when zoom is already 100.
