@@ -115,10 +115,13 @@ namespace TelraTor
             {
                 if (psviewer.rstrOriginalViewer.Image != null)
                 {
-                    // The copy count is reset before the document is rebuilt, matching the order
-                    // used in page setup.
+                    // The copy count is reset before a missing document is built, matching the
+                    // order used in page setup.
                     PrintCopies = 1;
-                    Check_PrinterInstalled();
+                    if (Printer == null)
+                    {
+                        Check_PrinterInstalled();
+                    }
                     if (Printer != null)
                     {
                         PrintPreviewDialog printPreviewDlg = new PrintPreviewDialog();
