@@ -66,12 +66,11 @@ namespace TelraTor
                         // file two folder levels up.
                         if (((this.categoryListBox.SelectedIndex == (this.categoryListBox.Items.Count - 3)) && (this.backgroundSourceList.SelectedIndex == 0)) || ((this.categoryListBox.SelectedIndex == (this.categoryListBox.Items.Count - 3)) && (this.backgroundSourceList.SelectedIndex == 1)))
                         {
-                            // Starting from the path with the prefix removed, the last segment is
-                            // cut off to give the web copy (str3). Two more segments are then cut
-                            // from that to give path. With "C:\p\a\b\web\x.jpg", str3 is
-                            // "C:\p\a\b\web" and path is "C:\p\a".
+                            // The path with the prefix removed is the web copy (str3). Three
+                            // segments are cut from it to give path. With "C:\p\a\b\web\x.jpg",
+                            // str3 is that path and path is "C:\p\a".
                             path = str2.Remove(str2.LastIndexOf(@"\"));
-                            str3 = path;
+                            str3 = str2;
                             path = path.Remove(path.LastIndexOf(@"\"));
                             path = path.Remove(path.LastIndexOf(@"\"));
                             if (DevComponents.DotNetBar.MessageBoxEx.Show(this, "This will delete both the Web optimized image and its Corresponding Thumbnail Image from this project's folder.Are you sure you want to delete this thumbnail?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
@@ -105,9 +104,9 @@ namespace TelraTor
                         }
                         else if ((this.categoryListBox.SelectedIndex == (this.categoryListBox.Items.Count - 3)) && (this.backgroundSourceList.SelectedIndex == 2))
                         {
-                            // Source index 2 has only the image and its thumbnail, so a single
-                            // segment is trimmed to reach the image path.
-                            str3 = str2.Remove(str2.LastIndexOf(@"\"));
+                            // Source index 2 has only the image and its thumbnail, so the path
+                            // with the prefix removed is the image path.
+                            str3 = str2;
                             if (DevComponents.DotNetBar.MessageBoxEx.Show(this, "This will delete both the Image and its Corresponding Thumbnail Image from this project's folder.Are you sure you want to delete this thumbnail?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                             {
                                 FileInfo info4 = new FileInfo(this.CurrentFileName);
