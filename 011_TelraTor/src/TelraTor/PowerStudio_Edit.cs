@@ -90,6 +90,7 @@ namespace TelraTor
         {
             try
             {
+                bool saved = false;
                 // With no image in the viewer and neither the 3D text nor the image tab checked,
                 // there is nothing to save, so only the message at the end is shown.
                 if (psviewer.rstrOriginalViewer.Image != null || rbnTab3dText.Checked == true || rbnTabImage.Checked == true)
@@ -121,6 +122,7 @@ namespace TelraTor
                                 {
                                     this.currentLayeredPath = SaveFileDialog.FileName;
                                     SaveLayers(SaveFileDialog.FileName);
+                                    saved = true;
                                     Support.AppState.IsImageEdited = true;
                                     // Set only after SaveLayers returns, so a failed save leaves
                                     // the next call still asking for a file name.
@@ -141,6 +143,7 @@ namespace TelraTor
                                 if (_RDR == DialogResult.OK)
                                 {
                                     SaveLayers(this.currentLayeredPath);
+                                    saved = true;
                                     Support.AppState.IsImageEdited = true;
                                     CreateLayeredThumbnail();
                                     if (Support.AppState.IsDebugMode == true)
@@ -181,6 +184,7 @@ namespace TelraTor
                                     _OSFN = SaveFileDialog.FileName;
 
                                     psviewer._n3dText.ImportExport().Save(ref _OSFN);
+                                    saved = true;
                                     // Set after Save and before AddText3dThumbnail, which reads
                                     // the layoutName just assigned.
                                     this.IsGridShown = true;
@@ -208,6 +212,7 @@ namespace TelraTor
                                 if (_RDR == DialogResult.OK)
                                 {
                                     psviewer._n3dText.ImportExport().Save(ref _OSFN);
+                                    saved = true;
                                     SwapItemTexts(this.layoutName, effectItemOne, effectItemTwo, effectItemThree);
                                     // Here the recent items are refreshed before the thumbnail,
                                     // the reverse of the first-save branch; both read layoutName,
@@ -251,6 +256,7 @@ namespace TelraTor
                                     // afterwards, so an exception in Save leaves the next call
                                     // asking again.
                                     psviewer.bmpViewerOriginal.Bitmap.Save(SaveFileDialog.FileName);
+                                    saved = true;
                                     this.IsOpeningFile = true;
                                     CreateThumbnail();
                                     Support.AppState.IsProcessing = true;
@@ -271,6 +277,7 @@ namespace TelraTor
                                 if (_RDR == DialogResult.OK)
                                 {
                                     psviewer.bmpViewerOriginal.Bitmap.Save(this.currentImagePath);
+                                    saved = true;
                                     CreateThumbnail();
                                     Support.AppState.IsProcessing = true;
                                     
@@ -291,9 +298,11 @@ namespace TelraTor
                         SwapItemTexts(this.currentImagePath, recentItemOne, recentItemTwo, recentItemThree);
                     }
 
-                    // Cleared even when the dialog was cancelled or the save failed, since the
-                    // inner catches swallow the error.
-                    Support.AppState.IsStudioEdited = false;
+                    // Cleared only when one of the branches above wrote the file.
+                    if (saved)
+                    {
+                        Support.AppState.IsStudioEdited = false;
+                    }
                 }
                 else
                 {
@@ -315,6 +324,7 @@ namespace TelraTor
         {
             try
             {
+                bool saved = false;
                 // Unlike SaveDocument, it checks the slide designer tab too and never looks at the
                 // viewer image.
                 if (rbnTabSlideDesigner.Checked == false && rbnTabImage.Checked == false && rbnTab3dText.Checked == false)
@@ -345,6 +355,7 @@ namespace TelraTor
                             {
                                 this.currentLayeredPath = SaveFileDialog.FileName;
                                 SaveLayers(SaveFileDialog.FileName);
+                                saved = true;
                                 // The thumbnail is built before IsImageEdited is set, the reverse
                                 // of the order in SaveDocument.
                                 CreateLayeredThumbnail();
@@ -377,9 +388,10 @@ namespace TelraTor
                                 object _OSFN = new object();
                                 _OSFN = SaveFileDialog.FileName;
 
-                                // blnSaved is never read; a failed save still sets IsGridShown and
-                                // goes on to build the thumbnail.
+                                // blnSaved only decides whether the edited flag is cleared; a failed
+                                // save still sets IsGridShown and goes on to build the thumbnail.
                                 bool blnSaved = psviewer._n3dText.ImportExport().Save(ref _OSFN);
+                                saved = blnSaved;
                                 this.IsGridShown = true;
                                 AddText3dThumbnail();
                                 SwapItemTexts(this.layoutName, effectItemOne, effectItemTwo, effectItemThree);
@@ -407,6 +419,7 @@ namespace TelraTor
                             {
                                 this.currentImagePath = SaveFileDialog.FileName;
                                 psviewer.bmpViewerOriginal.Bitmap.Save(SaveFileDialog.FileName);
+                                saved = true;
                                 this.IsOpeningFile = true;
                                 CreateThumbnail();
                                 SwapItemTexts(this.currentImagePath, recentItemOne, recentItemTwo, recentItemThree);
@@ -423,8 +436,11 @@ namespace TelraTor
                         }
                     }
 
-                    // Cleared even when the dialog is cancelled, as in SaveDocument.
-                    Support.AppState.IsStudioEdited = false;
+                    // Cleared only after a write, as in SaveDocument.
+                    if (saved)
+                    {
+                        Support.AppState.IsStudioEdited = false;
+                    }
                 }
             }
             catch (Exception ex4)
