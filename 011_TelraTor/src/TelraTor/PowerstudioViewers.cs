@@ -993,12 +993,14 @@ namespace TelraTor
                         var i = Leadtools.RasterImageFormat.Jpeg;
                         // The image is always written as JPEG at 24 bits per pixel, whatever
                         // extension the user typed in the dialog. Any failure, including a save
-                        // error, is swallowed, so the user sees no message.
+                        // error, is logged and shown to the user.
                         this.rstrCodecs.Save(this.rstrOriginalViewer.Image, this.sdPrintResultSaveDialog.FileName, i, 24);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Support.AppState.SessionHost.MainSession.LogError(ex.ToString());
+                    MessageBox.Show(this, ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else
