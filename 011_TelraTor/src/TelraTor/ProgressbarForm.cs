@@ -116,10 +116,11 @@ namespace TelraTor
             try
             {
                     // The file is moved only after a full download. File.Move throws if the target
-                    // already exists, and the catch below then logs it, leaving DialogResult
-                    // unset.
+                    // already exists, so an existing target is replaced first.
                     if (!isFileDownloadedFailed)
                     {
+                        if (System.IO.File.Exists(this.DownLoadingFile))
+                            System.IO.File.Delete(this.DownLoadingFile);
                         System.IO.File.Move(this.Keyfile, this.DownLoadingFile);
                     }
                     // The worker is always finished when this handler runs, so this cancel request
@@ -153,15 +154,19 @@ namespace TelraTor
                 }
                 catch (Exception excep)
                 {
-                    // This runs on the worker thread, so Close and the message box are called off
-                    // the UI thread.
-                    isFileDownloadedFailed = true; this.Close();
-                    if (excep.Message == "The specified key does not exist.")
-                        DevComponents.DotNetBar.MessageBoxEx.Show("The Location also have ActionStudio Builder " +
-                                                     " version. Install Actionstudio In this version or ask ixdavia" +
-                                                     " provide Studio this version.", "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    else
-                        DevComponents.DotNetBar.MessageBoxEx.Show(excep.Message.ToString(), "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    // This runs on the worker thread, so Close and the message box are marshalled
+                    // to the UI thread.
+                    isFileDownloadedFailed = true;
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        this.Close();
+                        if (excep.Message == "The specified key does not exist.")
+                            DevComponents.DotNetBar.MessageBoxEx.Show("The Location also have ActionStudio Builder " +
+                                                         " version. Install Actionstudio In this version or ask ixdavia" +
+                                                         " provide Studio this version.", "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        else
+                            DevComponents.DotNetBar.MessageBoxEx.Show(excep.Message.ToString(), "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    });
                     return;
                 }
                 // ContentLength comes from the response headers before any bytes are read.
@@ -205,13 +210,17 @@ namespace TelraTor
 
             catch (Exception ex)
             {
-                isFileDownloadedFailed = true;this.Close();
-                if (ex.Message == "The specified key does not exist.")
-                    DevComponents.DotNetBar.MessageBoxEx.Show("The Location also have ActionStudio Builder " +
-                                                 " version. Install Actionstudio In this version or ask ixdavia" +
-                                                 " provide Studio this version.", "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                else
-                    DevComponents.DotNetBar.MessageBoxEx.Show(ex.Message.ToString(), "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                isFileDownloadedFailed = true;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    this.Close();
+                    if (ex.Message == "The specified key does not exist.")
+                        DevComponents.DotNetBar.MessageBoxEx.Show("The Location also have ActionStudio Builder " +
+                                                     " version. Install Actionstudio In this version or ask ixdavia" +
+                                                     " provide Studio this version.", "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    else
+                        DevComponents.DotNetBar.MessageBoxEx.Show(ex.Message.ToString(), "Notess", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                });
             }
         }
 
