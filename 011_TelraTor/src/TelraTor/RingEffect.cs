@@ -606,12 +606,13 @@ namespace TelraTor
                         }
                         if (CustomOriginPicker)
                         {
-                            // The picked point is multiplied by 6 here, while the preview in
-                            // DoEffect uses PointX and PointY unscaled.
-                            command.Origin = new System.Drawing.Point(PointX * 6, PointY * 6);
+                            // The picked point is scaled here by the full-to-preview size ratio,
+                            // while the preview in DoEffect uses PointX and PointY unscaled.
+                            command.Origin = new System.Drawing.Point((int)(PointX * ((double)rivBeforeImage.Image.Width / rivAfterImage.Image.Width)),
+                                                                      (int)(PointY * ((double)rivBeforeImage.Image.Height / rivAfterImage.Image.Height)));
                         }
                         command.Color = new Leadtools.RasterColor(cpbRing.SelectedColor);
-                        command.Radius = sliderRadius.Value * (rivBeforeImage.Image.Height / rivAfterImage.Image.Height);
+                        command.Radius = (int)(sliderRadius.Value * ((double)rivBeforeImage.Image.Height / rivAfterImage.Image.Height));
                         command.Randomize = 0;
                         command.RingCount = sliderRingCount.Value;
                         // Runs directly on rivBeforeImage.Image, so the change is permanent for
