@@ -17,7 +17,7 @@ namespace TelraTor
 		DevComponents.DotNetBar.Controls.CheckBoxX chkUnlockRatio;
 	    public screenCaptOption() { InitializeComponent();}
 		 
-		 private void screenCaptOption_Load(object d, System.EventArgs e) { if (chkUnlockRatio.Checked) { txtHeightCm.Enabled = false; } else { txtHeightCm.Enabled = true; } }
+		 private void screenCaptOption_Load(object d, System.EventArgs e) { if (chkUnlockRatio.Checked) { txtHeightCm.Enabled = true; } else { txtHeightCm.Enabled = false; } }
 		 protected override void Dispose( bool disposing ){ if( disposing && (components != null) ){ components.Dispose(); } base.Dispose( disposing );}
 		private void InitializeComponent(){
 this.lblWidthPixel = new DevComponents.DotNetBar.LabelX();
