@@ -25,7 +25,7 @@ namespace TelraTor
     public sealed class ShearImage : UserControl
     {
         public int Angle = 0;
-        public bool Horizontal = false;
+        public bool Horizontal = true;
         public RasterColor Fillcolor;
         private static int currentM = 0;
         private static bool bactivetab = false;
