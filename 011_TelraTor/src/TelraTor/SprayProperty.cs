@@ -434,9 +434,9 @@ namespace TelraTor
                 }
                 else
                 {
-                    // With the spray box unchecked, the amount is not scaled by 6, unlike the
+                    // With the spray box unchecked, the amount is scaled by 6 as in the
                     // checked branch, and the frame width is forced to 0.
-                    spray.Amount = AmountVal;
+                    spray.Amount = AmountVal * 6;
                     spray.FrameWidth = 0;
                     spray.FadeType = fadeType;
                     spray.Seed = 0;
