@@ -180,9 +180,9 @@ namespace TelraTor
         {
             try
             {
-                // Index 0 is treated as no selection, so choosing the first entry neither stores
+                // Index -1 is treated as no selection, so clearing the combo neither stores
                 // an option nor refreshes the preview.
-                if (cboSwapColorType.SelectedIndex > 0)
+                if (cboSwapColorType.SelectedIndex >= 0)
                 {
                     switch (type)
                     {
@@ -248,9 +248,9 @@ namespace TelraTor
                 }
                 else if (type == SwapColors.TypeConstant.SwapColors)
                 {
-                    // As in the combo handler, index 0 skips the swap, so nothing is changed for
-                    // that entry.
-                    if (cboSwapColorType.SelectedIndex > 0)
+                    // As in the combo handler, index -1 skips the swap, so nothing is changed
+                    // when no entry is selected.
+                    if (cboSwapColorType.SelectedIndex >= 0)
                     {
                         SwapColorsCommand run = new SwapColorsCommand(swapcolor);
                         run.Run(imageViewerb.Image);
@@ -275,7 +275,7 @@ namespace TelraTor
                 originalimage = imageViewerb.Image;
                 bEffectsApply = true;
                 //Clear the value to prevent it to be apply when transparent state
-                cboSwapColorType.SelectedIndex = 0;
+                cboSwapColorType.SelectedIndex = -1;
                 if (objLeadtools == null)
                     objLeadtools = new ZIM();
                 string tempfilename = null;
