@@ -145,8 +145,8 @@ namespace TelraTor
                     texturize = new Texturize();
                 }
 
-                texturize.RowsAmount = columnsAmount;
-                texturize.ColumnsAmount = rowsAmount;
+                texturize.RowsAmount = rowsAmount;
+                texturize.ColumnsAmount = columnsAmount;
                 texturize.HorizontalIntersection = intersection;
                 texturize.VerticalIntersection = _verticalIntersection;
                 texturize.FadeType = _fadeType;
@@ -319,8 +319,8 @@ namespace TelraTor
                     texturize = new Texturize();
                 }
 
-                texturize.RowsAmount = columnsAmount;
-                texturize.ColumnsAmount = rowsAmount;
+                texturize.RowsAmount = rowsAmount;
+                texturize.ColumnsAmount = columnsAmount;
                 texturize.HorizontalIntersection = intersection;
                 texturize.VerticalIntersection = _verticalIntersection;
                 texturize.FadeType = _fadeType;
