@@ -538,11 +538,11 @@ namespace TelraTor
             // reset last here.
             bEffectsApply = true;
 
-            // The sliders are reset to the value saved in SetSlider3Settings. For ring and ripple
-            // that value can lie outside the current range.
-            this.sldNumber1.Value = iSliderVal;
-            this.sldNumber2.Value = iSliderVal;
-            this.sldNumber3.Value = iSliderVal;
+            // The sliders are reset to the value saved in SetSlider3Settings, kept within each
+            // slider's current range.
+            this.sldNumber1.Value = Math.Max(sldNumber1.Minimum, Math.Min(sldNumber1.Maximum, iSliderVal));
+            this.sldNumber2.Value = Math.Max(sldNumber2.Minimum, Math.Min(sldNumber2.Maximum, iSliderVal));
+            this.sldNumber3.Value = Math.Max(sldNumber3.Minimum, Math.Min(sldNumber3.Maximum, iSliderVal));
             if (backgroundManager == null)
             {
                 backgroundManager = new BackgroundImageManager();
