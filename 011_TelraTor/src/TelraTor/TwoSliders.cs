@@ -174,6 +174,7 @@ namespace TelraTor
                 // the flag. That relies on the first slider being reset before the second.
                 this.firstSlider.Value = this.iSliderVal;
                 this.secondSlider.Value = this.iSliderVal;
+                this.bEffectsApply = false;
                 // The codecs object is created once and reused on later applies.
                 if (this.codecs == null)
                 {
