@@ -386,8 +386,11 @@ namespace TelraTor {
                 // trigger previews.
                 sliderHorizontal.Value = sliderVertical.Value = sldFade.Value = iSliderVal;
                 // Fade rate is set one above the shared minimum because its own minimum is 1.
-                // Being the last slider set, it clears bEffectsApply.
+                // Being the last slider set, its handler clears bEffectsApply when the value
+                // changes; the flag is also cleared here when the value was already at that
+                // setting.
                 sldFadeRate.Value = iSliderVal + 1;
+                bEffectsApply = false;
                 // The after viewer gets a fresh clone of the applied image, so the two viewers
                 // never share one image.
                 _imageViewerAfter.Image = _imageViewerBefore.Image.Clone();
