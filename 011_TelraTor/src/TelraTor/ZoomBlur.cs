@@ -590,10 +590,10 @@ namespace TelraTor
                 if (custompoint)
                 {
                   
-                    // The clicked point is multiplied by 6 to map preview coordinates onto the
-                    // full image. This assumes a fixed 6:1 scale, unlike the height ratio used for
-                    // the other parameters. The preview path uses the point without scaling.
-                    _Point = new Point(_x1*6, _y1*6);
+                    // The clicked point is scaled by the full-image to preview size ratio to map
+                    // preview coordinates onto the full image. The preview path uses the point
+                    // without scaling.
+                    _Point = new Point((int)(_x1 * (double)this.rasterViewer.Image.Width / this.rasterViewer2.Image.Width), (int)(_y1 * (double)this.rasterViewer.Image.Height / this.rasterViewer2.Image.Height));
                   
                 }
 
@@ -622,11 +622,9 @@ namespace TelraTor
                     ZoomBlurCommand command1 = new ZoomBlurCommand();
 
                     command1.CenterPoint = _Point;
-                    // Dimension is scaled by the integer ratio of full-image height to preview
-                    // height. Integer division truncates, so a 1000 px image with a 400 px preview
-                    // gives a factor of 2, not 2.5. An image shorter than the preview gives 0,
-                    // which makes Dimension 0.
-                    command1.Dimension = angleA * (this.rasterViewer.Image.Height / this.rasterViewer2.Image.Height);
+                    // Dimension is scaled by the ratio of full-image height to preview height,
+                    // so a 1000 px image with a 400 px preview gives a factor of 2.5.
+                    command1.Dimension = (int)(angleA * (double)this.rasterViewer.Image.Height / this.rasterViewer2.Image.Height);
                     command1.Stress = angleB;
 
                     command1.Progress += new EventHandler<RasterCommandProgressEventArgs>(command0_Progress);
@@ -642,10 +640,10 @@ namespace TelraTor
                             ZoomWaveCommand command3 = new ZoomWaveCommand();
 
                             command3.CenterPoint = _Point;
-                            // Amplitude uses the same truncated height ratio as the zoom blur.
+                            // Amplitude uses the same height ratio as the zoom blur.
                             // Radial wave amplitude is not scaled, because the Percent flag makes
                             // its values relative.
-                            command3.Amplitude = angleA * (this.rasterViewer.Image.Height / this.rasterViewer2.Image.Height);
+                            command3.Amplitude = (int)(angleA * (double)this.rasterViewer.Image.Height / this.rasterViewer2.Image.Height);
                             command3.FillColor = new RasterColor(0, 0, 0);
                             command3.Frequency = angleB ;
                             command3.Phase = 0;
