@@ -178,8 +178,8 @@ namespace TelraTor
                 }
             }
     
-            // Four entries give indices 0 to 3. The handler assigns a Variant only for indices 1
-            // to 3 here, so choosing index 0 keeps whatever Variant was set before.
+            // Four entries give indices 0 to 3. The handler maps indices 1 to 3 to variants 1 to 3
+            // and index 0 to variant 4.
             if ( tType == _3dTypeConstants._3dTextureGradclr ){
                 cbBorderWeight.Items.Add("Linear Ken");
                 cbBorderWeight.Items.Add("Gradient Accent1-4");
@@ -438,8 +438,8 @@ namespace TelraTor
              // if.
              //-----------
              if ( tType == _3dTypeConstants._3dTextureGradclr ){
-                 // In gradient mode the list built by AddItemsCombo holds indices 0 to 3, so only
-                 // branches 1 to 3 can match.
+                 // In gradient mode the list built by AddItemsCombo holds indices 0 to 3, one
+                 // for each variant; index 0 takes the fourth.
                  if (cbBorderWeight.SelectedIndex == 1)
                  {
                      Variant = FEGradientVariant.msoGradientVariant1;
@@ -452,7 +452,7 @@ namespace TelraTor
                  {
                      Variant = FEGradientVariant.msoGradientVariant3;
                  }
-                 else if (cbBorderWeight.SelectedIndex == 4)
+                 else if (cbBorderWeight.SelectedIndex == 0)
                  {
                      Variant = FEGradientVariant.msoGradientVariant4;
                  }
