@@ -259,7 +259,7 @@ namespace TelraTor
         {
             try
             {
-                myControl1.FillEffect().AntialiasingType = default(N3DTEXTLib.AntialiasingType);
+                myControl1.FillEffect().AntialiasingType = (N3DTEXTLib.AntialiasingType)comboBoxEx4.SelectedIndex;
             }
             catch (Exception ee)
             {
