@@ -46,6 +46,7 @@ namespace TelraTor
             {
                 //Set My3DText Options
                 my3dText.Settings().JitteringDeviation = (float)_sliderDeviation.Value;
+                my3dText.Update();
                 _sliderDeviation.Text = _sliderDeviation.Value.ToString();
 
                 // Set to false after each change; the flag is shared application state.
@@ -69,8 +70,7 @@ namespace TelraTor
             {
                 //Set My3DText Options
                 my3dText.Settings().JitteringSamples = Convert.ToInt16(_sliderSamples.Value);
-                // Only the samples handler calls Update, so a deviation change reaches the
-                // rendered text only on a later update.
+                // Update pushes the new setting to the rendered text.
                 my3dText.Update();
                 _sliderSamples.Text = _sliderSamples.Value.ToString();
 
