@@ -897,7 +897,10 @@ namespace TelraTor
                 string text = string.Empty;
                 string[] arr = new string[2];
                 BaseItem btn = sender as BaseItem;
-                text = btn.Text;
+                if (btn == null)
+                    btn = FindItemAt(itemPanel1.Items, e.Location);
+                if (btn != null)
+                    text = btn.Text;
                 if (text != "")
                 {
 
@@ -919,6 +922,26 @@ namespace TelraTor
                 errorReporter.Report(ex.Message, StringResourceTable.ReadInternedString(156539), this.Name);
             }
 
+        }
+
+        private BaseItem FindItemAt(SubItemsCollection items, Point pt)
+        {
+            foreach (BaseItem item in items)
+            {
+                if (!item.Visible)
+                    continue;
+                if (item.IsContainer)
+                {
+                    BaseItem sub = FindItemAt(item.SubItems, pt);
+                    if (sub != null)
+                        return sub;
+                }
+                else if (item.DisplayRectangle.Contains(pt))
+                {
+                    return item;
+                }
+            }
+            return null;
         }
 
         private void itemPanel1_MouseLeave(object sender, System.EventArgs e)
