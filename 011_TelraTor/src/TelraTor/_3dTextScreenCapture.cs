@@ -333,10 +333,13 @@ namespace TelraTor
 
                 Support.IniFile iniFile = new Support.IniFile();
                 // The saved index is read back from Config.ini under the same section and key that
-                // SaveComboIndex writes. A missing or non-numeric value throws here and is logged,
-                // so the combo keeps no selection and isLoaded stays false, which leaves later
-                // selection changes ignored.
-                captureFromComboBox.SelectedIndex = System.Convert.ToInt32(iniFile.ReadValue(@"SaveScreenCapture3dText", @"TextureCaptureComboIndex", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\ActionClipSoftware\Config.ini").ToString());
+                // SaveComboIndex writes. A missing or non-numeric value leaves the combo with no
+                // selection, and later selection changes still start a capture.
+                int savedIndex;
+                if (int.TryParse(System.Convert.ToString(iniFile.ReadValue(@"SaveScreenCapture3dText", @"TextureCaptureComboIndex", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\ActionClipSoftware\Config.ini")), out savedIndex))
+                {
+                    captureFromComboBox.SelectedIndex = savedIndex;
+                }
                 isLoaded = true;
                 Support.AppState.LastHotkeyText = Support.CaptureHost.CaptureOptions.Hotkey.ToString();
             }
