@@ -265,8 +265,7 @@ namespace TelraTor
                     SetbyDots(1, 100, 50);
 
                     this.buttonX_CALCULATE.Text = (StringResourceTable.ReadInternedString(4178));
-                    // Only colored pencil sets iSlderVal, to slider2's minimum. For the other
-                    // effects it stays at its initial 0.
+                    // Each effect sets iSlderVal to slider2's minimum.
                     iSlderVal = slider2.Minimum;
 
 
@@ -283,6 +282,7 @@ namespace TelraTor
                     slider1.Maximum = 100;
                     slider2.Value = 20;
                     slider1.Value = 100;
+                    iSlderVal = slider2.Minimum;
                 }
                 else if (typeVal == TypeConst.Ocean)
                 {
@@ -292,6 +292,7 @@ namespace TelraTor
                     this.buttonX_CALCULATE.Text = (StringResourceTable.ReadInternedString(3608));
 
                     SetbyDots(1, 100, 15);
+                    iSlderVal = slider2.Minimum;
 
                 }
             }
