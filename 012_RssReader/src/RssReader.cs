@@ -73,11 +73,12 @@ namespace RssReader
                 rssDoc.Load(rssReader);
 
                 // Parse RSS
+                nodeRss = null;
+                nodeChannel = null;
                 for (int i = 0; i < rssDoc.ChildNodes.Count; i++)
                 {
                     // If several top-level elements are named "rss", the last one wins. If there
-                    // are none, nodeRss keeps its value from an earlier call, or null on the first
-                    // call.
+                    // are none, nodeRss stays null.
                     if (rssDoc.ChildNodes[i].Name == "rss")
                         nodeRss = rssDoc.ChildNodes[i];
                 }
@@ -91,7 +92,7 @@ namespace RssReader
                 // The stored values include a label prefix, e.g. a channel title "News" becomes
                 // "Title: News".
                 _Title = "Title: " + nodeChannel["title"].InnerText;
-                _Language = "Language: " + nodeChannel["language"].InnerText;
+                _Language = "Language: " + (nodeChannel["language"] == null ? string.Empty : nodeChannel["language"].InnerText);
                 _Link = "Link: " + nodeChannel["link"].InnerText;
                 _Description = "Description: " + nodeChannel["description"].InnerText;
 
@@ -102,10 +103,10 @@ namespace RssReader
                         nodeItem = nodeChannel.ChildNodes[b];
 
                         // The indexer returns null when a child element is absent, so a missing
-                        // title, link or pubDate throws here.
-                        ObjRss.title = nodeItem["title"].InnerText;
-                        ObjRss.link = nodeItem["link"].InnerText;
-                        ObjRss.date = nodeItem["pubDate"].InnerText;
+                        // title, link or pubDate is stored as an empty string.
+                        ObjRss.title = nodeItem["title"] == null ? string.Empty : nodeItem["title"].InnerText;
+                        ObjRss.link = nodeItem["link"] == null ? string.Empty : nodeItem["link"].InnerText;
+                        ObjRss.date = nodeItem["pubDate"] == null ? string.Empty : nodeItem["pubDate"].InnerText;
 
                         // Rss is a struct, so Add stores a copy, and reusing ObjRss for the next
                         // item does not change entries already in the list.
