@@ -73,6 +73,34 @@ namespace ObroVikDesign.Tests
 		}
 
 		[Fact]
+		public void RibbonEditor_MoveDownIsOfferedInTheContextMenuForAControlWithANextSibling()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXRibbonTab tab = d.Create<ADXRibbonTab>("adxRibbonTab1");
+				tab.Caption = "Studio";
+				bool down = false, up = true;
+				EditorHost editor = new EditorHost(d.Surface, tab, "Controls");
+				editor.OnShown = form =>
+				{
+					FormDriver.Select(form, "Studio");
+					FormDriver.ClickToolBar(form, typeof(ADXRibbonGroup));
+					FormDriver.Select(form, "adxRibbonGroup1");
+					FormDriver.ClickToolBar(form, typeof(ADXRibbonButton));
+					FormDriver.ClickToolBar(form, typeof(ADXRibbonButton));
+					FormDriver.Select(form, "adxRibbonButton1");
+					down = FormDriver.Field<MenuItem>(form, "downMenuItem").Enabled;
+					up = FormDriver.Field<MenuItem>(form, "upMenuItem").Enabled;
+					FormDriver.Ok(form);
+				};
+				editor.Edit(new ADXRibbonCollectionEditor(typeof(ADXRibbonControlCollection)));
+
+				Assert.True(down);
+				Assert.False(up);
+			}
+		}
+
+		[Fact]
 		public void ContextMenuEditor_MoveUpReordersTheMenu()
 		{
 			using (DesignHost d = new DesignHost())

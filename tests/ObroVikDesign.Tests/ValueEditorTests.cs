@@ -25,6 +25,7 @@ namespace ObroVikDesign.Tests
 			public ADXBackstageAllowedTaskSizes Sizes { get; set; }
 			public string Shortcut { get; set; }
 			public string ModuleProgID { get; set; }
+			public ADXOfficeHostApp SupportedApp { get; set; }
 		}
 
 		public class Recognizer : Component
@@ -55,6 +56,29 @@ namespace ObroVikDesign.Tests
 			object result = new ADXSupportedAppsEditor().EditValue(user, user, ADXOfficeHostApp.ohaExcel);
 			Assert.Equal(new[] { "Excel", "Word", "Outlook", "PowerPoint", "Access", "InfoPath", "Project" }, shown);
 			Assert.Equal(ADXOfficeHostApp.ohaOutlook | ADXOfficeHostApp.ohaPowerPoint, result);
+		}
+
+		[Fact]
+		public void SupportedAppsEditor_AReusedEditorListsTheNextInstancesHosts()
+		{
+			ADXSupportedAppsEditor editor = new ADXSupportedAppsEditor();
+			DropDown pane = new DropDown(new ADXTaskPane(), "SupportedApps", null, DropDown.Check("Excel"));
+			editor.EditValue(pane, pane, ADXOfficeHostApp.ohaExcel);
+			DropDown inspector = new DropDown(new ADXDocumentInspector(), "SupportedApps", null, DropDown.Check("PowerPoint"));
+			Assert.Equal(ADXOfficeHostApp.ohaPowerPoint, editor.EditValue(inspector, inspector, ADXOfficeHostApp.ohaExcel));
+		}
+
+		[Fact]
+		public void ContextMenuEditor_ACustomNameIsKeptWhenTheListClosesUntouched()
+		{
+			DropDown user = new DropDown(new Holder { SupportedApp = ADXOfficeHostApp.ohaExcel }, "Shortcut", null, null);
+			Assert.Equal("Cur", new ADXContextMenuEditor().EditValue(user, user, "Cur"));
+		}
+
+		[Fact]
+		public void RibbonsConvertor_ConvertsTheGivenValueWithoutAContext()
+		{
+			Assert.Equal("WordDocument", new ADXRibbonsConvertor().ConvertTo(null, null, ADXRibbons.WordDocument, typeof(string)));
 		}
 
 		[Fact]
