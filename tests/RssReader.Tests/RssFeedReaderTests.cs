@@ -36,6 +36,19 @@ namespace RssReader.Tests
         }
 
         [Fact]
+        public void GetInformation_FeedWithoutOptionalLanguageOrPubDate_ReadsItems()
+        {
+            var reader = new RssFeedReader { URL = WriteFeed(
+                "<rss><channel><title>T</title><link>L</link><description>D</description>" +
+                "<item><title>a</title><link>la</link></item></channel></rss>") };
+
+            reader.GetInformation();
+
+            Assert.Equal("Language: ", reader.Language);
+            Assert.Equal("a", Assert.Single(reader.RssItemList).title);
+        }
+
+        [Fact]
         public void GetInformation_MissingFileOrBrokenXml_ThrowsException()
         {
             var missing = new RssFeedReader { URL = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) };
