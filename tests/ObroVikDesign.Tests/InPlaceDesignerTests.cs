@@ -59,5 +59,23 @@ namespace ObroVikDesign.Tests
 				});
 			}
 		}
+
+		[Fact]
+		public void CommandBarPane_TakesANewFont()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXCommandBar bar = d.Create<ADXCommandBar>("adxCommandBar1");
+				ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(bar);
+					visual.View.Font = new Font(FontFamily.GenericSansSerif, 14f);
+					Control pane = visual.View;
+					while (pane.Controls.Count > 0 && !(pane is TreeView))
+						pane = pane.Controls[0];
+					Assert.Equal(14f, pane.Font.Size);
+				});
+			}
+		}
 	}
 }
