@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using ObroVik.Design;
@@ -74,6 +76,34 @@ namespace ObroVikDesign.Tests
 					while (pane.Controls.Count > 0 && !(pane is TreeView))
 						pane = pane.Controls[0];
 					Assert.Equal(14f, pane.Font.Size);
+				});
+			}
+		}
+
+		[Fact]
+		public void MainMenuPane_DropOnAnExplorerMenu_AppendsToIt()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXOlExplorerMainMenu menu = d.Create<ADXOlExplorerMainMenu>("adxOlExplorerMainMenu1");
+				ADXCommandBarPopup popup = d.Create<ADXCommandBarPopup>("adxCommandBarPopup1");
+				ADXCommandBarButton button = d.Create<ADXCommandBarButton>("adxCommandBarButton1");
+				popup.Caption = "File";
+				button.Caption = "Save";
+				menu.Controls.Add(popup);
+				popup.Controls.Add(button);
+				ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(menu);
+					TreeNode saved = FormDriver.SelectNode(visual.View, "Save");
+					TreeNode root = saved.Parent.Parent;
+					Control pane = saved.TreeView;
+					while (pane.GetType().Name != "MainMenuPane")
+						pane = pane.Parent;
+					BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+					pane.GetType().GetField("srcNode", flags).SetValue(pane, saved);
+					pane.GetType().GetMethod("DragDropCondition", flags).Invoke(pane, new object[] { root, null });
+					Assert.Equal(new object[] { popup, button }, menu.Controls.Cast<object>());
 				});
 			}
 		}
