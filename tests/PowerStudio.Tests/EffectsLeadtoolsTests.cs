@@ -174,6 +174,24 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void EdgeDetector_AppliesTheThresholdOfThePreview()
+		{
+			// A step of 20 greys gives Sobel 80, under the threshold of 100: no edge, as in the preview.
+			Check(() => { f.Field<ButtonItem>("SizeButtonTwentyOne").Checked = false; f.Click("SizeButtonTwentyOne"); }, "btnApply", () =>
+			{
+				Bitmap b = new Bitmap(256, 160, PixelFormat.Format24bppRgb);
+				using (Graphics g = Graphics.FromImage(b))
+				using (Brush light = new SolidBrush(Color.FromArgb(120, 120, 120)))
+				{
+					g.Clear(Color.FromArgb(100, 100, 100));
+					g.FillRectangle(light, 128, 0, 128, 160);
+				}
+				return b;
+			}, p => { Set(p, "cboColor", 20, "SelectedIndex"); Set(p, "sliExposure", 100); },
+				a => Assert.Equal(Color.Black.ToArgb(), a.GetPixel(128, 80).ToArgb()), "edgedetector-threshold");
+		}
+
+		[Fact]
 		public void CloudsDiffuseGlowLightLensFlare_EachApplies()
 		{
 			Check("SizeButtonTwentyFour", "Apply", Bars, p => { }, a =>
