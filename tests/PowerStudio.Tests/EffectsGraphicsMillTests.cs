@@ -594,6 +594,21 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void IntensityBalance_NegativeBrightnessApplied_Darkens()
+		{
+			Open();
+			IntensityBalance panel = OpenPanel<IntensityBalance>("ToolButtonTwentyEight");
+			Set(panel, "sldGreen", "Value", 0);
+			Set(panel, "sldBlue", "Value", 0);
+			Set(panel, "sldRed", "Value", 0);
+			Set(panel, "sldBrightness", "Value", -40);
+			Press(panel, "btnReset");
+			using (Bitmap shown = Applied("intensitybalance-darker"))
+				Assert.True(shown.GetPixel(60, 100).GetBrightness() < A.GetBrightness() - 0.1, shown.GetPixel(60, 100).ToString());
+			AssertNoErrors("OnIntensityBalanceClick");
+		}
+
+		[Fact]
 		public void RefusedPictures_ShowAMessageAndOpenNoPanel()
 		{
 			// Hue, saturation and intensity balance refuse a grey picture; the mask transform one with alpha.
