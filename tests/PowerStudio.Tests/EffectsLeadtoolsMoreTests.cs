@@ -275,6 +275,17 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void Shear_AsOpened_ShiftsRowsAsItsCheckedHorizontalBoxSays()
+		{
+			Open(Quarters("shear-default.png"));
+			ShearImage panel = Panel<ShearImage>("SizeButtonFive");
+			Value(panel, "trkSlider", 20);
+			Press(panel, "btnSubmit");
+			f.AssertNoErrors("UpdateHistogram");
+			Assert.Equal(new Size(732, 360), f.Ui(() => new Size(Viewers.rstrOriginalViewer.Image.Width, Viewers.rstrOriginalViewer.Image.Height)));
+		}
+
+		[Fact]
 		public void Ocean_ReflectsTheTopHalfIntoTheBottom()
 		{
 			foreach (int transparent in new[] { 1, 0 })
