@@ -95,6 +95,17 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void SwapColors_FirstEntry_SwapsGreenAndBlue()
+		{
+			Check("ToolButtonTwentySix", "btnApply", Bars, p => Set(p, "cboSwapColorType", 0, "SelectedIndex"), a =>
+			{
+				Assert.Equal(Color.Blue.ToArgb(), a.GetPixel(96, 120).ToArgb());
+				Assert.Equal(Color.Lime.ToArgb(), a.GetPixel(160, 110).ToArgb());
+				Assert.Equal(Color.Red.ToArgb(), a.GetPixel(32, 120).ToArgb());
+			});
+		}
+
+		[Fact]
 		public void ZoomBlur_RadialBlurZoomBlurZoomWaveRadialWave()
 		{
 			// Centre picked in the position list; below the centre a spin crosses the green/blue edge, a zoom runs along it.
