@@ -497,6 +497,21 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void GradientPanel_FirstPreset_GivesTheFourthVariant()
+		{
+			Start();
+			PaneClick("buttonItem31");
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cbBorderWeight").SelectedIndex = 0);
+			f.AssertNoErrors();
+			using (Bitmap p = Picture())
+			{
+				Rectangle g = Glyph(p);
+				AssertNear(Color.Red, p.GetPixel(W / 2, g.Top + 2), 30);
+				AssertNear(Color.Gold, p.GetPixel(W / 2, g.Top + g.Height / 2), 30);
+			}
+		}
+
+		[Fact]
 		public void FillPanels_SetTheTextAndBackgroundFills_TheirControlsChangeThem()
 		{
 			Start();
