@@ -503,6 +503,51 @@ namespace TelraTor.PowerStudioTests
 			Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(design), "wave.png")));
 		}
 
+		[Fact]
+		public void Library_DeletingAPictureOfAMyPicturesFolder_RemovesThePictureWithItsThumbnail()
+		{
+			// The third-from-last category lists Documents\SmartBrand\<folder>; its third folder holds single pictures.
+			MadeFolder(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SmartBrand"));
+			string folder = MadeFolder(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SmartBrand", "Mine"));
+			string picture = Path.Combine(folder, "sea.png"), thumbnail = Path.Combine(folder, "th_sea.png");
+			File.Copy(f.MakeImage("design.png", 160, 120), picture);
+			File.Copy(f.MakeImage("thumb.png", 40, 30), thumbnail);
+			ListBox categories = f.Field<ListBox>("categoryListBox"), sources = f.Field<ListBox>("backgroundSourceList");
+			List<object> added = new List<object>();
+			try
+			{
+				f.Job(() =>
+				{
+					f.Click("rbnTabLibrary");
+					categories.SelectedIndex = categories.Items.Count - 3;
+					while (sources.Items.Count < 2)
+						added.Add(sources.Items[sources.Items.Add("Other" + added.Count)]);
+					sources.Items.Insert(2, "Mine");
+					added.Add("Mine");
+					sources.SelectedIndex = 2;
+				});
+				RasterImageList list = Viewers.rstrImgListBackground;
+				Assert.Equal(1, list.Items.Count);
+				Select(list, 0);
+				f.Job(() => f.Click("menuItemSlideClose"), StudioFixture.MessageAnswer(DialogResult.Yes));
+				f.AssertNoErrors(QuickToolbar, ThreeDPaneMouse);
+				Assert.Equal(0, list.Items.Count);
+				Assert.False(File.Exists(thumbnail));
+				Assert.False(File.Exists(picture));
+			}
+			finally
+			{
+				f.Ui(() =>
+				{
+					Viewers.rstrImgListBackground.Items.Clear();
+					foreach (object item in added)
+						sources.Items.Remove(item);
+					categories.SelectedIndex = -1;
+					return 0;
+				});
+			}
+		}
+
 		// ---- S3 downloads ----
 
 		/// <summary>Empties the S3 stand-in's buckets and request list and gives back its folder.</summary>
