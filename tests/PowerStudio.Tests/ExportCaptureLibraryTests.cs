@@ -452,6 +452,19 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void Library_BackgroundWiderThanThe3DText_IsNarrowedToIt_KeepingItsOwnHeight()
+		{
+			RasterImageList list = OpenLibrary(Design("band.png", 4000, 60));
+			Select(list, 0);
+			f.Job(() => Handler("OnThreeDTextItemClicked"));
+			f.AssertNoErrors(QuickToolbar, ThreeDPaneMouse);
+			int width = f.Ui(() => Viewers._n3dText.Width);
+			Assert.True(width < 4000);
+			using (Bitmap saved = new Bitmap(Native(ThreeDTextBackground())))
+				Assert.Equal(new Size(width, 60), saved.Size);
+		}
+
+		[Fact]
 		public void Library_Favourite_KeepsTwoCopiesAndAGalleryButton_AndDeleteRemovesTheDesignAfterAskingFirst()
 		{
 			RasterImageList list = OpenLibrary(Design("sea.png", 160, 120), Design("wave.png", 80, 60));
