@@ -53,6 +53,15 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void Open_MakesThePreviewASixthOfTheImage_OnBothSides()
+		{
+			OpenImage(f, f.MakeImage("preview-sixth.png", 600, 60));
+			f.AssertNoErrors(Histogram);
+			Aurigma.GraphicsMill.Bitmap preview = f.Field<BitmapViewer>("bitmapViewer").Bitmap;
+			Assert.Equal(new Size(100, 10), new Size(preview.Width, preview.Height));
+		}
+
+		[Fact]
 		public void New_InTheSlideDesigner_AsksWhatToStartFromAndOpensTheChosenFile()
 		{
 			string image = f.MakeImage("new.bmp", 64, 48);
