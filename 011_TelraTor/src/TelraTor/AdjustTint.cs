@@ -157,7 +157,7 @@ namespace TelraTor
                     {
                         // A failure of the tint command is shown to the user as a platform limit
                         // instead of being logged, and the outer handler never sees it.
-                        DialogResult msg = DevComponents.DotNetBar.MessageBoxEx.Show("Adjust Tint effects are only available to X64bit OS.This OS cannot use this feature.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        DevComponents.DotNetBar.MessageBoxEx.Show("Adjust Tint effects are only available to X64bit OS.This OS cannot use this feature.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
             }

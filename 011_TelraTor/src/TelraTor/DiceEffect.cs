@@ -186,8 +186,7 @@ namespace TelraTor
                 // user can try again without the bad selection.
                 if (ex.Message == TelraTor.PowerStudio.ErrorGettingRegion || ex.Message == TelraTor.PowerStudio.IndexOutFullRange)
                 {
-                    // The dialog result is not used. The message is informational only.
-                    var senderrmsg = MessageBoxEx.Show(this, TelraTor.PowerStudio.FilterIndOutFullRange, TelraTor.PowerStudio.CamptureEffectsMsg, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBoxEx.Show(this, TelraTor.PowerStudio.FilterIndOutFullRange, TelraTor.PowerStudio.CamptureEffectsMsg, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     if (oriImg.Image.HasRegion)
                     {
                         oriImg.Image.MakeRegionEmpty();

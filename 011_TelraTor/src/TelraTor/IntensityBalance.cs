@@ -250,7 +250,7 @@ namespace TelraTor
 				}
 				catch (Exception )
 				{
-					DialogResult dialogResult = MessageBoxEx.Show(csGlobalRes._184, csGlobalRes._46, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					MessageBoxEx.Show(csGlobalRes._184, csGlobalRes._46, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					Dispose();
 				}
 			}

@@ -298,7 +298,7 @@ namespace TelraTor
                     {
                         // In this branch OverLayPending stays true and the path text box is left
                         // unchanged.
-                        DialogResult dr = DevComponents.DotNetBar.MessageBoxEx.Show(this, "The color of the background image is different from the original image.", "Setting error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        DevComponents.DotNetBar.MessageBoxEx.Show(this, "The color of the background image is different from the original image.", "Setting error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else
                     {

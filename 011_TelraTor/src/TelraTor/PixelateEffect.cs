@@ -336,7 +336,7 @@ namespace TelraTor
             {
                 if (ex.Message == StringResourceTable.ReadInternedString(2517))
                 {
-                    DialogResult dlgresult = DevComponents.DotNetBar.MessageBoxEx.Show(this, StringResourceTable.ReadInternedString(2607), StringResourceTable.ReadInternedString(1162), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                    DevComponents.DotNetBar.MessageBoxEx.Show(this, StringResourceTable.ReadInternedString(2607), StringResourceTable.ReadInternedString(1162), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     if (originalPreviewPixelate.Image.HasRegion)
                     {
                         originalPreviewPixelate.Image.MakeRegionEmpty();
