@@ -15,7 +15,7 @@ namespace LogicNP.CryptoLogger {
     /// <summary>
     /// Starts at DefaultPort, 499, until it is set or loaded.
     /// </summary>
-    internal object PortValue = (object)DefaultPort;
+    internal object PortValue = DefaultPort;
 
     public TcpLogTarget() {
       this.Connection = new TcpConnection(this);
