@@ -1780,7 +1780,7 @@ using EnvDTE;
           // The id is built from the type name, with "ADX" lowered to "adx", plus a GUID with
           // braces and dashes removed. For example, ADXRibbonTab gives adxRibbonTab_ followed by
           // 32 hex digits.
-          ribbonControl.Id = ((object)ribbonControl).GetType().Name.Replace("ADX", "adx") + "_" + Guid.NewGuid().ToString("B");
+          ribbonControl.Id = ribbonControl.GetType().Name.Replace("ADX", "adx") + "_" + Guid.NewGuid().ToString("B");
           ribbonControl.Id = ribbonControl.Id.Replace("-", string.Empty);
           ribbonControl.Id = ribbonControl.Id.Replace("{", string.Empty);
           ribbonControl.Id = ribbonControl.Id.Replace("}", string.Empty);
