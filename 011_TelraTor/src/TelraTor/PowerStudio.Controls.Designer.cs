@@ -2351,7 +2351,7 @@ namespace TelraTor
             this.CopyButton.Click += new System.EventHandler(this.OnEditClicked);
             this.PasteButton.Click += new System.EventHandler(this.OnPasteClicked);
             this.ExitButton.Click += new System.EventHandler(this.OnExitClicked);
-            this.PrintButton.Click += new System.EventHandler(this.OnHistogramResize2);
+            this.PrintButton.Click += new System.EventHandler(this.OnPrintButtonClick);
             this.SaveButton.Click += new System.EventHandler(this.SaveCurrentImageClick);
             this.OpenButton.Click += new System.EventHandler(this.ConfirmAndOpenFile);
             this.SaveAsButton.Click += new System.EventHandler(this.OnLibraryTabClick);

@@ -287,7 +287,7 @@ namespace TelraTor
             }
         }
 
-        private void OnHistogramResize2(object sender, System.EventArgs e)
+        private void OnPrintButtonClick(object sender, System.EventArgs e)
         {
             PrintCurrentImage();
         }
