@@ -2335,7 +2335,7 @@ namespace TelraTor
             this.AdjustButtonFourteen.Click += new System.EventHandler(this.OnView1024Click);
             this.AdjustButtonFifteen.Click += new System.EventHandler(this.OnView1080Click);
             this.ProgressButtonFour.Click += new System.EventHandler(this.OnPowerPointMenuClick);
-            this.ProgressButtonFive.Click += new System.EventHandler(this.OnLibraryTabClick2);
+            this.ProgressButtonFive.Click += new System.EventHandler(this.OnAcquireScanClick);
             this.ProgressButtonOne.Click += new System.EventHandler(this.OnCaptureOptionsClick);
             this.ProgressButtonTwo.Click += new System.EventHandler(this.OnAreaOptionsClick);
             this.ProgressButtonEight.Click += new System.EventHandler(this.SelectTwainSource);

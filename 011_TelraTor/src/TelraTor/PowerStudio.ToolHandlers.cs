@@ -531,7 +531,7 @@ namespace TelraTor
                 Support.AppState.SessionHost.MainSession.LogError(ex.ToString());
             }
         }
-        private void OnLibraryTabClick2(object d, System.EventArgs e)
+        private void OnAcquireScanClick(object d, System.EventArgs e)
         {
             try
             {
