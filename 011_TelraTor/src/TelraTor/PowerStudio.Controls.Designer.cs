@@ -2354,7 +2354,7 @@ namespace TelraTor
             this.PrintButton.Click += new System.EventHandler(this.OnPrintButtonClick);
             this.SaveButton.Click += new System.EventHandler(this.SaveCurrentImageClick);
             this.OpenButton.Click += new System.EventHandler(this.ConfirmAndOpenFile);
-            this.SaveAsButton.Click += new System.EventHandler(this.OnLibraryTabClick);
+            this.SaveAsButton.Click += new System.EventHandler(this.OnSaveAsButtonClick);
             this.NewButton.Click += new System.EventHandler(this.OnRibbonTabChecked);
             this.chbKeepImageSize.CheckedChanged += new DevComponents.DotNetBar.CheckBoxChangeEventHandler(this.ToggleViewType);
             this.ResumeLayout(false);

@@ -393,17 +393,17 @@ namespace TelraTor
         }
         #endregion
 
-        #region Tab clicks
+        #region Document clicks
 
-        private void OnDesignerTabClick(object sender, EventArgs e)
+        private void OnSaveDocumentClick(object sender, EventArgs e)
         {
-            // Clicking the designer tab saves the current document.
+            // Saves the current document.
             SaveDocument();
         }
 
-        private void OnLibraryTabClick(object sender, EventArgs e)
+        private void OnSaveAsButtonClick(object sender, EventArgs e)
         {
-            // Clicking the library tab opens a document.
+            // Clicking SaveAsButton opens a document.
             OpenDocument();
         }
 
