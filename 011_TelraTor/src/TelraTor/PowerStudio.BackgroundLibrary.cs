@@ -487,7 +487,7 @@ namespace TelraTor
         {
             try
             {
-                this.ApplyTemplate2();
+                this.ApplySelectedTemplate();
             }
             catch (Exception exception)
             {

@@ -373,7 +373,7 @@ namespace TelraTor
 
         }
 
-        private void ApplyTemplate2() //used for Apply Template
+        private void ApplySelectedTemplate()
         {
             try
             {
