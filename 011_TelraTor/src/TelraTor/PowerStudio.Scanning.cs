@@ -76,28 +76,28 @@ namespace TelraTor
                     // The full-size capture is written first because the thumbnail below is
                     // produced by loading this file back, not from the in-memory image.
                     this.rasterCodecs.Save(d, this.CurrentFileName, RasterImageFormat.Jpeg, 24);
-                    double num2;
-                    double num3;
-                    double num4 = (double)d.Width;
-                    // Sizing a 145 x 145 box: num3 is the width and num6 the height. The shorter
+                    double boxRatio;
+                    double thumbWidth;
+                    double sourceWidth = (double)d.Width;
+                    // Sizing a 145 x 145 box: thumbWidth is the width and thumbHeight the height. The shorter
                     // side is held at 145 and the longer side is scaled by the aspect ratio. For
                     // example, 2000 x 1000 gives ratio 0.5, so the width becomes 145 / 0.5 = 290
                     // and the height stays 145. A 1000 x 2000 image gives 145 x 290.
-                    double num6 = num3 = 145.0;
-                    num2 = num6 / num3;
-                    double num5 = (double)d.Height / num4;
-                    // num2 is always 1 here, so this branch is taken exactly when the image is
+                    double thumbHeight = thumbWidth = 145.0;
+                    boxRatio = thumbHeight / thumbWidth;
+                    double aspect = (double)d.Height / sourceWidth;
+                    // boxRatio is always 1 here, so this branch is taken exactly when the image is
                     // taller than it is wide.
-                    if (num2 < num5) {
-                        num6 *= num5;
+                    if (boxRatio < aspect) {
+                        thumbHeight *= aspect;
                     }
                     else {
-                        num3 /= num5;
+                        thumbWidth /= aspect;
                     }
                     Aurigma.GraphicsMill.Bitmap bitmap = new Aurigma.GraphicsMill.Bitmap();
                     bitmap.Load(this.CurrentFileName);
-                    // Resize takes the width first, so num3 comes before num6.
-                    bitmap.Transforms.Resize(Convert.ToInt32(num3), Convert.ToInt32(num6));
+                    // Resize takes the width first, so thumbWidth comes before thumbHeight.
+                    bitmap.Transforms.Resize(Convert.ToInt32(thumbWidth), Convert.ToInt32(thumbHeight));
                     // Any resolution above 300 dpi is capped at 300 on both axes together. A 600 x
                     // 150 dpi image therefore becomes 300 x 300, not 300 x 150.
                     if (bitmap.HorizontalResolution > 300f || bitmap.VerticalResolution > 300f) {
