@@ -66,10 +66,10 @@ namespace TelraTor
                     file2 = new FileInfo(CurrentFileName);
                     if (file2.Exists)
                     {
-                        var text2 = string.Empty;
-                        var text3 = string.Empty;
+                        var sourcePath = string.Empty;
+                        var vrCachePath = string.Empty;
 
-                        text2 = CurrentFileName;
+                        sourcePath = CurrentFileName;
                         psviewer.rstrTempImageCopyFavourites.Image = this.rasterCodecs.Load(CurrentFileName);
                         // After this, CurrentFileName holds only the last path segment including
                         // its leading backslash, so appending it to currentFolderPath gives a full
@@ -78,7 +78,7 @@ namespace TelraTor
                         this.currentFolderPath += this.CurrentFileName;
                         string localAppDataPath = string.Empty;
 
-                        long num2;
+                        long cacheIndex;
                         string path = null;
                         path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                         path += @"\Elegue21";
@@ -89,15 +89,15 @@ namespace TelraTor
                             // Numbering starts one past the count of existing cache files and
                             // steps up until no "cache.N.*" file exists, so gaps left by deleted
                             // files cannot make a new save overwrite an old one.
-                            num2 = strArray2.Length + 1;
+                            cacheIndex = strArray2.Length + 1;
                             while (true)
                             {
-                                string[] strArray3 = Directory.GetFiles(path, "cache." + num2.ToString() + ".*");
+                                string[] strArray3 = Directory.GetFiles(path, "cache." + cacheIndex.ToString() + ".*");
                                 if (strArray3.Length <= 0)
                                 {
                                     break;
                                 }
-                                num2++;
+                                cacheIndex++;
                             }
 
 
@@ -106,27 +106,27 @@ namespace TelraTor
                             // tell which codec wrote the file.
                             if (psviewer.rstrTempImageCopyFavourites.Image.BitsPerPixel == 0x20)
                             {
-                                text3 = path + @"\cache." + num2.ToString() + ".vr.jpg";
-                                this.rasterCodecs.Save(psviewer.rstrTempImageCopyFavourites.Image, text3, RasterImageFormat.Png, 0x20);
+                                vrCachePath = path + @"\cache." + cacheIndex.ToString() + ".vr.jpg";
+                                this.rasterCodecs.Save(psviewer.rstrTempImageCopyFavourites.Image, vrCachePath, RasterImageFormat.Png, 0x20);
                             }
                             else
                             {
-                                text3 = path + @"\cache." + num2.ToString() + ".vr.png";
-                                this.rasterCodecs.Save(psviewer.rstrTempImageCopyFavourites.Image, text3, RasterImageFormat.Jpeg, 0x18);
+                                vrCachePath = path + @"\cache." + cacheIndex.ToString() + ".vr.png";
+                                this.rasterCodecs.Save(psviewer.rstrTempImageCopyFavourites.Image, vrCachePath, RasterImageFormat.Jpeg, 0x18);
                             }
-                            // The source is reloaded from text2, the full path saved before
+                            // The source is reloaded from sourcePath, the full path saved before
                             // CurrentFileName was shortened, so the second cache copy starts from
                             // the original pixels rather than the image already passed through the
                             // first save.
-                            psviewer.rstrTempImageCopyFavourites.Image = this.rasterCodecs.Load(text2);
+                            psviewer.rstrTempImageCopyFavourites.Image = this.rasterCodecs.Load(sourcePath);
                             if (psviewer.rstrTempImageCopyFavourites.Image.BitsPerPixel == 0x20)
                             {
-                                localAppDataPath = path + @"\cache." + num2.ToString() + ".jpg";
+                                localAppDataPath = path + @"\cache." + cacheIndex.ToString() + ".jpg";
                                 this.rasterCodecs.Save(psviewer.rstrTempImageCopyFavourites.Image, localAppDataPath, RasterImageFormat.Png, 0x20);
                             }
                             else
                             {
-                                localAppDataPath = path + @"\cache." + num2.ToString() + ".png";
+                                localAppDataPath = path + @"\cache." + cacheIndex.ToString() + ".png";
                                 this.rasterCodecs.Save(psviewer.rstrTempImageCopyFavourites.Image, localAppDataPath, RasterImageFormat.Jpeg, 0x18);
                             }
                         }
