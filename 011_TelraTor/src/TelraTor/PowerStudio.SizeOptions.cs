@@ -275,19 +275,19 @@ namespace TelraTor
 							// tag below is built the same way.
 							text = text.Remove(text.LastIndexOf("\\") + 1, 3);
 							new FileInfo(text);
-							string text2 = fileInfo.Name;
-							this.thumbnailImageList.Images.Add(Image.FromFile(this.currentFolderPath + "\\" + text2));
-							RasterImage image = this.rasterCodecs.Load(this.currentFolderPath + "\\" + text2);
-							RasterImageListItem obj = new RasterImageListItem(image, 1, text2);
+							string fileName = fileInfo.Name;
+							this.thumbnailImageList.Images.Add(Image.FromFile(this.currentFolderPath + "\\" + fileName));
+							RasterImage image = this.rasterCodecs.Load(this.currentFolderPath + "\\" + fileName);
+							RasterImageListItem obj = new RasterImageListItem(image, 1, fileName);
 							obj.Selected = false;
-							string text3 = this.currentFolderPath + "\\" + text2;
-							int num = text3.LastIndexOf("\\");
+							string tagPath = this.currentFolderPath + "\\" + fileName;
+							int lastSeparator = tagPath.LastIndexOf("\\");
 							// Same three-character strip as above. The tag, not the thumbnail's
 							// own path, is the file later loaded onto the canvas, so a thumbnail
 							// whose stripped name has no file gets flagged by
 							// IsSelectedFileMissing.
-							text3 = text3.Remove(num + 1, 3);
-							obj.Tag = text3;
+							tagPath = tagPath.Remove(lastSeparator + 1, 3);
+							obj.Tag = tagPath;
 							this.rasterImageList.Items.Add(obj);
 						}
 					}
@@ -392,9 +392,9 @@ namespace TelraTor
 							// Offsets from the bitmap centre, less 25, so the dropped object sits
 							// near the cursor. For example, a 200x100 bitmap gives 75 and 25, and
 							// a drop at workspace (300, 200) places it at (225, 175).
-							int num = bitmap.Width / 2 - 25;
-							int num2 = bitmap.Height / 2 - 25;
-							ImageVObject obj = new ImageVObject(new Bitmap(this.layerFilter), false, pointF.X - (float)num, pointF.Y - (float)num2);
+							int offsetX = bitmap.Width / 2 - 25;
+							int offsetY = bitmap.Height / 2 - 25;
+							ImageVObject obj = new ImageVObject(new Bitmap(this.layerFilter), false, pointF.X - (float)offsetX, pointF.Y - (float)offsetY);
 							int num3 = this.psviewer.MultiLayerbmpViewer.CurrentLayer.VObjects.Add(obj);
 							this.UpdateRotateCursors();
 							this.UpdateObjectsListBox();
