@@ -394,8 +394,8 @@ namespace TelraTor
 							// a drop at workspace (300, 200) places it at (225, 175).
 							int offsetX = bitmap.Width / 2 - 25;
 							int offsetY = bitmap.Height / 2 - 25;
-							ImageVObject obj = new ImageVObject(new Bitmap(this.layerFilter), false, pointF.X - (float)offsetX, pointF.Y - (float)offsetY);
-							int num3 = this.psviewer.MultiLayerbmpViewer.CurrentLayer.VObjects.Add(obj);
+							ImageVObject obj = new ImageVObject(new Bitmap(this.layerFilter), false, pointF.X - offsetX, pointF.Y - offsetY);
+							this.psviewer.MultiLayerbmpViewer.CurrentLayer.VObjects.Add(obj);
 							this.UpdateRotateCursors();
 							this.UpdateObjectsListBox();
 							if (this.leftPane.listBoxObject.SelectedItems.Count < 1)
