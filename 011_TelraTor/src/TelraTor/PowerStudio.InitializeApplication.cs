@@ -38,7 +38,7 @@ namespace TelraTor {
     	psviewer.MultiLayerChanged += new EventHandler(MultiLayer_Change);
     	psviewer.MultiViewerKeydown += new EventHandler(DeleteObjects);
     	psviewer.Multilayer_Mouseup += new EventHandler(AddObjectimage_multilayerviewer);
-    	psviewer.Multilayer_LayerChanged += new Aurigma.GraphicsMill.WinControls.LayerChangedEventHandler(Multlayer_LayerChanged);
+    	psviewer.Multilayer_LayerChanged += new Aurigma.GraphicsMill.WinControls.LayerChangedEventHandler(OnMultilayerLayerChanged);
     	psviewer.rstrOriginalViewer_Mouseup += new System.Windows.Forms.MouseEventHandler(rstroriginalviewer_Mouseup);
     	psviewer.Text_doubleclick += new EventHandler(Text_DoubleClick);
     	psviewer.Layer_zoomed += new EventHandler(Layer_ZoomChanged);

@@ -420,7 +420,7 @@ namespace TelraTor
 				AppState.AppErrorLog.LogError(exc.ToString());
 			}
 		}
-		protected void Multlayer_LayerChanged(object sender, LayerChangedEventArgs e)
+		protected void OnMultilayerLayerChanged(object sender, LayerChangedEventArgs e)
 		{
 			PowerStudio.LayerChangeContext context = new PowerStudio.LayerChangeContext();
 			context.LayerArgs = e;
