@@ -25,9 +25,9 @@ namespace TelraTor
         {
             try
             {
-                int num2 = 0;
+                int lastSeparator = 0;
                 bool flag2 = false;
-                string str2 = string.Empty;
+                string companionPath = string.Empty;
                 this.LoadSelectedImagePath();
                 this.CurrentFileName = string.Empty;
                 // Deletion applies only on the library tab or the thumbnail view. Either way,
@@ -51,13 +51,13 @@ namespace TelraTor
                     this.CurrentFileName = item.Text;
                     if (this.CurrentFileName != string.Empty)
                     {
-                        num2 = this.CurrentFileName.LastIndexOf(Path.DirectorySeparatorChar);
+                        lastSeparator = this.CurrentFileName.LastIndexOf(Path.DirectorySeparatorChar);
                         // Drops the three characters that follow the last backslash, so the
                         // companion file path differs from the item path only in that name prefix.
                         // For example, "C:\lib\th_pic.jpg" becomes "C:\lib\pic.jpg". A name
                         // shorter than three characters after the slash makes Remove throw, and
                         // the catch block reports it.
-                        str2 = this.CurrentFileName.Remove(num2 + 1, 3);
+                        companionPath = this.CurrentFileName.Remove(lastSeparator + 1, 3);
                         string path = string.Empty;
                         string str3 = string.Empty;
                         // The two clauses differ only in the source index, so this branch covers
@@ -69,8 +69,8 @@ namespace TelraTor
                             // The path with the prefix removed is the web copy (str3). Three
                             // segments are cut from it to give path. With "C:\p\a\b\web\x.jpg",
                             // str3 is that path and path is "C:\p\a".
-                            path = str2.Remove(str2.LastIndexOf(@"\"));
-                            str3 = str2;
+                            path = companionPath.Remove(companionPath.LastIndexOf(@"\"));
+                            str3 = companionPath;
                             path = path.Remove(path.LastIndexOf(@"\"));
                             path = path.Remove(path.LastIndexOf(@"\"));
                             if (DevComponents.DotNetBar.MessageBoxEx.Show(this, "This will delete both the Web optimized image and its Corresponding Thumbnail Image from this project's folder.Are you sure you want to delete this thumbnail?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
@@ -106,7 +106,7 @@ namespace TelraTor
                         {
                             // Source index 2 has only the image and its thumbnail, so the path
                             // with the prefix removed is the image path.
-                            str3 = str2;
+                            str3 = companionPath;
                             if (DevComponents.DotNetBar.MessageBoxEx.Show(this, "This will delete both the Image and its Corresponding Thumbnail Image from this project's folder.Are you sure you want to delete this thumbnail?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                             {
                                 FileInfo info4 = new FileInfo(this.CurrentFileName);
@@ -127,7 +127,7 @@ namespace TelraTor
                         else if (DevComponents.DotNetBar.MessageBoxEx.Show(this, "This will delete the current image file from this project's folder.Are you sure you want to delete this image?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                         {
                             FileInfo info6 = new FileInfo(this.CurrentFileName);
-                            FileInfo info7 = new FileInfo(str2);
+                            FileInfo info7 = new FileInfo(companionPath);
                             flag2 = this.psviewer.rstrImgListBackground.Items.Remove(item);
                             Support.AppState.isImageListSaved = false;
                             this.psviewer.rstrImgListBackground.Refresh();
