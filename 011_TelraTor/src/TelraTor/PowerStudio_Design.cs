@@ -26,7 +26,6 @@ namespace TelraTor
             try
             {
                 int lastSeparator = 0;
-                bool flag2 = false;
                 string companionPath = string.Empty;
                 this.LoadSelectedImagePath();
                 this.CurrentFileName = string.Empty;
@@ -81,7 +80,7 @@ namespace TelraTor
                                 // The item is removed from the list before any file is deleted. If
                                 // a delete then fails, the list and the disk disagree, and the
                                 // exception goes to the error reporter.
-                                flag2 = this.psviewer.rstrImgListBackground.Items.Remove(item);
+                                this.psviewer.rstrImgListBackground.Items.Remove(item);
                                 // Clearing this flag marks the thumbnail list as changed, so it
                                 // gets persisted again later.
                                 Support.AppState.isThumbnailListSaved = false;
@@ -111,7 +110,7 @@ namespace TelraTor
                             {
                                 FileInfo info4 = new FileInfo(this.CurrentFileName);
                                 FileInfo info5 = new FileInfo(str3);
-                                flag2 = this.psviewer.rstrImgListBackground.Items.Remove(item);
+                                this.psviewer.rstrImgListBackground.Items.Remove(item);
                                 Support.AppState.isThumbnailListSaved = false;
                                 this.psviewer.rstrImgListBackground.Refresh();
                                 if (info4.Exists)
@@ -128,7 +127,7 @@ namespace TelraTor
                         {
                             FileInfo info6 = new FileInfo(this.CurrentFileName);
                             FileInfo info7 = new FileInfo(companionPath);
-                            flag2 = this.psviewer.rstrImgListBackground.Items.Remove(item);
+                            this.psviewer.rstrImgListBackground.Items.Remove(item);
                             Support.AppState.isImageListSaved = false;
                             this.psviewer.rstrImgListBackground.Refresh();
                             if (info6.Exists)
