@@ -186,7 +186,7 @@ namespace TelraTor
                 // user can try again without the bad selection.
                 if (ex.Message == TelraTor.PowerStudio.ErrorGettingRegion || ex.Message == TelraTor.PowerStudio.IndexOutFullRange)
                 {
-                    MessageBoxEx.Show(this, TelraTor.PowerStudio.FilterIndOutFullRange, TelraTor.PowerStudio.CamptureEffectsMsg, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBoxEx.Show(this, TelraTor.PowerStudio.FilterIndOutFullRange, TelraTor.PowerStudio.CaptureEffectsMsg, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     if (oriImg.Image.HasRegion)
                     {
                         oriImg.Image.MakeRegionEmpty();
@@ -366,7 +366,7 @@ namespace TelraTor
             {
                 if (ex.Message == TelraTor.PowerStudio.ErrorGettingRegion || ex.Message == TelraTor.PowerStudio.IndexOutFullRange)
                 {
-                    MessageBoxEx.Show(this, TelraTor.PowerStudio.FilterIndOutFullRange, TelraTor.PowerStudio.CamptureEffectsMsg, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBoxEx.Show(this, TelraTor.PowerStudio.FilterIndOutFullRange, TelraTor.PowerStudio.CaptureEffectsMsg, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     if (oriImg.Image.HasRegion)
                     {
                         oriImg.Image.MakeRegionEmpty();

@@ -20,7 +20,7 @@ namespace TelraTor
         internal static readonly string IndexOutFullRange = string.Empty;
         internal static readonly string FilterIndOutFullRange = string.Empty;
         internal static readonly string ErrorGettingRegion = string.Empty;
-        internal static readonly string CamptureEffectsMsg = string.Empty;
+        internal static readonly string CaptureEffectsMsg = string.Empty;
         internal static readonly string MyLabelGlow = string.Empty;
         internal static readonly string MyLabelWind = string.Empty;
         internal static readonly string MyLabelPicturize = string.Empty;
