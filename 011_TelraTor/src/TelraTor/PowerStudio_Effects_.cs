@@ -42,7 +42,7 @@ namespace TelraTor
 
                         // The button's Tag is the key used to load the saved settings for this
                         // effect, and a null Tag throws into the catch.
-                        this.LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonTwo).Tag).ToString());
+                        this.LoadSettingsFor(ImageButtonTwo.Tag.ToString());
                     }
                 }
             }
@@ -72,7 +72,7 @@ namespace TelraTor
                         curlproperty.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer);
                         ShowToolControl((UserControl)curlproperty);
 
-                        LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonThree).Tag).ToString());
+                        LoadSettingsFor(ImageButtonThree.Tag.ToString());
 
                     }
                 }
@@ -105,7 +105,7 @@ namespace TelraTor
                         jittering curlproperty = new jittering();
                         curlproperty.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer);
                         ShowToolControl((UserControl)curlproperty);
-                        LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonFour).Tag).ToString());
+                        LoadSettingsFor(ImageButtonFour.Tag.ToString());
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace TelraTor
                         this.WaterDrop = new waterDropEffect();
                         this.WaterDrop.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer);
                         ShowToolControl(this.WaterDrop);
-                        LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)SizeButtonThirtyThree).Tag).ToString());
+                        LoadSettingsFor(SizeButtonThirtyThree.Tag.ToString());
                     }
                 }
             }
@@ -172,7 +172,7 @@ namespace TelraTor
                         // work.
                         curlproperty.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer, this.progressBarItem1);
                         ShowToolControl((UserControl)curlproperty);
-                        LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonSix).Tag).ToString());
+                        LoadSettingsFor(ImageButtonSix.Tag.ToString());
                     }
                 }
             }
@@ -208,7 +208,7 @@ namespace TelraTor
                         // selects which filter it applies.
                         curlproperty.SetControls(OneSlider.TypeConstant.MinimumFilter, psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer, this.progressBarItem1, this.ToolBar);
                         this.ShowToolControl((UserControl)curlproperty);
-                        this.LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonSeven).Tag).ToString());
+                        this.LoadSettingsFor(ImageButtonSeven.Tag.ToString());
                     }
                 }
             }
@@ -238,7 +238,7 @@ namespace TelraTor
                         OneSlider curlproperty = new OneSlider();
                         curlproperty.SetControls(OneSlider.TypeConstant.MedianFilter, psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer, this.progressBarItem1, this.ToolBar);
                         ShowToolControl((UserControl)curlproperty);
-                        this.LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonEight).Tag).ToString());
+                        this.LoadSettingsFor(ImageButtonEight.Tag.ToString());
                     }
                 }
             }
@@ -266,7 +266,7 @@ namespace TelraTor
                         OneSlider curlproperty = new OneSlider();
                         curlproperty.SetControls(OneSlider.TypeConstant.MaximumFilter, psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, this.bitmapViewer, psviewer.rstrOriginalViewer, this.rasterViewer, this.progressBarItem1, this.ToolBar);
                         this.ShowToolControl((UserControl)curlproperty);
-                        this.LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonNine).Tag).ToString());
+                        this.LoadSettingsFor(ImageButtonNine.Tag.ToString());
                     }
                 }
             }
@@ -299,7 +299,7 @@ namespace TelraTor
                         // buttons.
                         this.IsNewImage = true;
                         UpdateInteractionButtonsEnabled(false, false, false);
-                        LoadSettingsFor(((object)((DevComponents.DotNetBar.BaseItem)ImageButtonTen).Tag).ToString());
+                        LoadSettingsFor(ImageButtonTen.Tag.ToString());
                     }
                 }
             }
@@ -343,7 +343,7 @@ namespace TelraTor
             try
             {
                 // The button Tag becomes the name used for the object being created.
-                currentObjectName = ((object)((DevComponents.DotNetBar.BaseItem)ImageButtonEleven).Tag).ToString();
+                currentObjectName = ImageButtonEleven.Tag.ToString();
                 this.SetCurrentDesigner(new RectangleVObjectCreateDesigner());
                 // pasteApply marks a shape tool as armed. The layer list's mouse handler uses it
                 // to remove an empty current layer.
@@ -365,7 +365,7 @@ namespace TelraTor
         {
             try
             {
-                currentObjectName = ((object)((DevComponents.DotNetBar.BaseItem)ImageButtonTwelve).Tag).ToString();
+                currentObjectName = ImageButtonTwelve.Tag.ToString();
                 this.SetCurrentDesigner(new EllipseVObjectCreateDesigner());
                 Support.AppState.pasteApply = true;
             }
@@ -385,7 +385,7 @@ namespace TelraTor
         {
             try
             {
-                currentObjectName = ((object)((DevComponents.DotNetBar.BaseItem)ImageButtonThirteen).Tag).ToString();
+                currentObjectName = ImageButtonThirteen.Tag.ToString();
                 this.SetCurrentDesigner(new LineVObjectCreateDesigner());
                 Support.AppState.pasteApply = true;
             }
@@ -405,7 +405,7 @@ namespace TelraTor
         {
             try
             {
-                currentObjectName = ((object)((DevComponents.DotNetBar.BaseItem)ImageButtonFourteen).Tag).ToString();
+                currentObjectName = ImageButtonFourteen.Tag.ToString();
                 this.SetCurrentDesigner(new PolyLineVObjectCreateDesigner());
                 Support.AppState.pasteApply = true;
             }
@@ -425,7 +425,7 @@ namespace TelraTor
         {
             try
             {
-                currentObjectName = ((object)((DevComponents.DotNetBar.BaseItem)ImageButtonFifteen).Tag).ToString();
+                currentObjectName = ImageButtonFifteen.Tag.ToString();
                 this.SetCurrentDesigner(new TextVObjectCreateDesigner());
                 Support.AppState.pasteApply = true;
             }
@@ -447,7 +447,7 @@ namespace TelraTor
             {
                 // The object name comes from activeButtonItem instead of a fixed button, and
                 // pasteApply is not set for images.
-                currentObjectName = ((object)((DevComponents.DotNetBar.BaseItem)activeButtonItem).Tag).ToString();
+                currentObjectName = activeButtonItem.Tag.ToString();
                 this.SetCurrentDesigner(new ImageVObjectCreateDesigner());
             }
             catch (System.Exception ex)
