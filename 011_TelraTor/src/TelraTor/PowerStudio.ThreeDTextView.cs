@@ -506,7 +506,7 @@ namespace TelraTor
             this.ShowToolControl(toolsliderOnlyOne);
             // The Tag is boxed to object and converted with ToString; a null Tag throws here after
             // the tool is already shown, and the catch logs the error.
-            this.LoadSettingsFor(((object)(this.ToolButtonNineteen.Tag)).ToString());
+            this.LoadSettingsFor(this.ToolButtonNineteen.Tag.ToString());
           }
         }
       }
@@ -534,7 +534,7 @@ namespace TelraTor
             SwapColors swapColors = new SwapColors();
             swapColors.SetControls(SwapColors.TypeConstant.HalfTone, this.psviewer.rstrOriginalViewer.Image, this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer);
             this.ShowToolControl(swapColors);
-            this.LoadSettingsFor(((object)(this.ToolButtonTwenty.Tag)).ToString());
+            this.LoadSettingsFor(this.ToolButtonTwenty.Tag.ToString());
           }
         }
       }
@@ -563,7 +563,7 @@ namespace TelraTor
             shearImage.SetControls(this.psviewer.rstrOriginalViewer.Image, 
                 this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer);
             this.ShowToolControl(shearImage);
-            this.LoadSettingsFor(((object)(this.SizeButtonFive.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonFive.Tag.ToString());
           }
         }
       }
@@ -595,7 +595,7 @@ namespace TelraTor
                this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer,
                progressBarItem1,  this.ToolBar);
             this.ShowToolControl(this.ZoomBlurSecond);
-            this.LoadSettingsFor(((object)(this.SizeButtonSix.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonSix.Tag.ToString());
           }
         }
       }
@@ -625,7 +625,7 @@ namespace TelraTor
               this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer,
              progressBarItem1, this.ToolBar);
             this.ShowToolControl(this.ZoomBlurSecond);
-            this.LoadSettingsFor(((object)(this.SizeButtonNine.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonNine.Tag.ToString());
           }
         }
       }
@@ -656,7 +656,7 @@ namespace TelraTor
                progressBarItem1, this.ToolBar);
 
             this.ShowToolControl(fragmentsmoot);
-            this.LoadSettingsFor(((object)(this.SizeButtonSeven.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonSeven.Tag.ToString());
           }
         }
       }
@@ -722,7 +722,7 @@ namespace TelraTor
             Transmizor.SetControls(this.psviewer.rstrOriginalViewer.Image,
                this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer);
             this.ShowToolControl(Transmizor);
-            this.LoadSettingsFor(((object)(this.SizeButtonThirteen.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonThirteen.Tag.ToString());
           }
         }
       }
@@ -751,7 +751,7 @@ namespace TelraTor
             glassEffects.SetControls(this.psviewer.rstrOriginalViewer.Image, 
                  this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer);
             this.ShowToolControl(glassEffects);
-            this.LoadSettingsFor(((object)(this.SizeButtonFourteen.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonFourteen.Tag.ToString());
           }
         }
       }
@@ -780,7 +780,7 @@ namespace TelraTor
             polarcommand.SetControls(this.psviewer.rstrOriginalViewer.Image,
                this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer);
             this.ShowToolControl(polarcommand);
-            this.LoadSettingsFor(((object)(this.SizeButtonEight.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonEight.Tag.ToString());
           }
         }
       }
@@ -809,7 +809,7 @@ namespace TelraTor
             Pointillistcmd.SetControls(Pointillistcmd.typeConstants.Pointillist, this.psviewer.rstrOriginalViewer.Image,
                  this.psviewer.rstrOriginalViewer, this.rasterViewer, this.psviewer.bmpViewerOriginal, this.bitmapViewer);
             this.ShowToolControl(Pointillistcmd);
-            this.LoadSettingsFor(((object)(this.SizeButtonFifteen.Tag)).ToString());
+            this.LoadSettingsFor(this.SizeButtonFifteen.Tag.ToString());
           }
         }
       }
