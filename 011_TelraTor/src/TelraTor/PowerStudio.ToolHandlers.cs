@@ -116,7 +116,7 @@ namespace TelraTor
                         t.BackColor = global::System.Drawing.Color.White;
                         t.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, bitmapViewer, psviewer.rstrOriginalViewer, rasterViewer);
                         ShowToolControl(t);
-                        LoadSettingsFor(((object)ListButtonTen.Tag).ToString());
+                        LoadSettingsFor(ListButtonTen.Tag.ToString());
                     }
                 }
             }
@@ -139,7 +139,7 @@ namespace TelraTor
                         ThreeSliderEffect = new ThreeSliders();
                         ThreeSliderEffect.SetControls(ThreeSliders.TypeConstants.UnsharpMask, psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, bitmapViewer, psviewer.rstrOriginalViewer, rasterViewer);
                         ShowToolControl(ThreeSliderEffect);
-                        LoadSettingsFor(((object)ListButtonTwelve.Tag).ToString());
+                        LoadSettingsFor(ListButtonTwelve.Tag.ToString());
                     }
                 }
             }
@@ -174,7 +174,7 @@ namespace TelraTor
                         IsNewImage = true;
                         UpdateInteractionButtonsEnabled(false, false, false);
                         maskTransformEffect.btnImage1Open_Click += new System.EventHandler(btnImage1Open_Click);
-                        LoadSettingsFor(((object)ListButtonThirteen.Tag).ToString());
+                        LoadSettingsFor(ListButtonThirteen.Tag.ToString());
                     }
                 }
             }
@@ -196,7 +196,7 @@ namespace TelraTor
                         ToolsliderOnlyOne t = new ToolsliderOnlyOne();
                         t.SetControls(ToolsliderOnlyOne.TypeConstants.Average, psviewer.rstrOriginalViewer.Image, psviewer.rstrOriginalViewer, rasterViewer, psviewer.bmpViewerOriginal, bitmapViewer, Support.StringResourceTable.ReadInternedString(44447), progressBarItem1, ToolBar);
                         ShowToolControl(t);
-                        LoadSettingsFor(((object)ListButtonFourteen.Tag).ToString());
+                        LoadSettingsFor(ListButtonFourteen.Tag.ToString());
                     }
                 }
             }
@@ -219,7 +219,7 @@ namespace TelraTor
                         WaveEffect t = new WaveEffect();
                         t.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, bitmapViewer, psviewer.rstrOriginalViewer, rasterViewer);
                         ShowToolControl(t);
-                        LoadSettingsFor(((object)ListButtonFifteen.Tag).ToString());
+                        LoadSettingsFor(ListButtonFifteen.Tag.ToString());
                     }
                 }
             }
@@ -241,7 +241,7 @@ namespace TelraTor
                         BlurEffect t = new BlurEffect();
                         t.SetControls(psviewer.bmpViewerOriginal.Bitmap, psviewer.bmpViewerOriginal, bitmapViewer, psviewer.rstrOriginalViewer, rasterViewer);
                         ShowToolControl(t);
-                        LoadSettingsFor(((object)ListButtonSixteen.Tag).ToString());
+                        LoadSettingsFor(ListButtonSixteen.Tag.ToString());
                     }
                 }
             }
@@ -367,7 +367,7 @@ namespace TelraTor
                         underlayEffect.SetControls(psviewer.rstrOriginalViewer.Image, psviewer.rstrOriginalViewer, rasterViewer, psviewer.bmpViewerOriginal, bitmapViewer);
                         ShowToolControl(underlayEffect);
                         underlayEffect.UnderlayImageOpen_Click += new System.EventHandler(UnderlayImageOpen_Click);
-                        LoadSettingsFor(((object)ProgressButtonThree.Tag).ToString());
+                        LoadSettingsFor(ProgressButtonThree.Tag.ToString());
                     }
                 }
             }
