@@ -536,9 +536,9 @@ namespace TelraTor
             try
             {
 
-                if (!((DevComponents.DotNetBar.ButtonItem)rbnTabLibrary).Checked)
+                if (!rbnTabLibrary.Checked)
                 {
-                    ((DevComponents.DotNetBar.ButtonItem)rbnTabLibrary).Checked = true;
+                    rbnTabLibrary.Checked = true;
                     tabname = Support.StringResourceTable.ReadInternedString(39700);
                     ThreeDTextActive();
                 }
