@@ -43,7 +43,7 @@ namespace TelraTor {
 				// The dialog receives the form's list boxes themselves, so it can change their
 				// contents while it is open.
 				SplashScreen frm = new SplashScreen(ListBoxOne, ListBoxTwo, folderListBox, ProgressListBox);
-				DialogResult result = frm.ShowDialog();
+				frm.ShowDialog();
 
 				
 			}
@@ -75,7 +75,7 @@ namespace TelraTor {
 				}
 				else
 				{
-					DialogResult result = MessageBox.Show(StringResourceTable.ReadInternedString(61379), StringResourceTable.ReadInternedString(6746), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					MessageBox.Show(StringResourceTable.ReadInternedString(61379), StringResourceTable.ReadInternedString(6746), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 			}
 			catch (Exception exp)

@@ -69,7 +69,7 @@ namespace TelraTor
                     }
                     else
                     {
-                        DialogResult result = DevComponents.DotNetBar.MessageBoxEx.Show(this, "There is no slides in this presentation to apply the selected background", "ActionPower Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        DevComponents.DotNetBar.MessageBoxEx.Show(this, "There is no slides in this presentation to apply the selected background", "ActionPower Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
                 else if (application.ActiveWindow.ActivePane.ViewType == Microsoft.Office.Interop.PowerPoint.PpViewType.ppViewNotesPage)
@@ -236,7 +236,7 @@ namespace TelraTor
                 }
                 else
                 {
-                    DialogResult result = DevComponents.DotNetBar.MessageBoxEx.Show(this, "Image is empty select a specific image", "ActionPower Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    DevComponents.DotNetBar.MessageBoxEx.Show(this, "Image is empty select a specific image", "ActionPower Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             catch (Exception ex)
@@ -496,7 +496,7 @@ namespace TelraTor
                 }
                 else
                 {
-                    DialogResult result = DevComponents.DotNetBar.MessageBoxEx.Show(this, "Image is empty select a specific image", "ActionPower Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    DevComponents.DotNetBar.MessageBoxEx.Show(this, "Image is empty select a specific image", "ActionPower Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             catch (Exception ex)

@@ -302,7 +302,7 @@ namespace TelraTor
                     }
                     else
                     {
-                        DialogResult result = MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewNotesPage)
@@ -316,12 +316,12 @@ namespace TelraTor
                     }
                     else
                     {
-                        DialogResult result = MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewMasterThumbnails || m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewSlideMaster)
                 {
-                    DialogResult result = MessageBoxEx.Show(this, "Please change power point view to normal", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBoxEx.Show(this, "Please change power point view to normal", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewHandoutMaster)
                 {
@@ -418,12 +418,12 @@ namespace TelraTor
                     }
                     else
                     {
-                        DialogResult result = MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewMasterThumbnails || m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewSlideMaster)
                 {
-                    DialogResult result = MessageBoxEx.Show(this, "Please change power point view to normal", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBoxEx.Show(this, "Please change power point view to normal", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewHandoutMaster)
                 {
@@ -482,7 +482,7 @@ namespace TelraTor
                     }
                     else
                     {
-                        DialogResult result = MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBoxEx.Show(this, "No There no Slide Present for Adding Picture", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewNotesPage)
@@ -501,7 +501,7 @@ namespace TelraTor
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewMasterThumbnails || m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewSlideMaster)
                 {
-                    DialogResult result = MessageBoxEx.Show(this, "Please change power point view to normal", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBoxEx.Show(this, "Please change power point view to normal", "Dial Trader Pro", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else if (m_app.ActiveWindow.ActivePane.ViewType == PpViewType.ppViewHandoutMaster)
                 {
