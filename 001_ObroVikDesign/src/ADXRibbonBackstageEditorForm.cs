@@ -1879,6 +1879,29 @@ namespace ObroVik.Design
 		}
 
         /// <summary>
+        /// The control's collection of the given name (Controls, FirstColumn, SecondColumn,
+        /// PrimaryItem, TopItems or BottomItems); null for any other name.
+        /// </summary>
+        private static ADXRibbonControlCollection NamedChildren(IADXRibbonComponent control, string collectionName)
+        {
+            ADXRibbonControlCollection children = null;
+
+            if (Utilities.CompareADXStrings(collectionName, "Controls"))
+                 children = control.Controls;
+            else if (Utilities.CompareADXStrings(collectionName, "FirstColumn"))
+                       children = control.FirstColumn;
+            else if (Utilities.CompareADXStrings(collectionName, "SecondColumn"))
+                       children = control.SecondColumn;
+            else if (Utilities.CompareADXStrings(collectionName, "PrimaryItem"))
+                       children = control.PrimaryItem;
+            else if (Utilities.CompareADXStrings(collectionName, "TopItems"))
+                       children = control.TopItems;
+            else if (Utilities.CompareADXStrings(collectionName, "BottomItems"))
+                       children = control.BottomItems;
+            return children;
+        }
+
+        /// <summary>
         /// Decides whether a control may move from its current parent into movingTargetControl.
         /// Named-collection nodes never move. A target that is the same control as the current
         /// parent is refused. This also blocks moving from a named-collection node out to its
@@ -1897,20 +1920,7 @@ namespace ObroVik.Design
             if (!string.IsNullOrEmpty(((ListItem)(movingTargetNode.Tag)).NamedCollection))
             { primaryCollectionName = ((ListItem)(movingTargetNode.Tag)).NamedCollection; }
 
-            ADXRibbonControlCollection children = null;
-
-            if (Utilities.CompareADXStrings(primaryCollectionName, "Controls"))
-                 children = movingTargetControl.Controls;
-            else if (Utilities.CompareADXStrings(primaryCollectionName, "FirstColumn"))
-                       children = movingTargetControl.FirstColumn;
-            else if (Utilities.CompareADXStrings(primaryCollectionName, "SecondColumn"))
-                       children = movingTargetControl.SecondColumn;
-            else if (Utilities.CompareADXStrings(primaryCollectionName, "PrimaryItem"))
-                       children = movingTargetControl.PrimaryItem;
-            else if (Utilities.CompareADXStrings(primaryCollectionName, "TopItems"))
-                       children = movingTargetControl.TopItems;
-            else if (Utilities.CompareADXStrings(primaryCollectionName, "BottomItems"))
-                       children = movingTargetControl.BottomItems;
+            ADXRibbonControlCollection children = NamedChildren(movingTargetControl, primaryCollectionName);
 
             if (children != null && movingTargetControl.IsControlAllowed(movingControl, primaryCollectionName))
             {
@@ -2385,17 +2395,7 @@ namespace ObroVik.Design
 						}
 						else
 						{
-							ADXRibbonControlCollection targetChildren = targetControl.Controls;
-							if (Utilities.CompareADXStrings(primaryCollectionName, "FirstColumn"))
-							{ targetChildren = targetControl.FirstColumn; }
-							else if (Utilities.CompareADXStrings(primaryCollectionName, "SecondColumn"))
-							{ targetChildren = targetControl.SecondColumn; }
-							else if (Utilities.CompareADXStrings(primaryCollectionName, "PrimaryItem"))
-							{ targetChildren = targetControl.PrimaryItem; }
-							else if (Utilities.CompareADXStrings(primaryCollectionName, "TopItems"))
-							{ targetChildren = targetControl.TopItems; }
-							else if (Utilities.CompareADXStrings(primaryCollectionName, "BottomItems"))
-							{ targetChildren = targetControl.BottomItems; }
+							ADXRibbonControlCollection targetChildren = NamedChildren(targetControl, primaryCollectionName);
 							if (targetChildren != null && (targetChildren.Restricted == 0 || targetChildren.Count < targetChildren.Restricted))
 							{
 								e.Effect = DragDropEffects.Move;
@@ -2420,8 +2420,7 @@ namespace ObroVik.Design
 						}
 						else
 						{
-							PropertyDescriptor secondProperty = TypeDescriptor.GetProperties(secondTargetControl)[secondaryCollectionName];
-							ADXRibbonControlCollection secondChildren = secondProperty == null ? null : secondProperty.GetValue(secondTargetControl) as ADXRibbonControlCollection;
+							ADXRibbonControlCollection secondChildren = NamedChildren(secondTargetControl, secondaryCollectionName);
 							if (secondChildren != null && (secondChildren.Restricted == 0 || secondChildren.Count < secondChildren.Restricted))
 							{ e.Effect = DragDropEffects.Move; }
 						}		
