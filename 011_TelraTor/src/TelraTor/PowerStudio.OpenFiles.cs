@@ -632,9 +632,7 @@ namespace TelraTor
                 sBackImageFile = filename;
                 // Disposal comes after every copy has been made from this image. Moving it earlier
                 // would leave the copies built from a disposed bitmap.
-                System.Drawing.Image _previewImage = PreviewPictureBox.Image;
-                PreviewPictureBox.Image = null;
-                _previewImage.Dispose();
+                ReleasePreviewImage();
                 // The undo and redo buttons are synced to the freshly loaded bitmap's history.
                 SlideButtonOne.Enabled = FlipButton.Enabled = psviewer.bmpViewerOriginal.Bitmap.CanUndo;
                 SlideButtonTwo.Enabled = redoButton.Enabled = psviewer.bmpViewerOriginal.Bitmap.CanRedo;

@@ -475,9 +475,7 @@ namespace TelraTor
                         // ".png" is appended to the full file name, so "sky.jpg" is saved as
                         // "sky.jpg.png" next to the source.
                         PreviewPictureBox.Image.Save(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Actionpowerstudio\\Backgroundimages\\" + NF + ".png");
-                        System.Drawing.Image shownThumbnail = PreviewPictureBox.Image;
-                        PreviewPictureBox.Image = null;
-                        shownThumbnail.Dispose();
+                        ReleasePreviewImage();
 
                         if (ImageButtonTwenty.Checked == true)
                         {
@@ -536,9 +534,7 @@ namespace TelraTor
                     // "bg.lay_Temp.jpg.png".
                     String NF = path.Substring((path.LastIndexOf(@"\")) + 1);
                     PreviewPictureBox.Image.Save(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Actionpowerstudio\\Backgroundimages\\" + NF + ".png");
-                    System.Drawing.Image shownThumbnail = PreviewPictureBox.Image;
-                    PreviewPictureBox.Image = null;
-                    shownThumbnail.Dispose();
+                    ReleasePreviewImage();
 
                     if (ImageButtonTwenty.Checked == true)
                     {

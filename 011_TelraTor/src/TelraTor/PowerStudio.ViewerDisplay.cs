@@ -88,9 +88,7 @@ namespace TelraTor
 
                     // This is safe only after the Aurigma conversion above, which was the last
                     // reader of this image.
-                    System.Drawing.Image loadedPreview = PreviewPictureBox.Image;
-                    PreviewPictureBox.Image = null;
-                    loadedPreview.Dispose();
+                    ReleasePreviewImage();
 
                     // The value is compared first so that the slider's change handler does not
                     // fire when zoom is already 100.
@@ -205,6 +203,17 @@ namespace TelraTor
             {
                 AppState.Logger.LogError(ex.ToString());
             }
+        }
+
+        /// <summary>
+        /// Empties the hidden preview picture box and disposes the image it held, once the
+        /// viewers and files have been made from it.
+        /// </summary>
+        private void ReleasePreviewImage()
+        {
+            System.Drawing.Image shownPreview = PreviewPictureBox.Image;
+            PreviewPictureBox.Image = null;
+            shownPreview.Dispose();
         }
 
         #endregion
