@@ -334,8 +334,6 @@ namespace TelraTor
                         // Preview tile sizes are scaled up by the size ratio between the full
                         // image and the preview. For example, a full width of 1000 with a
                         // preview width of 300 turns a tile width of 5 into 5 * 1000 / 300 = 16.
-                        int iExtraWidth = imgBeforeViewer.Image.Width % imgAfterViewer.Image.Width;
-                        int iExtraHeight = imgBeforeViewer.Image.Height % imgAfterViewer.Image.Height;
                         //run mosaic tiles effect
                         MosaicTilesCommand mosaicTilesCommand = new MosaicTilesCommand();
                         mosaicTilesCommand.BorderColor = new RasterColor(plBorderColor);
