@@ -47,6 +47,14 @@ namespace CryptoLogger.Tests
         }
 
         [Fact]
+        public void TitleFilter_AnInvalidRegexThrowsAndLeavesTheFilterMatching()
+        {
+            var filter = new TitleFilter { Patterns = new[] { "a(b", "secret" } };
+            Assert.Throws<ArgumentException>(() => filter.PatternType = PatternType.Regex);
+            Assert.True(filter.IsMatch("a secret"));
+        }
+
+        [Fact]
         public void SessionAppAndHostFilters_MatchTheirField()
         {
             Action<Logger> log = logger =>

@@ -117,8 +117,8 @@ namespace LogicNP.CryptoLogger
 		private TargetBase[] _spatterns = new TargetBase[0];
 		
 		/// <summary>
-		/// Changing any of these three settings rebuilds every matcher, so each one always reflects
-		/// the current type and case setting.
+		/// Changing any of these three settings rebuilds every matcher, so each one reflects the
+		/// current type and case setting, unless a pattern fails to build.
 		/// </summary>
 		private PatternType _type = PatternType.Contains;
 		private bool _ignoreCase = true;
@@ -154,30 +154,31 @@ namespace LogicNP.CryptoLogger
 
 		/// <summary>
 		/// Builds one matcher per pattern. Any type other than ExactMatch, Contains or Regex falls
-		/// through to wildcard matching.
+		/// through to wildcard matching. A pattern that throws leaves the previous matchers in place.
 		/// </summary>
 		private void BuildStringPatterns()
 		{
-			_spatterns = new TargetBase[_patterns.Length];
+			TargetBase[] spatterns = new TargetBase[_patterns.Length];
 			for(int i=0; i<_patterns.Length; ++i)
 			{
 				if(_type == PatternType.ExactMatch)
 				{
-					_spatterns[i] = new ExactMatcher(_ignoreCase, _patterns[i]);
+					spatterns[i] = new ExactMatcher(_ignoreCase, _patterns[i]);
 				}
 				else if(_type == PatternType.Contains)
 				{
-					_spatterns[i] = new ContainsMatcher(_ignoreCase, _patterns[i]);
+					spatterns[i] = new ContainsMatcher(_ignoreCase, _patterns[i]);
 				}
 				else if(_type == PatternType.Regex)
 				{
-					_spatterns[i] = new RegexMatcher(_ignoreCase, _patterns[i]);
+					spatterns[i] = new RegexMatcher(_ignoreCase, _patterns[i]);
 				}
 				else
 				{					
-					_spatterns[i] = new WildcardMatcher(_ignoreCase, _patterns[i]);
+					spatterns[i] = new WildcardMatcher(_ignoreCase, _patterns[i]);
 				}
 			}
+			_spatterns = spatterns;
 		}
 
 		/// <summary>
