@@ -750,6 +750,7 @@ namespace LogicNP.CryptoLogger
 
 			reconnect = XmlSettings.GetXmlAttribute(targetNode, "Reconnect", reconnect);					
 			reconnectInterval = XmlSettings.GetXmlAttribute(targetNode, "ReconnectInterval", reconnectInterval);
+			currentReconnectInterval = reconnect ? reconnectInterval : MaxReconnectTicks;
 			useBuffer = XmlSettings.GetXmlAttribute(targetNode, "UseBuffer", useBuffer);
 			textEncoding = XmlSettings.GetXmlEnumAttribute<TextEncoding>(targetNode, "Encoding", textEncoding);
 			textPattern = XmlSettings.GetXmlAttribute(targetNode, "Pattern", textPattern);

@@ -130,6 +130,25 @@ namespace CryptoLogger.Tests
         }
 
         [Fact]
+        public void Settings_LoadedReconnectIntervalGovernsTheRetry()
+        {
+            string settings = Path.Combine(folder, "reconnect.xml");
+            string missing = Path.Combine(folder, "later");
+            using (Logger logger = Support.NewLogger(errors, new FileLogTarget { BaseFileName = Path.Combine(missing, "app"), OutputFormat = OutputFormat.Binary, ReconnectInterval = 100 }))
+                logger.SaveSettings(settings);
+
+            using (Logger loaded = Support.NewLogger(errors))
+            {
+                loaded.LoadSettings(settings);
+                loaded.MainSession.LogMessage("lost");
+                Directory.CreateDirectory(missing);
+                Thread.Sleep(300);
+                loaded.MainSession.LogMessage("again");
+            }
+            Assert.Equal(new[] { "Debug Message [Main] again" }, EntryReader.ReadFile(Directory.GetFiles(missing).Single()));
+        }
+
+        [Fact]
         public void Settings_ReloadWhenTheFileChanges()
         {
             string settings = Path.Combine(folder, "watched.xml");
