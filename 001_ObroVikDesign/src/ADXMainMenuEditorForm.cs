@@ -1380,13 +1380,18 @@ namespace ObroVik.Design
                     listBox.BeginUpdate();
 
                     // createdItems holds only controls added to the root in this session. They
-                    // have no original state to keep, so they are destroyed and dropped.
+                    // have no original state to keep, so they are destroyed and dropped, and Items,
+                    // which the add already wrote, is rebuilt without them.
                     if (this.createdItems != null && this.createdItems.Contains(listItem.Value))
                     {
                         this.DestroyInstance(listItem.Value);
                         this.createdItems.Remove(listItem.Value);
                         listBox.SelectedNode.Remove();
                         listBox.SelectedNode = null;
+                        object[] Items = new object[listBox.Nodes[0].Nodes.Count];
+                        for (int i = 0; i < Items.Length; i++)
+                            Items[i] = ((ListItem)(listBox.Nodes[0].Nodes[i].Tag)).Value;
+                        this.Items = Items;
                     }
                     else
                     {

@@ -120,5 +120,26 @@ namespace ObroVikDesign.Tests
 				Assert.Equal(new[] { "adxCommandBarPopup1", "adxCommandBarButton1" }, menu.Controls.Cast<ADXCommandBarControl>().Select(c => c.Site.Name));
 			}
 		}
+
+		[Fact]
+		public void MainMenuEditor_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheMenu()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXMainMenu menu = d.Create<ADXMainMenu>("adxMainMenu1");
+				EditorHost editor = new EditorHost(d.Surface, menu, "Controls");
+				editor.OnShown = form =>
+				{
+					FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+					FormDriver.Select(form, "adxCommandBarButton1");
+					FormDriver.ClickToolBar(form, "remove");
+					form.Close();
+				};
+				editor.Edit(new ADXMainMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
+
+				Assert.Null(d.Host.Container.Components["adxCommandBarButton1"]);
+				Assert.Empty(menu.Controls);
+			}
+		}
 	}
 }
