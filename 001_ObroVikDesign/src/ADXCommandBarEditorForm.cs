@@ -1432,6 +1432,11 @@ namespace ObroVik.Design
                         createdItems.Remove(lItem.Value);
                         listBox.SelectedNode.Remove();
                         listBox.SelectedNode = null;
+                        // The add already wrote Items: it is rebuilt without the destroyed control.
+                        object[] newItems = new object[listBox.Nodes[0].Nodes.Count];
+                        for (int i = 0; i < newItems.Length; i++)
+                            newItems[i] = ((ListItem)listBox.Nodes[0].Nodes[i].Tag).Value;
+                        this.Items = newItems;
                     }
                     else
                     {

@@ -1260,16 +1260,20 @@ namespace ObroVik.Design {
                 try {
                     listBox.BeginUpdate();
 
-                    // Controls created during this editing session are only destroyed and
-                    // forgotten. Controls that existed before must pass CanRemoveInstance, and
-                    // then the root's Items are rebuilt from the tree.
+                    // Controls created during this editing session are destroyed and forgotten.
+                    // Controls that existed before must pass CanRemoveInstance. Either way the
+                    // root's Items are then rebuilt from the tree (the add already wrote them).
                     if (createdItems != null && createdItems.Contains(item.Value)) {
                         // It's a new item so we can just cancel it.
                         DestroyInstance(item.Value);
                         createdItems.Remove(item.Value);
                         listBox.SelectedNode.Remove();
                         listBox.SelectedNode = null;
-
+                        object[] items = new object[listBox.Nodes[0].Nodes.Count];
+                        for (int i = 0; i < items.Length; i++) {
+                            items[i] = (listBox.Nodes[0].Nodes[i].Tag as ListItem).Value;
+                        }
+                        this.Items = items;
                     } else {
                         try {
                             // Validate

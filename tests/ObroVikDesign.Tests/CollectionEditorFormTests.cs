@@ -141,5 +141,45 @@ namespace ObroVikDesign.Tests
 				Assert.Empty(menu.Controls);
 			}
 		}
+
+		[Fact]
+		public void CommandBarEditor_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheBar()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXCommandBar bar = d.Create<ADXCommandBar>("adxCommandBar1");
+				EditorHost editor = new EditorHost(d.Surface, bar, "Controls");
+				editor.OnShown = form =>
+				{
+					FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+					FormDriver.Select(form, "adxCommandBarButton1");
+					FormDriver.ClickToolBar(form, "remove");
+					form.Close();
+				};
+				editor.Edit(new ADXCommandBarCollectionEditor(typeof(ADXCommandBarControlCollection)));
+
+				Assert.Empty(bar.Controls);
+			}
+		}
+
+		[Fact]
+		public void ContextMenuEditor_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheMenu()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXContextMenu menu = d.Create<ADXContextMenu>("adxContextMenu1");
+				EditorHost editor = new EditorHost(d.Surface, menu, "Controls");
+				editor.OnShown = form =>
+				{
+					FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
+					FormDriver.Select(form, "adxCommandBarButton1");
+					FormDriver.ClickToolBar(form, "remove");
+					form.Close();
+				};
+				editor.Edit(new ADXContextMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
+
+				Assert.Empty(menu.Controls);
+			}
+		}
 	}
 }
