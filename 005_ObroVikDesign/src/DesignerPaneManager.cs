@@ -498,8 +498,9 @@ namespace ObroVik.Design
                         }
                     }
                     // Children are deleted recursively before the control itself. Each recursive
-                    // call unlinks the child from this control's Controls list.
-                    for (int i = 0; i < oldControl.Controls.Count; i++)
+                    // call unlinks the child from this control's Controls list, so the list is
+                    // walked from its end.
+                    for (int i = oldControl.Controls.Count - 1; i >= 0; i--)
                     {
                         DeleteControl((int)oldControl.Controls[i]);
                     }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Drawing;
@@ -104,6 +107,31 @@ namespace ObroVikDesign.Tests
 					pane.GetType().GetField("srcNode", flags).SetValue(pane, saved);
 					pane.GetType().GetMethod("DragDropCondition", flags).Invoke(pane, new object[] { root, null });
 					Assert.Equal(new object[] { popup, button }, menu.Controls.Cast<object>());
+				});
+			}
+		}
+
+		/// <summary>The manager deletes a control with the controls under it, every one of them.</summary>
+		[Fact]
+		public void PaneManager_DeleteControl_DeletesEveryChild()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXCommandBar bar = d.Create<ADXCommandBar>("adxCommandBar1");
+				ADXCommandBarPopup popup = d.Create<ADXCommandBarPopup>("adxCommandBarPopup1");
+				bar.Controls.Add(popup);
+				popup.Controls.Add(d.Create<ADXCommandBarButton>("adxCommandBarButton1"));
+				popup.Controls.Add(d.Create<ADXCommandBarButton>("adxCommandBarButton2"));
+				popup.Controls.Add(d.Create<ADXCommandBarButton>("adxCommandBarButton3"));
+				ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(bar);
+					BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+					DesignerPaneManager manager = (DesignerPaneManager)typeof(VisualDesigner).GetField("paneManager", flags).GetValue(visual);
+					Dictionary<int, IComponent> ids = (Dictionary<int, IComponent>)typeof(VisualDesigner).GetField("ids", flags).GetValue(visual);
+					manager.DeleteControl(ids.First(p => p.Value == popup).Key);
+					Assert.Equal(1, ((SortedList)typeof(DesignerPaneManager).GetField("controlList", flags).GetValue(manager)).Count);
+					Assert.Null(FormDriver.SelectNode(visual.View, "adxCommandBarButton2"));
 				});
 			}
 		}
