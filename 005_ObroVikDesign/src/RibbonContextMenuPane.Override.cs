@@ -322,14 +322,13 @@ namespace ObroVik.Design
                                 toolStripGallery.Enabled = true;
                                 toolStripMenu.Enabled = true;
                                 toolStripMenuSep.Enabled = true;
-
-                                // Here Delete is offered only while the add limit is not reached
-                                // and the menu's parent is not a split button.
-                                if ((this.designerPane.ControlList[controlInfo.ParentId] as ControlInfo).TypeName != "ADXRibbonSplitButton")
-                                {
-                                    deleteToolStripMenuItem.Enabled = true;
-                                    toolStripDelete.Enabled = true;
-                                }
+                            }
+                            // Delete is offered whether or not the add limit is reached, unless
+                            // the menu's parent is a split button.
+                            if ((this.designerPane.ControlList[controlInfo.ParentId] as ControlInfo).TypeName != "ADXRibbonSplitButton")
+                            {
+                                deleteToolStripMenuItem.Enabled = true;
+                                toolStripDelete.Enabled = true;
                             }
                             break;
                         case "ADXRibbonGallery":

@@ -166,6 +166,28 @@ namespace ObroVikDesign.Tests
 			}
 		}
 
+		/// <summary>A menu that holds as many controls as it may is full, not fixed: it can still be deleted.</summary>
+		[Fact]
+		public void ContextMenuPane_AFullMenu_CanBeDeleted()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXRibbonContextMenu menu = d.Create<ADXRibbonContextMenu>("adxRibbonContextMenu1");
+				ADXRibbonMenu effects = Create<ADXRibbonMenu>(d, "adxRibbonMenu1", "Effects");
+				effects.Controls.Restricted = 1;
+				effects.Controls.Add(Create<ADXRibbonButton>(d, "adxRibbonButton1", "Blur"));
+				menu.Controls.Add(effects);
+				InPlaceDesignerTests.ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(menu);
+					FormDriver.SelectNode(visual.View, "Effects");
+					FormDriver.ClickToolStrip(visual.View, "Delete");
+					Assert.Empty(menu.Controls);
+					Assert.Null(d.Host.Container.Components["adxRibbonMenu1"]);
+				});
+			}
+		}
+
 		/// <summary>A click on a control in the preview selects its component and its node in the pane.</summary>
 		[Fact]
 		public void PreviewClick_SelectsTheControlsComponent()
