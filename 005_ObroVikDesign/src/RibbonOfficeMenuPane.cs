@@ -378,15 +378,13 @@ namespace ObroVik.Design
 								toolStripGallery.Enabled = true;
 								toolStripMenu.Enabled = true;
 								toolStripMenuSep.Enabled = true;
-								// A submenu directly under a split button can never be deleted
-								// here. For any other submenu, Delete is only enabled when adding
-								// children is allowed too, because this check sits inside the
-								// child limit test.
-								if (!(((ControlInfo)designerPane.ControlList[mInfo.ParentId]).TypeName.Equals("ADXRibbonSplitButton")))
-								{
-									deleteToolStripMenuItem.Enabled = true;
-									toolStripDelete.Enabled = true;
-								}
+							}
+							// A submenu directly under a split button can never be deleted here;
+							// any other submenu can, whether or not its child limit is reached.
+							if (!(((ControlInfo)designerPane.ControlList[mInfo.ParentId]).TypeName.Equals("ADXRibbonSplitButton")))
+							{
+								deleteToolStripMenuItem.Enabled = true;
+								toolStripDelete.Enabled = true;
 							}
 							break;
 						case "ADXRibbonGallery":

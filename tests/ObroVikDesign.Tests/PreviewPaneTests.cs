@@ -188,6 +188,27 @@ namespace ObroVikDesign.Tests
 			}
 		}
 
+		[Fact]
+		public void OfficeMenuPane_AFullMenu_CanBeDeleted()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXRibbonOfficeMenu menu = d.Create<ADXRibbonOfficeMenu>("adxRibbonOfficeMenu1");
+				ADXRibbonMenu recent = Create<ADXRibbonMenu>(d, "adxRibbonMenu1", "Recent");
+				recent.Controls.Restricted = 1;
+				recent.Controls.Add(Create<ADXRibbonButton>(d, "adxRibbonButton1", "Open"));
+				menu.Controls.Add(recent);
+				InPlaceDesignerTests.ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(menu);
+					FormDriver.SelectNode(visual.View, "Recent");
+					FormDriver.ClickToolStrip(visual.View, "Delete");
+					Assert.Empty(menu.Controls);
+					Assert.Null(d.Host.Container.Components["adxRibbonMenu1"]);
+				});
+			}
+		}
+
 		/// <summary>A click on a control in the preview selects its component and its node in the pane.</summary>
 		[Fact]
 		public void PreviewClick_SelectsTheControlsComponent()
