@@ -671,12 +671,11 @@ namespace ObroVik.Design {
                   this.toolStripGallery.Enabled = true;
                   this.toolStripMenu.Enabled = true;
                   this.toolStripMenuSep.Enabled = true;
+              }
+              if (!((ControlInfo)(designerPane.ControlList[controlInfo.ParentId])).TypeName.Equals("ADXRibbonSplitButton")) {
+                this.deleteToolStripMenuItem.Enabled = true;
 
-                  if (!((ControlInfo)(designerPane.ControlList[controlInfo.ParentId])).TypeName.Equals("ADXRibbonSplitButton")) {
-                    this.deleteToolStripMenuItem.Enabled = true;
-
-                    this.toolStripDelete.Enabled = true;
-                  }
+                this.toolStripDelete.Enabled = true;
               }
             } break;
             case "ADXRibbonButtonGroup": {

@@ -135,5 +135,29 @@ namespace ObroVikDesign.Tests
 				});
 			}
 		}
+
+		/// <summary>A menu that holds as many controls as it may can still be deleted.</summary>
+		[Fact]
+		public void RibbonTabPane_AFullMenu_CanBeDeleted()
+		{
+			using (DesignHost d = new DesignHost())
+			{
+				ADXRibbonTab tab = d.Create<ADXRibbonTab>("adxRibbonTab1");
+				ADXRibbonGroup group = d.Create<ADXRibbonGroup>("adxRibbonGroup1");
+				ADXRibbonMenu menu = d.Create<ADXRibbonMenu>("adxRibbonMenu1");
+				tab.Controls.Add(group);
+				group.Controls.Add(menu);
+				menu.Controls.Restricted = 1;
+				menu.Controls.Add(d.Create<ADXRibbonButton>("adxRibbonButton1"));
+				ShowDesigner(d, visual =>
+				{
+					visual.SelectComponent(tab);
+					FormDriver.SelectNode(visual.View, "adxRibbonMenu1");
+					FormDriver.ClickToolStrip(visual.View, "Delete");
+					Assert.Empty(group.Controls);
+					Assert.Null(d.Host.Container.Components["adxRibbonMenu1"]);
+				});
+			}
+		}
 	}
 }
