@@ -1271,8 +1271,8 @@ namespace ObroVik.Design
             this.moveupButton.Tag = "up";
             this.movedownButton.Tag = "down";
             this.styleButton.Tag = "style";
-            // Applies the saved style through the same handler as the menu. This needs the preview
-            // to exist by Load, because styleMenu_Click calls it without a null check.
+            // Applies the saved style through the same handler as the menu; without a preview
+            // styleMenu_Click only sets the check mark.
             this.styleMenu_Click(this.styleContextMenu.MenuItems[this.currentStyle - 1], EventArgs.Empty);
         }
 
@@ -2201,8 +2201,8 @@ namespace ObroVik.Design
 
         /// <summary>
         /// Checks only the chosen style item and sends that style to the whole preview, using an
-        /// empty tag. The values 4, 2 and 1 go with menu items 0, 1 and 2. The handler expects the
-        /// preview to exist.
+        /// empty tag. The values 4, 2 and 1 go with menu items 0, 1 and 2. Without a preview only
+        /// the check mark changes.
         /// </summary>
         private void styleMenu_Click(object sender, EventArgs e)
         {
