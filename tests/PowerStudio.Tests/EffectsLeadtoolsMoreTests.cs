@@ -498,6 +498,19 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void ImageFlip_PreviewOfAChangedWayFlipsTheImageOnlyThatWay()
+		{
+			Open(Quarters("flip-change.png"));
+			FlipImage panel = Panel<FlipImage>("SizeButtonEleven");
+			Leadtools.WinForms.RasterImageViewer preview = f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer");
+			// Vertical, horizontal, vertical again: whichever way was chosen before, the last preview is the image flipped vertically.
+			foreach (int way in new[] { 1, 0, 1 })
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "cmbo_OpertionType").SelectedIndex = way);
+			Assert.Equal(Color.Blue.ToArgb(), Pixel(preview.Image, 5, 5).ToArgb());
+			Assert.Equal(Color.Lime.ToArgb(), Pixel(preview.Image, 95, 55).ToArgb());
+		}
+
+		[Fact]
 		public void ResizeImage_SizesTheImageToTheTypedWidthAndHeight()
 		{
 			Open(Quarters("resize.png"));

@@ -113,10 +113,6 @@ namespace TelraTor
                     if (afterimage != null)
                         bSecondImageView.Image = afterimage;
 
-                    // originalimage now points at the flipped preview, so the next direction
-                    // change flips this result again rather than the image first passed in.
-                    originalimage = afterimage;
-
                     bSecondImageView.Invalidate();
                 }
             }
