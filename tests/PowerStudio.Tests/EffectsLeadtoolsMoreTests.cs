@@ -305,6 +305,27 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void Ocean_AppliesTheRippleThePreviewShows()
+		{
+			Open(Quarters("ocean-ripple.png"));
+			OceanEffect panel = Panel<OceanEffect>("ProgressButtonSix");
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(panel, "comboBoxEx1").SelectedIndex = 1);
+			Value(panel, "sldIntensity", 20);
+			Value(panel, "sldAngle", 10);
+			// A third down the reflection of the sixth-size preview the red-green edge lies about 6 pixels left.
+			Leadtools.RasterImage preview = f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer").Image;
+			Color left = Pixel(preview, 41, 40), right = Pixel(preview, 47, 40);
+			Near(Color.Red, left);
+			Near(Color.Lime, right);
+			Press(panel, "btnOk");
+
+			f.AssertNoErrors("UpdateHistogram");
+			// The image shows it six times larger: the same colours at six times the place.
+			Near(left, At(41 * 6, 240));
+			Near(right, At(47 * 6, 240));
+		}
+
+		[Fact]
 		public void FillColor_PaintsTheSelectionInTheChosenColour()
 		{
 			Open(Quarters("fill.png"));

@@ -458,10 +458,10 @@ namespace TelraTor
             {
                 OceanCommand Ocn = new OceanCommand();
 
-                // Doubled relative to DoEffect, which passes the slider values unchanged to the
-                // preview.
-                Ocn.Amplitude = angleA * 2;
-                Ocn.Frequency = angleB * 2;
+                // The preview runs on a sixth-size copy: the amplitude (pixels) grows six times
+                // with the image, the frequency (waves down the reflection) stays as previewed.
+                Ocn.Amplitude = angleA * 6;
+                Ocn.Frequency = angleB;
              
                 if (comboBoxEx1.SelectedIndex == 0)
                 {
@@ -471,9 +471,6 @@ namespace TelraTor
                 {
                     Ocn.LowerTransparency = false;
                 }
-                // The applied run doubles both slider values, so the main image gets twice the
-                // amplitude and frequency of the preview: at amplitude 15 and frequency 20 it runs
-                // with 30 and 40.
                 Ocn.Run(beforeViewer.Image);
 
                 
