@@ -326,6 +326,26 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void FragmentOcean_AppliesTheRippleThePreviewShows()
+		{
+			Open(Quarters("fragment-ocean.png"));
+			// The coloured pencil item's panel, set up for its ocean variant (which has no item).
+			fragmentEffect panel = Panel<fragmentEffect>("SizeButtonSeven");
+			Leadtools.WinForms.RasterImageViewer preview = f.Field<Leadtools.WinForms.RasterImageViewer>("rasterViewer");
+			f.Job(() => panel.SetControls(fragmentEffect.TypeConst.Ocean, Viewers.rstrOriginalViewer.Image, Viewers.rstrOriginalViewer, preview,
+				Viewers.bmpViewerOriginal, f.Field<Aurigma.GraphicsMill.WinControls.BitmapViewer>("bitmapViewer"), f.Field<ProgressBarItem>("progressBarItem1"), f.Field<Bar>("ToolBar")));
+			Value(panel, "slider2", 20);
+			Value(panel, "slider1", 10);
+			Color left = Pixel(preview.Image, 41, 40), right = Pixel(preview.Image, 47, 40);
+			Assert.NotEqual(left.ToArgb(), right.ToArgb());
+			Press(panel, "buttonX_CALCULATE");
+
+			f.AssertNoErrors("UpdateHistogram");
+			Near(left, At(41 * 6, 240));
+			Near(right, At(47 * 6, 240));
+		}
+
+		[Fact]
 		public void FillColor_PaintsTheSelectionInTheChosenColour()
 		{
 			Open(Quarters("fill.png"));

@@ -448,10 +448,10 @@ namespace TelraTor
                 else if (typeVal == TypeConst.Ocean)
                 {
                     OceanCommand cmd = new OceanCommand();
-                    // The full-image ocean run uses double the amplitude and frequency the preview
-                    // uses. Example: slider values 15 and 15 become 30 and 30.
-                    cmd.Amplitude = angleA * 2;
-                    cmd.Frequency = angleB * 2;
+                    // The preview runs on a sixth-size copy: the amplitude (pixels) grows six times
+                    // with the image, the frequency (waves down the reflection) stays as previewed.
+                    cmd.Amplitude = angleA * 6;
+                    cmd.Frequency = angleB;
                     cmd.LowerTransparency = true;
 
                     cmd.Run(rasterImageViewerBefore.Image);
