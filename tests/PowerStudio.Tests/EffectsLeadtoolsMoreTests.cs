@@ -442,6 +442,24 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void BalanceColors_ASliderTurnedBackToNoughtMixesNothingIn()
+		{
+			Open(Quarters("balance-back.png"));
+			BalanceColors panel = Panel<BalanceColors>("ToolButtonSeven");
+			Value(panel, "slidRed", 10);
+			Value(panel, "slidGreen", 10);
+			Value(panel, "slidRed", 0);
+			Press(panel, "btnPerformOK");
+
+			f.AssertNoErrors("UpdateHistogram");
+			// Each channel takes all the green only: red and blue turn black, green and yellow white.
+			Near(Color.Black, At(100, 100));
+			Near(Color.White, At(500, 100));
+			Near(Color.Black, At(100, 300));
+			Near(Color.White, At(500, 300));
+		}
+
+		[Fact]
 		public void MathematicalLogic_MultipliesTheChannelsByTheFactor()
 		{
 			Open(Plain("math.png", Rgb(60, 30, 90)));

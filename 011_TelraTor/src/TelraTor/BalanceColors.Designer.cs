@@ -306,7 +306,7 @@ namespace TelraTor
             try
             {
                 slidBlue.Text = slidBlue.Value.ToString();
-                if (slidBlue.Value != 0)
+                if (slidBlue.Value != blueFactor)
                 {
                     blueFactor = slidBlue.Value;
                     greenFactor = slidGreen.Value;
@@ -327,7 +327,7 @@ namespace TelraTor
             try
             {
                 slidGreen.Text = slidGreen.Value.ToString();
-                if (slidGreen.Value != 0)
+                if (slidGreen.Value != greenFactor)
                 {
                     blueFactor = slidBlue.Value;
                     greenFactor = slidGreen.Value;
@@ -348,7 +348,7 @@ namespace TelraTor
             try
             {
                 slidRed.Text = slidRed.Value.ToString();
-                if (slidRed.Value != 0)
+                if (slidRed.Value != redFactor)
                 {
                     blueFactor = slidBlue.Value;
                     greenFactor = slidGreen.Value;
