@@ -512,6 +512,20 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void ProjectionPanel_PerspectiveAfterDepth_GivesThePerspectiveProjectionBack()
+		{
+			Start();
+			PaneClick("buttoneffects");
+			Control projection = Shown;
+			Assert.Equal("ptOrthogonal", State()["View.ProjectionType"]);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(projection, "comboBoxExType").SelectedIndex = 1);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(projection, "comboBoxExType").SelectedIndex = 0);
+			f.AssertNoErrors();
+			Assert.Equal("ptPerspective", State()["View.ProjectionType"]);
+			Assert.False(f.Ui(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Visible));
+		}
+
+		[Fact]
 		public void FillPanels_SetTheTextAndBackgroundFills_TheirControlsChangeThem()
 		{
 			Start();

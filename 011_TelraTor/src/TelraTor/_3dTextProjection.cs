@@ -310,8 +310,6 @@ namespace TelraTor
             try
             {
                 // Index order is fixed by the load handler: 0 Perspective, 1 Depth, 2 Depth+.
-                // Index 0 matches no branch here, so picking Perspective leaves the sliders,
-                // labels and ProjectionType as the previous choice left them.
                 if (comboBoxExType.SelectedIndex == 2) // Depth+
                 {
                     // Depth+ uses both sliders as X and Y angles over 0..360; Depth narrows
@@ -360,6 +358,17 @@ namespace TelraTor
                     slider1.Text = slider1.Value.ToString();
 
                     ((N3DTEXTLib.IDual3DView)my3dText.Get3DView()).ProjectionType = N3DTEXTLib.PTProjectionType.PTProjectionType_Depth;
+                }
+                else if (comboBoxExType.SelectedIndex == 0 && slider1.Visible) // Perspective, back from Depth or Depth+
+                {
+                    // Load's first pick finds the sliders hidden and leaves the view's projection
+                    // as it is; coming back from a depth mode hides them and restores perspective.
+                    labelX2.Visible = false;
+                    labelX3.Visible = false;
+                    slider1.Visible = false;
+                    slider2.Visible = false;
+
+                    ((N3DTEXTLib.IDual3DView)my3dText.Get3DView()).ProjectionType = N3DTEXTLib.PTProjectionType.ptPerspective;
                 }
                 AppState.IsPaintNeeded = false;
             }
