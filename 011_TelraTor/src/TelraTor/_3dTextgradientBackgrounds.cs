@@ -94,10 +94,13 @@ namespace TelraTor
         {
             try
             {
-                // Index 0 matches no branch, so gradientStyle keeps its previous value, which is
-                // the enum default before any other choice. The list positions must stay in step
-                // with the order the items are added in Load.
-                if (cmbStyle.SelectedIndex == 1)
+                // The list positions must stay in step with the order the items are added in
+                // Load; index 0 is the linear style, the enum default the panel starts with.
+                if (cmbStyle.SelectedIndex == 0)
+                {
+                    gradientStyle = FEGradientStyle.FEGradientStyle_Linear;
+                }
+                else if (cmbStyle.SelectedIndex == 1)
                 {
                     gradientStyle = FEGradientStyle.FEGradientStyle_Radial;
                 }
