@@ -541,6 +541,21 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
+		public void GradientBackgroundPanel_FirstVariationAfterAnother_GivesTheFirstVariantBack()
+		{
+			Start();
+			PaneClick("buttonItem39");
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbVariation").SelectedIndex = 2);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbVariation").SelectedIndex = 0);
+			f.AssertNoErrors();
+			using (Bitmap p = Picture())
+			{
+				AssertNear(Color.ForestGreen, p.GetPixel(3, 1), 30);
+				AssertNear(Color.Honeydew, p.GetPixel(3, H - 2), 30);
+			}
+		}
+
+		[Fact]
 		public void FillPanels_SetTheTextAndBackgroundFills_TheirControlsChangeThem()
 		{
 			Start();

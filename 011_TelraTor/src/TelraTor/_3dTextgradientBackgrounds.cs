@@ -164,9 +164,9 @@ namespace TelraTor
         {
             try
             {
-                // Index 0 matches no branch, so gradientVariant keeps its previous value.
-                // Positions 1 to 4 map in order to variants 0 to 3.
-                if (cmbVariation.SelectedIndex == 1)
+                // Index 0 gives variant 0, the enum default the panel starts with; positions 1
+                // to 4 map in order to variants 0 to 3.
+                if (cmbVariation.SelectedIndex == 0 || cmbVariation.SelectedIndex == 1)
                 {
                     gradientVariant = FEGradientVariant.FEGradientVariant_0;
                 }
