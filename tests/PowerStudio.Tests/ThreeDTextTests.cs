@@ -606,9 +606,9 @@ namespace TelraTor.PowerStudioTests
 				Assert.Contains(back, c => Near(Color.DarkGreen, c, 2));
 			}
 
-			// Gradient background: the linear style picked runs from forest green at the top to honeydew.
+			// Gradient background: the linear-across style picked runs from forest green at the top to honeydew.
 			PaneClick("buttonItem39");
-			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbStyle").SelectedIndex = 5);
+			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbStyle").SelectedIndex = 4);
 			Assert.Equal("fetGradient", State()["Background.Type"]);
 			using (Bitmap p = Picture())
 			{

@@ -114,11 +114,11 @@ namespace TelraTor
                 }
                 else if (cmbStyle.SelectedIndex == 4)
                 {
-                    gradientStyle = FEGradientStyle.FEGradientStyle_RadialInOut;
+                    gradientStyle = FEGradientStyle.FEGradientStyle_Linear;
                 }
                 else if (cmbStyle.SelectedIndex == 5)
                 {
-                    gradientStyle = FEGradientStyle.FEGradientStyle_Linear;
+                    gradientStyle = FEGradientStyle.FEGradientStyle_RadialInOut;
                 }
                 else if (cmbStyle.SelectedIndex == 6)
                 {
