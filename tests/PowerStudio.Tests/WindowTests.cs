@@ -37,5 +37,23 @@ namespace TelraTor.PowerStudioTests
 			if (f.HasWindowManager)
 				Assert.True(f.Ui(() => f.Studio.Bounds.Contains(Screen.PrimaryScreen.WorkingArea)));
 		}
+
+		/// <summary>Waits (up to five seconds) until the splash has closed.</summary>
+		private static bool SplashGone()
+		{
+			for (int i = 0; i < 100 && SplashLoad.SplashForm != null; i++)
+				System.Threading.Thread.Sleep(50);
+			return SplashLoad.SplashForm == null;
+		}
+
+		[Fact]
+		public void Splash_ProgressRightAfterItIsStarted_ReachesIt_AndItCloses()
+		{
+			SplashLoad.ShowSplashScreen();
+			SplashLoad.DisplayProgress();
+			Assert.NotNull(SplashLoad.SplashForm);
+			SplashLoad.CloseForm();
+			Assert.True(SplashGone());
+		}
 	}
 }

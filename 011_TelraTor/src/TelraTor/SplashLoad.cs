@@ -45,6 +45,9 @@ namespace TelraTor
 				_thread1 = new Thread(ShowForm) {IsBackground = true, ApartmentState = ApartmentState.STA};
 
 				_thread1.Start();
+				// The form is made on the splash thread: wait until it has its window, so that the
+				// progress and close calls that follow reach it.
+				while (_thread1?.IsAlive == true && _mySplashScreen?.IsHandleCreated != true) Thread.Sleep(10);
 			}
 			catch (Exception ex)
 			{
@@ -114,6 +117,7 @@ namespace TelraTor
 		{
 			try
 			{
+				if (_mySplashScreen == null) return;
 				if (_mySplashScreen.pbStatus.InvokeRequired)
 				{
 					var d = new ThreadSafeCall(DisplayProgress);
