@@ -55,5 +55,16 @@ namespace TelraTor.PowerStudioTests
 			SplashLoad.CloseForm();
 			Assert.True(SplashGone());
 		}
+
+		[Fact]
+		public void Splash_CloseOrProgress_OnceItHasClosed_DoNothing()
+		{
+			SplashLoad.ShowSplashScreen();
+			SplashLoad.CloseForm();
+			Assert.True(SplashGone());
+			SplashLoad.CloseForm();
+			SplashLoad.DisplayProgress();
+			Assert.Null(SplashLoad.SplashForm);
+		}
 	}
 }

@@ -84,6 +84,8 @@ namespace TelraTor
 
 			try
 			{
+				// Nothing to close once the splash has closed.
+				if (_mySplashScreen == null) return;
 				if (_mySplashScreen.InvokeRequired)
 				{
 					var d = new ThreadSafeCall(CloseForm);
