@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Leadtools.WinForms;
@@ -646,6 +647,44 @@ namespace TelraTor.PowerStudioTests
 				Assert.Equal("·  Nature", f.Ui(() => backgroundFolders.Items[0]));
 				Assert.Contains("·  Business", f.Ui(() => templateFolders.Items.Cast<object>().ToList()));
 			}
+		}
+
+		[Fact]
+		public void ContentSync_ListsANewCategory_OnTheStudiosOwnThread()
+		{
+			string stock = MadeFolder(StudioFixture.CommonData("Stock Photos"));
+			string bucket;
+			LocalS3Server server = S3(out bucket);
+			PutObject(bucket, "actionstudio", "Stock Photos/Animals/Cats/pngcat.png", f.MakeImage("cat.png", 40, 30));
+			ListBox stockFolders = f.Field<ListBox>("folderListBox");
+			// The list boxes are the studio window's: touched from another thread, they refuse it. The check is on
+			// from the moment the splash is up (the stand-in answers nothing until then).
+			bool check = Control.CheckForIllegalCrossThreadCalls;
+			try
+			{
+				f.Job(() => { Monitor.Enter(server.Requests); f.Click("libraryItemOne"); }, w =>
+				{
+					if (!(w is SplashScreen))
+						return false;
+					Control.CheckForIllegalCrossThreadCalls = true;
+					Monitor.Exit(server.Requests);
+					return true;
+				});
+				f.AssertNoErrors();
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = check;
+				f.Ui(() =>
+				{
+					if (Monitor.IsEntered(server.Requests))
+						Monitor.Exit(server.Requests);
+					return 0;
+				});
+			}
+			AssertQuarters(Path.Combine(stock, "Animals", "Cats", "pngcat.png"), 40, 30);
+			Assert.Contains("·  Animals", f.Ui(() => stockFolders.Items.Cast<object>().ToList()));
+			f.Ui(() => { stockFolders.Items.Remove("·  Animals"); return 0; });
 		}
 
 		// ---- preferences, tips, about, help, exit ----

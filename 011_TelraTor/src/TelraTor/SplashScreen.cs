@@ -401,7 +401,9 @@ namespace TelraTor
                 // refreshes the lists.
                 if (_newFolderExists)
                 {
-                    LoadDirectoryToListView();
+                    // The list boxes are the caller's, made on its UI thread (they outlive this form);
+                    // this runs on the worker.
+                    _defaultBackgroundFolder.Invoke(new System.Windows.Forms.MethodInvoker(LoadDirectoryToListView));
                 }
 
             }
