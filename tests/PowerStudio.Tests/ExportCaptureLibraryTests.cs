@@ -623,9 +623,9 @@ namespace TelraTor.PowerStudioTests
 			LocalS3Server server = S3(out bucket);
 			{
 				string wave = f.MakeImage("wave.png", 64, 48);
-				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/pngwave.png", wave);
+				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/wave.png", wave);
 				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/pngold.png", wave);
-				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/notes.png", wave);
+				PutObject(bucket, "actionstudio", "Background Pictures/Nature/Sea/notes.txt", wave);
 				PutObject(bucket, "actionstudio", "Project Templates/Business/Blue/pngcover.png", f.MakeImage("cover.png", 50, 40));
 				ListBox backgroundFolders = f.Field<ListBox>("ListBoxOne"), templateFolders = f.Field<ListBox>("ListBoxTwo");
 
@@ -636,12 +636,12 @@ namespace TelraTor.PowerStudioTests
 				// Each content folder is listed by its prefix in the content bucket.
 				Assert.Equal(new[] { "Background Pictures", "Project Templates", "Stock Photos", "Graphics Object/PowerPoint Objects" },
 					server.Requests.Where(r => r.Contains("prefix=")).Select(r => Uri.UnescapeDataString(r.Substring(r.IndexOf("prefix=") + 7).Split('&')[0]).Replace('+', ' ')));
-				// A new picture is fetched into its folder; one already here and one not named "png..." are not.
-				AssertQuarters(Path.Combine(sea, "pngwave.png"), 64, 48);
+				// A new picture is fetched into its folder; one already here and one that is no png are not.
+				AssertQuarters(Path.Combine(sea, "wave.png"), 64, 48);
 				AssertQuarters(Path.Combine(sea, "pngold.png"), 30, 20);
-				Assert.False(File.Exists(Path.Combine(sea, "notes.png")));
+				Assert.False(File.Exists(Path.Combine(sea, "notes.txt")));
 				AssertQuarters(StudioFixture.CommonData(Path.Combine("Project Templates", "Business", "Blue", "pngcover.png")), 50, 40);
-				Assert.Equal(new[] { "Background Pictures/Nature/Sea/pngwave.png", "Project Templates/Business/Blue/pngcover.png" },
+				Assert.Equal(new[] { "Background Pictures/Nature/Sea/wave.png", "Project Templates/Business/Blue/pngcover.png" },
 					server.Requests.Where(r => r.StartsWith("GET /actionstudio/") && !r.Contains("?")).Select(r => Uri.UnescapeDataString(r.Substring(18))));
 				// The new categories show in the library's folder lists.
 				Assert.Equal("·  Nature", f.Ui(() => backgroundFolders.Items[0]));

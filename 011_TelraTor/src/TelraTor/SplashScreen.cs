@@ -358,7 +358,7 @@ namespace TelraTor
                                 // file name.
                                 if (getObjectName.Length > getObjectName.LastIndexOf("/") + 1)
                                 {
-                                    if (getObjectName.Substring(getObjectName.LastIndexOf("/") + 1, 3) == "png")
+                                    if (getObjectName.EndsWith("png", StringComparison.Ordinal))
                                     {
                                         //We Only get objects
                                         if (!_oldFilesPath.Contains(getObjectName) && IsInsideFolder(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\" + getObjectName.Replace("/", @"\")))
