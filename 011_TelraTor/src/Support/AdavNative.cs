@@ -645,11 +645,11 @@ namespace Support
         public static extern bool AdavDataStreamPrepare(ObjectCreationDelegate p0);
 
         /// <summary>
-        /// The buffer is declared as a string, which is marshaled as an input-only ANSI copy. Bytes
-        /// that the native side writes into it are not copied back to the managed string.
+        /// The buffer is a byte array, which is passed pinned, so the bytes the native side reads
+        /// into it are there for the caller.
         /// </summary>
         [DllImport("adav.dll", EntryPoint = "ADAV_DataStreamRead", CallingConvention = CallingConvention.StdCall)]
-        public static extern bool AdavDataStreamRead(ObjectCreationDelegate p0, string p1, int p2, int p3);
+        public static extern bool AdavDataStreamRead(ObjectCreationDelegate p0, [Out] byte[] p1, int p2, int p3);
 
         [DllImport("adav.dll", EntryPoint = "ADAV_DataStreamReset", CallingConvention = CallingConvention.StdCall)]
         public static extern bool AdavDataStreamReset(ObjectCreationDelegate p0);
