@@ -172,12 +172,13 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void Clipboard_CutThenPaste_PutsTheCutPictureOnTheImageAsAFloater()
+		public void Clipboard_CopyThenPaste_PutsTheCopiedPictureOnTheImageAsAFloater()
 		{
 			Open(80, 60);
-			f.Job(() => f.Click("CutButton"));
+			f.Job(() => f.Click("CopyButton"));
 			f.AssertNoErrors(Histogram);
 			Assert.True(f.Field<bool>("IsFirstRun"));
+			Assert.Equal(Color.Yellow.ToArgb(), Original(70, 50).ToArgb());
 
 			Open(40, 30);
 			f.Job(() => f.Click("PasteButton"));
@@ -192,10 +193,10 @@ namespace TelraTor.PowerStudioTests
 		}
 
 		[Fact]
-		public void Clipboard_Copy_TakesThePictureAndLeavesTheCanvasWhite()
+		public void Clipboard_Cut_TakesThePictureAndLeavesTheCanvasWhite()
 		{
 			Open(80, 60);
-			f.Job(() => f.Click("CopyButton"));
+			f.Job(() => f.Click("CutButton"));
 			f.AssertNoErrors(Histogram);
 			Assert.Equal(Color.White.ToArgb(), Raster(Viewers.rstrOriginalViewer.Image, 10, 10).ToArgb());
 			Assert.Equal(Color.White.ToArgb(), Original(10, 10).ToArgb());

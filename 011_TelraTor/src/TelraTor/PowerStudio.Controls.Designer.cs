@@ -2347,8 +2347,8 @@ namespace TelraTor
             this.ProgressButtonXFour.Click += new System.EventHandler(this.SetPanMode);
             this.ProgressButtonX.Click += new System.EventHandler(this.ResetZoomAndSelection);
             this.rbntabZoom.Click += new System.EventHandler(this.EnableFloaterMove);
-            this.CutButton.Click += new System.EventHandler(this.OnCutClicked);
-            this.CopyButton.Click += new System.EventHandler(this.OnEditClicked);
+            this.CutButton.Click += new System.EventHandler(this.OnEditClicked);
+            this.CopyButton.Click += new System.EventHandler(this.OnCutClicked);
             this.PasteButton.Click += new System.EventHandler(this.OnPasteClicked);
             this.ExitButton.Click += new System.EventHandler(this.OnExitClicked);
             this.PrintButton.Click += new System.EventHandler(this.OnPrintButtonClick);
