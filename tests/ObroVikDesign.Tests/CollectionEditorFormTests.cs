@@ -121,33 +121,12 @@ namespace ObroVikDesign.Tests
 			}
 		}
 
-		[Fact]
-		public void MainMenuEditor_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheMenu()
+		/// <summary>Adds a button in the editor, deletes it again and closes the form by its caption button.</summary>
+		private static void AddDeleteAndClose<T>(string name, System.Drawing.Design.UITypeEditor collectionEditor) where T : ADXCommandBar
 		{
 			using (DesignHost d = new DesignHost())
 			{
-				ADXMainMenu menu = d.Create<ADXMainMenu>("adxMainMenu1");
-				EditorHost editor = new EditorHost(d.Surface, menu, "Controls");
-				editor.OnShown = form =>
-				{
-					FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
-					FormDriver.Select(form, "adxCommandBarButton1");
-					FormDriver.ClickToolBar(form, "remove");
-					form.Close();
-				};
-				editor.Edit(new ADXMainMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
-
-				Assert.Null(d.Host.Container.Components["adxCommandBarButton1"]);
-				Assert.Empty(menu.Controls);
-			}
-		}
-
-		[Fact]
-		public void CommandBarEditor_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheBar()
-		{
-			using (DesignHost d = new DesignHost())
-			{
-				ADXCommandBar bar = d.Create<ADXCommandBar>("adxCommandBar1");
+				T bar = d.Create<T>(name);
 				EditorHost editor = new EditorHost(d.Surface, bar, "Controls");
 				editor.OnShown = form =>
 				{
@@ -156,30 +135,19 @@ namespace ObroVikDesign.Tests
 					FormDriver.ClickToolBar(form, "remove");
 					form.Close();
 				};
-				editor.Edit(new ADXCommandBarCollectionEditor(typeof(ADXCommandBarControlCollection)));
+				editor.Edit(collectionEditor);
 
+				Assert.Null(d.Host.Container.Components["adxCommandBarButton1"]);
 				Assert.Empty(bar.Controls);
 			}
 		}
 
 		[Fact]
-		public void ContextMenuEditor_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheMenu()
+		public void MenuEditors_AControlAddedAndDeletedBeforeTheFormCloses_LeavesTheMenu()
 		{
-			using (DesignHost d = new DesignHost())
-			{
-				ADXContextMenu menu = d.Create<ADXContextMenu>("adxContextMenu1");
-				EditorHost editor = new EditorHost(d.Surface, menu, "Controls");
-				editor.OnShown = form =>
-				{
-					FormDriver.ClickToolBar(form, typeof(ADXCommandBarButton));
-					FormDriver.Select(form, "adxCommandBarButton1");
-					FormDriver.ClickToolBar(form, "remove");
-					form.Close();
-				};
-				editor.Edit(new ADXContextMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
-
-				Assert.Empty(menu.Controls);
-			}
+			AddDeleteAndClose<ADXMainMenu>("adxMainMenu1", new ADXMainMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
+			AddDeleteAndClose<ADXCommandBar>("adxCommandBar1", new ADXCommandBarCollectionEditor(typeof(ADXCommandBarControlCollection)));
+			AddDeleteAndClose<ADXContextMenu>("adxContextMenu1", new ADXContextMenuCollectionEditor(typeof(ADXCommandBarControlCollection)));
 		}
 	}
 }
