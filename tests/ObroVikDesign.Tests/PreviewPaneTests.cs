@@ -166,47 +166,30 @@ namespace ObroVikDesign.Tests
 			}
 		}
 
-		/// <summary>A menu that holds as many controls as it may is full, not fixed: it can still be deleted.</summary>
+		/// <summary>A menu that holds as many controls as it may is full, not fixed: the context menu's and the Office menu's
+		/// panes can still delete it.</summary>
 		[Fact]
-		public void ContextMenuPane_AFullMenu_CanBeDeleted()
+		public void MenuPanes_AFullMenu_CanBeDeleted()
 		{
-			using (DesignHost d = new DesignHost())
-			{
-				ADXRibbonContextMenu menu = d.Create<ADXRibbonContextMenu>("adxRibbonContextMenu1");
-				ADXRibbonMenu effects = Create<ADXRibbonMenu>(d, "adxRibbonMenu1", "Effects");
-				effects.Controls.Restricted = 1;
-				effects.Controls.Add(Create<ADXRibbonButton>(d, "adxRibbonButton1", "Blur"));
-				menu.Controls.Add(effects);
-				InPlaceDesignerTests.ShowDesigner(d, visual =>
+			foreach (bool office in new[] { false, true })
+				using (DesignHost d = new DesignHost())
 				{
-					visual.SelectComponent(menu);
-					FormDriver.SelectNode(visual.View, "Effects");
-					FormDriver.ClickToolStrip(visual.View, "Delete");
-					Assert.Empty(menu.Controls);
-					Assert.Null(d.Host.Container.Components["adxRibbonMenu1"]);
-				});
-			}
-		}
-
-		[Fact]
-		public void OfficeMenuPane_AFullMenu_CanBeDeleted()
-		{
-			using (DesignHost d = new DesignHost())
-			{
-				ADXRibbonOfficeMenu menu = d.Create<ADXRibbonOfficeMenu>("adxRibbonOfficeMenu1");
-				ADXRibbonMenu recent = Create<ADXRibbonMenu>(d, "adxRibbonMenu1", "Recent");
-				recent.Controls.Restricted = 1;
-				recent.Controls.Add(Create<ADXRibbonButton>(d, "adxRibbonButton1", "Open"));
-				menu.Controls.Add(recent);
-				InPlaceDesignerTests.ShowDesigner(d, visual =>
-				{
-					visual.SelectComponent(menu);
-					FormDriver.SelectNode(visual.View, "Recent");
-					FormDriver.ClickToolStrip(visual.View, "Delete");
-					Assert.Empty(menu.Controls);
-					Assert.Null(d.Host.Container.Components["adxRibbonMenu1"]);
-				});
-			}
+					ADXRibbonCustomControl root = office ? (ADXRibbonCustomControl)d.Create<ADXRibbonOfficeMenu>("adxRibbonOfficeMenu1")
+						: d.Create<ADXRibbonContextMenu>("adxRibbonContextMenu1");
+					ADXRibbonControlCollection controls = office ? ((ADXRibbonOfficeMenu)root).Controls : ((ADXRibbonContextMenu)root).Controls;
+					ADXRibbonMenu effects = Create<ADXRibbonMenu>(d, "adxRibbonMenu1", "Effects");
+					effects.Controls.Restricted = 1;
+					effects.Controls.Add(Create<ADXRibbonButton>(d, "adxRibbonButton1", "Blur"));
+					controls.Add(effects);
+					InPlaceDesignerTests.ShowDesigner(d, visual =>
+					{
+						visual.SelectComponent(root);
+						FormDriver.SelectNode(visual.View, "Effects");
+						FormDriver.ClickToolStrip(visual.View, "Delete");
+						Assert.Empty(controls);
+						Assert.Null(d.Host.Container.Components["adxRibbonMenu1"]);
+					});
+				}
 		}
 
 		/// <summary>A click on a control in the preview selects its component and its node in the pane.</summary>
