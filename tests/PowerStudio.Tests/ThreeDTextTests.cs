@@ -525,33 +525,22 @@ namespace TelraTor.PowerStudioTests
 			Assert.False(f.Ui(() => StudioFixture.FieldOf<DevComponents.DotNetBar.Controls.Slider>(projection, "slider1").Visible));
 		}
 
+		/// <summary>The style's and the variation's first entry, picked after another, give the linear gradient's first variant back.</summary>
 		[Fact]
-		public void GradientBackgroundPanel_FirstStyleAfterAnother_GivesTheLinearGradientBack()
+		public void GradientBackgroundPanel_FirstEntryAfterAnother_GivesTheLinearGradientBack()
 		{
 			Start();
 			PaneClick("buttonItem39");
-			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbStyle").SelectedIndex = 6);
-			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbStyle").SelectedIndex = 0);
-			f.AssertNoErrors();
-			using (Bitmap p = Picture())
+			foreach (Tuple<string, int> other in new[] { Tuple.Create("cmbStyle", 6), Tuple.Create("cmbVariation", 2) })
 			{
-				AssertNear(Color.ForestGreen, p.GetPixel(3, 1), 30);
-				AssertNear(Color.Honeydew, p.GetPixel(3, H - 2), 30);
-			}
-		}
-
-		[Fact]
-		public void GradientBackgroundPanel_FirstVariationAfterAnother_GivesTheFirstVariantBack()
-		{
-			Start();
-			PaneClick("buttonItem39");
-			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbVariation").SelectedIndex = 2);
-			f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, "cmbVariation").SelectedIndex = 0);
-			f.AssertNoErrors();
-			using (Bitmap p = Picture())
-			{
-				AssertNear(Color.ForestGreen, p.GetPixel(3, 1), 30);
-				AssertNear(Color.Honeydew, p.GetPixel(3, H - 2), 30);
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, other.Item1).SelectedIndex = other.Item2);
+				f.Job(() => StudioFixture.FieldOf<ComboBox>(Shown, other.Item1).SelectedIndex = 0);
+				f.AssertNoErrors();
+				using (Bitmap p = Picture())
+				{
+					AssertNear(Color.ForestGreen, p.GetPixel(3, 1), 30);
+					AssertNear(Color.Honeydew, p.GetPixel(3, H - 2), 30);
+				}
 			}
 		}
 
