@@ -570,7 +570,12 @@ namespace TelraTor.PowerStudioTests
 			Open();
 			IntensityBalance panel = OpenPanel<IntensityBalance>("ToolButtonTwentyEight");
 			if (slider == "sldBrightness")
+			{
+				// The colour sliders' hue and saturation, set as the panel opens, stay out of a brightness change.
 				Set(panel, "sldBrightness", "Value", 40);
+				using (Bitmap preview = f.Ui(() => (Bitmap)IntensityBalance.afterimage))
+					Assert.InRange(HueTurn(A, preview.GetPixel(10, 16)), -2, 2);
+			}
 			else
 			{
 				Set(panel, "sldGreen", "Value", 0);
@@ -582,7 +587,10 @@ namespace TelraTor.PowerStudioTests
 			{
 				Color a = shown.GetPixel(60, 100);
 				if (slider == "sldBrightness")
+				{
 					Assert.InRange(a.GetBrightness(), 0.69, 0.72);
+					Assert.InRange(HueTurn(A, a), -2, 2);
+				}
 				else
 				{
 					Assert.InRange(HueTurn(A, a), 70, 74);
@@ -590,6 +598,21 @@ namespace TelraTor.PowerStudioTests
 				}
 				AssertInStep(shown);
 			}
+			AssertNoErrors("OnIntensityBalanceClick");
+		}
+
+		[Fact]
+		public void IntensityBalance_BrightnessBackToNoughtAfterAColour_LeavesThePicture()
+		{
+			// No preview runs at brightness 0, so the apply alone has to clear the colour slider's hue.
+			Open();
+			IntensityBalance panel = OpenPanel<IntensityBalance>("ToolButtonTwentyEight");
+			Set(panel, "sldBrightness", "Value", 40);
+			Set(panel, "sldRed", "Value", 30);
+			Set(panel, "sldBrightness", "Value", 0);
+			Press(panel, "btnReset");
+			using (Bitmap shown = Applied("intensitybalance-nought"))
+				AssertColor(A, shown.GetPixel(60, 100), 2, "unchanged");
 			AssertNoErrors("OnIntensityBalanceClick");
 		}
 

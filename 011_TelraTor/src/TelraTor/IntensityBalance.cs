@@ -240,9 +240,9 @@ namespace TelraTor
 						{
 							oAdjustHsl = new AdjustHsl();
 						}
-						// In Intensity mode only Lightness is set; Hue and Saturation keep
-						// whatever the colour sliders last put on the shared AdjustHsl since the
-						// last apply.
+						// In Intensity mode only the lightness changes; the colour sliders' hue
+						// and saturation on the shared AdjustHsl are cleared.
+						oAdjustHsl.Hue = oAdjustHsl.Saturation = 0;
 						oAdjustHsl.Lightness = Convert.ToSingle(valueIntensity / 100f);
 						oAdjustHsl.ApplyTransform(effectedImage);
 					}
@@ -415,6 +415,7 @@ namespace TelraTor
 						{
 							oAdjustHsl = new AdjustHsl();
 						}
+						oAdjustHsl.Hue = oAdjustHsl.Saturation = 0;
 						oAdjustHsl.Lightness = (float)(valueIntensity / 100f);
 						oAdjustHsl.ApplyTransform(beforeViewer.Bitmap);
 					}
